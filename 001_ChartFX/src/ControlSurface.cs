@@ -1,0 +1,29 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+internal class ControlSurface : DrawingSurface
+{
+	private readonly Control control;
+
+	#region Constructor
+	public ControlSurface(Control control, LicenseBase license) : base(license)
+	{
+		this.control = control;
+		return;
+	}
+	#endregion Constructor
+
+	#region Method
+	[System.Runtime.CompilerServices.SpecialName]
+	protected new Control HeaderHeight()
+	{
+		return control;
+	}
+
+	[System.Runtime.CompilerServices.SpecialName]
+	public override Size SurfaceSize()
+	{
+		return this.control.ClientSize;
+	}
+	#endregion Method
+}

@@ -1,0 +1,9 @@
+using ChartFX.WinForms.Gauge.Customization;
+
+class DecimalDotStyleConverter: StaticValuesTypeConverter
+{
+  public DecimalDotStyleConverter()
+    : base(typeof(DecimalDotStyle))
+  {
+  }
+}

@@ -1,0 +1,9 @@
+using ChartFX.WinForms.Gauge;
+
+class DigitalCharacterStyleConverter: StaticValuesTypeConverter
+{
+  public DigitalCharacterStyleConverter()
+    : base(typeof(DigitalCharacterStyle))
+  {
+  }
+}

@@ -1,0 +1,9 @@
+using ChartFX.WinForms.Gauge;
+
+class FillerStyleConverter: StaticValuesTypeConverter
+{
+  public FillerStyleConverter()
+    : base(typeof(FillerStyle))
+  {
+  }
+}

@@ -1,0 +1,253 @@
+using ChartFX.WinForms.Gauge;
+using ChartFX.WinForms.Gauge.Primitives;
+using SoftwareFX.ChartFX.Base;
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Text;
+using System.Runtime.CompilerServices;
+
+class GaugeRenderer2: IRenderContext, IRenderFactory
+{
+  IGaugeSurface m_widgetModel;
+  Size m_renderedSize;
+  IRenderContext m_dynamicView;
+  IRenderFactory m_parentView;
+  readonly IHasAntialiasing m_antialiasingProvider;
+  EventHandler viewChanged;
+
+  [MethodImpl(MethodImplOptions.Synchronized)]
+  public void AddSizeChangedHandler(EventHandler value)
+  {
+    viewChanged += value;
+  }
+
+  [MethodImpl(MethodImplOptions.Synchronized)]
+  public void RemoveSizeChangedHandler(EventHandler value)
+  {
+    viewChanged -= value;
+  }
+
+  public GaugeRenderer2(IRenderFactory parentView, IGaugeSurface model)
+    : this(parentView, model, null, null)
+  {
+  }
+
+  public GaugeRenderer2(IRenderFactory parentView, IGaugeSurface model, LicenseBase license, IHasAntialiasing antialiasingProvider)
+  {
+    m_widgetModel = model;
+    this.m_parentView = parentView;
+    m_antialiasingProvider = antialiasingProvider;
+    m_widgetModel.AddChangedHandler(m_widgetModel_layoutChanged);
+    UpdateDynamicView();
+  }
+
+  public void Dispose()
+  {
+    if (m_dynamicView != null) m_dynamicView.Dispose();
+  }
+
+  public IRenderContext CreateRenderContext(BitmapRenderTarget parentView)
+  {
+    return m_parentView.CreateRenderContext(parentView);
+  }
+
+  void UpdateDynamicView()
+  {
+    if (m_dynamicView != null) m_dynamicView.Dispose();
+    m_dynamicView = m_parentView.CreateRenderContext(GetOrientation());
+  }
+
+  public IGaugeSurface GetOrientation()
+  {
+    return m_widgetModel;
+  }
+
+  public void SetModel(IGaugeSurface widgetModelNew)
+  {
+    m_widgetModel.RemoveChangedHandler(m_widgetModel_layoutChanged);
+    m_widgetModel = widgetModelNew;
+    m_widgetModel.AddChangedHandler(m_widgetModel_layoutChanged);
+    UpdateDynamicView();
+    if (m_widgetModel.IsActive()) OnViewChanged(EventArgs.Empty);
+  }
+
+  public AntialiasingModes GetAntialiasing()
+  {
+    if (m_antialiasingProvider == null) return AntialiasingModes.All;
+    else return m_antialiasingProvider.Antialiasing;
+  }
+
+  void OnViewChanged(EventArgs e)
+  {
+    if ((m_renderedSize == Size.Empty) || (((BitmapRenderTarget)GetOrientation()).ContentSize != m_renderedSize))
+      if (viewChanged != null) viewChanged(this, e);
+    m_renderedSize = ((BitmapRenderTarget)GetOrientation()).ContentSize;
+  }
+
+  void m_widgetModel_layoutChanged(object sender, EventArgs e)
+  {
+    OnViewChanged(e);
+  }
+
+  public void ApplyRenderState(IGraphicsEx graphics)
+  {
+    graphics.Graphics.SmoothingMode = ((GetAntialiasing() & AntialiasingModes.Graphic) == AntialiasingModes.Graphic) ? SmoothingMode.AntiAlias : SmoothingMode.Default;
+    graphics.Graphics.TextRenderingHint = ((GetAntialiasing() & AntialiasingModes.Text) == AntialiasingModes.Text) ? TextRenderingHint.AntiAlias : TextRenderingHint.SystemDefault;
+    using (Matrix coordinatesAdaptationTransform = GetBounds())
+    {
+      graphics.MultiplyTransform(coordinatesAdaptationTransform, MatrixOrder.Prepend);
+    }
+  }
+
+  public float GetDisplayBounds()
+  {
+    return 0.03f;
+  }
+
+  public IBorderLayout GetSpec()
+  {
+    return m_dynamicView.GetSettings();
+  }
+
+  IBorderLayout IRenderContext.GetSettings()
+  {
+    return this.GetSpec();
+  }
+
+  public bool IsEmpty()
+  {
+    Size renderSize = GetLayoutSize();
+    return (renderSize.Width == 0) || (renderSize.Height == 0);
+  }
+
+  public Size GetLayoutSize()
+  {
+    return m_dynamicView.GetViewSize();
+  }
+
+  Size IRenderContext.GetViewSize()
+  {
+    return this.GetLayoutSize();
+  }
+
+  public PointF TransformPoint(PointF point)
+  {
+    return m_dynamicView.TransformPoint(point);
+  }
+
+  public PointF InverseTransformPoint(PointF point)
+  {
+    return m_dynamicView.InverseTransformPoint(point);
+  }
+
+  public float MeasureHeight(float length)
+  {
+    return m_dynamicView.MeasureInverseHeight(length);
+  }
+
+  float IRenderContext.MeasureInverseHeight(float length)
+  {
+    return this.MeasureHeight(length);
+  }
+
+  public float MeasureWidth(float length)
+  {
+    return m_dynamicView.MeasureInverseWidth(length);
+  }
+
+  float IRenderContext.MeasureInverseWidth(float length)
+  {
+    return this.MeasureWidth(length);
+  }
+
+  public SizeF ScaleSize(SizeF size)
+  {
+    return m_dynamicView.ScaleSize(size);
+  }
+
+  public float MeasureInverseWidth(float length)
+  {
+    return m_dynamicView.MeasureHeight(length);
+  }
+
+  float IRenderContext.MeasureHeight(float length)
+  {
+    return this.MeasureInverseWidth(length);
+  }
+
+  public float MeasureInverseHeight(float length)
+  {
+    return m_dynamicView.MeasureWidth(length);
+  }
+
+  float IRenderContext.MeasureWidth(float length)
+  {
+    return this.MeasureInverseHeight(length);
+  }
+
+  public SizeF InverseScaleSize(SizeF size)
+  {
+    return m_dynamicView.InverseScaleSize(size);
+  }
+
+  public RectangleF GetLayoutRectangle()
+  {
+    return m_dynamicView.GetBounds();
+  }
+
+  RectangleF IRenderContext.GetBounds()
+  {
+    return this.GetLayoutRectangle();
+  }
+
+  public RectangleF GetTransform()
+  {
+    return m_dynamicView.GetClipBounds();
+  }
+
+  RectangleF IRenderContext.GetClipBounds()
+  {
+    return this.GetTransform();
+  }
+
+  public RectangleF GetClipBounds()
+  {
+    return m_dynamicView.GetDisplayBounds();
+  }
+
+  RectangleF IRenderContext.GetDisplayBounds()
+  {
+    return this.GetClipBounds();
+  }
+
+  public Matrix GetBounds()
+  {
+    return m_dynamicView.GetTransform();
+  }
+
+  Matrix IRenderContext.GetTransform()
+  {
+    return this.GetBounds();
+  }
+
+  public PointF GetOrigin()
+  {
+    return m_dynamicView.GetOrigin();
+  }
+
+  public ChartFX.WinForms.Gauge.Customization.Orientation GetOrientation2()
+  {
+    return m_dynamicView.GetOrientation();
+  }
+
+  ChartFX.WinForms.Gauge.Customization.Orientation IRenderContext.GetOrientation()
+  {
+    return this.GetOrientation2();
+  }
+
+  public float GetScale()
+  {
+    return m_dynamicView.GetScale();
+  }
+}

@@ -1,0 +1,218 @@
+using System;
+using System.Drawing;
+using ChartFX.WinForms.Gauge;
+using ChartFX.WinForms.Gauge.Customization;
+using SoftwareFX.ChartFX.Base;
+
+internal partial class LicenseOverlay
+{
+	private readonly BaseGauge gauge;
+
+	#region Constructor
+	public LicenseOverlay(BaseGauge gauge)
+	{
+		this.gauge = gauge;
+		return;
+	}
+
+	#endregion Constructor
+
+	#region Method
+	[System.Runtime.CompilerServices.SpecialName]
+	public jj Overlay()
+	{
+		jj kind;
+		this.CreateOverlay(out kind);
+		return kind;
+	}
+
+	public void Draw(IGraphicsEx graphics)
+	{
+		jj kind;
+		OverlayBase overlay = this.CreateOverlay(out kind);
+		if (overlay == null)
+		{
+			return;
+		}
+		if (((BitmapRenderTarget) gauge.RenderingSystem.h()).SurfaceSize().IsEmpty)
+		{
+			return;
+		}
+		System.Drawing.Drawing2D.GraphicsState state = graphics.Save();
+		overlay.Render(graphics);
+		graphics.Restore(state);
+		return;
+	}
+
+	private OverlayBase CreateOverlay(out jj kind)
+	{
+		kind = jj.b;
+		OverlayBase overlay = null;
+		if (gauge.License.ErrorCode() != 0)
+		{
+			overlay = new LicenseErrorOverlay(this.gauge);
+			kind = jj.b;
+		}
+		else if (gauge.License.IsGracePeriod())
+		{
+			overlay = new NagLogoOverlay(gauge);
+			kind = jj.b;
+		}
+		else if (gauge.License.RequiresNotice())
+		{
+			overlay = new TextFitOverlay(gauge);
+			kind = jj.a;
+		}
+		else
+		{
+			kind = jj.a;
+		}
+		return overlay;
+	}
+
+	#endregion Method
+
+	#region Internal Classes
+	private abstract class OverlayBase
+	{
+		protected readonly BaseGauge gauge;
+
+		public abstract void Render(IGraphicsEx graphics);
+
+		protected OverlayBase(BaseGauge gauge)
+		{
+			this.gauge = gauge;
+			return;
+		}
+
+		[System.Runtime.CompilerServices.SpecialName]
+		protected Color TextColor()
+		{
+			HsvColor hsv = HsvColor.RgbToHsv(gauge.BackColor);
+			if (hsv.Value() >= 153f)
+			{
+				return System.Drawing.Color.Black;
+			}
+			return System.Drawing.Color.White;
+		}
+	}
+
+	private class NagLogoOverlay : OverlayBase
+	{
+		private readonly ElementNode root;
+		private readonly GaugeRenderer renderer;
+		private GdiCacheEntry cacheEntry;
+
+		public NagLogoOverlay(BaseGauge gauge) : base(gauge)
+		{
+			root = new ElementNode();
+			((GraphicNode) root).a(LayerOrder.b);
+			root.a(new NodeUpdateHandler(this.OnUpdate));
+			GaugeRenderer2 target = new GaugeRenderer2((IRenderFactory) new ViewportTransformFactory(), this.gauge.RenderingSystem.h());
+			renderer = new GaugeRenderer(target, root, typeof(NagLogoOverlay));
+			return;
+		}
+
+		private void OnUpdate(object sender, RenderEventArgs args)
+		{
+			SizeF size = (SizeF) gauge.RenderingSystem.l();
+			BorderMaskTreeItem mask = new BorderMaskTreeItem(gauge, new ColorItem(Color.Red), cacheEntry);
+			if (((mask.f().d() / mask.f().c()) <= (size.Height / size.Width)))
+			{
+				((GraphicNode) mask).a(0.5f);
+			}
+			else
+			{
+				((GraphicNode) mask).a(((0.5f * (size.Height / size.Width)) * (mask.f().c() / mask.f().d())));
+			}
+			ElementNode node = new ElementNode();
+			node.f().a(mask);
+			root.f().a(node);
+			((GraphicNode) node).b(new PointF(0.5f, -(size.Height / size.Width) / 2f));
+			return;
+		}
+
+		public override void Render(IGraphicsEx graphics)
+		{
+			string name = this.gauge is VerticalGauge == false ? "HorizontalNagLogo" : "VerticalNagLogo";
+			GdiCacheEntry entry = this.cacheEntry = this.gauge.Cache.a(name);
+			try
+			{
+				this.DrawBackground(graphics);
+				this.renderer.b(graphics);
+				this.renderer.a(graphics);
+			}
+			finally
+			{
+				if (entry != null)
+				{
+					((IDisposable) entry).Dispose();
+				}
+			}
+			return;
+		}
+
+		private void DrawBackground(IGraphicsEx graphics)
+		{
+			this.gauge.License.EndGrace();
+			this.gauge.PaintToGraphics(graphics);
+			this.gauge.License.StartGrace();
+			using (SolidBrush brush = new SolidBrush(Color.FromArgb(100, this.gauge.BackColor)))
+			{
+				graphics.FillRectangle(brush, 0, 0, ((BitmapRenderTarget) this.gauge.RenderingSystem.h()).ContentSize().Width, ((BitmapRenderTarget) this.gauge.RenderingSystem.h()).ContentSize().Height);
+			}
+			return;
+		}
+	}
+
+	private class LicenseErrorOverlay : OverlayBase
+	{
+		public LicenseErrorOverlay(BaseGauge gauge) : base(gauge)
+		{
+			return;
+		}
+
+		public override void Render(IGraphicsEx graphics)
+		{
+			GfxResources resources = GfxResources.GetInstance();
+			string text = resources.GetFormattedString("LicError", new object[] { AssemblyMetadata.Instance().Product(), this.gauge.License.ErrorCode(), AssemblyMetadata.Instance().Company() });
+			using (Font font = AngleMath.c())
+			{
+				using (StringFormat format = new StringFormat())
+				{
+					format.Alignment = StringAlignment.Center;
+					format.LineAlignment = StringAlignment.Center;
+					using (Brush brush = new SolidBrush(this.TextColor()))
+					{
+						graphics.DrawString(text, font, brush, new RectangleF(PointF.Empty, gauge.RenderingSystem.l()), format);
+					}
+				}
+			}
+			return;
+		}
+	}
+
+	private partial class TextFitOverlay : OverlayBase
+	{
+		public TextFitOverlay(BaseGauge gauge) : base(gauge)
+		{
+			return;
+		}
+
+		[System.Runtime.CompilerServices.SpecialName]
+		private int AvailableHeight()
+		{
+			return Math.Min(((BitmapRenderTarget) gauge.RenderingSystem.h()).HeaderHeight(), ((BitmapRenderTarget) gauge.RenderingSystem.h()).SurfaceSize().Height);
+		}
+
+		private float GetFitScale(IGraphicsEx graphics, float fontSize)
+		{
+			using (Font font = AngleMath.a(fontSize))
+			{
+				SizeF measured = graphics.MeasureString(this.gauge.License.Message(), font);
+				return Math.Min(1f, Math.Min(this.AvailableHeight() / measured.Height, ((BitmapRenderTarget) this.gauge.RenderingSystem.h()).SurfaceSize().Width / measured.Width));
+			}
+		}
+	}
+	#endregion Internal Classes
+}

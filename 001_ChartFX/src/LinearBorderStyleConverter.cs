@@ -1,0 +1,9 @@
+using ChartFX.WinForms.Gauge;
+
+class LinearBorderStyleConverter: StaticValuesTypeConverter
+{
+  public LinearBorderStyleConverter()
+    : base(typeof(LinearBorderStyle))
+  {
+  }
+}

@@ -1,0 +1,9 @@
+using ChartFX.WinForms.Gauge;
+
+class MarkerStyleConverter: StaticValuesTypeConverter
+{
+  public MarkerStyleConverter()
+    : base(typeof(MarkerStyle))
+  {
+  }
+}

@@ -1,0 +1,9 @@
+using ChartFX.WinForms.Gauge;
+
+class NeedleStyleConverter: StaticValuesTypeConverter
+{
+  public NeedleStyleConverter()
+    : base(typeof(NeedleStyle))
+  {
+  }
+}

@@ -1,0 +1,9 @@
+using ChartFX.WinForms.Gauge;
+
+class PaletteConverter: StaticValuesTypeConverter
+{
+  public PaletteConverter()
+    : base(typeof(Palette))
+  {
+  }
+}

@@ -1,0 +1,9 @@
+using ChartFX.WinForms.Gauge;
+
+class RadialBorderStyleConverter: StaticValuesTypeConverter
+{
+  public RadialBorderStyleConverter()
+    : base(typeof(RadialBorderStyle))
+  {
+  }
+}

@@ -1,0 +1,9 @@
+using ChartFX.WinForms.Gauge;
+
+class RadialCapStyleConverter: StaticValuesTypeConverter
+{
+  public RadialCapStyleConverter()
+      : base(typeof(RadialCapStyle))
+  {
+  }
+}

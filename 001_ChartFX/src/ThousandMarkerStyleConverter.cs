@@ -1,0 +1,9 @@
+using ChartFX.WinForms.Gauge.Customization;
+
+class ThousandMarkerStyleConverter: StaticValuesTypeConverter
+{
+  public ThousandMarkerStyleConverter()
+    : base(typeof(ThousandMarkerStyle))
+  {
+  }
+}

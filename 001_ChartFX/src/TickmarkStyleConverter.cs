@@ -1,0 +1,9 @@
+using ChartFX.WinForms.Gauge;
+
+class TickmarkStyleConverter: StaticValuesTypeConverter
+{
+  public TickmarkStyleConverter()
+    : base(typeof(TickmarkStyle))
+  {
+  }
+}

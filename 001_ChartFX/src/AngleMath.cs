@@ -53,7 +53,7 @@ internal class AngleMath
 
 	public static Type GetCharacterSetsType()
 	{
-		return typeof(DravoTec.WinForms.Gauge.CharacterSets);
+		return typeof(ChartFX.WinForms.Gauge.CharacterSets);
 	}
 
 	public static object Identity(object value)

@@ -1,5 +1,5 @@
 using System;
-using DravoTec.WinForms.Gauge.Designer.Services;
+using ChartFX.WinForms.Gauge.Designer.Services;
 using System.Globalization;
 using System.Drawing;
 using System.ComponentModel;

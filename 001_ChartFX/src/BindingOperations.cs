@@ -1,9 +1,9 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
-using DravoTec.WinForms.Gauge;
-using DravoTec.WinForms.Gauge.Internal;
-using DravoTec.WinForms.Gauge.Primitives;
+using ChartFX.WinForms.Gauge;
+using ChartFX.WinForms.Gauge.Internal;
+using ChartFX.WinForms.Gauge.Primitives;
 
 /// <summary>
 /// <para>Provides support for data binding.</para>

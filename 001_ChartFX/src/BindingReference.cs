@@ -1,8 +1,8 @@
 using System;
 using System.ComponentModel;
-using DravoTec.WinForms.Gauge;
-using DravoTec.WinForms.Gauge.Internal;
-using DravoTec.WinForms.Gauge.Primitives;
+using ChartFX.WinForms.Gauge;
+using ChartFX.WinForms.Gauge.Internal;
+using ChartFX.WinForms.Gauge.Primitives;
 
 /// <summary>Represents a reference to a single property of a gauge element.</summary>
 internal class BindingReference

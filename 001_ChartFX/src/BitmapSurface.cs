@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using SoftwareFX.ChartFX.Base;
+using SysaVo.ChartFX.Base;
 
 internal class BitmapSurface : DrawingSurface, m
 {

@@ -1,5 +1,5 @@
 using ChartFX.WinForms.Gauge;
-using SoftwareFX.ChartFX.Base;
+using SysaVo.ChartFX.Base;
 
 class BorderPainter: CachedPainter
 {

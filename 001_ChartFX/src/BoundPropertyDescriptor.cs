@@ -3,9 +3,9 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Text;
-using DravoTec.WinForms.Gauge;
-using DravoTec.WinForms.Gauge.Internal;
-using DravoTec.WinForms.Gauge.Primitives;
+using ChartFX.WinForms.Gauge;
+using ChartFX.WinForms.Gauge.Internal;
+using ChartFX.WinForms.Gauge.Primitives;
 
 internal sealed class BoundPropertyDescriptor :
 	PropertyDescriptor

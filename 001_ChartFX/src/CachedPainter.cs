@@ -1,5 +1,5 @@
 using ChartFX.WinForms.Gauge;
-using SoftwareFX.ChartFX.Base;
+using SysaVo.ChartFX.Base;
 using System;
 using System.Collections;
 using System.Drawing;

@@ -1,5 +1,5 @@
 using System.Collections;
-using DravoTec.WinForms.Gauge;
+using ChartFX.WinForms.Gauge;
 
 internal class CombinedBindingSource : BindingDescriptor
 {

@@ -1,6 +1,6 @@
 using System.Collections;
-using DravoTec.WinForms.Gauge;
-using DravoTec.WinForms.Gauge.Internal;
+using ChartFX.WinForms.Gauge;
+using ChartFX.WinForms.Gauge.Internal;
 
 internal class DelayedReferenceSource : BindingDescriptor
 {

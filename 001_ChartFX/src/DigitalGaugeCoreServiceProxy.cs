@@ -1,5 +1,5 @@
 using System;
-using DravoTec.WinForms.Gauge.Designer.Services;
+using ChartFX.WinForms.Gauge.Designer.Services;
 
 [TypeLabel("IDigitalGaugeCoreService")]
 internal class DigitalGaugeCoreServiceProxy : ReflectionBinder, IDigitalGaugeCoreService {

@@ -1,4 +1,4 @@
-using DravoTec.WinForms.Gauge.Customization;
+using ChartFX.WinForms.Gauge.Customization;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -141,91 +141,91 @@ internal class EnumStrings
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for SymmetricProjectionUsage is not valid.");
   }
 
-  public static void Validate(DravoTec.WinForms.Gauge.Customization.Orientation value)
+  public static void Validate(ChartFX.WinForms.Gauge.Customization.Orientation value)
   {
     if ((int) value < 1 || (int) value > 2)
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for Orientation is not valid.");
   }
 
-  public static void Validate(DravoTec.WinForms.Gauge.GaugeFontSize value)
+  public static void Validate(ChartFX.WinForms.Gauge.GaugeFontSize value)
   {
     if ((int) value < 1 || (int) value > 6)
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for GaugeFontSize is not valid.");
   }
 
-  public static void Validate(DravoTec.WinForms.Gauge.ImageSizeMode value)
+  public static void Validate(ChartFX.WinForms.Gauge.ImageSizeMode value)
   {
     if ((int) value < 0 || (int) value > 2)
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for ImageSizeMode is not valid.");
   }
 
-  public static void Validate(DravoTec.WinForms.Gauge.StripFillType value)
+  public static void Validate(ChartFX.WinForms.Gauge.StripFillType value)
   {
     if ((int) value < 0 || (int) value > 2)
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for StripFillType is not valid.");
   }
 
-  public static void Validate(DravoTec.WinForms.Gauge.ValueFormatType value)
+  public static void Validate(ChartFX.WinForms.Gauge.ValueFormatType value)
   {
     if ((int) value < 0 || (int) value > 4)
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for ValueFormatType is not valid.");
   }
 
-  public static void Validate(DravoTec.WinForms.Gauge.FileFormat value)
+  public static void Validate(ChartFX.WinForms.Gauge.FileFormat value)
   {
     if ((int) value < 0 || (int) value > 3)
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for FileFormat is not valid.");
   }
 
-  public static void Validate(DravoTec.WinForms.Gauge.Position value)
+  public static void Validate(ChartFX.WinForms.Gauge.Position value)
   {
     if ((int) value < 0 || (int) value > 3)
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for Position is not valid.");
   }
 
-  public static void Validate(DravoTec.WinForms.Gauge.RadialCapVerticalPosition value)
+  public static void Validate(ChartFX.WinForms.Gauge.RadialCapVerticalPosition value)
   {
     if ((int) value < 0 || (int) value > 1)
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for RadialCapVerticalPosition is not valid.");
   }
 
-  public static void Validate(DravoTec.WinForms.Gauge.AnnotationVerticalPosition value)
+  public static void Validate(ChartFX.WinForms.Gauge.AnnotationVerticalPosition value)
   {
     if ((int) value < 0 || (int) value > 2)
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for AnnotationVerticalPosition is not valid.");
   }
 
-  public static void Validate(DravoTec.WinForms.Gauge.IndicatorVerticalPosition value)
+  public static void Validate(ChartFX.WinForms.Gauge.IndicatorVerticalPosition value)
   {
     if ((int) value < 0 || (int) value > 1)
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for IndicatorVerticalPosition is not valid.");
   }
 
-  public static void Validate(DravoTec.WinForms.Gauge.ShadowEffect value)
+  public static void Validate(ChartFX.WinForms.Gauge.ShadowEffect value)
   {
     if ((int) value < 0 || (int) value > 2)
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for ShadowEffect is not valid.");
   }
 
-  public static void Validate(DravoTec.WinForms.Gauge.RangeType value)
+  public static void Validate(ChartFX.WinForms.Gauge.RangeType value)
   {
     if ((int) value < 0 || (int) value > 2)
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for RangeType is not valid.");
   }
 
-  public static void Validate(DravoTec.WinForms.Gauge.LabelOrientation value)
+  public static void Validate(ChartFX.WinForms.Gauge.LabelOrientation value)
   {
     if ((int) value < 0 || (int) value > 2)
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for LabelOrientation is not valid.");
   }
 
-  public static void Validate(DravoTec.WinForms.Gauge.FillerOrigin value)
+  public static void Validate(ChartFX.WinForms.Gauge.FillerOrigin value)
   {
     if ((int) value < 0 || (int) value > 1)
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for FillerOrigin is not valid.");
   }
 
-  public static void Validate(DravoTec.WinForms.Gauge.LayoutTarget value)
+  public static void Validate(ChartFX.WinForms.Gauge.LayoutTarget value)
   {
     if ((int) value < 1 || (int) value > 2)
       throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for LayoutTarget is not valid.");

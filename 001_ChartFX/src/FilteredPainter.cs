@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using SoftwareFX.ChartFX.Base;
+using SysaVo.ChartFX.Base;
 
 /// <summary>
 /// A render object

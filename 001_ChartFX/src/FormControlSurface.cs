@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using SoftwareFX.ChartFX.Base;
+using SysaVo.ChartFX.Base;
 
 internal class FormControlSurface : ControlSurface, m
 {

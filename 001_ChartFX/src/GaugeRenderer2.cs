@@ -1,6 +1,6 @@
 using ChartFX.WinForms.Gauge;
 using ChartFX.WinForms.Gauge.Primitives;
-using SoftwareFX.ChartFX.Base;
+using SysaVo.ChartFX.Base;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -9,9 +9,9 @@ using System.Globalization;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms.Design;
-using DravoTec.WinForms.Gauge;
-using DravoTec.WinForms.Gauge.Primitives;
-using DravoTec.WinForms.Gauge.Designer.Services;
+using ChartFX.WinForms.Gauge;
+using ChartFX.WinForms.Gauge.Primitives;
+using ChartFX.WinForms.Gauge.Designer.Services;
 
 internal class GaugePropertyConverter : ExpandableObjectConverter
 {
@@ -609,7 +609,7 @@ internal class NumericalValueConverter : ExpandableObjectConverter
 		}
 		else if (destinationType == typeof(string))                                                                  
 		{
-			if (!(value is NumericalValue) && (value is DravoTec.WinForms.Gauge.CalculatedValues.CalculatedValue))
+			if (!(value is NumericalValue) && (value is ChartFX.WinForms.Gauge.CalculatedValues.CalculatedValue))
 			{
 				return value.GetType().Name;
 			}

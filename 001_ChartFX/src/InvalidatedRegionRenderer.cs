@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Drawing.Drawing2D;
-using SoftwareFX.ChartFX.Base;
+using SysaVo.ChartFX.Base;
 
 /// <summary>
 /// Prepares the nodes for rendering and collects the invalidated area. Based on the current settings of the graphical object

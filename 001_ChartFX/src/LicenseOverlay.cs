@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using ChartFX.WinForms.Gauge;
 using ChartFX.WinForms.Gauge.Customization;
-using SoftwareFX.ChartFX.Base;
+using SysaVo.ChartFX.Base;
 
 internal partial class LicenseOverlay
 {

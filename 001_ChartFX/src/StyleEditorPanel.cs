@@ -13,7 +13,7 @@ using ChartFX.WinForms.Gauge.HitDetection;
 using ChartFX.WinForms.Gauge.Internal;
 using ChartFX.WinForms.Gauge.Primitives;
 
-using SoftwareFX.ChartFX.Base;
+using SysaVo.ChartFX.Base;
 
 internal partial class StyleEditorPanel : IStyleEditorService {	
 				

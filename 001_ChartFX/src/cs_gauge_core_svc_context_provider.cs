@@ -6,7 +6,7 @@
  * an Exception with the message "Binding", and a return value of another type raises
  * InvalidCastException. Errors thrown by the target arrive wrapped in TargetInvocationException.
  */
-using DravoTec.WinForms.Gauge.Designer.Services;
+using ChartFX.WinForms.Gauge.Designer.Services;
 
 using System;
 using System.Reflection;

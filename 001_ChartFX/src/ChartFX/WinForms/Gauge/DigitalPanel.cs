@@ -14,11 +14,8 @@ using System.ComponentModel;
 using ChartFX.WinForms.Gauge.Customization;
 using ChartFX.WinForms.Gauge.Designer;
 using ChartFX.WinForms.Gauge.Designer.Services;
-using ChartFX.WinForms.Gauge.Designer.Services.Data;
-using ChartFX.WinForms.Gauge.Designer.UITypeEditors;
 using ChartFX.WinForms.Gauge.Primitives;
-using ChartFX.WinForms.Gauge.RenderingTree;
-using SoftwareFX.ChartFX.Base;
+using SysaVo.ChartFX.Base;
 
 namespace ChartFX.WinForms.Gauge
 {
@@ -274,7 +271,7 @@ namespace ChartFX.WinForms.Gauge
 		}
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public ChartFX.WinForms.Gauge.Customization.DigitalMappingType DigitalMapping {
+		public ChartFX.WinForms.Gauge.DigitalMappingType DigitalMapping {
 			get {
 				return Appearance.GetCharacterMetaData().Mapping;
 			}

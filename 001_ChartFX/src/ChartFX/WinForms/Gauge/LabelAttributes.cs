@@ -11,7 +11,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
-using SoftwareFX.ChartFX.Base;
+using SysaVo.ChartFX.Base;
 using ChartFX.WinForms.Gauge.Designer;
 using ChartFX.WinForms.Gauge.Primitives;
 

@@ -10,7 +10,6 @@ using ChartFX.WinForms.Gauge.Customization;
 using ChartFX.WinForms.Gauge.Designer;
 using ChartFX.WinForms.Gauge.HitDetection;
 using ChartFX.WinForms.Gauge.Primitives;
-using ChartFX.WinForms.Gauge.RenderingEngine;
 using ChartFX.WinForms.Gauge.VectorialEngine;
 
 namespace ChartFX.WinForms.Gauge

@@ -6,7 +6,6 @@ using SysaVo.ChartFX.Base;
 
 using ChartFX.WinForms.Gauge.Designer;
 using ChartFX.WinForms.Gauge.Primitives;
-using ChartFX.WinForms.Gauge.RenderingEngine;
 
 namespace ChartFX.WinForms.Gauge
 {

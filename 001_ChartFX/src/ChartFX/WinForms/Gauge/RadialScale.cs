@@ -17,7 +17,6 @@ using SysaVo.ChartFX.Base;
 using ChartFX.WinForms.Gauge.Internal;
 using ChartFX.WinForms.Gauge.Customization;
 using System.Drawing.Design;
-using ChartFX.WinForms.Gauge.Interaction;
 
 namespace ChartFX.WinForms.Gauge
 {

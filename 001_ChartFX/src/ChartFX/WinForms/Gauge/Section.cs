@@ -12,7 +12,6 @@ using System.Drawing.Design;
 using ChartFX.WinForms.Gauge.Designer;
 using ChartFX.WinForms.Gauge.Primitives;
 using SysaVo.ChartFX.Base;
-using ChartFX.WinForms.Gauge.Action;
 
 namespace ChartFX.WinForms.Gauge
 {

@@ -11,11 +11,9 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.ComponentModel;
 using ChartFX.WinForms.Gauge.Designer;
-using ChartFX.WinForms.Gauge.Designer.UITypeEditors;
 using ChartFX.WinForms.Gauge.Primitives;
 using ChartFX.WinForms.Gauge.HitDetection;
-using ChartFX.WinForms.Gauge.RenderingTree;
-using SoftwareFX.ChartFX.Base;
+using SysaVo.ChartFX.Base;
 
 namespace ChartFX.WinForms.Gauge
 {

@@ -6,7 +6,7 @@
  * the related gauge's culture when unset. FormatValue builds a .NET format specifier from the
  * resolved settings and trims trailing zeros in automatic decimals mode.
  */
-using SoftwareFX.ChartFX.Base;
+using SysaVo.ChartFX.Base;
 using System;
 using System.Globalization;
 using System.ComponentModel;
@@ -80,12 +80,12 @@ namespace ChartFX.WinForms.Gauge
 		#region IPersistable Members
 		/// <summary>
 		/// Serializes this object using the specified 
-		/// <see cref="SoftwareFX.ChartFX.Base.IPersistBase"/>.
+		/// <see cref="SysaVo.ChartFX.Base.IPersistBase"/>.
 		/// </summary>
 		/// <param name="bSaving">Specifies whether to serialize to or 
-		/// deserialize from the <see cref="SoftwareFX.ChartFX.Base.IPersistBase"/> 
+		/// deserialize from the <see cref="SysaVo.ChartFX.Base.IPersistBase"/> 
 		/// instance.</param>
-		/// <param name="pers">Specifies the <see cref="SoftwareFX.ChartFX.Base.IPersistBase"/> 
+		/// <param name="pers">Specifies the <see cref="SysaVo.ChartFX.Base.IPersistBase"/> 
 		/// instance to use in serialization.</param>
 		void IPersistable.Serialize(bool bSaving, IPersistBase pers) {
 			// The modified bits are exposed through FlagsHost, so the wrapper can read them and

@@ -1,10 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
-using DravoTec.WinForms.Gauge.Primitives;
-using DravoTec.WinForms.Gauge.Customization;
+using ChartFX.WinForms.Gauge.Primitives;
+using ChartFX.WinForms.Gauge.Customization;
 
-namespace DravoTec.WinForms.Gauge
+namespace ChartFX.WinForms.Gauge
 {
 	[Text("Filler")]
 	[TypeConverter(typeof(FillerStyleConverter))]

@@ -1,10 +1,10 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
-using DravoTec.WinForms.Gauge.Customization;
-using DravoTec.WinForms.Gauge.Primitives;
+using ChartFX.WinForms.Gauge.Customization;
+using ChartFX.WinForms.Gauge.Primitives;
 
-namespace DravoTec.WinForms.Gauge
+namespace ChartFX.WinForms.Gauge
 {
     /// <summary>
     /// Style applied to the border of linear and thermometer gauges.

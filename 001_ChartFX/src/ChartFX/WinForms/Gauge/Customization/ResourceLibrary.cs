@@ -5,7 +5,6 @@ using System.Collections;
 
 using ChartFX.WinForms.Gauge;
 using ChartFX.WinForms.Gauge.Primitives;
-using ChartFX.WinForms.Gauge.Utilities;
 
 namespace ChartFX.WinForms.Gauge.Customization
 {

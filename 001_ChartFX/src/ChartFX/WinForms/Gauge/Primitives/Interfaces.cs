@@ -4,7 +4,6 @@ using ChartFX.WinForms.Gauge.HitDetection;
 using System.ComponentModel;
 using ChartFX.WinForms.Gauge.Designer.Services;
 using ChartFX.WinForms.Gauge.Internal;
-using ChartFX.WinForms.Gauge.Drawing;
 
 namespace ChartFX.WinForms.Gauge.Primitives
 {

@@ -1,9 +1,9 @@
 using System.Collections;
 using System;
 using System.ComponentModel;
-using DravoTec.WinForms.Gauge.Primitives;
+using ChartFX.WinForms.Gauge.Primitives;
 
-namespace DravoTec.WinForms.Gauge.Customization
+namespace ChartFX.WinForms.Gauge.Customization
 {
 	/// <summary>
 	/// Represents a containers for <b>DigitalMapping</b> object.

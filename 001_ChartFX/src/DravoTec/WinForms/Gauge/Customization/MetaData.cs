@@ -1,9 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using DravoTec.WinForms.Gauge.Primitives;
+using ChartFX.WinForms.Gauge.Primitives;
 
-namespace DravoTec.WinForms.Gauge.Customization
+namespace ChartFX.WinForms.Gauge.Customization
 {
 	/// <summary>
 	/// Provides a base for <see cref="MetaData"/> class.

@@ -1,8 +1,8 @@
 using System.IO;
 using System;
-using DravoTec.WinForms.Gauge.Primitives;
+using ChartFX.WinForms.Gauge.Primitives;
 
-namespace DravoTec.WinForms.Gauge.Customization
+namespace ChartFX.WinForms.Gauge.Customization
 {
 	/// <summary>
 	/// The event arguments associated to the <see cref="ResourceLibrary.OnPaletteLoading"/>.

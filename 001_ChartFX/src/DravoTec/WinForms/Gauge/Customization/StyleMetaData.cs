@@ -1,9 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Collections;
-using DravoTec.WinForms.Gauge.Primitives;
+using ChartFX.WinForms.Gauge.Primitives;
 
-namespace DravoTec.WinForms.Gauge.Customization
+namespace ChartFX.WinForms.Gauge.Customization
 {
 	/// <summary>
 	/// Represents a style describing a thousand marker.

@@ -1,6 +1,6 @@
-using DravoTec.WinForms.Gauge.Customization;
+using ChartFX.WinForms.Gauge.Customization;
 
-namespace DravoTec.WinForms.Gauge.HitDetection
+namespace ChartFX.WinForms.Gauge.HitDetection
 {
    /// <summary>
    /// Represents a <see cref="Border"/> when hit by the mouse.

@@ -1,7 +1,7 @@
-using DravoTec.WinForms.Gauge.Customization;
-using DravoTec.WinForms.Gauge.Primitives;
+using ChartFX.WinForms.Gauge.Customization;
+using ChartFX.WinForms.Gauge.Primitives;
 
-namespace DravoTec.WinForms.Gauge.HitDetection
+namespace ChartFX.WinForms.Gauge.HitDetection
 {
    /// <summary>
    /// Provides information about a <see cref="Label"/> when it is

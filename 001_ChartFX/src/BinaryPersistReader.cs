@@ -263,7 +263,7 @@ internal sealed class BinaryPersistReader : PersistenceBase, IPersistBase
 					}
 					else
 					{
-						assembly = ObjFlagMapper.GetAssemblyFromPackage(sAssemblyPackage);
+						assembly = ObjFlagMapper.LoadAssembly(sAssemblyPackage);
 						if (assembly == null)
 							return null;
 					}
@@ -279,7 +279,7 @@ internal sealed class BinaryPersistReader : PersistenceBase, IPersistBase
 						sTypeNamespace = sTypeNamespace.Replace(isoDefaultPackage, defaultPackage);
 				else
 				{
-					sTypeNamespace = ObjFlagMapper.GetShortenedPackagePath(sTypeNamespace);
+					sTypeNamespace = ObjFlagMapper.NormalizeAssemblyName(sTypeNamespace);
 				}
 
 				type = assembly.GetType(sTypeNamespace + sTypeName);
@@ -326,7 +326,7 @@ internal sealed class BinaryPersistReader : PersistenceBase, IPersistBase
 		TypeCode	tc = (TypeCode)reader.ReadInt16();
 
 		Type		type = null;
-		flags = ObjFlagMapper.MapFlags(flags);
+		flags = ObjFlagMapper.NormalizeFlags(flags);
 		if ((flags & ObjFlags.SafeType) != 0)
 			type = GetProperty(obj).PropertyType;
 
@@ -343,7 +343,7 @@ internal sealed class BinaryPersistReader : PersistenceBase, IPersistBase
 		else
 		{
 			rgIndices = null;
-			ObjFlagMapper.Invoke_Clear(obj);
+			ObjFlagMapper.TryClearList(obj);
 		}
 
 		// Read items
@@ -356,7 +356,7 @@ internal sealed class BinaryPersistReader : PersistenceBase, IPersistBase
 				rgIndices = (int[])Serialize(null, null, null, ObjFlags.Indices);
 			object	oDefault = null;
 			if (((flags & ObjFlags.SafeType) != 0) && type != null)
-				oDefault = ObjFlagMapper.InstanceFromType(type, CreateDelegate);
+				oDefault = ObjFlagMapper.CreateInstance(type, CreateDelegate);
 			object	oNew;
 			if (tc == TypeCode.Object)
 				oNew = Serialize(null, oDefault, null, flags);
@@ -366,7 +366,7 @@ internal sealed class BinaryPersistReader : PersistenceBase, IPersistBase
 			if (ilp !=  null)
 				ilp.AddNewItem(rgIndices, oNew);
 			else
-				ObjFlagMapper.Invoke_Add(obj, oNew);
+				ObjFlagMapper.TryAddItem(obj, oNew);
 		}
 	}
 
@@ -388,7 +388,7 @@ internal sealed class BinaryPersistReader : PersistenceBase, IPersistBase
 				tc = System.Type.GetTypeCode(type);
 			}
 			else
-				type = TypeCodeToType(tc);
+				type = TypeFromCode(tc);
 		}
 		else
 		{
@@ -505,7 +505,7 @@ internal sealed class BinaryPersistReader : PersistenceBase, IPersistBase
 		object	objSerialized;
 		if (objOverride == null || (flags & ObjFlags.NoOverride) != 0)
 		{
-			objSerialized = ObjFlagMapper.InstanceFromType(type, CreateDelegate);
+			objSerialized = ObjFlagMapper.CreateInstance(type, CreateDelegate);
 			if (objSerialized == null)
 				throw new Exception(string.Format("Can't create serialized class. Type: {0} - Name: {1} - Obj: {2}", type.ToString(), sName, objOverride));
 		}
@@ -539,7 +539,7 @@ internal sealed class BinaryPersistReader : PersistenceBase, IPersistBase
 						break;
 
 					object	objNew = Serialize(nCount.ToString(Culture), null, null, 0);
-					ObjFlagMapper.Invoke_Add(objSerialized, objNew);
+					ObjFlagMapper.TryAddItem(objSerialized, objNew);
 
 					nCount += 1;
 					nCount += 1;
@@ -610,7 +610,7 @@ internal sealed class BinaryPersistReader : PersistenceBase, IPersistBase
 				case TypeCode.Single: return reader.ReadSingle();
 				case TypeCode.Double: return reader.ReadDouble();
 				case TypeCode.Decimal: return reader.ReadDecimal();
-				case TypeCode.DateTime: return AssemblyNameFormatter.DoubleToDate(reader.ReadDouble());
+				case TypeCode.DateTime: return AssemblyNameFormatter.FromOleAutomationDate(reader.ReadDouble());
 				case TypeCode.String: return reader.ReadString();
 
 				default: return null;

@@ -152,7 +152,7 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 	// Serializes an enum value to the Binary Stream.
 	public Enum WriteEnum(string A_name, Enum A_enum, Enum A_default)
 	{
-		m_bw.Write(Convert.ToInt32(A_enum, m_formatProvider));
+		m_bw.Write(Convert.ToInt32(A_enum, m_culture));
 		return A_enum;
 	}
 	Enum SysaVo.ChartFX.Base.IPersistBase.Serialize(string A_name, Enum A_enum, Enum A_default)
@@ -183,7 +183,7 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 		m_bw.Write(m_archiveVersion);
 		m_bw.Write(m_badDataErrorLimit);
 		m_assemblyDef = A_to.GetType().Assembly;
-		m_bw.Write(a_getAssemblyName(m_assemblyDef));
+		m_bw.Write(GetAssemblyName(m_assemblyDef));
 		m_bw.Write(A_to.GetType().Namespace == null ? string.Empty : A_to.GetType().Namespace);
 		return true;
 	}
@@ -243,7 +243,7 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 				if (as_str == m_assemblyDef)
 					m_bw.Write(string.Empty);
 				else
-					m_bw.Write(a_getAssemblyName(as_str));
+					m_bw.Write(GetAssemblyName(as_str));
 			}
 			string ns = A_type.Namespace == null ? string.Empty : A_type.Namespace;
 			string fn = A_type.FullName.Substring(ns.Length);
@@ -281,7 +281,7 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 			}
 			m_bw.Write((short)tc);
 			int i = 0;
-			ObjFlags st = ObjFlagMapper.ToItemFlags(A_f);
+			ObjFlags st = ObjFlagMapper.NormalizeFlags(A_f);
 			foreach (object index in ienu)
 			{
 				m_bw.Write((byte)1); // indicate non-null item.
@@ -295,7 +295,7 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 				}
 
 				if (tc == TypeCode.Object)
-					Serialize(i.ToString(m_formatProvider), item, null, st);
+					Serialize(i.ToString(m_culture), item, null, st);
 				else
 					a_serializeObjectValue(item, sType, null, false);
 
@@ -510,7 +510,7 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 
 				case TypeCode.DateTime:
 					var dt = (DateTime)A_o;
-					m_bw.Write(AssemblyNameFormatter.ToDateValue(dt));
+					m_bw.Write(AssemblyNameFormatter.ToOleAutomationDate(dt));
 					break;
 
 				case TypeCode.DBNull:// never encountered

@@ -963,7 +963,7 @@ namespace Melretro.PointCheck
                         // make only one call to graph data when switching site and server
                         // gathering IIS data may have taken a lot of time
                         Globals.mainForm.AddGraphData(null, _pingData);
-                        Globals.mainForm.SetPingInProgress(true);
+                        Globals.mainForm.SetPingInProgress(false);
                         // The gathered data is stored on the new MonitoredSite before the IIS and
                         // site panels are drawn from it.
                         Globals.monitoredSite.computerData = _computerData;

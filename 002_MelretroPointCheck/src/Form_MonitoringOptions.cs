@@ -357,7 +357,6 @@ namespace Melretro.PointCheck
                 //OR just one of the numbers are different
                 (checkBoxAlertOnMemoryUsage.Checked && integerMemoryUsage.Value != Globals.alertThreshold_MemoryUsage) ||
                 (checkBoxAlertOnAspRequests.Checked && integerAspRequests.Value != Globals.alertThreshold_AspRequests) ||
-                (checkBoxAlertOnAspRequests.Checked && integerRequestQueue.Value != Globals.alertThreshold_RequestsQueued) ||
                 (checkBoxAlertOnMemoryPages.Checked && integerMemoryPages.Value != Globals.alertThreshold_MemoryPages) ||
                 (checkBoxAlertOnReponseTime.Checked && integerResponseTime.Value != Globals.alertThreshold_ResponseTime) ||
                 (checkBoxAlertOnCpuUsage.Checked && integerCpuUsage.Value != Globals.alertThreshold_CpuUsage) ||

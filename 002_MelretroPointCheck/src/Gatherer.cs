@@ -176,7 +176,7 @@ namespace Melretro.PointCheck
 
                     if (!site.ASP_installed)
                     {
-                        site.IIS_errorMessage = " Active Server Pages is not installed. This is a requirement for configuring Internet Information Services to host SharePoint.";
+                        site.ASP_errorMessage = " Active Server Pages is not installed. This is a requirement for configuring Internet Information Services to host SharePoint.";
                     }
 
                     site.IIS_gatherFailed = false;

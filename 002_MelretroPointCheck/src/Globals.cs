@@ -92,6 +92,7 @@ namespace Melretro.PointCheck
         key.SetValue("LaunchAtStartup", LaunchAtStartup ? 1 : 0);
         key.SetValue("WarnOnExit", warnOnExit ? 1 : 0);
         key.SetValue("WarnOnMinimize", warnOnMinimize ? 1 : 0);
+        key.SetValue("GraphPoints", GraphPoints);
         key.SetValue("SmtpServer", smtpConfiguration.Server);
         key.SetValue("SmtpPort", smtpConfiguration.Port);
         key.SetValue("SmtpAuthentication", smtpConfiguration.Authentication == SmtpAuthProtocol.Login ? 1 : 0);
@@ -219,7 +220,7 @@ namespace Melretro.PointCheck
         smtpConfiguration.Port = (int)key.GetValue("SmtpPort", 25);
         int auth = (int)key.GetValue("SmtpAuthentication", 0);
         smtpConfiguration.Authentication = auth == 1 ? SmtpAuthProtocol.Login : SmtpAuthProtocol.None;
-        smtpConfiguration.Username = (string)key.GetValue("SmtpUser");
+        smtpConfiguration.Username = (string)key.GetValue("SmtpUser", "");
         string encrypted = (string)key.GetValue("SmtpUser2", "");
         if (encrypted == "")
           smtpConfiguration.Password = "";

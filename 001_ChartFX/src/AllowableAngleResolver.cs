@@ -137,7 +137,7 @@ internal class AllowableAngleResolver
                 {
                     this.sweepAngle = border.AllowableStartAngle - this.metrics.GetStartAngle();
                 }
-                this.sweepAngle = AngleMath.NormalizeSweep(this.sweepAngle);
+                this.sweepAngle = AngleMath.ModuloAngle(this.sweepAngle);
                 if ((this.sweepAngle == -360f) || (this.sweepAngle == 360f))
                 {
                     this.sweepAngle = 0f;
@@ -178,7 +178,7 @@ internal class AllowableAngleResolver
         public AngleRange(float start, float sweep)
         {
             this.start = AngleMath.NormalizeAngle(start);
-            this.sweep = AngleMath.NormalizeSweep(sweep);
+            this.sweep = AngleMath.ModuloAngle(sweep);
         }
 
         public float EndAngle

@@ -290,6 +290,45 @@ internal class AngleMath
 
 	public AngleMath() { }
 
+	/// <summary>
+	/// The length in the units of the transform's source space that the transform maps onto the
+	/// given length, for example the local size of one device pixel.
+	/// </summary>
+	public static float Scale(float length, Matrix transform)
+	{
+		float[] elements = transform.Elements;
+		double factor = Math.Sqrt(Math.Abs(elements[0] * elements[3] - elements[1] * elements[2]));
+		return factor == 0d ? length : (float)(length / factor);
+	}
+
+	/// <summary>
+	/// LowEnd on a display of fewer than 16 bits per pixel.
+	/// </summary>
+	public static TargetDevice GetTargetDevice()
+	{
+		Screen screen = Screen.PrimaryScreen;
+		return (screen != null && screen.BitsPerPixel < 16) ? TargetDevice.LowEnd : TargetDevice.Default;
+	}
+
+	/// <summary>
+	/// The object a proxy stands for, or the object itself.
+	/// </summary>
+	public static object UnwrapObject(object value)
+	{
+		ReflectionBinder binder = value as ReflectionBinder;
+		return binder == null ? value : binder.Target;
+	}
+
+	/// <summary>
+	/// The object whose property a type converter describes: the first one when several are
+	/// selected.
+	/// </summary>
+	public static object GetAppearanceContainer(object instance)
+	{
+		object[] selection = instance as object[];
+		return (selection != null && selection.Length > 0) ? selection[0] : instance;
+	}
+
 	public static Assembly LoadGaugeAssembly()
 	{
 		Assembly asm = null;

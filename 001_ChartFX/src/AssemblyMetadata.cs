@@ -11,7 +11,7 @@ internal class AssemblyMetadata
 
   public Assembly Assembly => this.assembly;
 
-  static AssemblyMetadata() => AssemblyMetadata.instance = new AssemblyMetadata(AngleMath.f().Assembly);
+  static AssemblyMetadata() => AssemblyMetadata.instance = new AssemblyMetadata(AngleMath.GetCharacterSetsType().Assembly);
 
   public static AssemblyMetadata Instance => AssemblyMetadata.instance;
 

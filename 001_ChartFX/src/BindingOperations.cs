@@ -105,9 +105,9 @@ internal class BindingOperations
 			this.BindingAdapter.RemoveBinding(currentBinding);
 		
 		if (target != string.Empty && target != null && keyValue != null)
-			this.BindingAdapter.CreateBinding(pd, keyValue, target);
+			this.BindingAdapter.AddBinding(pd, keyValue, target);
 		else if (memberName != string.Empty && memberName != null)
-			this.BindingAdapter.CreateBinding(pd, memberName);
+			this.BindingAdapter.AddBinding(pd, memberName);
 		
 	}
 
@@ -167,7 +167,7 @@ internal class BindingOperations
 				properties.Add(new BoundPropertyDescriptor(new DirectDelayedReference(DelayedReferenceType.Gauge, pd.Name, -1, -1, -1), this.gauge));
 		}
 		PropertyDescriptorCollection results = new PropertyDescriptorCollection(((PropertyDescriptor[])(properties.ToArray(typeof(PropertyDescriptor)))));
-		return AngleMath.ConvertToBrowsable(results);
+		return AngleMath.RemoveDuplicateProperties(results);
 	}
 
 	public PropertyDescriptorCollection GetDescriptors(Attribute[] attributes)

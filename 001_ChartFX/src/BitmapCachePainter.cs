@@ -25,7 +25,7 @@ class BitmapCachePainter: CachedPainter
     image = new Bitmap((int)Math.Ceiling(pathCache.Bounds.Width / pathCache.Scale / reductionFactor), (int)Math.Ceiling(pathCache.Bounds.Height / pathCache.Scale / reductionFactor));
     using (Graphics imageGraphics = Graphics.FromImage(image))
     {
-      using (Matrix imageGraphicsTransform = AngleMath.CreateIdentityMatrix())
+      using (Matrix imageGraphicsTransform = new Matrix())
       {
         float scale = image.Width / pathCache.Bounds.Width;
         imageGraphicsTransform.Scale(scale, scale);

@@ -2,30 +2,18 @@ using System;
 using System.Drawing;
 using SysaVo.ChartFX.Base;
 
-internal class BitmapSurface : DrawingSurface, m
+internal class BitmapSurface : DrawingSurface, IGaugeSurface
 {
 	private readonly Bitmap bitmap;
 
-	[System.Runtime.CompilerServices.SpecialName]
-	public void AddSizeChanged(EventHandler handler)
+	public void AddChangedHandler(EventHandler handler)
 	{
 		return;
 	}
 
-	void m.a(EventHandler handler)
-	{
-		this.AddSizeChanged(handler);
-	}
-
-	[System.Runtime.CompilerServices.SpecialName]
-	public void RemoveSizeChanged(EventHandler handler)
+	public void RemoveChangedHandler(EventHandler handler)
 	{
 		return;
-	}
-
-	void m.b(EventHandler handler)
-	{
-		this.RemoveSizeChanged(handler);
 	}
 
 	public BitmapSurface(Bitmap bitmap, LicenseBase license) : base(license)
@@ -50,21 +38,14 @@ internal class BitmapSurface : DrawingSurface, m
 		return true;
 	}
 
-	[System.Runtime.CompilerServices.SpecialName]
-	public bool IsTransparent()
+	public bool IsTransparent
 	{
-		return false;
+		get { return false; }
 	}
 
-	bool m.a()
+	public bool SupportsRegionInvalidation
 	{
-		return this.IsTransparent();
-	}
-
-	[System.Runtime.CompilerServices.SpecialName]
-	public bool SupportsInvalidation()
-	{
-		return false;
+		get { return false; }
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -73,17 +54,17 @@ internal class BitmapSurface : DrawingSurface, m
 		return false;
 	}
 
-	public IGraphicsEx GetGraphics()
+	public IGraphicsEx CreateGraphics()
 	{
 		throw new NotSupportedException();
 	}
 
-	public void Invalidate2()
+	public void Invalidate()
 	{
 		return;
 	}
 
-	public void SetBounds(Rectangle bounds)
+	public void Invalidate(Rectangle bounds)
 	{
 		throw new NotSupportedException();
 	}

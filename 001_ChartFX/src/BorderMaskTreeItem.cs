@@ -51,6 +51,8 @@ internal class BorderMaskTreeItem : DrawingContext, BorderTreeItem
 
 	private ChildShape[] childShapes;
 
+	private CachedPainter customizer;
+
 
 	public BorderMaskTreeItem(IHitTestTarget target, IColorable colorable, GdiCacheEntry cacheEntry) : this(target, colorable, cacheEntry, FillDirection.Default)
 	{
@@ -64,18 +66,18 @@ internal class BorderMaskTreeItem : DrawingContext, BorderTreeItem
 	{
 		this.colorable = colorable;
 		this.cacheEntry = cacheEntry;
-		masks = cacheEntry.Masks();
+		masks = cacheEntry.CreateRenderRequest();
 		metrics = new DigitMetrics(cacheEntry, direction, projection);
 		ArrayList arrayList = new ArrayList();
-		bool hasVisibleItems = this.cacheEntry.HasVisibleItems();
-		for (int i = 0; i < this.cacheEntry.Items().Count; i++)
+		bool hasVisibleItems = this.cacheEntry.HasVisibleItems;
+		for (int i = 0; i < this.cacheEntry.Items.Count; i++)
 		{
-			ShapePath shapePath = this.cacheEntry.Items()[i];
-			if (hasVisibleItems && ((shapePath.MaskType() & MaskTypes.SpecialEffects) != 0 || shapePath.MaskType() == MaskTypes.None))
+			ShapePath shapePath = this.cacheEntry.Items[i];
+			if (hasVisibleItems && ((shapePath.Mask & MaskTypes.SpecialEffects) != 0 || shapePath.Mask == MaskTypes.None))
 			{
 				continue;
 			}
-			GraphicsPath clone = (GraphicsPath)shapePath.Path().Clone();
+			GraphicsPath clone = (GraphicsPath)shapePath.Path.Clone();
 			clone.Transform(this.Metrics().GetTransform());
 			arrayList.Add(new MaskedPath(clone, shapePath));
 		}
@@ -88,7 +90,7 @@ internal class BorderMaskTreeItem : DrawingContext, BorderTreeItem
 		masks.SetExactTypeEnabled(type, enabled);
 	}
 
-	void BorderTreeItem.SetExactTypeEnabled(MaskTypes type, bool enabled)
+	void BorderTreeItem.SetExactMaskTypeEnabled(MaskTypes type, bool enabled)
 	{
 		SetExactTypeEnabled(type, enabled);
 	}
@@ -98,18 +100,24 @@ internal class BorderMaskTreeItem : DrawingContext, BorderTreeItem
 		masks.SetExactTypeEnabled(type, enabled);
 	}
 
-	void BorderTreeItem.SetTypeEnabled(MaskTypes type, bool enabled)
+	void BorderTreeItem.SetMaskTypeEnabled(MaskTypes type, bool enabled)
 	{
 		SetTypeEnabled(type, enabled);
 	}
 
+	void BorderTreeItem.UpdateMask(MaskTypes types, bool enabled)
+	{
+		masks.SetMask(types, enabled);
+	}
+
 	private void LoadChildShapes()
 	{
-		childShapes = cacheEntry.CreateChildShapes();
-		ChildShape[] array = childShapes;
-		foreach (ChildShape shape in array)
+		ChildShape[] images = cacheEntry.Images;
+		childShapes = new ChildShape[images.Length];
+		for (int i = 0; i < images.Length; i++)
 		{
-			shape.SetTarget(Target());
+			childShapes[i] = (ChildShape)images[i].Clone();
+			childShapes[i].SetTarget(Target());
 		}
 	}
 
@@ -132,6 +140,15 @@ internal class BorderMaskTreeItem : DrawingContext, BorderTreeItem
 		styleCache = cache;
 	}
 
+	/// <summary>
+	/// Paints the shadow of the image before the image
+	/// </summary>
+	public CachedPainter Customizer
+	{
+		get { return customizer; }
+		set { customizer = value; }
+	}
+
 	public MaskCollection Masks()
 	{
 		return masks;
@@ -142,34 +159,37 @@ internal class BorderMaskTreeItem : DrawingContext, BorderTreeItem
 		return childShapes;
 	}
 
-	public override GraphicsPath GetOutlinePath()
+	public override GraphicsPath Path
 	{
-		MaskTypes maskTypes = MaskTypes.Shadow;
-		if (Masks().CountMasks(MaskTypes.Shadow) == 0)
+		get
 		{
-			maskTypes = MaskTypes.Color;
-		}
-		GraphicsPath graphicsPath = new GraphicsPath();
-		foreach (ShapePath item in cacheEntry.Items())
-		{
-			MaskInfo maskInfo = Masks().GetMask(item);
-			if (maskInfo == null)
+			MaskTypes maskTypes = MaskTypes.Shadow;
+			if (Masks().CountMasks(MaskTypes.Shadow) == 0)
 			{
-				continue;
+				maskTypes = MaskTypes.Color;
 			}
-			if ((maskInfo.MaskType() & maskTypes) != 0)
+			GraphicsPath graphicsPath = new GraphicsPath();
+			foreach (ShapePath item in cacheEntry.Items)
 			{
-				if (maskInfo.IsEnabled())
+				MaskInfo maskInfo = Masks()[item];
+				if (maskInfo == null)
 				{
-					graphicsPath.AddPath(item.Path(), connect: false);
+					continue;
+				}
+				if ((maskInfo.MaskType & maskTypes) != 0)
+				{
+					if (maskInfo.IsEnabled)
+					{
+						graphicsPath.AddPath(item.Path, connect: false);
+					}
 				}
 			}
+			graphicsPath.Transform(this.Metrics().GetTransform());
+			return graphicsPath;
 		}
-		graphicsPath.Transform(this.Metrics().GetTransform());
-		return graphicsPath;
 	}
 
-	public override void DisposeResources()
+	public override void Dispose()
 	{
 		metrics.Dispose();
 		if (styleCache != null)
@@ -199,7 +219,7 @@ internal class BorderMaskTreeItem : DrawingContext, BorderTreeItem
 
 	private GraphicsPath[] GetPaths(MaskTypes type, bool includeAllTypes, bool includeDisabled)
 	{
-		if (Masks().Count() == 0)
+		if (Masks().Count == 0)
 		{
 			includeAllTypes = true;
 			includeDisabled = true;
@@ -208,10 +228,10 @@ internal class BorderMaskTreeItem : DrawingContext, BorderTreeItem
 		MaskedPath[] array = maskedPaths;
 		foreach (MaskedPath maskedPath in array)
 		{
-			MaskInfo maskInfo = Masks().GetMask(maskedPath.Source());
-			if (includeDisabled || maskInfo.IsEnabled())
+			MaskInfo maskInfo = Masks()[maskedPath.Source()];
+			if (includeDisabled || maskInfo.IsEnabled)
 			{
-				if (includeAllTypes || (maskedPath.Source().MaskType() & type) != 0)
+				if (includeAllTypes || (maskedPath.Source().Mask & type) != 0)
 				{
 					arrayList.Add(maskedPath.Path());
 				}
@@ -220,9 +240,9 @@ internal class BorderMaskTreeItem : DrawingContext, BorderTreeItem
 		return (GraphicsPath[])arrayList.ToArray(typeof(GraphicsPath));
 	}
 
-	public override GraphicsPath[] GetHitPaths()
+	public override GraphicsPath[] Paths
 	{
-		return GetPaths(MaskTypes.None, includeAllTypes: true, includeDisabled: false);
+		get { return GetPaths(MaskTypes.None, includeAllTypes: true, includeDisabled: false); }
 	}
 
 	private void ApplyColor(MaskInfo[] maskInfos, Color color)
@@ -230,7 +250,7 @@ internal class BorderMaskTreeItem : DrawingContext, BorderTreeItem
 		foreach (MaskInfo maskInfo in maskInfos)
 		{
 			maskInfo.SetPrimaryColor(color);
-			if (!maskInfo.HasOpacity())
+			if (!maskInfo.HasOpacity)
 			{
 				maskInfo.SetOpacity(colorable.AlphaTransparency);
 			}
@@ -239,6 +259,10 @@ internal class BorderMaskTreeItem : DrawingContext, BorderTreeItem
 
 	protected override void OnPaint(IGraphicsEx graphics)
 	{
+		if (customizer != null)
+		{
+			customizer.RenderElement(this, graphics);
+		}
 		GraphicsState state = graphics.Save();
 		Matrix matrix = graphics.Transform;
 		matrix.Multiply(this.Metrics().GetTransform(), MatrixOrder.Prepend);
@@ -258,11 +282,11 @@ internal class BorderMaskTreeItem : DrawingContext, BorderTreeItem
 		}
 		if (styleCache != null)
 		{
-			cacheEntry.Draw(graphics, this.Masks(), styleCache);
+			cacheEntry.DrawImageItems(graphics, this.Masks(), styleCache);
 		}
 		else
 		{
-			cacheEntry.Draw(graphics, this.Masks());
+			cacheEntry.DrawImageItems(graphics, this.Masks());
 		}
 		graphics.Restore(state);
 	}

@@ -37,7 +37,7 @@ internal sealed class BoundsCollector : IGraphicsVisitor
 						{
 							//Include our current bounds
 							HitRecord measuredNodeBounds = new HitRecord(node, nodeSceneBounds);
-							bounds.Include(measuredNodeBounds);
+							bounds.Add(measuredNodeBounds);
 						}
 					}
 					finally

@@ -146,7 +146,7 @@ internal abstract class CachedPainter: IDisposable
     {
       m_path = renderable.Path;
       m_bounds = m_path.GetBounds();
-      m_pixel = AngleMath.ComputeScaleFactor(1, graphics.Transform);
+      m_pixel = AngleMath.Scale(1, graphics.Transform);
       m_highlight = renderable.ForceHighlight;
       m_transform = graphics.Transform;
     }

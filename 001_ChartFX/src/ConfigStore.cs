@@ -14,7 +14,7 @@ internal sealed class ConfigStore
         DirectoryInfo directory = null;
         if (directory == null || !directory.Exists)
         {
-            FileInfo assemblyFile = new FileInfo(AngleMath.GetAssemblyType().Assembly.Location);
+            FileInfo assemblyFile = new FileInfo(AngleMath.GetCharacterSetsType().Assembly.Location);
             directory = assemblyFile.Directory;
         }
         if (directory == null || !directory.Exists)
@@ -26,7 +26,7 @@ internal sealed class ConfigStore
 
     private static FileInfo GetConfigFile(DirectoryInfo directory, string suffix)
     {
-        return new FileInfo(Path.Combine(directory.FullName, string.Format("{0}{1}.config", AngleMath.GetAssemblyType().Namespace, suffix)));
+        return new FileInfo(Path.Combine(directory.FullName, string.Format("{0}{1}.config", AngleMath.GetCharacterSetsType().Namespace, suffix)));
     }
 
     private static FileInfo FindConfigFile()

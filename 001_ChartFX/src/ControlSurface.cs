@@ -14,8 +14,7 @@ internal class ControlSurface : DrawingSurface
 	#endregion Constructor
 
 	#region Method
-	[System.Runtime.CompilerServices.SpecialName]
-	protected new Control HeaderHeight()
+	protected Control GetControl()
 	{
 		return control;
 	}

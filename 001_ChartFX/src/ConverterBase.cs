@@ -43,7 +43,7 @@ internal abstract class DataBoundConverterBase : DelegatingTypeConverter
     {
       ChartFX.WinForms.Gauge.Primitives.IElement instance = (ChartFX.WinForms.Gauge.Primitives.IElement) context.Instance;
       if (instance.RelatedGauge != null)
-        instance.RelatedGauge.BindingManager.CheckReset(instance, context.PropertyDescriptor.Name);
+        instance.RelatedGauge.BindingManager.ClearBinding(instance, context.PropertyDescriptor.Name);
     }
     return ret;
   }

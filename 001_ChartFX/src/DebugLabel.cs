@@ -17,7 +17,7 @@ internal sealed class DebugLabel : DrawingContext
 	protected override void OnPaint(IGraphicsEx graphics)
 	{
 		GraphicsState state = graphics.Save();
-		using (Matrix matrix = AngleMath.GetTextMatrix())
+		using (Matrix matrix = AngleMath.CreateFlipYMatrix())
 		{
 			graphics.MultiplyTransform(matrix, MatrixOrder.Prepend);
 			using (Font font = new Font("Arial", fontSize, GraphicsUnit.World))

@@ -63,7 +63,7 @@ internal partial class DotMatrixDigitSet : ICharacterFilter
 
         ElementNode ICharacterRenderer.BuildDigit(char character)
         {
-            return this.RenderUnsupported(character);
+            return this.BuildDigit(character);
         }
 
         public DigitalAppearance Appearance
@@ -109,7 +109,7 @@ internal partial class DotMatrixDigitSet : ICharacterFilter
                         grid.Children.Add(cell);
                         float x = 1f - (j * elementSpace);
                         float y = top - (i * elementSpace);
-                        float shift = (item.Metrics.Left * item.GetScale()) * grid.GetScale();
+                        float shift = (item.Metrics().Left * item.Size) * grid.Size;
                         if (j == 4)
                         {
                             x += shift;
@@ -150,7 +150,7 @@ internal partial class DotMatrixDigitSet : ICharacterFilter
                         {
                             y -= shift;
                         }
-                        cell.SetPosition(new PointF(x, y));
+                        cell.Location = new PointF(x, y);
                     }
                     index++;
                 }
@@ -207,11 +207,11 @@ internal partial class DotMatrixDigitSet : ICharacterFilter
 
             public BorderMaskTreeItem CreateDot()
             {
-                MetaDataLedCharacter character = (MetaDataLedCharacter) this.appearance.GetMetaData();
+                MetaDataLedCharacter character = (MetaDataLedCharacter) this.appearance.GetCharacterMetaData();
                 BorderMaskTreeItem item = new BorderMaskTreeItem((IHitTestTarget) this.appearance, (IColorable) this.appearance, this.entry, FillDirection.None, ExtremityProjection.None);
                 item.SetStyleCache(this.styles);
-                item.SetScale(character.Volume);
-                foreach (MaskInfo mask in item.Masks.GetMasksOfType(MaskTypes.Color))
+                item.Size = character.Volume;
+                foreach (MaskInfo mask in item.Masks().GetMasksOfType(MaskTypes.Color))
                 {
                     mask.SetOpacity(this.alpha);
                 }

@@ -2,28 +2,42 @@ using System;
 
 internal enum DisplayMode
 {
+    None = 0,
     Normal = 0,
     Compact = 1,
+    Auto = 2,
 }
 
 internal enum DescriptorScope
 {
     Instance = 0,
     Type = 1,
+    Bindables = 2,
+    ItemsOnly = 3,
 }
 
 [EnumNote]
 internal enum LayerOrder
 {
-    Background = 0,
+    AlwaysProcessed = 0,
+    FullPass = 0,
+    Default = 1,
+    Background = 1,
     Behind = 1,
+    Back = 1,
+    Strips = 1,
+    Transparent = 1,
     Below = 2,
-    Level = 3,
+    ScalesNotificationPass2 = 2,
+    Tickmarks = 3,
+    IndicatorsNotificationPass3 = 3,
+    BehindNeedles = 3,
     Above = 4,
-    Front = 5,
-    Foreground = 6,
-    Top = 7,
-    Overlay = 8,
+    AboveIndicatorsAndTickmarks = 5,
+    AboveNeedles = 5,
+    AboveIndicatorsAndTickmarksAndCap = 6,
+    Glare = 7,
+    OutsideFrame = 8,
 }
 
 internal enum ToggleMode
@@ -60,40 +74,54 @@ internal enum DumpOptions
     Text = 1,
     Graphics = 2,
     All = 3,
+    Log = 4,
 }
 
-[EnumFlag]
+[ChartFX.WinForms.Gauge.EnumFlag(false)]
 internal enum PaletteKind
 {
     None = -1,
-    Background = 0,
-    Border = 1,
-    Indicator = 2,
-    Indicator2 = 3,
-    Indicator3 = 4,
-    Scale = 5,
-    Tickmark = 6,
-    Label = 7,
-    Filler = 8,
-    Section = 9,
-    Strip = 10,
-    Cap = 11,
-    Title = 12,
-    Annotation = 13,
-    Digital = 14,
-    DigitalBackground = 15,
-    Shadow = 16,
-    Highlight = 17,
-    Custom = 18,
-    Count = 19,
+    UnChanged = 0,
+    Default = 1,
+    OutsideBorder = 2,
+    Border = 2,
+    InsideBorder = 3,
+    BorderInside = 3,
+    Indicator = 4,
+    Indicator2 = 4,
+    MajorTickmark = 5,
+    TickmarkMajor = 5,
+    MediumTickmark = 6,
+    TickmarkMedium = 6,
+    MinorTickmark = 7,
+    TickmarkMinor = 7,
+    Scale = 8,
+    ScaleBorder = 9,
+    StripBorder = 10,
+    Label = 11,
+    CapColor = 12,
+    RadialCap = 12,
+    NumericalCharacter = 13,
+    Cover = 14,
+    Section1 = 15,
+    Section2 = 16,
+    Section3 = 17,
+    AlternateSection1 = 18,
+    AlternateSection2 = 19,
+    AlternateSection3 = 20,
+    NotDefined = 21,
+    Indicator1 = 22,
+    Indicator3 = 23,
+    MarkSymbol = 24,
+    DigitalAppearance = 25,
 }
 
 [EnumNote]
 internal enum HitTestKind
 {
-    None = 0,
-    Element = 1,
-    SubElement = 2,
+    Major = 0,
+    Medium = 1,
+    Minor = 2,
 }
 
 internal enum InteractionMode
@@ -101,6 +129,7 @@ internal enum InteractionMode
     None2 = 0,
     Draggable = 1,
     Clickable = 2,
+    ChangeValueOnClick = 2,
 }
 
 internal enum DrawingState
@@ -114,33 +143,41 @@ internal enum DrawingState
 internal enum HitTestFlags
 {
     None = 0,
-    Border = 1,
-    Scale = 2,
-    Indicator = 4,
-    Label = 8,
-    Annotation = 16,
-    Cap = 32,
+    MajorMajor = 1,
+    MajorMedium = 2,
+    MajorMinor = 4,
+    MediumMedium = 8,
+    MediumMinor = 16,
+    MinorMinor = 32,
 }
 
 [Flags]
-[EnumFlag]
+[ChartFX.WinForms.Gauge.EnumFlag(false)]
 internal enum RenderFlags
 {
     [ChartFX.WinForms.Gauge.EnumFlag(true)]
     None = 0,
-    Borders = 1,
-    Scales = 2,
-    Indicators = 4,
-    Labels = 16,
-    Annotations = 32,
+    DoubleBuffer = 1,
+    AppliedStartAndSweepAngle = 2,
+    ScalesAndBorder = 2,
+    AppliedRadius = 4,
+    AutoFit = 4,
+    BorderClipping = 8,
+    UseMasks = 8,
+    OptimizedInvalidation = 16,
+    OptimizeInvalidation = 16,
+    InvalidateRegions = 16,
+    AssignedScales = 15,
     [ChartFX.WinForms.Gauge.EnumFlag(true)]
-    All = 55,
+    All = 31,
 }
 
 internal enum ExtremityProjection
 {
-    Start = 0,
-    End = 1,
+    None = 0,
+    Regular = 1,
+    Default = 1,
+    Symmetry = 2,
 }
 
 [EnumNote]
@@ -152,8 +189,9 @@ internal enum CounterKind
 
 internal enum ClipKind
 {
-    Intersect = 1,
-    Exclude = 2,
+    NoClip = 0,
+    Inside = 1,
+    Outside = 2,
     Replace = 3,
 }
 
@@ -200,23 +238,22 @@ internal enum SortDirection
 [Flags]
 internal enum AngleRegion
 {
-    None = 0,
-    Start = 1,
-    Middle = 2,
-    End = 4,
-    MiddleAndEnd = 6,
-    All = 7,
+    Start = 9,
+    Center = 10,
+    End = 12,
+    IgnoredByMetaData = 8,
+    None = 8,
+    Original = 16,
 }
 
 [Flags]
 internal enum ContentFlags
 {
-    Text = 1,
-    Image = 2,
-    Shape = 4,
-    Default = 1,
+    Template = 1,
+    BaseRange = 2,
+    Values = 4,
+    Data = 6,
     All = 7,
-    Any = 7,
 }
 
 internal enum SerializationState
@@ -230,11 +267,14 @@ internal enum SerializationState
 internal enum ElementFlags
 {
     None = 0,
-    Visible = 1,
-    Selected = 2,
-    Dirty = 4,
-    Hidden = 8,
-    Locked = 16,
+    Fill = 1,
+    Stroke = 2,
+    Gradient = 4,
+    Mask = 8,
+    Styled = 16,
+    Color = Fill,
+    ColorSpot = Mask,
+    SemipermanentColor = Gradient,
 }
 
 internal enum CoordinateSpace
@@ -245,26 +285,32 @@ internal enum CoordinateSpace
 
 internal enum FillDirection
 {
+    None = 0,
+    Default = 0,
     Forward = 1,
     Backward = 2,
+    Near = 3,
+    Far = 4,
 }
 
 internal enum StepComputationMode
 {
-    Automatic = 0,
-    Manual = 1,
+    Strict = 0,
+    Relaxed = 1,
 }
 
 internal enum AngleLimits
 {
-    Clamped = 0,
-    Unclamped = 1,
+    ZeroTo360 = 0,
+    CounterClockwise = 1,
+    Clockwise = 2,
 }
 
 internal enum PaletteStyles
 {
-    Default = 0,
-    Custom = 1,
+    Auto = 0,
+    Always = 1,
+    Tickmark = 1,
 }
 
 internal enum PropertyKind
@@ -273,14 +319,21 @@ internal enum PropertyKind
     KindB = 1,
     KindC = 2,
     KindD = 3,
+    Fundamental = 0,
+    Extended = 1,
+    Custom = 2,
+    User = 3,
 }
 
 internal enum ResourceKind
 {
     Palette = 0,
-    Image = 1,
-    MetaData = 2,
-    DigitalMapping = 3,
+    PaletteColors = 0,
+    PaletteMapping = 1,
+    Image = 2,
+    VectorialImage = 2,
+    MetaData = 3,
+    DigitalMapping = 4,
 }
 
 internal enum LicenseFlags
@@ -326,12 +379,51 @@ internal enum LicenseFlags
     Level10 = 10485760,
     Level11 = 11534336,
     Level12 = 12582912,
+    a = Flag0,
+    b = Flag1,
+    c = Flag2,
+    d = Flag3,
+    e = Flag4,
+    f = Flag5,
+    g = Flag6,
+    h = Flag7,
+    i = Flag8,
+    j = Flag9,
+    k = Flag10,
+    l = Flag11,
+    m = Flag12,
+    n = Flag13,
+    o = Flag14,
+    p = Flag15,
+    q = Flag16,
+    r = Flag17,
+    s = Flag18,
+    t = Flag19,
+    u = Flag20,
+    v = Flag24,
+    w = Flag25,
+    x = Flag27,
+    y = Flag28,
+    aa = Flag29,
+    ao = Flag30,
+    Caller = 2097152,
+    AutoCreate = 4194304,
+    ae = Level2,
+    al = Level3,
+    am = Level4,
+    an = Level5,
+    AutoIgnore = Level6,
+    TEXTMALFORMED = Level7,
+    DataConvert = Level8,
+    SHA = Level9,
+    VerifyHash = Level10,
+    VerifyException = Level11,
 }
 
 internal enum RoundingMode
 {
-    Down = 0,
-    Up = 1,
+    Default = 0,
+    MaxValue = 1,
 }
 
 [EnumNote]
@@ -357,6 +449,10 @@ internal enum LicenseMode
     Runtime = 1,
     Design = 2,
     Evaluation = 3,
+    a = None,
+    b = Runtime,
+    c = Design,
+    d = Evaluation,
 }
 
 internal enum ExportTarget

@@ -3,33 +3,21 @@ using System.Drawing;
 using System.Windows.Forms;
 using SysaVo.ChartFX.Base;
 
-internal class FormControlSurface : ControlSurface, m
+internal class FormControlSurface : ControlSurface, IGaugeSurface
 {
 	private EventHandler sizeChanged;
 	private Control control;
 
-	[System.Runtime.CompilerServices.SpecialName]
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-	public void AddSizeChanged(EventHandler handler)
+	public void AddChangedHandler(EventHandler handler)
 	{
 		sizeChanged += handler;
 	}
 
-	void m.a(EventHandler handler)
-	{
-		this.AddSizeChanged(handler);
-	}
-
-	[System.Runtime.CompilerServices.SpecialName]
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-	public void RemoveSizeChanged(EventHandler handler)
+	public void RemoveChangedHandler(EventHandler handler)
 	{
 		sizeChanged -= handler;
-	}
-
-	void m.b(EventHandler handler)
-	{
-		this.RemoveSizeChanged(handler);
 	}
 
 	#region Constructor
@@ -76,60 +64,50 @@ internal class FormControlSurface : ControlSurface, m
 		return true;
 	}
 
-	[System.Runtime.CompilerServices.SpecialName]
-	public bool HasTransparentKey()
+	public bool IsTransparent
 	{
-		Control root = GetRoot(this.HeaderHeight());
-		if (root != null && root is Form)
+		get
 		{
-			return ((Form) root).TransparencyKey == this.HeaderHeight().BackColor;
+			Control root = GetRoot(this.GetControl());
+			if (root != null && root is Form)
+			{
+				return ((Form) root).TransparencyKey == this.GetControl().BackColor;
+			}
+			return false;
 		}
-		return false;
 	}
 
-	bool m.a()
+	public bool SupportsRegionInvalidation
 	{
-		return this.HasTransparentKey();
+		get { return true; }
 	}
 
-	[System.Runtime.CompilerServices.SpecialName]
-	public bool SupportsInvalidation()
+	public bool IsDirty()
 	{
 		return true;
 	}
 
-	[System.Runtime.CompilerServices.SpecialName]
-	public new bool ContentSize()
+	public IGraphicsEx CreateGraphics()
 	{
-		return true;
-	}
-
-	bool m.IsDirty()
-	{
-		return this.ContentSize();
-	}
-
-	public IGraphicsEx GetGraphics()
-	{
-		Graphics graphics = this.HeaderHeight().CreateGraphics();
+		Graphics graphics = this.GetControl().CreateGraphics();
 		return new GraphicsEx(graphics);
 	}
 
-	public void Invalidate2()
+	public void Invalidate()
 	{
-		this.HeaderHeight().Invalidate();
+		this.GetControl().Invalidate();
 		return;
 	}
 
-	public void SetBounds(Rectangle bounds)
+	public void Invalidate(Rectangle bounds)
 	{
-		if (GlobalSettings.Instance().DisableRegionInvalidation())
+		if (GlobalSettings.Instance.DisableRegionInvalidation)
 		{
-			this.HeaderHeight().Invalidate();
+			this.GetControl().Invalidate();
 		}
 		else
 		{
-			this.HeaderHeight().Invalidate(bounds);
+			this.GetControl().Invalidate(bounds);
 		}
 		return;
 	}

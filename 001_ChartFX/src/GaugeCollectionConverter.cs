@@ -81,7 +81,7 @@ internal class GaugeCollectionConverter : TypeConverter {
 				} else {
 					GaugeForRepaint = elem.RelatedGauge;
 				}
-				AngleMath.InvalidateGauge(GaugeForRepaint);
+				GaugeForRepaint.RequestRedraw();
 			}
 			_changeSubscribed = true;
 		}

@@ -93,10 +93,10 @@ internal class GaugeRenderer : IDisposable
 				element.IsInvalidating = true;
 				renderer.CreateTraversal(m_states).Visit(element.Parent);
 				element.IsInvalidating = false;
-				if(renderer.Strategy.InvalidateAll)
+				if(renderer.Strategy.IsVisible())
 					m_host.GetOrientation().Invalidate();
 				else
-					m_host.GetOrientation().Invalidate(renderer.Strategy.Region);
+					m_host.GetOrientation().Invalidate(renderer.Strategy.GetBounds());
 				this.Paintable = renderer.Strategy;
 				m_states.RemoveState(element);
 				foreach(GraphicNode node in children)
@@ -199,6 +199,10 @@ internal class GaugeRenderer : IDisposable
 		BoundsCollector collector = new BoundsCollector(element);
 		collector.CreateTraversal(m_states).Visit(element);
 		return collector.Collector;
+	}
+	public Matrix GetNodeTransform(ElementNode node)
+	{
+		return m_states.GetState(node).Transform.Clone();
 	}
 	public Matrix GetTransform(ElementNode from, ElementNode to)
 	{

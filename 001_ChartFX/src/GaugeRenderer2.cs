@@ -63,6 +63,32 @@ class GaugeRenderer2: IRenderContext, IRenderFactory
     return m_widgetModel;
   }
 
+  /// <summary>
+  /// The surface the gauge is drawn on.
+  /// </summary>
+  public IGaugeSurface GetRenderTarget()
+  {
+    return m_widgetModel;
+  }
+
+  /// <summary>
+  /// The size of the surface left to the gauge below the licence notice.
+  /// </summary>
+  public Size GetClientSize()
+  {
+    return ((BitmapRenderTarget)m_widgetModel).ContentSize();
+  }
+
+  public SizeF GetContentSize()
+  {
+    return GetClientSize();
+  }
+
+  public ChartFX.WinForms.Gauge.Customization.Orientation Orientation
+  {
+    get { return GetOrientation2(); }
+  }
+
   public void SetModel(IGaugeSurface widgetModelNew)
   {
     m_widgetModel.RemoveChangedHandler(m_widgetModel_layoutChanged);
@@ -80,9 +106,9 @@ class GaugeRenderer2: IRenderContext, IRenderFactory
 
   void OnViewChanged(EventArgs e)
   {
-    if ((m_renderedSize == Size.Empty) || (((BitmapRenderTarget)GetOrientation()).ContentSize != m_renderedSize))
+    if ((m_renderedSize == Size.Empty) || (GetClientSize() != m_renderedSize))
       if (viewChanged != null) viewChanged(this, e);
-    m_renderedSize = ((BitmapRenderTarget)GetOrientation()).ContentSize;
+    m_renderedSize = GetClientSize();
   }
 
   void m_widgetModel_layoutChanged(object sender, EventArgs e)
@@ -249,5 +275,102 @@ class GaugeRenderer2: IRenderContext, IRenderFactory
   public float GetScale()
   {
     return m_dynamicView.GetScale();
+  }
+
+  // Names the gauge elements use for the view's measures.
+
+  /// <summary>
+  /// The logical bounds of the view.
+  /// </summary>
+  public RectangleF MinimumSize
+  {
+    get { return GetLayoutRectangle(); }
+  }
+
+  public RectangleF LayoutBounds
+  {
+    get { return GetLayoutRectangle(); }
+  }
+
+  public RectangleF AvailableSpace
+  {
+    get { return GetLayoutRectangle(); }
+  }
+
+  public RectangleF RenderableRange
+  {
+    get { return GetLayoutRectangle(); }
+  }
+
+  /// <summary>
+  /// The logical area the border clips its inside to.
+  /// </summary>
+  public RectangleF BorderGraphicBounds
+  {
+    get { return GetTransform(); }
+  }
+
+  /// <summary>
+  /// The drawing area in pixels.
+  /// </summary>
+  public RectangleF ViewBox
+  {
+    get { return new RectangleF(PointF.Empty, GetClientSize()); }
+  }
+
+  public ChartFX.WinForms.Gauge.Customization.Orientation Rotation
+  {
+    get { return GetOrientation2(); }
+  }
+
+  public float ScaleFactorRatio
+  {
+    get { return GetScale(); }
+  }
+
+  /// <summary>
+  /// A length given relative to the view, in logical units.
+  /// </summary>
+  public float RelativeToAbsolute(float value)
+  {
+    return value * GetScale();
+  }
+
+  public float RealValue(float value)
+  {
+    return RelativeToAbsolute(value);
+  }
+
+  public SizeF RealValue(SizeF value)
+  {
+    return new SizeF(RelativeToAbsolute(value.Width), RelativeToAbsolute(value.Height));
+  }
+
+  public float ValueToDistance(float value)
+  {
+    return RelativeToAbsolute(value);
+  }
+
+  public float GraphicNorma(float value)
+  {
+    return RelativeToAbsolute(value);
+  }
+
+  public PointF ScaleToMaximumRadius(PointF point)
+  {
+    return new PointF(RelativeToAbsolute(point.X), RelativeToAbsolute(point.Y));
+  }
+
+  /// <summary>
+  /// A logical point and a logical length on the surface, in pixels.
+  /// </summary>
+  public PointF AbsoluteLocationOf(PointF point)
+  {
+    return TransformPoint(point);
+  }
+
+  public float DeterminePixelSize(float length)
+  {
+    return MeasureWidth(length);
   }
 }

@@ -36,7 +36,7 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
         Type serviceProviderType = null;
         foreach (Type t in GetType().GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic))
         {
-            Type[] interfaces = AngleMath.GetInterfaces(t, type.Name);
+            Type[] interfaces = AngleMath.FindInterfacesByName(t, type.Name);
             if (interfaces.Length != 0)
             {
                 serviceProviderType = t;
@@ -253,7 +253,7 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
         {
             get
             {
-                return ApplicationPaths.Instance().ApplicationDirectory().FullName;
+                return ApplicationPaths.Instance.ApplicationDirectory.FullName;
             }
         }
 
@@ -261,7 +261,7 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
         {
             get
             {
-                return ApplicationPaths.Instance().UserName();
+                return ApplicationPaths.Instance.UserName;
             }
         }
 
@@ -269,7 +269,7 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
         {
             get
             {
-                return ApplicationPaths.Instance().CompanyName();
+                return ApplicationPaths.Instance.CompanyName;
             }
         }
     }
@@ -702,7 +702,7 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
             if (scale.StartAngle != scale.AppliedStartAngle)
             {
                 scale.StartAngle = scale.AppliedStartAngle;
-                AngleMath.InvalidateAndRecalculateSections(_gauge);
+                _gauge.RequestRedraw();
             }
         }
 
@@ -726,8 +726,8 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
         {
             RadialScale scale = _gauge.Scales[scaleIndex];
             AllowableAngleResolver check = new AllowableAngleResolver(new RadialScaleSpan(startAngle, scale.AppliedSweepAngle, scale));
-            status = check.Region().ToString();
-            return check.StartAngle();
+            status = check.Region.ToString();
+            return check.StartAngle;
         }
 
         #endregion
@@ -750,9 +750,9 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
         {
             RadialScale scale = _gauge.Scales[scaleIndex];
             AllowableAngleResolver check = new AllowableAngleResolver(new RadialScaleSpan(startAngle, sweepAngle, scale));
-            status = check.Region().ToString();
-            ignore = ((check.Region() & AngleRegion.IgnoredByMetaData) != 0);
-            return check.SweepAngle();
+            status = check.Region.ToString();
+            ignore = ((check.Region & AngleRegion.IgnoredByMetaData) != 0);
+            return check.SweepAngle;
         }
 
         #endregion
@@ -1006,7 +1006,7 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
         string IBaseGaugeCoreService.GetDataBindingExpression(object element, string propertyName)
         {
             ObjectKey dataBinding = GetBindingManager(element).GetBinding((IElement)element, propertyName);
-            return dataBinding != null ? dataBinding.Path() : null;
+            return dataBinding != null ? dataBinding.Path : null;
         }
 
         void IBaseGaugeCoreService.GetDataBinding(object element, string propertyName, out object dataSource, out string dataMember)
@@ -1014,8 +1014,8 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
             ObjectKey dataBinding = GetBindingManager(element).GetBinding((IElement)element, propertyName);
             if (dataBinding != null)
             {
-                dataSource = dataBinding.Owner();
-                dataMember = dataBinding.Name();
+                dataSource = dataBinding.Owner;
+                dataMember = dataBinding.Name;
             }
             else
             {
@@ -1232,14 +1232,14 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
 
         Image IGaugeToolboxService.GetImage(Type type)
         {
-            return ToolboxImageCache.Instance().GetImage(type);
+            return ToolboxImageCache.Instance.GetImage(type);
         }
 
         Color IGaugeToolboxService.TransparentColor
         {
             get
             {
-                return ToolboxImageCache.TransparentColor();
+                return ToolboxImageCache.TransparentColor;
             }
         }
 
@@ -1277,8 +1277,8 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
                 GdiCacheEntry rImage = vectorImage.CachedImage;
                 GraphicsState state = g.Save();
                 g.TranslateTransform(bounds.X, bounds.Y);
-                g.ScaleTransform(bounds.Width / rImage.Size().Width, bounds.Height / rImage.Size().Height);
-                rImage.Draw(graphics, null);
+                g.ScaleTransform(bounds.Width / rImage.Size.Width, bounds.Height / rImage.Size.Height);
+                rImage.DrawImageItems(graphics, null);
                 g.Restore(state);
             }
         }

@@ -27,7 +27,7 @@ internal class GaugeServiceProxy : ChartFX.WinForms.Gauge.Designer.Services.IGau
                 Assembly assembly = null;
                 try
                 {
-                    assembly = AngleMath.DesignerAssembly;
+                    assembly = AngleMath.LoadGaugeAssembly();
                     Type t = assembly.GetType(ServiceProviderName);
                     ConstructorInfo constr = t.GetConstructor(new Type[] { });
                     object o = constr.Invoke(new object[] { });
@@ -58,7 +58,7 @@ internal class GaugeServiceProxy : ChartFX.WinForms.Gauge.Designer.Services.IGau
         MethodInfo method = coreProviderContainerType.GetMethod("GetProvider");
         object oGaugeServiceProvider = method.Invoke(this.target, new object[] { });
         if ( oGaugeServiceProvider != null )
-            this.provider = new GaugeServiceProviderProxy(oGaugeServiceProvider, RetrieveType(oGaugeServiceProvider, typeof(IGaugeServiceProvider)));
+            this.provider = new ServiceProviderProxy(oGaugeServiceProvider, RetrieveType(oGaugeServiceProvider, typeof(IGaugeServiceProvider)));
     }
 
     /// <summary>
@@ -127,7 +127,7 @@ internal class GaugeServiceProxy : ChartFX.WinForms.Gauge.Designer.Services.IGau
 
     private static Type RetrieveType(object o, Type proxyServiceType)
     {
-        Type[] serviceTypes = AngleMath.GetProvidedServiceTypes(o.GetType(), proxyServiceType.Name);
+        Type[] serviceTypes = AngleMath.FindInterfacesByName(o.GetType(), proxyServiceType.Name);
         if (serviceTypes.Length == 0)
           throw new ArgumentException(string.Format("{0} does not support \"{1}\".", o.GetType(), proxyServiceType.Name));
         if (serviceTypes.Length != 1)

@@ -66,7 +66,7 @@ internal class ToolboxImageCache
 			resourceName = "Toolbox.High";
 		}
 						
-		Bitmap bmp = AngleMath.ToolboxBitmaps(resourceName);
+		Bitmap bmp = AngleMath.LoadBitmapResource(resourceName);
 		ImageList imageList = new ImageList();
 		imageList.Images.AddStrip(bmp);
 
@@ -98,7 +98,7 @@ internal class ToolboxImageCache
 	private static System.Type ResolveImageType(System.Type type)
 	{
 		System.Type local = null;
-		if (AngleMath.IsWrapperType(type))
+		if (AngleMath.IsInnerType(type))
 		{
 			ConstructorInfo[] constructors = type.GetConstructors();
 			foreach (ConstructorInfo info in constructors)
@@ -201,7 +201,7 @@ internal class GaugeToolboxBitmapAttribute : ToolboxBitmapAttribute
 		image = (Image)image.Clone();
 
 		Bitmap bitmap = new Bitmap(image);
-		if(AngleMath.IsWrapperType(type)) 
+		if(AngleMath.IsInnerType(type)) 
 			bitmap.MakeTransparent(ToolboxImageCache.TransparentColor);
 
 		if(bitmap != null)

@@ -35,7 +35,6 @@ partial class GaugeToolTipController: IDisposable
     autoPopDelayTimer.Interval = toolTip.AutoPopDelay;
     autoPopDelayTimer.Enabled = false;
 
-    m_gauge.MouseMove += control_MouseMove;
     m_gauge.HandleDestroyed += control_HandleDestroyed;
     m_gauge.MouseLeave += control_MouseLeave;
   }
@@ -68,6 +67,26 @@ partial class GaugeToolTipController: IDisposable
     toolTip.SetToolTip(m_gauge, buffer);
     reshowDelayTimer.Enabled = false;
     autoPopDelayTimer.Enabled = true;
+  }
+
+  void control_MouseMove(object sender, MouseEventArgs e)
+  {
+    if (minimumMotionRequired && !minimumConsideredMotionReached)
+    {
+      Size motion = SystemInformation.DragSize;
+      if (Math.Abs(e.X - start.X) < motion.Width && Math.Abs(e.Y - start.Y) < motion.Height)
+        return;
+      minimumConsideredMotionReached = true;
+    }
+    start = e.Location;
+    if (visible)
+    {
+      toolTip.SetToolTip(m_gauge, string.Empty);
+      visible = false;
+      autoPopDelayTimer.Enabled = false;
+    }
+    reshowDelayTimer.Enabled = false;
+    reshowDelayTimer.Enabled = true;
   }
 
   void control_HandleDestroyed(object sender, EventArgs e)

@@ -57,7 +57,7 @@ internal class GaugePropertyConverter : ExpandableObjectConverter
 		{
 			hidden.Add("ColorTransparency");
 		}
-		return AngleMath.RemoveProperties(properties, hidden);
+		return AngleMath.FilterProperties(properties, hidden);
 	}                                                                                   
 }
 
@@ -74,7 +74,7 @@ internal class AnchorPropertyConverter : GaugePropertyConverter
 		{
 			hidden.Add("AnchorPoint");
 		}                                                 
-		return AngleMath.RemoveProperties(properties, hidden);
+		return AngleMath.FilterProperties(properties, hidden);
 	}
 }
 
@@ -110,7 +110,7 @@ internal class ColorPropertyConverter : ConstructorDescriptorConverter
 	public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes)
 	{
 		PropertyDescriptorCollection properties = base.GetProperties(context, value, attributes);
-		return AngleMath.RemoveProperties(properties, "Color");
+		return AngleMath.FilterProperties(properties, "Color");
 	}
 }
 
@@ -216,7 +216,7 @@ internal class FontPropertyConverter : GaugeElementPropertyConverter
 	public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes)
 	{                                    
 		PropertyDescriptorCollection properties = base.GetProperties(context, value, attributes);
-		return AngleMath.RemoveProperties(properties, "Font");
+		return AngleMath.FilterProperties(properties, "Font");
 	}
 }
 
@@ -243,7 +243,7 @@ internal class StripPropertyConverter : ConstructorDescriptorConverter
 				hidden.Add("Pattern");
 			}	
 		}
-		return AngleMath.RemoveProperties(properties, hidden);
+		return AngleMath.FilterProperties(properties, hidden);
 	}
 }
 
@@ -293,7 +293,7 @@ internal class ImagePropertyConverter : ConstructorDescriptorConverter
 				hidden.Add("Layout");
 			}
 		}                                               
-		return AngleMath.RemoveProperties(properties, hidden);
+		return AngleMath.FilterProperties(properties, hidden);
 	}
 }
 
@@ -405,7 +405,7 @@ internal class IndicatorTypeConverter : ConstructorDescriptorConverter
 			IGaugeCoreService coreService = (IGaugeCoreService)services.GetService(typeof(IGaugeCoreService));
 			if (!coreService.IsDraggableIndicator(value))
 			{
-				properties = AngleMath.RemoveProperties(properties, "DraggableCursor");
+				properties = AngleMath.FilterProperties(properties, "DraggableCursor");
 			}
 		}
 
@@ -414,7 +414,7 @@ internal class IndicatorTypeConverter : ConstructorDescriptorConverter
 		if (fillerServ != null) { 
 			if (fillerServ.IsFiller(value) && !fillerServ.IsCustomOriginFiller(value))
 			{ 
-				properties = AngleMath.RemoveProperties(properties, "OriginCustom");
+				properties = AngleMath.FilterProperties(properties, "OriginCustom");
 			} 
 		}
 
@@ -432,11 +432,11 @@ internal class ValueFormatConverter : ExpandableObjectConverter
 		IGaugeValueFormatService formatService = (IGaugeValueFormatService)services.GetService(typeof(IGaugeValueFormatService));
 		if (!formatService.IsCustomValueFormat(value))
 		{
-			properties = AngleMath.RemoveProperties(properties, "FormatCustom");
+			properties = AngleMath.FilterProperties(properties, "FormatCustom");
 		}
 		else
 		{
-			properties = AngleMath.RemoveProperties(properties, "Decimals");
+			properties = AngleMath.FilterProperties(properties, "Decimals");
 		}
 		return properties;
 	}  

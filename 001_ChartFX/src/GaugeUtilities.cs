@@ -441,9 +441,9 @@ class GaugeUtilities
 		try
 		{
 			list.Add( new FileInfo( typeof( AngleMath ).Assembly.Location ).Directory );
-			list.Add( new DirectoryInfo( Path.Combine( ApplicationPaths.Instance().ApplicationDirectory().FullName, "bin" ) ) );
+			list.Add( new DirectoryInfo( Path.Combine( ApplicationPaths.Instance.ApplicationDirectory.FullName, "bin" ) ) );
 			list.Add( new DirectoryInfo( Directory.GetCurrentDirectory() ) );
-			list.AddRange( AngleMath.GetSearchDirectories() );
+			list.AddRange( AngleMath.GetAssemblyFolders() );
 		}
 		catch( Exception )
 		{
@@ -516,14 +516,14 @@ class GaugeUtilities
 		FileInfo info;
 		try
 		{
-			string path = Path.Combine( ApplicationPaths.Instance().ApplicationDirectory().FullName, "Log" );
+			string path = Path.Combine( ApplicationPaths.Instance.ApplicationDirectory.FullName, "Log" );
 			if( !Directory.Exists( path ) )
 			{
 				Directory.CreateDirectory( path );
 			}
 			
 			string str2 = Path.Combine( path, string.Format( "{0}.{1}.log", 
-				A_0, AssemblyMetadata.Instance().AssemblyVersion() ) );
+				A_0, AssemblyMetadata.Instance.AssemblyVersion ) );
 			
 			if( A_1 )
 			{
@@ -565,8 +565,8 @@ class GaugeUtilities
 		PolarPoint c = new PolarPoint( 1f, A_0 );
 		PolarPoint c2 = new PolarPoint( 1f, A_1 );
 		PolarPoint c3 = new PolarPoint( 1f, A_2 );
-		float num = GaugeUtilities.Distance( c.ToPointF(), c3.ToPointF() );
-		float num2 = GaugeUtilities.Distance( c2.ToPointF(), c3.ToPointF() );
+		float num = GaugeUtilities.Distance( c.Point, c3.Point );
+		float num2 = GaugeUtilities.Distance( c2.Point, c3.Point );
 		if( num < num2 )
 		{
 			return A_0;
@@ -620,7 +620,7 @@ class GaugeUtilities
 	private static Matrix CreateScaledMatrix( RectangleF A_0, float A_1, float A_2 )
 	{
 		PointF tf = new PointF( A_0.Width / 2, A_0.Height / 2 );
-		Matrix matrix = AngleMath.CreateMatrix();
+		Matrix matrix = AngleMath.CreateFlipYMatrix();
 		matrix.Translate( tf.X, -tf.Y );
 		matrix.Scale( A_1 / 2, A_2 / 2 );
 		return matrix;
@@ -661,7 +661,7 @@ class GaugeUtilities
 	public static string GetDisplayText( IHitTestTarget hitTestTarget )
 	{
 		string str;
-		if( GlobalSettings.Instance().UseToStringForToolTip() )
+		if( GlobalSettings.Instance.UseToStringForToolTip )
 		{
 			str = hitTestTarget.ToString();
 		}

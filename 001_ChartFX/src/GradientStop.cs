@@ -1,6 +1,7 @@
 using ChartFX.WinForms.Gauge.VectorialEngine;
 using SysaVo.ChartFX.Base;
 using System.Drawing;
+using System.Globalization;
 using System.Drawing.Drawing2D;
 using System.Xml;
 
@@ -84,11 +85,37 @@ internal partial class GradientStop : IPersistable
         switch (colorScope.GetBlendingMode())
         {
             case AdobeBlendingMode.Multiply:
-                return System.Drawing.Color.FromArgb(((byte) (colorScope.Opacity.Value * (255f - this.color.B))), Color.Black);
+                return System.Drawing.Color.FromArgb(((byte) (colorScope.Opacity.Value() * (255f - this.color.B))), Color.Black);
 
             case AdobeBlendingMode.Screen:
-                return System.Drawing.Color.FromArgb(((byte) (colorScope.Opacity.Value * this.color.B)), Color.White);
+                return System.Drawing.Color.FromArgb(((byte) (colorScope.Opacity.Value() * this.color.B)), Color.White);
         }
-        return System.Drawing.Color.FromArgb(((byte) ((this.opacity.Value * colorScope.Opacity.Value) * 255f)), this.color);
+        return System.Drawing.Color.FromArgb(((byte) ((this.opacity.Value() * colorScope.Opacity.Value()) * 255f)), this.color);
+    }
+
+    private void ReadAttributes(XmlReader reader, GroupStyle style)
+    {
+        this.opacity = style.Opacity();
+        do
+        {
+            switch (reader.Name)
+            {
+                case "offset":
+                    string offsetText = reader.Value.Trim();
+                    this.offset = offsetText.EndsWith("%")
+                        ? float.Parse(offsetText.TrimEnd('%'), CultureInfo.InvariantCulture) / 100f
+                        : float.Parse(offsetText, CultureInfo.InvariantCulture);
+                    break;
+
+                case "style":
+                    string stopColor = SvgUtils.GetAttributeValue(reader.Value, "stop-color:");
+                    if (stopColor != null)
+                        this.color = SvgUtils.ParseColor(stopColor);
+                    string stopOpacity = SvgUtils.GetAttributeValue(reader.Value, "stop-opacity:");
+                    if (stopOpacity != null)
+                        this.opacity.Multiply(new Opacity(float.Parse(stopOpacity, CultureInfo.InvariantCulture)));
+                    break;
+            }
+        } while (reader.MoveToNextAttribute());
     }
 }

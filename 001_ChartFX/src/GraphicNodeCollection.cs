@@ -33,7 +33,7 @@ internal sealed class GraphicNodeCollection : CollectionBase
 	protected override void OnRemoveComplete(int index, object value)
 	{
 		GraphicNode node = (GraphicNode)value;
-		node.SetOwner(null);
+		node.SetOwner((ElementNode)null);
 		node.Dispose();
 		base.OnRemoveComplete(index, value);
 	}

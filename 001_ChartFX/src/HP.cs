@@ -89,7 +89,7 @@ internal abstract class GradientFill : IPersistable, IDisposable
 
     public string Id => this.id;
 
-    protected Matrix Transform() => this.matrix;
+    protected Matrix Transform => this.matrix;
 
     public Brush CreateDefaultBrush(ShapePath shape, IGraphicsEx g) => CreateBrush(shape, 0, null, g);
 
@@ -196,7 +196,7 @@ internal class CircleElement : VectorElement
 
     public override void ReadElement(XmlReader xElement, GroupStyle serCtx)
     {
-        this.circleStyle.Id = serCtx.GroupId;
+        this.circleStyle.Id = serCtx.GroupId();
         if (!xElement.MoveToFirstAttribute())
             return;
 
@@ -315,13 +315,13 @@ internal class ShapeDumper : IShapeDumper
     private void LogShape(DumpContext ocb)
     {
         ocb.Write("Bounds: " + shape.Bounds + Environment.NewLine);
-        ocb.Write("Opacity: " + shape.Opacity.Value + Environment.NewLine);
-        ocb.Write("Color: " + shape.GetTint + Environment.NewLine);
+        ocb.Write("Opacity: " + shape.Opacity.Value() + Environment.NewLine);
+        ocb.Write("Color: " + shape.GetTint() + Environment.NewLine);
         ocb.Write("Brush: " + (shape.BrushName != null ? shape.BrushName : "null") +
                   Environment.NewLine);
-        ocb.WriteLine("Mask: " + shape.MaskType.ToString());
-        ocb.WriteLine("Pen: " + (shape.Pen != null
-            ? ColorTranslator.ToHtml(shape.Pen.Color) + " (Thickness: " + shape.Pen.Thickness +
+        ocb.WriteLine("Mask: " + shape.Mask.ToString());
+        ocb.WriteLine("Pen: " + (shape.Outline != null
+            ? ColorTranslator.ToHtml(shape.Outline.Color) + " (Thickness: " + shape.Outline.Thickness +
               ")"
             : "None"));
         ocb.WriteLine("BlendingMode: " + shape.GetBlendingMode);

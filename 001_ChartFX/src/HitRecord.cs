@@ -80,12 +80,12 @@ internal sealed class HitRecord
 
 	public void Invalidate()
 	{
-		context.Invalidate(false);
+		context.Visible = false;
 	}
 
 	public bool IsValid()
 	{
-		if (context.IsVisible())
+		if (context.Visible)
 		{
 			if (bounds.Width > 0f)
 			{
@@ -98,7 +98,7 @@ internal sealed class HitRecord
 
 	public object GetTag()
 	{
-		return context.Tag();
+		return context.Tag;
 	}
 
 	public IHitTestTarget Target()

@@ -27,7 +27,7 @@ internal sealed class HitTestSet
 	{
 		// Every record must target a LabelHitZoneTarget labelling a Tickmark; any other target
 		// fails the cast.
-		LabelHitZoneTarget local0 = (LabelHitZoneTarget) A_0.GetTarget();
+		LabelHitZoneTarget local0 = (LabelHitZoneTarget) A_0.Target();
 		Tickmark local3 = (Tickmark) local0.LabeledObject;
 
 		return local3.Type;
@@ -50,25 +50,25 @@ internal sealed class HitTestSet
 		// Sorting by value means each stored pair holds the lower-valued label first.
 		m_Hits.Sort(new ZoneValueComparer());
 
-		for(int i = 0; i < m_Hits.Count; ++i)
+		for(int i = 0; i < m_Hits.Count(); ++i)
 		{
-			HitRecord viewable = m_Hits.GetAt(i);
+			HitRecord viewable = m_Hits[i];
 
-			if (!viewable.IsVisible())
+			if (!viewable.IsValid())
 			{
 				continue;
 			}
 
-			for(int j = i+1; j < m_Hits.Count; ++j)
+			for(int j = i+1; j < m_Hits.Count(); ++j)
 			{
-				HitRecord subviewable = m_Hits.GetAt(j);
+				HitRecord subviewable = m_Hits[j];
 
-				if (!subviewable.IsVisible())
+				if (!subviewable.IsValid())
 				{
 					continue;
 				}
 
-				if (!viewable.Intersects(HitRecord.GetBounds(subviewable)))
+				if (!viewable.IntersectsWith(subviewable.Bounds()))
 				{
 					continue;
 				}
@@ -123,8 +123,8 @@ internal sealed class HitTestSet
 	{
 		public int Compare(object obj2, object obj3)
 		{
-			LabelHitZoneTarget a = ((HitRecord) obj2).GetTarget() as LabelHitZoneTarget;
-			LabelHitZoneTarget b = ((HitRecord) obj3).GetTarget() as LabelHitZoneTarget;
+			LabelHitZoneTarget a = ((HitRecord) obj2).Target() as LabelHitZoneTarget;
+			LabelHitZoneTarget b = ((HitRecord) obj3).Target() as LabelHitZoneTarget;
 
 			return a.Value.CompareTo(b.Value);
 		}

@@ -4,8 +4,12 @@ using System.Drawing;
 internal interface IGaugeSurface : BitmapRenderTarget, IDisposable
 {
     bool IsDirty();
-    SysaVo.ChartFX.Base.IGraphicsEx GetGraphics();
-    void SetBounds(Rectangle bounds);
-    void Invalidate2();
+    SysaVo.ChartFX.Base.IGraphicsEx CreateGraphics();
+    void Invalidate(Rectangle bounds);
+    void Invalidate();
     bool IsActive();
+    void AddChangedHandler(EventHandler handler);
+    void RemoveChangedHandler(EventHandler handler);
+    bool SupportsRegionInvalidation { get; }
+    bool IsTransparent { get; }
 }

@@ -37,7 +37,7 @@ internal interface ICharacterRenderer : IDisposable
 {
     ElementNode RenderUnsupported(char character);
     ElementNode BuildDigit(char character);
-    float Appearance();
+    float Appearance { get; }
 }
 
 internal interface BitmapRenderTarget
@@ -49,8 +49,8 @@ internal interface BitmapRenderTarget
 
 internal interface ILayoutSink
 {
-    void Attach(TickLayout layout);
-    void Detach(TickLayout layout);
+    void AddTick(TickLayout layout);
+    void AddStepTick(TickLayout layout);
 }
 
 internal delegate void IndexedRenderHandler(object sender, IndexedRenderEventArgs e);
@@ -149,7 +149,7 @@ internal interface IDrawTarget
 
 internal interface BindingDescriptor
 {
-    BoundPropertyDescriptor[] GetProperties();
+    BoundPropertyDescriptor[] GetAll();
 }
 
 internal interface IBlendable : IDisposable
@@ -158,12 +158,22 @@ internal interface IBlendable : IDisposable
     ChartFX.WinForms.Gauge.VectorialEngine.AdobeBlendingMode GetBlendingMode();
     bool IsEnabled();
     void SetEnabled(bool enabled);
+    ElementFlags Flags { get; }
+    OutlineStyle Outline { get; }
+    Opacity Opacity { get; }
+    string BrushName { get; }
+    ChartFX.WinForms.Gauge.VectorialEngine.MaskTypes Mask { get; }
+    string Name { get; }
 }
 
 internal interface AutoStepConfig
 {
-    float GetStep();
+    float GetLength();
+    float GetMajorMinLength();
+    float GetMajorMaxLength();
     int GetStepCount();
+    float BestMajorStep { get; }
+    float SecondToBestMajorStep { get; }
 }
 
 internal interface IPaintable : IDisposable
@@ -171,8 +181,8 @@ internal interface IPaintable : IDisposable
     bool IsVisible();
     Rectangle GetBounds();
     void Paint(SysaVo.ChartFX.Base.IGraphicsEx graphics);
-    void AddElement(ElementNode node, GraphicsPath path, Matrix transform);
-    void AddElement(ElementNode node);
+    void RecordPath(ElementNode node, GraphicsPath path, Matrix transform);
+    void CommitNode(ElementNode node);
 }
 
 internal interface IPaintScope : IDisposable
@@ -190,19 +200,22 @@ internal interface IStreamProvider
 
 internal interface IGraphicsVisitor
 {
-    void VisitLeaf(DrawingContext leaf, IClipScope clip, TreeWalker walker);
-    bool EnterContainer(ElementNode container, IClipScope clip, TreeWalker walker);
-    bool LeaveContainer(ElementNode container, IClipScope clip, TreeWalker walker);
+    void Draw(DrawingContext leaf, IClipScope clip, TreeWalker walker);
+    bool Push(ElementNode container, IClipScope clip, TreeWalker walker);
+    bool Pop(ElementNode container, IClipScope clip, TreeWalker walker);
     TreeWalker CreateTraversal(RenderStateCache cache);
 }
 
 internal interface IClipScope : IDisposable
 {
+    GraphicNode Owner { get; }
+    Matrix Transform { get; }
     Matrix GetTransform();
-    bool IsClipped();
+    bool IsClipped { get; }
     void ResetClip();
-    bool IsVisibleClip();
+    bool IsVisibleClip { get; }
     void SetClip(Region region);
+    Region GetClip();
 }
 
 internal interface IBorderPalette : ChartFX.WinForms.Gauge.Primitives.IColorable
@@ -215,14 +228,15 @@ internal interface INamedItem
 {
     bool IsValid();
     string GetName();
+    float CurrentAverage();
 }
 
 internal interface IResourceStore
 {
     INamedValue[] GetNamedValues();
-    void AddValue(INamedValue value);
-    void SetValue(BoundPropertyDescriptor property, object value, string name);
-    void ClearValue(BoundPropertyDescriptor property, string name);
+    void RemoveBinding(INamedValue value);
+    void AddBinding(BoundPropertyDescriptor descriptor, object source, string member);
+    void AddBinding(BoundPropertyDescriptor descriptor, string member);
     BindingDescriptor GetPalettes();
 }
 
@@ -238,7 +252,9 @@ internal interface ITextStyle
     Color GetColor();
     string GetText();
     StringAlignment GetAlignment();
+    StringAlignment GetLineAlignment();
     ChartFX.WinForms.Gauge.GaugeFont GetFont();
+    SizeF GetParentSize();
 }
 
 internal interface IBorderLayout
@@ -254,6 +270,7 @@ internal interface IBorderLayout
 internal interface IDisposableGauge : INamedItem
 {
     void Activate();
+    void Stop();
     void Deactivate();
 }
 
@@ -263,6 +280,7 @@ internal interface ICharacterFilter
 {
     bool IsAllowed(char character);
     ChartFX.WinForms.Gauge.CharacterSets GetCharacterSet();
+    ICharacterRenderer CreateRenderer();
 }
 
 internal interface IFillerMetrics

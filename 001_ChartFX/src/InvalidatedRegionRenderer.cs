@@ -76,7 +76,7 @@ internal class InvalidatedRegionRenderer : IGraphicsVisitor
 		if(walker.CurrentContainer == node)
 		{
 			IncludeNode(node, walker);
-			strategy.Close(node);
+			strategy.CommitNode(node);
 		}
 
 		Prepare(node, state);
@@ -125,7 +125,7 @@ internal class InvalidatedRegionRenderer : IGraphicsVisitor
 	private void ResetStates(ElementNode node, RenderStateCache cache)
 	{
 		cache.GetState(node).ResetClip();
-		foreach(GraphicNode child in node.Nodes)
+		foreach(GraphicNode child in node.Children)
 		{
 			cache.GetState(child).ResetClip();
 			if(child is ElementNode)
@@ -138,14 +138,14 @@ internal class InvalidatedRegionRenderer : IGraphicsVisitor
 		if(node is ElementNode)
 		{
 			ElementNode container = (ElementNode)node;
-			foreach(GraphicNode child in container.Nodes)
+			foreach(GraphicNode child in container.Children)
 				IncludeNode(child, walker);
 		}
 		else
 		{
 			DrawingContext context = (DrawingContext)node;
 			foreach(GraphicsPath path in context.Paths)
-				strategy.Include(walker.CurrentContainer, path, walker.States.GetState(context).GetTransform());
+				strategy.RecordPath(walker.CurrentContainer, path, walker.States.GetState(context).GetTransform());
 		}
 	}
 
@@ -155,10 +155,10 @@ internal class InvalidatedRegionRenderer : IGraphicsVisitor
 		if(walker.CurrentContainer != null)
 		{
 			foreach(GraphicsPath path in node.Paths)
-				strategy.Include(walker.CurrentContainer, path, state.GetTransform());
-			GraphicsPath outline = node.OutlinePath;
+				strategy.RecordPath(walker.CurrentContainer, path, state.GetTransform());
+			GraphicsPath outline = node.Path;
 			if(outline != null)
-				strategy.Include(walker.CurrentContainer, outline, state.GetTransform());
+				strategy.RecordPath(walker.CurrentContainer, outline, state.GetTransform());
 		}
 	}
 

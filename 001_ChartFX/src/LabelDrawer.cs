@@ -42,6 +42,10 @@ internal sealed class TextLabelInfo : ITextStyle
 	{
 		get { return m_contentSize; }
 	}
+	SizeF ITextStyle.GetParentSize()
+	{
+		return this.ContentSize;
+	}
 	public StringAlignment GetText
 	{
 		get { return m_hAlign; }
@@ -84,7 +88,7 @@ internal sealed class LabelPathRenderer : DrawingContext
 	{
 		m_format = io_format;
 	}
-	public override void DoneResources()
+	public override void Dispose()
 	{
 		if(m_textPath != null) m_textPath.Dispose();
 	}
@@ -123,9 +127,9 @@ internal sealed class LabelPathRenderer : DrawingContext
 		else if(m_format.GetLineAlignment() == StringAlignment.Far)  vAlign = StringAlignment.Near;
 		else vAlign = StringAlignment.Far;
 
-		TextAlignmentLayout calc = new TextAlignmentLayout(m_format.GetAlignment(), vAlign, m_format.ContentSize);
+		TextAlignmentLayout calc = new TextAlignmentLayout(m_format.GetAlignment(), vAlign, m_format.GetParentSize());
 		PointF origin = calc.Location;
-		m_path.AddRectangle(new RectangleF(new PointF(origin.X, -origin.Y), m_format.ContentSize));
+		m_path.AddRectangle(new RectangleF(new PointF(origin.X, -origin.Y), m_format.GetParentSize()));
 
 		if(m_offset != PointF.Empty)
 		{
@@ -140,7 +144,7 @@ internal sealed class LabelPathRenderer : DrawingContext
 		base.Recalculate(desc);
 		EvaluateLabel();
 	}
-	public override GraphicsPath[] GetPaths
+	public override GraphicsPath[] Paths
 	{
 		get
 		{
@@ -153,7 +157,7 @@ internal sealed class LabelPathRenderer : DrawingContext
 		if(m_offset != PointF.Empty)
 			temp.Translate(m_offset.X, m_offset.Y);
 
-		using(Matrix yInvert = AngleMath.YAxisInvert())temp.Multiply(yInvert, MatrixOrder.Prepend);
+		using(Matrix yInvert = AngleMath.CreateFlipYMatrix())temp.Multiply(yInvert, MatrixOrder.Prepend);
 		return temp;
 	}
 	private StringFormat GetFormatFlags()
@@ -165,7 +169,7 @@ internal sealed class LabelPathRenderer : DrawingContext
 		return aFormat;
 
 	}
-	protected override void Draw(IGraphicsEx painter)
+	protected override void OnPaint(IGraphicsEx painter)
 	{
 		GraphicsState state = painter.Save();
 

@@ -34,7 +34,7 @@ internal partial class LicenseOverlay
 		{
 			return;
 		}
-		if (((BitmapRenderTarget) gauge.RenderingSystem.h()).SurfaceSize().IsEmpty)
+		if (((BitmapRenderTarget) gauge.RenderingSystem.GetOrientation()).SurfaceSize().IsEmpty)
 		{
 			return;
 		}
@@ -89,7 +89,7 @@ internal partial class LicenseOverlay
 		protected Color TextColor()
 		{
 			HsvColor hsv = HsvColor.RgbToHsv(gauge.BackColor);
-			if (hsv.Value() >= 153f)
+			if (hsv.Value >= 153f)
 			{
 				return System.Drawing.Color.Black;
 			}
@@ -106,41 +106,41 @@ internal partial class LicenseOverlay
 		public NagLogoOverlay(BaseGauge gauge) : base(gauge)
 		{
 			root = new ElementNode();
-			((GraphicNode) root).a(LayerOrder.b);
-			root.a(new NodeUpdateHandler(this.OnUpdate));
-			GaugeRenderer2 target = new GaugeRenderer2((IRenderFactory) new ViewportTransformFactory(), this.gauge.RenderingSystem.h());
+			root.Pass = LayerOrder.Default;
+			root.Update += new NodeUpdateHandler(this.OnUpdate);
+			GaugeRenderer2 target = new GaugeRenderer2((IRenderFactory) new ViewportTransformFactory(), this.gauge.RenderingSystem.GetOrientation());
 			renderer = new GaugeRenderer(target, root, typeof(NagLogoOverlay));
 			return;
 		}
 
 		private void OnUpdate(object sender, RenderEventArgs args)
 		{
-			SizeF size = (SizeF) gauge.RenderingSystem.l();
+			SizeF size = gauge.RenderingSystem.GetContentSize();
 			BorderMaskTreeItem mask = new BorderMaskTreeItem(gauge, new ColorItem(Color.Red), cacheEntry);
-			if (((mask.f().d() / mask.f().c()) <= (size.Height / size.Width)))
+			if (((mask.Metrics().Height / mask.Metrics().Width) <= (size.Height / size.Width)))
 			{
-				((GraphicNode) mask).a(0.5f);
+				mask.Size = 0.5f;
 			}
 			else
 			{
-				((GraphicNode) mask).a(((0.5f * (size.Height / size.Width)) * (mask.f().c() / mask.f().d())));
+				mask.Size = (0.5f * (size.Height / size.Width)) * (mask.Metrics().Width / mask.Metrics().Height);
 			}
 			ElementNode node = new ElementNode();
-			node.f().a(mask);
-			root.f().a(node);
-			((GraphicNode) node).b(new PointF(0.5f, -(size.Height / size.Width) / 2f));
+			node.Children.Add(mask);
+			root.Children.Add(node);
+			node.Location = new PointF(0.5f, -(size.Height / size.Width) / 2f);
 			return;
 		}
 
 		public override void Render(IGraphicsEx graphics)
 		{
 			string name = this.gauge is VerticalGauge == false ? "HorizontalNagLogo" : "VerticalNagLogo";
-			GdiCacheEntry entry = this.cacheEntry = this.gauge.Cache.a(name);
+			GdiCacheEntry entry = this.cacheEntry = this.gauge.Cache.GetEntry(name);
 			try
 			{
 				this.DrawBackground(graphics);
-				this.renderer.b(graphics);
-				this.renderer.a(graphics);
+				this.renderer.Prepare(graphics);
+				this.renderer.Paint(graphics);
 			}
 			finally
 			{
@@ -159,7 +159,7 @@ internal partial class LicenseOverlay
 			this.gauge.License.StartGrace();
 			using (SolidBrush brush = new SolidBrush(Color.FromArgb(100, this.gauge.BackColor)))
 			{
-				graphics.FillRectangle(brush, 0, 0, ((BitmapRenderTarget) this.gauge.RenderingSystem.h()).ContentSize().Width, ((BitmapRenderTarget) this.gauge.RenderingSystem.h()).ContentSize().Height);
+				graphics.FillRectangle(brush, 0, 0, ((BitmapRenderTarget) this.gauge.RenderingSystem.GetOrientation()).ContentSize().Width, ((BitmapRenderTarget) this.gauge.RenderingSystem.GetOrientation()).ContentSize().Height);
 			}
 			return;
 		}
@@ -175,8 +175,8 @@ internal partial class LicenseOverlay
 		public override void Render(IGraphicsEx graphics)
 		{
 			GfxResources resources = GfxResources.GetInstance();
-			string text = resources.GetFormattedString("LicError", new object[] { AssemblyMetadata.Instance().Product(), this.gauge.License.ErrorCode(), AssemblyMetadata.Instance().Company() });
-			using (Font font = AngleMath.c())
+			string text = resources.GetFormattedString("LicError", new object[] { AssemblyMetadata.Instance.Product, this.gauge.License.ErrorCode(), AssemblyMetadata.Instance.Company });
+			using (Font font = AngleMath.CreateDefaultFont())
 			{
 				using (StringFormat format = new StringFormat())
 				{
@@ -184,7 +184,7 @@ internal partial class LicenseOverlay
 					format.LineAlignment = StringAlignment.Center;
 					using (Brush brush = new SolidBrush(this.TextColor()))
 					{
-						graphics.DrawString(text, font, brush, new RectangleF(PointF.Empty, gauge.RenderingSystem.l()), format);
+						graphics.DrawString(text, font, brush, new RectangleF(PointF.Empty, gauge.RenderingSystem.GetContentSize()), format);
 					}
 				}
 			}
@@ -194,6 +194,8 @@ internal partial class LicenseOverlay
 
 	private partial class TextFitOverlay : OverlayBase
 	{
+		private const float NoticeFontSize = 10f;
+
 		public TextFitOverlay(BaseGauge gauge) : base(gauge)
 		{
 			return;
@@ -202,15 +204,33 @@ internal partial class LicenseOverlay
 		[System.Runtime.CompilerServices.SpecialName]
 		private int AvailableHeight()
 		{
-			return Math.Min(((BitmapRenderTarget) gauge.RenderingSystem.h()).HeaderHeight(), ((BitmapRenderTarget) gauge.RenderingSystem.h()).SurfaceSize().Height);
+			return Math.Min(((BitmapRenderTarget) gauge.RenderingSystem.GetOrientation()).HeaderHeight(), ((BitmapRenderTarget) gauge.RenderingSystem.GetOrientation()).SurfaceSize().Height);
+		}
+
+		public override void Render(IGraphicsEx graphics)
+		{
+			float scale = this.GetFitScale(graphics, NoticeFontSize);
+			using (Font font = AngleMath.CreateSansSerifFont(NoticeFontSize * scale))
+			{
+				using (StringFormat format = new StringFormat())
+				{
+					format.Alignment = StringAlignment.Center;
+					format.LineAlignment = StringAlignment.Center;
+					using (Brush brush = new SolidBrush(this.TextColor()))
+					{
+						RectangleF header = new RectangleF(0, 0, ((BitmapRenderTarget) this.gauge.RenderingSystem.GetOrientation()).SurfaceSize().Width, this.AvailableHeight());
+						graphics.DrawString(this.gauge.License.Message(), font, brush, header, format);
+					}
+				}
+			}
 		}
 
 		private float GetFitScale(IGraphicsEx graphics, float fontSize)
 		{
-			using (Font font = AngleMath.a(fontSize))
+			using (Font font = AngleMath.CreateSansSerifFont(fontSize))
 			{
 				SizeF measured = graphics.MeasureString(this.gauge.License.Message(), font);
-				return Math.Min(1f, Math.Min(this.AvailableHeight() / measured.Height, ((BitmapRenderTarget) this.gauge.RenderingSystem.h()).SurfaceSize().Width / measured.Width));
+				return Math.Min(1f, Math.Min(this.AvailableHeight() / measured.Height, ((BitmapRenderTarget) this.gauge.RenderingSystem.GetOrientation()).SurfaceSize().Width / measured.Width));
 			}
 		}
 	}

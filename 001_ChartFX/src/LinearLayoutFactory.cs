@@ -127,7 +127,7 @@ class LinearLayoutFactory: IRenderFactory
         else
         {
           MetaDataLinearBorder border = (MetaDataLinearBorder)Viewport.GetMetaData();
-          GdiCacheEntry centerDescriptor = Viewport.GetBorder().GetDescriptor(border.Center);
+          GdiCacheEntry centerDescriptor = Viewport.GetBorder().GetEntry(border.Center);
           float borderThicknessThere = BorderRequiredThickness;
           SizeF modelClippingSize = new SizeF(availableArea.Width, borderThicknessThere);
           SizeF userClippingSize =  new SizeF

@@ -46,9 +46,9 @@ internal sealed class MaskCollection : ICloneable, IEnumerable, BorderTreeItem
 		int nIndex = 0;
 		foreach (ShapePath path in renderer.Shapes)
 		{
-			if (path.Type != MaskTypes.None)
+			if (path.Mask != MaskTypes.None)
 			{
-				m_hsPathMask[path] = new MaskEntry(nIndex, new MaskInfo(path.Type));
+				m_hsPathMask[path] = new MaskEntry(nIndex, new MaskInfo(path.Mask));
 				++nIndex;
 			}
 		}
@@ -112,9 +112,19 @@ internal sealed class MaskCollection : ICloneable, IEnumerable, BorderTreeItem
 		}
 	}
 
-	void BorderTreeItem.SetMask(MaskTypes types, bool bValue)
+	void BorderTreeItem.UpdateMask(MaskTypes types, bool bValue)
 	{
 		this.SetMask(types, bValue);
+	}
+
+	void BorderTreeItem.SetMaskTypeEnabled(MaskTypes type, bool bValue)
+	{
+		this.SetExactTypeEnabled(type, bValue);
+	}
+
+	void BorderTreeItem.SetExactMaskTypeEnabled(MaskTypes type, bool bValue)
+	{
+		this.SetExactTypeEnabled(type, bValue);
 	}
 
 	public MaskInfo[] GetMasksOfType(MaskTypes types)

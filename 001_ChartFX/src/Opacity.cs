@@ -2,7 +2,7 @@ using SysaVo.ChartFX.Base;
 
 internal struct Opacity : IPersistable {
 	private float amount;
-	public static Opacity Default;
+	public static Opacity Default = new Opacity(1f);
 	public static Opacity FromByte(byte A_0) {
 		return new Opacity(A_0 / 255F);
 	}

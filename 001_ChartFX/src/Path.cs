@@ -116,7 +116,7 @@ internal class PathElement : VectorElement
 			}
 		}
 
-		public override void ReleaseResources()
+		public override void Dispose()
 		{
 			base.Dispose();
 			m_path.Dispose();
@@ -139,7 +139,7 @@ internal class PathElement : VectorElement
 	public override void ReadElement(XmlReader xr, GroupStyle style)
 	{
 		m_pathModel.Path.Reset();
-		m_pathModel.Id = style.GroupId;
+		m_pathModel.Id = style.GroupId();
 
 		if (!xr.MoveToFirstAttribute())
 			return;

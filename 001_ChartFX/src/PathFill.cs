@@ -17,7 +17,7 @@ internal sealed class PathFill : DrawingContext
 		this.alpha = alpha;
 	}
 
-	public override void DisposeResources()
+	public override void Dispose()
 	{
 		path.Dispose();
 		base.Dispose();

@@ -18,7 +18,12 @@ internal sealed class PathOutline : DrawingContext
 		this.width = width;
 	}
 
-	public override void DisposeResources()
+	public override GraphicsPath[] Paths
+	{
+		get { return new GraphicsPath[] { path }; }
+	}
+
+	public override void Dispose()
 	{
 		path.Dispose();
 	}

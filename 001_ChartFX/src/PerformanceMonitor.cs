@@ -10,9 +10,9 @@ internal partial class PerformanceMonitor
 
 	#region Method
 	[System.Runtime.CompilerServices.SpecialName]
-	private static dq GetProvider()
+	private static IDiagnosticsProvider GetProvider()
 	{
-		if (GlobalSettings.Instance().UsePerformanceCounter())
+		if (GlobalSettings.Instance.UsePerformanceCounter)
 		{
 			return PerformanceCounterMonitor.Instance();
 		}
@@ -20,41 +20,41 @@ internal partial class PerformanceMonitor
 	}
 
 	[Conditional("PERFORMANCE")]
-	public static void StartTimer(jn timer)
+	public static void StartTimer(TimerKind timer)
 	{
-		dq provider = GetProvider();
+		IDiagnosticsProvider provider = GetProvider();
 		provider.GetTimer(timer).Activate();
 		return;
 	}
 
 	[Conditional("PERFORMANCE")]
-	public static void StopTimer(jn timer)
+	public static void StopTimer(TimerKind timer)
 	{
-		dq provider = GetProvider();
+		IDiagnosticsProvider provider = GetProvider();
 		provider.GetTimer(timer).Stop();
 		return;
 	}
 
 	[Conditional("PERFORMANCE")]
-	public static void CompleteTimer(jn timer)
+	public static void CompleteTimer(TimerKind timer)
 	{
-		dq provider = GetProvider();
+		IDiagnosticsProvider provider = GetProvider();
 		provider.GetTimer(timer).Deactivate();
 		return;
 	}
 
 	[Conditional("PERFORMANCE")]
-	public static void IncrementCounter(gm counter)
+	public static void IncrementCounter(CounterKind counter)
 	{
-		dq provider = GetProvider();
+		IDiagnosticsProvider provider = GetProvider();
 		provider.GetCounter(counter).Increment2();
 		return;
 	}
 
 	[Conditional("PERFORMANCE")]
-	public static void MarkCounter(gm counter)
+	public static void MarkCounter(CounterKind counter)
 	{
-		dq provider = GetProvider();
+		IDiagnosticsProvider provider = GetProvider();
 		provider.GetCounter(counter).CreateCounterData();
 		return;
 	}
@@ -66,7 +66,7 @@ internal partial class PerformanceMonitor
 	#endregion Method
 
 	#region Internal Classes
-	private partial class NullPerformanceMonitor : dq
+	private partial class NullPerformanceMonitor : IDiagnosticsProvider
 	{
 		private static NullPerformanceMonitor instance = new NullPerformanceMonitor();
 		private NullCounter counter;
@@ -84,23 +84,23 @@ internal partial class PerformanceMonitor
 			return string.Empty;
 		}
 
-		string dq.Instance()
+		string IDiagnosticsProvider.Instance()
 		{
 			return this.ReportText();
 		}
 
-		public i0 GetTimer(jn timerId)
+		public IDisposableGauge GetTimer(TimerKind timerId)
 		{
 			return timer;
 		}
 
-		public eo GetCounter(gm counterId)
+		public ICounter GetCounter(CounterKind counterId)
 		{
 			return counter;
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
-		public static dq Instance()
+		public static IDiagnosticsProvider Instance()
 		{
 			return instance;
 		}
@@ -119,9 +119,14 @@ internal partial class PerformanceMonitor
 			{
 				return false;
 			}
+
+			public float CurrentAverage()
+			{
+				return 0f;
+			}
 		}
 
-		private sealed class NullCounter : NullCounterBase, eo
+		private sealed class NullCounter : NullCounterBase, ICounter
 		{
 			public void CreateCounterData()
 			{
@@ -134,7 +139,7 @@ internal partial class PerformanceMonitor
 			}
 		}
 
-		private sealed class NullTimer : NullCounterBase, i0
+		private sealed class NullTimer : NullCounterBase, IDisposableGauge
 		{
 			public void Activate()
 			{
@@ -154,19 +159,19 @@ internal partial class PerformanceMonitor
 		#endregion Internal Classes
 	}
 
-	private class PerformanceCounterMonitor : dq
+	private class PerformanceCounterMonitor : IDiagnosticsProvider
 	{
 		private static Hashtable monitors;
 		private static object syncRoot = new object();
 		private Hashtable items;
 
 		[System.Runtime.CompilerServices.SpecialName]
-		public static dq Instance()
+		public static IDiagnosticsProvider Instance()
 		{
-			dq monitor = null;
+			IDiagnosticsProvider monitor = null;
 			lock (syncRoot)
 			{
-				monitor = (dq) monitors[Thread.CurrentThread];
+				monitor = (IDiagnosticsProvider) monitors[Thread.CurrentThread];
 				if (monitor == null)
 				{
 					monitor = new PerformanceCounterMonitor();
@@ -190,34 +195,34 @@ internal partial class PerformanceMonitor
 				PerformanceCounterCategory.Delete("GaugeFX");
 			}
 			CounterCreationDataCollection data = new CounterCreationDataCollection();
-			foreach (int timerValue in Enum.GetValues(typeof(jn)))
+			foreach (int timerValue in Enum.GetValues(typeof(TimerKind)))
 			{
-				jn timer = (jn) timerValue;
+				TimerKind timer = (TimerKind) timerValue;
 				items[timer] = new TimerCounter(timer, data);
 			}
-			foreach (int counterValue in Enum.GetValues(typeof(gm)))
+			foreach (int counterValue in Enum.GetValues(typeof(CounterKind)))
 			{
-				gm counter = (gm) counterValue;
+				CounterKind counter = (CounterKind) counterValue;
 				items[counter] = new AverageCounter(counter, data);
 			}
 			PerformanceCounterCategory.Create("GaugeFX", string.Empty, data);
 			return;
 		}
 
-		public i0 GetTimer(jn timer)
+		public IDisposableGauge GetTimer(TimerKind timer)
 		{
-			return (i0) items[timer];
+			return (IDisposableGauge) items[timer];
 		}
 
-		public eo GetCounter(gm counter)
+		public ICounter GetCounter(CounterKind counter)
 		{
-			return (eo) items[counter];
+			return (ICounter) items[counter];
 		}
 
 		public string Report()
 		{
 			StringBuilder text = new StringBuilder();
-			foreach (jn timer in Enum.GetValues(typeof(jn)))
+			foreach (TimerKind timer in Enum.GetValues(typeof(TimerKind)))
 			{
 				INamedItem item = this.GetTimer(timer);
 				text.Append(string.Format("Avg {0}: {1}", item.GetName(), item.IsValid() ? item.CurrentAverage().ToString() : "NA"));
@@ -226,7 +231,7 @@ internal partial class PerformanceMonitor
 			return text.ToString();
 		}
 
-		string dq.Instance()
+		string IDiagnosticsProvider.Instance()
 		{
 			return this.Report();
 		}
@@ -290,12 +295,12 @@ internal partial class PerformanceMonitor
 			}
 		}
 
-		private sealed class AverageCounter : CounterBase, eo
+		private sealed class AverageCounter : CounterBase, ICounter
 		{
 			private PerformanceCounter averageCounter;
 			private int total;
 
-			public AverageCounter(gm counter, CounterCreationDataCollection data) : base(data, EnumStrings.ToText(counter))
+			public AverageCounter(CounterKind counter, CounterCreationDataCollection data) : base(data, counter.ToString())
 			{
 				return;
 			}
@@ -336,7 +341,7 @@ internal partial class PerformanceMonitor
 				return;
 			}
 
-			void eo.CreateCounterData()
+			void ICounter.CreateCounterData()
 			{
 				this.Record2();
 			}
@@ -348,7 +353,7 @@ internal partial class PerformanceMonitor
 				return;
 			}
 
-			void eo.Increment2()
+			void ICounter.Increment2()
 			{
 				this.Sample();
 				return;
@@ -365,13 +370,13 @@ internal partial class PerformanceMonitor
 			}
 		}
 
-		private sealed class TimerCounter : CounterBase, i0
+		private sealed class TimerCounter : CounterBase, IDisposableGauge
 		{
 			private HighResStopwatch stopwatch;
 			private long totalMilliseconds = 0;
 			private PerformanceCounter averageCounter;
 
-			public TimerCounter(jn timer, CounterCreationDataCollection data) : base(data, EnumStrings.ToText(timer))
+			public TimerCounter(TimerKind timer, CounterCreationDataCollection data) : base(data, timer.ToString())
 			{
 				stopwatch = new HighResStopwatch();
 				return;

@@ -30,4 +30,13 @@ internal partial class PointData : IPersistable
             array = data.point;
         }
     }
+
+    void IPersistable.Serialize(bool read, IPersistBase impl)
+    {
+        float x = this.point.X;
+        float y = this.point.Y;
+        impl.Serialize("X", ref x, this.defaultPoint.X);
+        impl.Serialize("Y", ref y, this.defaultPoint.Y);
+        this.point = new PointF(x, y);
+    }
 }

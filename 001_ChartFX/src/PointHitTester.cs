@@ -60,9 +60,9 @@ internal class PointHitTester : IGraphicsVisitor
 		//and see if any child nodes have been hit as well
 		if(hasPointInside)
 		{
-			foreach(ChildShape atomicNode in node.Nodes)
+			foreach(ChildShape atomicNode in node.GetChildShapes())
 			{
-				if (this.PointInRegion(atomicNode.ClipRegion, state))
+				if (this.PointInPath(atomicNode.Path(), state))
 				{
 					walker.IncrementVisitCount();
 					hitTestedNodeStack.AddTarget((IHitTestTargetBoundable)atomicNode, walker.VisitCount);

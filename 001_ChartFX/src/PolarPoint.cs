@@ -20,7 +20,7 @@ internal struct PolarPoint
 
 	public void SetAngle(float value)
 	{
-		angle = AngleMath.ValidateAngle(value);
+		angle = AngleMath.NormalizeAngle(value);
 	}
 
 	public float Radius
@@ -34,6 +34,18 @@ internal struct PolarPoint
 	public void SetRadius(float value)
 	{
 		radius = value;
+	}
+
+	/// <summary>
+	/// The point in cartesian coordinates
+	/// </summary>
+	public System.Drawing.PointF Point
+	{
+		get
+		{
+			double radians = angle * System.Math.PI / 180.0;
+			return new System.Drawing.PointF((float)(radius * System.Math.Cos(radians)), (float)(radius * System.Math.Sin(radians)));
+		}
 	}
 
 	public override string ToString()

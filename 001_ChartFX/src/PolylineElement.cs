@@ -77,7 +77,7 @@ internal class PolylineElement : VectorElement
 	#region Load
 	public override void ReadElement(XmlReader xr, GroupStyle style)
 	{
-		m_polylineModel.Id = style.GroupId;
+		m_polylineModel.Id = style.GroupId();
 
 		if (!xr.MoveToFirstAttribute())
 			return;

@@ -77,6 +77,14 @@ internal sealed class RadialGradientShape : GradientFill
 		get { return true; }
 	}
 
+	public override bool TryAdjustEndpoints(ShapePath path, out PointF ptStart, out PointF ptEnd)
+	{
+		float fRadius = ComputeRadius(path);
+		ptStart = StartPoint;
+		ptEnd = new PointF(m_centerPoint.X, m_centerPoint.Y + fRadius);
+		return fRadius > 0;
+	}
+
 	public float ComputeRadius(ShapePath path)
 	{
 		return SvgUtils.MaxDistanceToRect(m_centerPoint, path.Bounds);

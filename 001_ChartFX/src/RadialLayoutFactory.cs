@@ -40,7 +40,7 @@ class RadialLayoutFactory: IRenderFactory
       if (Viewport.IsVisible())
       {
         MetaDataRadialBorder border = (MetaDataRadialBorder)Viewport.GetMetaData();
-        using (DigitMetrics solutionFrame = new DigitMetrics(Viewport.GetBorder().GetDescriptor(border.Image)))
+        using (DigitMetrics solutionFrame = new DigitMetrics(Viewport.GetBorder().GetEntry(border.Image)))
         {
           ImageTransform solutionTuner = new ImageTransform(solutionFrame, renderSize);
           using (Matrix frameMatrix = solutionTuner.SolutionMatrix)

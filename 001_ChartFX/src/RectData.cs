@@ -19,4 +19,17 @@ internal partial class RectData : IPersistable
             array = data.rect;
         }
     }
+
+    void IPersistable.Serialize(bool read, IPersistBase impl)
+    {
+        float x = this.rect.X;
+        float y = this.rect.Y;
+        float width = this.rect.Width;
+        float height = this.rect.Height;
+        impl.Serialize("X", ref x, 0f);
+        impl.Serialize("Y", ref y, 0f);
+        impl.Serialize("Width", ref width, 0f);
+        impl.Serialize("Height", ref height, 0f);
+        this.rect = new RectangleF(x, y, width, height);
+    }
 }

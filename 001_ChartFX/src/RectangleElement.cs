@@ -84,7 +84,7 @@ internal class RectangleElement : VectorElement
 	#region Load
 	public override void ReadElement(XmlReader xr, GroupStyle style)
 	{
-		m_rectangleModel.Id = style.GroupId;
+		m_rectangleModel.Id = style.GroupId();
 
 		if (!xr.MoveToFirstAttribute())
 			return;

@@ -18,13 +18,19 @@ internal class ReflectionBinder
     this.target = target;
   }
 
-  public object Target => this.target;
+  public object Target()
+  {
+    return this.target;
+  }
 
-  public Type TargetType => this.targetType;
+  public Type TargetType()
+  {
+    return this.targetType;
+  }
 
   protected PropertyInfo GetPropertyInfo(string propertyName)
   {
-    PropertyInfo property = this.TargetType.GetProperty(propertyName);
+    PropertyInfo property = this.TargetType().GetProperty(propertyName);
     return property != null ? property : throw new Exception("Binding not found.");
   }
 }

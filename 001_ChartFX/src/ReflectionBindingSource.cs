@@ -20,7 +20,7 @@ internal class ReflectionBindingSource : BindingDescriptor
 		PropertyDescriptorCollection descriptors = 
 			TypeDescriptor.GetProperties(type);
 		foreach (PropertyDescriptor pd in descriptors)
-			if (AngleMath.IsValidForDataBinding(pd))
+			if (AngleMath.IsBindableProperty(pd))
 				list.Add(pd);
 		return ((PropertyDescriptor[])(list.ToArray(typeof(PropertyDescriptor))));
 	}

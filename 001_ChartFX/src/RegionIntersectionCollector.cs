@@ -42,7 +42,7 @@ internal class RegionIntersectionCollector : IGraphicsVisitor
 	void IGraphicsVisitor.Draw(DrawingContext node, IClipScope state, TreeWalker walker)
 	{
 		bool performRemoval = false;
-		if(state.GetClip() != null && node.Clipper != null && node.Clipper.Kind == ClipKind.NoClip)
+		if(state.GetClip() != null && node.ClippingClosedPath != null && node.ClippingClosedPath.Owner == ClipKind.NoClip)
 		{
 			using(Region transformedClipRegion = state.GetClip().Clone())
 			{

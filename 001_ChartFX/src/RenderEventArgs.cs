@@ -40,7 +40,7 @@ internal class RenderEventArgs : EventArgs
 
 internal class IndexedRenderEventArgs : RenderEventArgs
 {
-	private bool m_handled;
+	private bool m_repeatRequested;
 	private readonly int m_index;
 	public IndexedRenderEventArgs(Matrix transform, IGraphicsEx graphics, GaugeRenderer renderer, int index)
 		: base(transform, graphics, renderer)
@@ -51,9 +51,12 @@ internal class IndexedRenderEventArgs : RenderEventArgs
 	{
 		get { return m_index; }
 	}
-	public bool IsHandled
+	/// <summary>
+	/// Set by an update handler that needs another pass over the node
+	/// </summary>
+	public bool RepeatRequested
 	{
-		get { return m_handled; }
-		set { m_handled = value; }
+		get { return m_repeatRequested; }
+		set { m_repeatRequested = value; }
 	}
 }

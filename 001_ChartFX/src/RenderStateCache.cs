@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Drawing;
 using System.Drawing.Drawing2D;
 
 /// <summary>
@@ -21,6 +22,14 @@ internal class RenderStateCache : IDisposable
 	/// The transform of the root container
 	/// </summary>
 	public Matrix RootTransform {get {return GetRootState().GetTransform();}}
+
+	/// <summary>
+	/// The surface drawn on, in device coordinates
+	/// </summary>
+	public RectangleF Area
+	{
+		get { return new RectangleF(PointF.Empty, ((BitmapRenderTarget)renderer.Host.GetOrientation()).SurfaceSize()); }
+	}
 
 	public IClipScope GetRootState()
 	{
@@ -58,7 +67,7 @@ internal class RenderStateCache : IDisposable
 		if (node is ElementNode)
 		{
 			ElementNode container = (ElementNode)node;
-			foreach (GraphicNode child in container.Nodes)
+			foreach (GraphicNode child in container.Children)
 				RemoveState(child);
 		}
 		IClipScope state = (IClipScope)states[node];

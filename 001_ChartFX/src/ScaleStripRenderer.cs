@@ -29,14 +29,14 @@ internal sealed class ScaleStripRenderer : DrawingContext
 			return m_strip.GetBorder() != null && m_strip.GetBorder().Visible && m_strip.GetBorder().AppliedThickness > 0;
 		}
 	}
-	public override GraphicsPath[] GetPaths
+	public override GraphicsPath[] Paths
 	{
 		get
 		{
 			return new GraphicsPath[] { m_path };
 		}
 	}
-	protected override void Draw(IGraphicsEx painter)
+	protected override void OnPaint(IGraphicsEx painter)
 	{
 		if (m_path == null) return;
 
@@ -121,10 +121,10 @@ internal sealed class ScaleStripRenderer : DrawingContext
 			if(start == sweep && Math.Abs(ro.AppliedSweepAngle) != 360.0f) return null;
 			if (animBottomVal >= animTopVal - io_scale) animBottomVal = animTopVal;
 			float arcSweep;
-			if (ro.GetCoordinate(io_owner.MinValue, io_owner.MaxValue) == 0)
-				arcSweep = AngleMath.NormalizeComplex(sweep - start);
+			if (ro.GetRangeSide(io_owner.MinValue, io_owner.MaxValue) == RangeSide.SweepedIn)
+				arcSweep = AngleMath.NormalizeAngle(sweep - start);
 			else
-				arcSweep = -360.0f + AngleMath.NormalizeComplex(sweep - start);
+				arcSweep = -360.0f + AngleMath.NormalizeAngle(sweep - start);
 
 			if(animBottomVal == animTopVal)
 				strip = new SectorStripShape(start, arcSweep, animTopVal, animBottomVal);

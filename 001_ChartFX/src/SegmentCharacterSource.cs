@@ -9,7 +9,8 @@ using System.Drawing;
 internal partial class SegmentCharacterSource : ICharacterFilter
 {
     private ChartFX.WinForms.Gauge.DigitalAppearance appearance;
-    private static readonly char[] allowedCharacters;
+    // The characters drawn by RenderUnsupported between the digit cells: colon, decimal dot, thousand marker.
+    private static readonly char[] allowedCharacters = new char[] { ':', '.', ',' };
 
     public SegmentCharacterSource(DigitalAppearance appearance)
     {
@@ -98,14 +99,14 @@ internal partial class SegmentCharacterSource : ICharacterFilter
 
         private void PlaceDot(BorderMaskTreeItem shape, ElementNode node, DotPosition anchor)
         {
-            shape.SetScale(this.character.DotSize);
+            shape.Size = this.character.DotSize;
             if (anchor == DotPosition.Bottom)
             {
-                shape.SetPosition(new PointF(0f, shape.Metrics.Top * shape.GetScale()));
+                shape.Location = new PointF(0f, shape.Metrics().Top * shape.Size);
             }
             else
             {
-                shape.SetPosition(new PointF(0f, this.Appearance - (shape.Metrics.Bottom * shape.GetScale())));
+                shape.Location = new PointF(0f, this.Appearance - (shape.Metrics().Bottom * shape.Size));
             }
             node.Children.Add(shape);
         }
@@ -128,11 +129,11 @@ internal partial class SegmentCharacterSource : ICharacterFilter
             {
                 BorderMaskTreeItem upperDot = new BorderMaskTreeItem((IHitTestTarget) appearance, (IColorable) appearance, this.dotEntry);
                 BorderMaskTreeItem lowerDot = new BorderMaskTreeItem((IHitTestTarget) appearance, (IColorable) appearance, this.dotEntry);
-                upperDot.SetPosition(new PointF(0f, this.character.ColonDotVerticalOffset));
-                lowerDot.SetPosition(new PointF(0f, this.character.ColonDotVerticalOffset + this.character.ColonDotVerticalSpace));
+                upperDot.Location = new PointF(0f, this.character.ColonDotVerticalOffset);
+                lowerDot.Location = new PointF(0f, this.character.ColonDotVerticalOffset + this.character.ColonDotVerticalSpace);
                 float dotSize = this.character.DotSize;
-                lowerDot.SetScale(dotSize);
-                upperDot.SetScale(dotSize);
+                lowerDot.Size = dotSize;
+                upperDot.Size = dotSize;
                 node.Children.Add(upperDot);
                 node.Children.Add(lowerDot);
                 return node;
@@ -168,7 +169,7 @@ internal partial class SegmentCharacterSource : ICharacterFilter
             MaskInfo mask;
             foreach (bool flag in flagArray)
             {
-                mask = segments.Masks.GetMask(index);
+                mask = segments.Masks()[index];
                 if (!flag)
                 {
                     if (appearance.OffDigitTransparency != 0)
@@ -187,8 +188,8 @@ internal partial class SegmentCharacterSource : ICharacterFilter
                 }
                 index++;
             }
-            segments.SetScale(1f / this.metrics.Height);
-            segments.SetPosition(new PointF(this.metrics.Left * segments.GetScale(), this.metrics.Top * segments.GetScale()));
+            segments.Size = 1f / this.metrics.Height;
+            segments.Location = new PointF(this.metrics.Left * segments.Size, this.metrics.Top * segments.Size);
             node.Children.Add(segments);
             return node;
         }

@@ -138,24 +138,24 @@ internal class ShapePath : IBlendable
         {
             if ((this.Mask & MaskTypes.ShapeIndex) != 0)
             {
-                mask = masks.GetMask(renderer.Shapes.IndexOf(this));
+                mask = masks[renderer.Shapes.IndexOf(this)];
             }
             else
             {
-                mask = masks.GetMask(this);
+                mask = masks[this];
             }
-            if ((mask != null) && !mask.IsEnabled())
+            if ((mask != null) && !mask.IsEnabled)
             {
                 return;
             }
         }
         System.Drawing.Brush brush = null;
-        if (((mask != null) && !mask.IsColorless()) && ((this.Flags & ElementFlags.Color) != 0))
+        if (((mask != null) && !mask.IsColorless) && ((this.Flags & ElementFlags.Color) != 0))
         {
             brush = styles.GetBrush(mask);
             if (brush == null)
             {
-                byte alpha = mask.HasOpacity() ? mask.Opacity : this.Opacity.Alpha;
+                byte alpha = mask.HasOpacity ? mask.Opacity : this.Opacity.Alpha();
                 if (this.BrushName != null)
                 {
                     brush = renderer.FindBrush(this.BrushName).CreateBrush(this, 0xff, mask, graphics);
@@ -174,7 +174,7 @@ internal class ShapePath : IBlendable
             {
                 if (this.BrushName != null)
                 {
-                    brush = renderer.FindBrush(this.BrushName).CreateBrush(this, graphics);
+                    brush = renderer.FindBrush(this.BrushName).CreateDefaultBrush(this, graphics);
                 }
                 else
                 {
@@ -195,7 +195,7 @@ internal class ShapePath : IBlendable
                 pen = styles.GetPen(mask);
                 if (pen == null)
                 {
-                    System.Drawing.Color color = System.Drawing.Color.FromArgb(this.Opacity.Alpha, mask.PrimaryColor);
+                    System.Drawing.Color color = System.Drawing.Color.FromArgb(this.Opacity.Alpha(), mask.PrimaryColor);
                     float thickness = this.Outline.Thickness;
                     pen = styles.CreatePen(mask, color, thickness);
                 }

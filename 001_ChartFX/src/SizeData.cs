@@ -19,4 +19,13 @@ internal partial class SizeData : IPersistable
             array = data.size;
         }
     }
+
+    void IPersistable.Serialize(bool read, IPersistBase impl)
+    {
+        float width = this.size.Width;
+        float height = this.size.Height;
+        impl.Serialize("Width", ref width, 0f);
+        impl.Serialize("Height", ref height, 0f);
+        this.size = new System.Drawing.SizeF(width, height);
+    }
 }

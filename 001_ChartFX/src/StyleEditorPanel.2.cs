@@ -9,6 +9,26 @@ internal partial class StyleEditorPanel : IStyleEditorService
 {
 	private partial class BorderedShape : DrawingContext
 	{
+		/// <summary>
+		/// The margin kept between the cell's border and its filling.
+		/// </summary>
+		protected const float Inset = 0.008f;
+
+		private readonly RectangleF bounds;
+		private readonly GraphicsPath path;
+		private readonly IElement element;
+
+		/// <summary>
+		/// A cell of the given size below its node's location (the panel's y axis points up).
+		/// </summary>
+		public BorderedShape(IStyle style, SizeF size, IElement element) : base(new StyleHitTarget(style))
+		{
+			this.element = element;
+			bounds = new RectangleF(new PointF(0f, -size.Height), size);
+			path = new GraphicsPath();
+			path.AddRectangle(bounds);
+		}
+
 		protected RectangleF Bounds
 		{
 			get { return bounds; }
@@ -25,7 +45,7 @@ internal partial class StyleEditorPanel : IStyleEditorService
 			return AdjustBrightness(HsvColor.RgbToHsv(color));
 		}
 
-		public override GraphicsPath[] GetPaths
+		public override GraphicsPath[] Paths
 		{
 			get
 			{
@@ -35,7 +55,7 @@ internal partial class StyleEditorPanel : IStyleEditorService
 			}
 		}
 
-		public override void ReleaseGraphics()
+		public override void Dispose()
 		{
 			path.Dispose();
 			base.Dispose();
@@ -46,10 +66,10 @@ internal partial class StyleEditorPanel : IStyleEditorService
 			get { return AdjustBrightness(element.RelatedGauge.BackColor); }
 		}
 
-		protected override void DrawOutline(IGraphicsEx graphics)
+		protected override void OnPaint(IGraphicsEx graphics)
 		{
 			HsvColor darker = new HsvColor(BaseColor.Hue, BaseColor.Saturation, Math.Max(BaseColor.Value - BaseColor.Value * 0.1f, 0f));
-			using (Pen pen = new Pen(darker.ToColor(), 0.005f))
+			using (Pen pen = new Pen(darker.ToColor, 0.005f))
 			{
 				graphics.DrawRectangle(pen, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height);
 			}
@@ -62,13 +82,13 @@ internal partial class StyleEditorPanel : IStyleEditorService
 		{
 		}
 
-		protected override void DrawOutline(IGraphicsEx graphics)
+		protected override void OnPaint(IGraphicsEx graphics)
 		{
-			using (Brush brush = new SolidBrush(BaseColor.ToColor()))
+			using (Brush brush = new SolidBrush(BaseColor.ToColor))
 			{
 				graphics.FillRectangle(brush, Bounds.X + Inset, Bounds.Y + Inset, Bounds.Width - 0.016f, Bounds.Height - 0.016f);
 			}
-			base.DrawOutline(graphics);
+			base.OnPaint(graphics);
 		}
 	}
 }

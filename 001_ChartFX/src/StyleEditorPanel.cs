@@ -36,8 +36,8 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 		enabledOptions.AddRange(this.attribute.RenderingOptions);
 		
 		panel = new ElementNode();
-		panel.LayerOrder = LayerOrder.Transparent;
-		panel.Add(new NodeUpdateHandler(LayoutStyles));
+		panel.Pass = LayerOrder.Transparent;
+		panel.Update += new NodeUpdateHandler(LayoutStyles);
 		
 		GaugeRenderer2 ht = new GaugeRenderer2(new ViewportTransformFactory(), new FormControlSurface(c, null));
 		renderer = new GaugeRenderer(ht, panel, GetType());			
@@ -100,9 +100,9 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 	public Color FontColor(bool inverted) {
 		HsvColor hsb;
 		if (inverted)
-			hsb = BorderedShape.AdjustBrightness(BackColor);
+			hsb = BorderedShape.AdjustBrightness(((IStyleEditorService)this).BackColor);
 		else
-			hsb = HsvColor.RgbToHsv(BackColor);
+			hsb = HsvColor.RgbToHsv(((IStyleEditorService)this).BackColor);
 		
 		return hsb.Value >= 153F ? Color.Black : Color.White;
 	}
@@ -133,7 +133,7 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 	void IStyleEditorService.OnPaint(Graphics g) {
 		try {
 			IGraphicsEx graphics = new GraphicsEx(g);
-			renderer.PerformLayout(graphics);
+			renderer.Prepare(graphics);
 			renderer.Paint(graphics);
 		}
 		catch (Exception ex) {
@@ -146,7 +146,7 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 	}
 
 	void IStyleEditorService.InvalidateTree() {
-		renderer.InvalidateTree(null);
+		renderer.Invalidate(null);
 	}
 	
 	int IStyleEditorService.CurrentRow { 
@@ -155,7 +155,7 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 		}
 		set {
 			currentRow = Math.Min(value, ((IStyleEditorService)this).RowCount - 1);
-			renderer.InvalidateTree(null);
+			renderer.Invalidate(null);
 		}
 	}
 
@@ -179,7 +179,7 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 		else if (!visibility)
 			enabledOptions.Remove(option);
 		GetRenderingOptionService().SetOption(option, visibility);
-		AngleMath.InvalidateGauge(GetGauge());
+		GetGauge().RequestRedraw();
 	}
 
 	BaseGauge GetGauge() { return ((IElement)colorable).RelatedGauge; }
@@ -196,7 +196,7 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 	}
 	
 	void IStyleEditorService.OnMouseMove(Point p) {
-		HitTestTargetStack ihtts = renderer.HitTest(p).FilterStatic(null);
+		HitTestTargetStack ihtts = renderer.HitTest(p).GetHitTargets(null);
 		IStyle hoverStyle;
 		if (ihtts.Count > 0) {
 			StyleHitTarget styleTargetSample = (StyleHitTarget)ihtts.Peek();
@@ -206,7 +206,7 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 		}
 		if (selectedStyle == null || ! selectedStyle.Equals(hoverStyle)) {
 			selectedStyle = hoverStyle;
-			renderer.InvalidateTree(null);
+			renderer.Invalidate(null);
 		}
 	}
 	#endregion
@@ -223,7 +223,7 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 
 	#region Drawing
 	private void LayoutStyles (object sender, RenderEventArgs e) {
-		panel.PanelSet.Clear();
+		panel.Children.Clear();
 		int x = 0;
 		int y = 0;
 		
@@ -235,14 +235,14 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 			if (y < currentRow)
 				continue;
 			ElementNode p = new ElementNode();
-			p.Translate(new PointF((float)(subSize.Width * x), (float)(-subSize.Height * (y - currentRow))));
-			panel.PanelSet.Add(p);
+			p.Location = new PointF((float)(subSize.Width * x), (float)(-subSize.Height * (y - currentRow)));
+			panel.Children.Add(p);
 			DrawingContext spe;
 			if (selectedStyle != null && selectedStyle.ToString() == style.ToString())
 				spe = new FilledShape(style, subSize, (IElement)colorable);
 			else
 				spe = new BorderedShape(style, subSize, (IElement)colorable);
-			p.PanelSet.Add(spe);
+			p.Children.Add(spe);
 
 			StyleCategoryService filter = new StyleCategoryService(style.GetType());
 			GraphicNode pe;
@@ -252,7 +252,7 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 				IMetaData m = LoadMetaData(style);
 				pe = new StyleItemPanel(m, style, subSize, this);
 			}
-			p.PanelSet.Add(pe);
+			p.Children.Add(pe);
 
 			if ((y - currentRow) * subSize.Height > ((float)renderer.Host.GetLayoutSize().Height/(float)renderer.Host.GetLayoutSize().Width)) {
 				break;
@@ -299,14 +299,20 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 		private readonly RectangleF bounds;
 		private readonly GraphicsPath path;
 
-		public override GraphicsPath[] GetGraphicsPaths { get { return new GraphicsPath[] { path }; } }
+		public StyleSwatchShape(IStyle style, SizeF size) : base(new StyleHitTarget(style)) {
+			bounds = new RectangleF(new PointF(0F, -size.Height), size);
+			path = new GraphicsPath();
+			path.AddRectangle(bounds);
+		}
 
-		public override void Dispose2() {
+		public override GraphicsPath[] Paths { get { return new GraphicsPath[] { path }; } }
+
+		public override void Dispose() {
 			path.Dispose();
 			base.Dispose ();
 		}
 
-		protected override void DrawSwatch (IGraphicsEx g) {
+		protected override void OnPaint (IGraphicsEx g) {
 			float padd = bounds.Width * 0.1F;
 			float topPadd = (bounds.Height - (bounds.Width - 2 * padd)) / 2;
 			RectangleF r = new RectangleF(new PointF(bounds.X + padd, bounds.Y + topPadd), new SizeF(bounds.Width - padd * 2, bounds.Height - topPadd * 2));
@@ -329,12 +335,12 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 		private float GetInset() { return 0.05F * cellSize.Width; }
 
 		public override void ArrangeContent (RenderEventArgs e) {
-			PanelSet.Clear();
+			Children.Clear();
 			StyleHitTarget sample = new StyleHitTarget(style);
 			ILeafElement panel;
 			if (metaData is MetaDataNonComposite) {
-				GdiCacheEntry elem = e.GdiCache.GetStylized(((MetaDataNonComposite)metaData).Image);
-				BorderMaskTreeItem pe = (BorderMaskTreeItem)elem.GetStyleInstance(sample, editor.colorable);
+				GdiCacheEntry elem = e.GdiCache.GetEntry(((MetaDataNonComposite)metaData).Image);
+				BorderMaskTreeItem pe = (BorderMaskTreeItem)elem.CreateShape(sample, editor.colorable);
 				panel = pe;
 				ImageTransform nonCompositeFill = new ImageTransform(pe.Path, cellSize, GetInset());
 				nonCompositeFill.AddTarget(pe);
@@ -345,7 +351,7 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 				panel.SetOffset(new PointF(0, -cellSize.Height/2));
 			}
 		
-			PanelSet.Add(panel);
+			Children.Add(panel);
 
 			IRenderingOptionService ros = editor.GetRenderingOptionService();
 			if (ros != null) {
@@ -361,19 +367,17 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 			float IFillerMetrics.GetEndValue() { return IsCustom; }
 			public float GetOrigin { get {return owner.cellSize.Width - owner.GetInset();} }
 			float IFillerMetrics.GetThickness() { return GetOrigin; }
-			float IFillerMetrics.GetStartValue {
-				get {
-					float height = owner.cellSize.Height - owner.GetInset()*2;
-					if (height <= 0)
-						height = owner.cellSize.Height;
-					return LinearLayoutFactory.ComputeLinearScale(new RectangleF(new PointF(IsCustom, owner.GetInset()), new SizeF(GetOrigin - IsCustom, height)), (MetaDataComposite)owner.metaData);
-				}
+			float IFillerMetrics.GetStartValue() {
+				float height = owner.cellSize.Height - owner.GetInset()*2;
+				if (height <= 0)
+					height = owner.cellSize.Height;
+				return LinearLayoutFactory.ComputeLinearScale(new RectangleF(new PointF(IsCustom, owner.GetInset()), new SizeF(GetOrigin - IsCustom, height)), (MetaDataComposite)owner.metaData);
 			}
-			bool IFillerMetrics.IsInclusive { get {return true;} }
-			bool IFillerMetrics.IsReversed { get { return true; } }
-			FillerCoverage IFillerMetrics.GetCoverage { get {return FillerCoverage.IncludeAll;} }
-			FillDirection IFillerMetrics.GetOrigin { get {return FillDirection.Default;} }
-			bool IFillerMetrics.IsCustom { get {return false;} }
+			bool IFillerMetrics.IsInclusive() { return true; }
+			bool IFillerMetrics.IsReversed() { return true; }
+			FillerCoverage IFillerMetrics.GetCoverage() { return FillerCoverage.IncludeAll; }
+			FillDirection IFillerMetrics.GetOrigin() { return FillDirection.Default; }
+			bool IFillerMetrics.IsCustom() { return false; }
 		}
 	}
 	#endregion	

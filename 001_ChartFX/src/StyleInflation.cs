@@ -134,7 +134,7 @@ internal sealed class GdiCacheEntry : IDisposable, IHasGdiCache
 		get
 		{
 			foreach(ShapePath path in this.Layout.Shapes)
-				if(path.Visibility != 0) return true;
+				if(path.IsEnabled()) return true;
 			return false;
 		}
 	}

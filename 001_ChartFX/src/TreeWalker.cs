@@ -18,7 +18,7 @@ internal class TreeWalker
 		this.context = context;
 		visitCount = 0;
 		containers = new Stack();
-		clipStack = new ClipStack();
+		clipStack = new ClipStack(context.States.Area);
 	}
 
 	public ElementNode CurrentContainer {get {return currentContainer;}}
@@ -34,12 +34,12 @@ internal class TreeWalker
 
 	public ElementNode LastContainer {get {return lastContainer;}}
 
-	public void Traverse(GaugeRenderer renderer)
+	public void Visit(GaugeRenderer renderer)
 	{
-		TraverseContainer(renderer.RootContainer);
+		Visit(renderer.RootContainer);
 	}
 
-	public void TraverseContainer(ElementNode container)
+	public void Visit(ElementNode container)
 	{
 		containers.Push(container);
 		foreach(LayerOrder layer in GraphicNode.GetLayers())
@@ -55,19 +55,19 @@ internal class TreeWalker
 	{
 		if(container.IsLayered && containers.Peek() != (object)container && layer == container.Pass)
 		{
-			TraverseContainer(container);
+			Visit(container);
 			return;
 		}
 
 		bool clipSuspended = false;
-		foreach(GraphicNode child in container.Nodes)
+		foreach(GraphicNode child in container.Children)
 		{
 			if(child.Pass != 0 && child.Pass != layer && !context.StopRequested)
 				continue;
 
 			IClipScope state = context.States.GetState(child);
 			visitCount++;
-			bool clipPushed = child.Clipper != null && child.Clipper.Kind != ClipKind.NoClip && !context.DryRun;
+			bool clipPushed = child.ClippingClosedPath != null && child.ClippingClosedPath.Owner != ClipKind.NoClip && !context.DryRun;
 			if(clipPushed)
 				clipStack.Push(state);
 			if(child.IgnoresParentClip)
@@ -95,7 +95,7 @@ internal class TreeWalker
 				{
 					ElementNode element = (ElementNode)child;
 					bool isCurrent = false;
-					if(element.TracksInvalidation && CurrentContainer == null)
+					if(element.IsInvalidating && CurrentContainer == null)
 					{
 						currentContainer = element;
 						isCurrent = true;

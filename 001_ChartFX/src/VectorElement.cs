@@ -80,7 +80,7 @@ internal abstract class VectorElement
         {
             this.Style.AddFlags(ElementFlags.Fill);
             this.Style.Color = Color.Black;
-            this.Style.Opacity = serCtx.Opacity;
+            this.Style.Opacity = serCtx.Opacity();
         }
     }
 
@@ -93,7 +93,7 @@ internal abstract class VectorElement
         if (opacity != null)
             this.Style.Opacity = new Opacity(float.Parse(opacity));
         else
-            this.Style.Opacity = serCtx.Opacity;
+            this.Style.Opacity = serCtx.Opacity();
 
         if (fill != null && fill.StartsWith("url(#"))
         {
@@ -109,14 +109,14 @@ internal abstract class VectorElement
             else
                 this.Style.Color = SvgUtils.ParseColor(fill);
             this.Style.AddFlags(ElementFlags.Fill);
-            this.Style.Color = Color.FromArgb((int) this.Style.Opacity.Alpha, this.Style.GetTint);
+            this.Style.Color = Color.FromArgb((int) this.Style.Opacity.Alpha(), this.Style.GetTint());
         }
 
         Color strokeColor = Color.Empty;
         if (stroke != null && stroke != "none")
             strokeColor = SvgUtils.ParseColor(stroke);
         else if (stroke == null)
-            strokeColor = serCtx.StrokeColor;
+            strokeColor = serCtx.StrokeColor();
 
         float strokeWidth = 1;
         string width = SvgUtils.GetAttributeValue(styleValue, "stroke-width:");
@@ -125,14 +125,14 @@ internal abstract class VectorElement
 
         if (strokeColor != Color.Empty)
         {
-            this.Style.Pen = new OutlineStyle(Color.FromArgb((int) this.Style.Opacity.Alpha, strokeColor),
+            this.Style.Pen = new OutlineStyle(Color.FromArgb((int) this.Style.Opacity.Alpha(), strokeColor),
                 strokeWidth);
             this.Style.AddFlags(ElementFlags.Stroke);
         }
 
         this.Style.BlendingMode = SvgUtils.ParseBlendingMode(styleValue);
         if (this.Style.BlendingMode == AdobeBlendingMode.Normal)
-            this.Style.BlendingMode = serCtx.BlendingMode;
+            this.Style.BlendingMode = serCtx.BlendingMode();
     }
 
     protected VectorElement()
@@ -168,6 +168,8 @@ internal abstract class VectorElement
 
         public bool IsHitTestable => this.hitTestable;
 
+        bool IPersistentAnnotation.IsHitTestable() => IsHitTestable;
+
         public bool IsDisabled
         {
             set { this.hitTestable = value; }
@@ -193,7 +195,7 @@ internal abstract class VectorElement
 
         public bool IsVisible => this.enabled;
 
-        bool IBlendable.IsEnabled => IsVisible;
+        bool IBlendable.IsEnabled() => IsVisible;
 
         public void SetEnabled(bool value) => this.enabled = value;
 
@@ -209,7 +211,7 @@ internal abstract class VectorElement
             set { this._pen = value; }
         }
 
-        OutlineStyle IBlendable.Pen => Pen;
+        OutlineStyle IBlendable.Outline => Pen;
 
         public Opacity Opacity
         {
@@ -217,7 +219,7 @@ internal abstract class VectorElement
             set { this.opacityBrush = value; }
         }
 
-        public Color GetTint => this._color;
+        public Color GetTint() => this._color;
 
         public Color Color
         {
@@ -235,7 +237,7 @@ internal abstract class VectorElement
 
         public MaskTypes MaskType => this.mask;
 
-        MaskTypes IBlendable.MaskType => MaskType;
+        MaskTypes IBlendable.Mask => MaskType;
 
         public void AddMask(MaskTypes value) => this.mask |= value;
 
@@ -247,7 +249,7 @@ internal abstract class VectorElement
             set { this.id = value; }
         }
 
-        string IBlendable.Id => Id;
+        string IBlendable.Name => Id;
 
         public AdobeBlendingMode BlendingMode
         {
@@ -255,7 +257,7 @@ internal abstract class VectorElement
             set { this.blendingMode = value; }
         }
 
-        AdobeBlendingMode IBlendable.GetBlendingMode => BlendingMode;
+        AdobeBlendingMode IBlendable.GetBlendingMode() => BlendingMode;
 
         public override string ToString() => string.Format("{0} (ID: {1})", GetType().Name, this.id);
     }

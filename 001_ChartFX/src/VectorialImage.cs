@@ -160,12 +160,11 @@ internal class VectorialImage : IDisposable, IPersistable {
 		foreach (IPersistentAnnotation shape in A_1) {
 			GraphicsPath shapePath = shape.GetOutlinePath();
 			RectangleF bounds;
-			if (A_0 && ((((IBlendable)shape).Flags() & ElementFlags.Stroke) != 0)) {
-				Pen pen = new Pen(((IBlendable)shape).Stroke().Color(), ((IBlendable)shape).Stroke().Width());
+			if (A_0 && ((((IBlendable)shape).Flags & ElementFlags.Stroke) != 0)) {
+				Pen pen = new Pen(((IBlendable)shape).Outline.Color, ((IBlendable)shape).Outline.Thickness);
 				Matrix matrix = new Matrix();
 				matrix.Reset();
 				bounds = shapePath.GetBounds(matrix, pen);
-				bounds = shapePath.GetBounds();
 				matrix.Dispose();
 				pen.Dispose();
 			}
@@ -224,7 +223,7 @@ internal class VectorialImage : IDisposable, IPersistable {
 			// Read a shape
 			if (shape != null) {
 				shape.ReadElement(A_0, A_1);
-				if (!shape.PublicStyle().IsHitTestable()) layers.Add(shape.PublicStyle());
+				if (!shape.PublicStyle.IsHitTestable()) layers.Add(shape.PublicStyle);
 				A_0.Read();
 			}
 			// Gradient brush

@@ -25,6 +25,7 @@ internal class VectorialImageSerializer
 		
 		Start(ipsb);
 		((IPersistable)image).Serialize(true, ipsb);
+		ipsb.End();
 	}
 
 	private void Start(IPersistBase ipsb)

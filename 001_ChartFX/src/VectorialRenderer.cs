@@ -46,8 +46,8 @@ internal class VectorialRenderer : IDisposable {
 	public MaskCollection CreateRenderRequest() {
 		return new MaskCollection(this);
 	}
-	public ShapePathCollection Shapes() {
-		return shapes;
+	public ShapePathCollection Shapes {
+		get { return shapes; }
 	}
 	public GradientFillCollection Brushes() {
 		return brushes;
@@ -56,11 +56,11 @@ internal class VectorialRenderer : IDisposable {
 	/// The size contained in this image. It can be different than the one you define in the Size property and in that case
 	/// you should transform the image before drawing it.
 	/// </summary>
-	public SizeF Size() {
-		return bounds.Size;
+	public SizeF Size {
+		get { return bounds.Size; }
 	}
-	public PointF Location() {
-		return bounds.Location;
+	public PointF Location {
+		get { return bounds.Location; }
 	}
 	public GradientFill FindBrush(string A_0) {
 		GradientFill atn = brushes.FindById(A_0);

@@ -23,15 +23,14 @@ internal abstract class ViewportTransform : IRenderContext
 	#endregion Constructor
 
 	#region Method
-	[System.Runtime.CompilerServices.SpecialName]
-	public IBorderLayout Viewport()
+	public IBorderLayout Viewport
 	{
-		return layout;
+		get { return layout; }
 	}
 
 	IBorderLayout IRenderContext.GetSettings()
 	{
-		return this.Viewport();
+		return this.Viewport;
 	}
 
 	public void Dispose()
@@ -40,20 +39,19 @@ internal abstract class ViewportTransform : IRenderContext
 		return;
 	}
 
-	[System.Runtime.CompilerServices.SpecialName]
-	public Size ContentSize()
+	public Size ContentSize
 	{
-		return target.ContentSize();
+		get { return target.ContentSize(); }
 	}
 
 	Size IRenderContext.GetViewSize()
 	{
-		return this.ContentSize();
+		return this.ContentSize;
 	}
 
 	private bool IsMatrixValid()
 	{
-		return this.matrix != null && this.ContentSize() == this.cachedSize;
+		return this.matrix != null && this.ContentSize == this.cachedSize;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -96,23 +94,23 @@ internal abstract class ViewportTransform : IRenderContext
 		this.ReleaseMatrices();
 		if (this.GetBounds())
 		{
-			this.matrix = AngleMath.d();
+			this.matrix = AngleMath.CreateFlipYMatrix();
 		}
 		else
 		{
 			this.matrix = new Matrix();
 			this.matrix.Reset();
 		}
-		float scale = this.ViewArea().Size.Width / this.Bounds().Size.Width;
+		float scale = this.ViewArea.Size.Width / this.Bounds.Size.Width;
 		this.matrix.Scale(scale, scale);
 		if (this.GetViewSize())
 		{
-			this.matrix.Scale(1f, this.ViewArea().Size.Height / this.ViewArea().Size.Width);
+			this.matrix.Scale(1f, this.ViewArea.Size.Height / this.ViewArea.Size.Width);
 		}
-		this.matrix.Translate(this.GetOrigin().X, this.GetOrigin().Y, MatrixOrder.Append);
+		this.matrix.Translate(this.GetOriginPoint().X, this.GetOriginPoint().Y, MatrixOrder.Append);
 		this.inverseMatrix = this.matrix.Clone();
 		this.inverseMatrix.Invert();
-		this.cachedSize = this.ContentSize();
+		this.cachedSize = this.ContentSize;
 		return;
 	}
 
@@ -186,59 +184,59 @@ internal abstract class ViewportTransform : IRenderContext
 		return new SizeF(this.MeasureInverseWidth(size.Width), this.MeasureInverseHeight(size.Height));
 	}
 
-	[System.Runtime.CompilerServices.SpecialName]
-	public virtual RectangleF Bounds()
+	public virtual RectangleF Bounds
 	{
-		return new RectangleF(PointF.Empty, this.ContentSize());
+		get { return new RectangleF(PointF.Empty, this.ContentSize); }
 	}
 
 	RectangleF IRenderContext.GetBounds()
 	{
-		return this.Bounds();
+		return this.Bounds;
 	}
 
-	[System.Runtime.CompilerServices.SpecialName]
-	public virtual RectangleF ClipArea()
+	public virtual RectangleF ClipArea
 	{
-		return this.Bounds();
+		get { return this.Bounds; }
 	}
 
 	RectangleF IRenderContext.GetClipBounds()
 	{
-		return this.ClipArea();
+		return this.ClipArea;
 	}
 
-	[System.Runtime.CompilerServices.SpecialName]
-	public virtual RectangleF ViewArea()
+	public virtual RectangleF ViewArea
 	{
-		return this.Bounds();
+		get { return this.Bounds; }
 	}
 
 	RectangleF IRenderContext.GetDisplayBounds()
 	{
-		return this.ViewArea();
+		return this.ViewArea;
 	}
 
 	public Matrix GetTransform()
 	{
-		return this.CreateMatrix(this.ContentSize());
+		return this.CreateMatrix(this.ContentSize);
 	}
 
-	[System.Runtime.CompilerServices.SpecialName]
-	public virtual PointF GetOrigin()
+	public virtual PointF GetOriginPoint()
 	{
 		return PointF.Empty;
 	}
 
-	[System.Runtime.CompilerServices.SpecialName]
-	public virtual Orientation Orientation()
+	PointF IRenderContext.GetOrigin()
 	{
-		return ChartFX.WinForms.Gauge.Customization.Orientation.Horizontal;
+		return this.GetOriginPoint();
+	}
+
+	public virtual Orientation Orientation
+	{
+		get { return ChartFX.WinForms.Gauge.Customization.Orientation.Horizontal; }
 	}
 
 	Orientation IRenderContext.GetOrientation()
 	{
-		return this.Orientation();
+		return this.Orientation;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -262,25 +260,24 @@ internal abstract class ViewportTransform : IRenderContext
 		return new RectangleF(new PointF(-size.Width / 2f + margin.Width, -size.Height / 2f + margin.Height), new SizeF(size.Width - 2f * margin.Width, size.Height - 2f * margin.Height));
 	}
 
-	[System.Runtime.CompilerServices.SpecialName]
-	public virtual float Scale()
+	public virtual float Scale
 	{
-		return 1f;
+		get { return 1f; }
 	}
 
 	float IRenderContext.GetScale()
 	{
-		return this.Scale();
+		return this.Scale;
 	}
 
 	protected Matrix CreateFittedMatrix(Size size)
 	{
-		Matrix result = AngleMath.d();
-		if (this.Viewport().IsVisible())
+		Matrix result = AngleMath.CreateFlipYMatrix();
+		if (this.Viewport.IsVisible())
 		{
-			float margin = GlobalSettings.Instance().DefaultMarginInPixel();
+			float margin = GlobalSettings.Instance.DefaultMarginInPixel;
 			float width = size.Width;
-			if (width > GlobalSettings.Instance().DefaultMarginInPixel())
+			if (width > GlobalSettings.Instance.DefaultMarginInPixel)
 			{
 				PointF center = new PointF(size.Width / 2f, -(float) size.Height / 2f);
 				result.Translate(center.X, center.Y);

@@ -22,7 +22,7 @@ internal class ViewportTransformFactory : IRenderFactory
 		{
 			Matrix result = new Matrix();
 			result.Reset();
-			using (Matrix baseMatrix = AngleMath.d())
+			using (Matrix baseMatrix = AngleMath.CreateFlipYMatrix())
 			{
 				result.Multiply(baseMatrix);
 			}

@@ -58,7 +58,7 @@ internal sealed class XmlTreeExporter : IGraphicsVisitor
 		if(node is DrawingContext)
 		{
 			DrawingContext context = (DrawingContext)node;
-			IHitTestTarget target = context.HitTarget;
+			IHitTestTarget target = context.Target();
 			if(target != null)
 			{
 				XmlNode hitTarget = document.CreateNode(XmlNodeType.Element, "HitTarget", null);

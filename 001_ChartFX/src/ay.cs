@@ -102,7 +102,7 @@ internal abstract class PersistBase : IPersistBase
             }
             return false;
         }
-        AssemblyNameFormatter.ParseBool(value, out bVal);
+        AssemblyNameFormatter.TryParseBool(value, out bVal);
         return true;
     }
     bool IPersistBase.Serialize(string strName, ref int iVal, int iDefault) 
@@ -208,7 +208,7 @@ internal abstract class PersistBase : IPersistBase
             }
             return false;
         }
-        iPoint = AssemblyNameFormatter.ToPoint(value);
+        iPoint = AssemblyNameFormatter.GetEmptyPoint(value);
         return true;
     }
     bool IPersistBase.Serialize(string strName, ref Image iImage)
@@ -419,7 +419,7 @@ internal abstract class PersistBase : IPersistBase
             Type oMyValType = pi.PropertyType;
             TypeCode tc = Type.GetTypeCode(oMyValType);
 
-            ObjFlagMapper.PushDelegateSendMessage(oVal);
+            ObjFlagMapper.TryClearList(oVal);
 
             foreach (object oRec in ChildNodes) 
             {
@@ -438,11 +438,11 @@ internal abstract class PersistBase : IPersistBase
                     string strType = this.GetAttributeValue("type");
                     if (strType != null)
                     {
-                        oEnum2 = ObjFlagMapper.New(ObjFlagMapper.LoadClassByName(this.asNameSpaceOwner, strType), m_delegate);
+                        oEnum2 = ObjFlagMapper.CreateInstance(ObjFlagMapper.ResolveType(this.asNameSpaceOwner, strType), m_delegate);
                     }
                     else
                     {
-                        oEnum2 = ObjFlagMapper.New(oMyValType, m_delegate);
+                        oEnum2 = ObjFlagMapper.CreateInstance(oMyValType, m_delegate);
                     }
                     oEnum2 = ReadObject(null, oEnum2, null, iObjFlags2);
                 }
@@ -451,7 +451,7 @@ internal abstract class PersistBase : IPersistBase
                     string strEnum2 = this.ReadText(null);
                     oEnum2 = BuildObject(tc, strEnum2);
                 }
-                if (oEnum2 != null) ObjFlagMapper.Add(oVal, oEnum2);
+                if (oEnum2 != null) ObjFlagMapper.TryAddItem(oVal, oEnum2);
 
                 this.RestoreNode(oEnum);
             }
@@ -494,7 +494,7 @@ internal abstract class PersistBase : IPersistBase
             }
             if (oMyValImp == null) 
             {
-                oMyValImp = ObjFlagMapper.New(oValElType, m_delegate);
+                oMyValImp = ObjFlagMapper.CreateInstance(oValElType, m_delegate);
             }
 
             if (oValElType.IsValueType) 
@@ -589,7 +589,7 @@ internal abstract class PersistBase : IPersistBase
                 if (assemblyName != null) 
                 {
                     asOwnerStack.Push(this.asNameSpaceOwner);
-                    this.asNameSpaceOwner = ObjFlagMapper.LoadAssemblyByName(assemblyName);
+                    this.asNameSpaceOwner = ObjFlagMapper.LoadAssembly(assemblyName);
                     bInit = true;
                 }
             }
@@ -598,10 +598,10 @@ internal abstract class PersistBase : IPersistBase
                 overrideTypeName = strDefaultNameSpace + overrideTypeName;
             }
 
-            objType = ObjFlagMapper.LoadClassByName(this.asNameSpaceOwner, overrideTypeName);
+            objType = ObjFlagMapper.ResolveType(this.asNameSpaceOwner, overrideTypeName);
             if (objType != null)
             {
-                obj = ObjFlagMapper.New(objType, m_delegate);
+                obj = ObjFlagMapper.CreateInstance(objType, m_delegate);
             }
             bBuilt = (objType != null && obj != null);
         }
@@ -772,7 +772,7 @@ internal sealed partial class XmlPersist : PersistBase, IPersistBase
         else strNXName = strName;
         foreach (XmlNode elem in curNode)
         {
-            if (String.Compare(strNXName, elem.Name, true, this.GetCulture()) == 0) return elem;
+            if (String.Compare(strNXName, elem.Name, true, ((IPersistBase)this).Culture) == 0) return elem;
         }
         return null;
     }

@@ -252,7 +252,7 @@ internal sealed class XmlPersister: IPersistBase {
 					nIndexes = lp.GetIndexes(out indexNames);
 				int seqIndex = 0;
 				object item;
-				ObjFlags fEnum = ObjFlagMapper.EnumFlagsToPersist(flags);
+				ObjFlags fEnum = ObjFlagMapper.NormalizeFlags(flags);
 				foreach (object o in enumeration) {
 					if (o == null) {
 						seqIndex++;
@@ -316,7 +316,7 @@ internal sealed class XmlPersister: IPersistBase {
 	}
 
 	internal string GetAssemblyKey(Assembly a) {
-		return AssemblyNameFormatter.FormatAssembly(a, ((m_flags & PersFlags.PublicKeys) != 0));
+		return AssemblyNameFormatter.GetAssemblyName(a, ((m_flags & PersFlags.PublicKeys) != 0));
 	}
 
 	private TextWriter m_writer;
@@ -380,15 +380,15 @@ internal sealed class RegistryPersister: PersistBase {
             k.Close();
     }
 
-    public override void FinishWrite() {
-        base.FinishWrite();
+    public override void End() {
+        base.End();
         m_subKey.Close(); 
     }
 
-    public override bool BeginWrite(object persistable, string rootName, PersFlags flags, EventHandler onError) {
+    public override bool Start(object persistable, string rootName, PersFlags flags, EventHandler onError) {
         if (m_subKey == null)
             return false;
-        return base.BeginWrite(persistable, rootName, flags, onError);
+        return base.Start(persistable, rootName, flags, onError);
     }
 
     private Microsoft.Win32.RegistryKey m_subKey;

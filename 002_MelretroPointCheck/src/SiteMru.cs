@@ -63,9 +63,11 @@ namespace Melretro.PointCheckCore
         public void Read(string name)
         {
             items.Clear();
-            using (RegistryKey key = CoreGlobals.optionsRootKey.CreateSubKey(optionsKeyPath))
+            // Read-only: under Mono, closing a second writable handle of the options key empties
+            // the one Globals.ReadOptions still reads from.
+            using (RegistryKey key = CoreGlobals.optionsRootKey.OpenSubKey(optionsKeyPath))
             {
-                string[] stored = key.GetValue(name) as string[];
+                string[] stored = key == null ? null : key.GetValue(name) as string[];
                 if (stored != null)
                 {
                     foreach (string item in stored)

@@ -71,7 +71,7 @@ namespace ChartFX.WinForms.Gauge
                     throw new ArgumentOutOfRangeException("Width should be greater than zero.");
 
                 _thickness = value;
-                Redraw();
+                InvalidateRelatedGauge();
             }
         }
 

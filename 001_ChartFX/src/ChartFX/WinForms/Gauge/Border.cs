@@ -39,7 +39,7 @@ namespace ChartFX.WinForms.Gauge
 
         private static void AliasOrSmooth(ElementNode node, RectangleF relatedBounds, RenderEventArgs e)
         {
-            float minimalDim = AngleMath.GetMinimalSize(GlobalSettings.Instance().CriticalPixelSize(), e.Transform());
+            float minimalDim = AngleMath.Scale(GlobalSettings.Instance.CriticalPixelSize, e.Transform);
 
 
             if (relatedBounds.IsEmpty || relatedBounds.Height < minimalDim || relatedBounds.Width < minimalDim)
@@ -59,7 +59,7 @@ namespace ChartFX.WinForms.Gauge
         {
             m_gauge = gauge;
 
-            m_bordersNode = new ElementNode(MaskTypes.Border | MaskTypes.OutsideBorder, "Borders");
+            m_bordersNode = new ElementNode(MaskTypes.InsideBorder | MaskTypes.OutsideBorder, "Borders");
             m_glareNode = new ElementNode(MaskTypes.Glare, "Specular");
 
             m_insideNode = new ElementNode(MaskTypes.Color, "Inside");
@@ -71,9 +71,19 @@ namespace ChartFX.WinForms.Gauge
             m_glareNode.Update += BordersHighlightCM_Update;
             m_bordersNode.Update += BordersCM_Update;
 
-            m_insideItem = new MaterialInsideBorderHitTestTarget();
-            m_outsideItem = new MaterialOutsideBorderHitTestTarget();
-            m_glareItem = new MaterialGlareHitTestTarget();
+            // The frame, then the inside clipped to the border's opening (its own background
+            // first, then the items the gauge puts inside), and the glare over everything.
+            m_bordersNode.Pass = LayerOrder.OutsideFrame;
+            m_glareNode.Pass = LayerOrder.Glare;
+            m_insideMaskingNode.Children.Add(m_insideItemsNode);
+            m_insideMaskingNode.Children.Add(m_insideNode);
+            RootNode.Children.Add(m_bordersNode);
+            RootNode.Children.Add(m_insideMaskingNode);
+            RootNode.Children.Add(m_glareNode);
+
+            m_insideItem = new MaterialInsideBorderHitTestTarget(this);
+            m_outsideItem = new MaterialOutsideBorderHitTestTarget(this);
+            m_glareItem = new MaterialGlareHitTestTarget(this);
         }
 
         #endregion
@@ -83,24 +93,24 @@ namespace ChartFX.WinForms.Gauge
 
         void BordersCM_Update(object sender, RenderEventArgs e)
         {
-            m_bordersNode.ChildNodes.Clear();
+            m_bordersNode.Children.Clear();
             m_bordersNode.ClippingClosedPath = null;
 
-            if (!Visible || (GlobalSettings.Instance().Performance() & RenderFlags.UseMasks) == 0)
+            if (!Visible || (GlobalSettings.Instance.Performance & RenderFlags.UseMasks) == 0)
             {
                 return;
             }
 
             BorderTreeItem outBorder = CreateBorderTreeItem(m_outsideItem, this);
             outBorder.UpdateMask(MaskTypes.OutsideBorder, true);
-            m_bordersNode.ChildNodes.Add(outBorder);
+            m_bordersNode.Children.Add((ILeafElement)outBorder);
             m_bordersNode.ClippingClosedPath = new HitTestPath(ClipKind.Outside, GetClippingPath(outBorder, e));
 
         }
 
         void BordersHighlightCM_Update(object sender, RenderEventArgs e)
         {
-            m_glareNode.ChildNodes.Clear();
+            m_glareNode.Children.Clear();
 
             if (!Visible || !Glare)
             {
@@ -110,20 +120,20 @@ namespace ChartFX.WinForms.Gauge
 
             BorderTreeItem glareItem = CreateBorderTreeItem(m_glareItem, this);
             glareItem.UpdateMask(MaskTypes.Glare, true);
-            m_glareNode.ChildNodes.Add(glareItem);
+            m_glareNode.Children.Add((ILeafElement)glareItem);
 
         }
 
         void InsideItems_Update(object sender, RenderEventArgs e)
         {
-            m_insideItemsNode.ChildNodes.Clear();
+            m_insideItemsNode.Children.Clear();
 
             m_insideMaskingNode.ClippingClosedPath = null;
 
 
             if (Visible)
             {
-                if ((GlobalSettings.Instance().Performance() & RenderFlags.UseMasks) == 0)
+                if ((GlobalSettings.Instance.Performance & RenderFlags.UseMasks) == 0)
                 {
                     BorderTreeItem insideItem = CreateBorderTreeItem(this, this);
                     if (InsideEffects)
@@ -134,7 +144,7 @@ namespace ChartFX.WinForms.Gauge
                     {
                         insideItem.UpdateMask(MaskTypes.Color | MaskTypes.InsideColor | MaskTypes.OutsideBorder, true);
                     }
-                    m_insideItemsNode.ChildNodes.Add(insideItem);
+                    m_insideItemsNode.Children.Add((ILeafElement)insideItem);
                 }
                 else
                 {
@@ -147,7 +157,7 @@ namespace ChartFX.WinForms.Gauge
                     {
                         insideItem.UpdateMask(MaskTypes.Color | MaskTypes.InsideColor | MaskTypes.OutsideBorder, true);
                     }
-                    m_insideItemsNode.ChildNodes.Add(insideItem);
+                    m_insideItemsNode.Children.Add((ILeafElement)insideItem);
 
                     m_insideMaskingNode.ClippingClosedPath = new HitTestPath(ClipKind.Inside, GetClippingPath(insideItem, e));
                 }
@@ -217,7 +227,7 @@ namespace ChartFX.WinForms.Gauge
             set
             {
                 _glare = value;
-                Redraw();
+                InvalidateRelatedGauge();
             }
         }
 
@@ -240,7 +250,7 @@ namespace ChartFX.WinForms.Gauge
             set
             {
                 _insideEffects = value;
-                Redraw();
+                InvalidateRelatedGauge();
             }
 
         }
@@ -284,7 +294,7 @@ namespace ChartFX.WinForms.Gauge
             set
             {
                 _insideColor = value;
-                Redraw();
+                InvalidateRelatedGauge();
             }
         }
 

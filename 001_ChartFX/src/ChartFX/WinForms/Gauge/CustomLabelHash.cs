@@ -45,7 +45,7 @@ namespace ChartFX.WinForms.Gauge
 
         private void Invalidate()
         {
-            m_scale.UpdateAndInvalidate();
+            m_scale.InvalidateRelatedGauge();
         }
 
         /// <summary>

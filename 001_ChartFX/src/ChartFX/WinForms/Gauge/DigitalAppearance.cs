@@ -42,6 +42,12 @@ namespace ChartFX.WinForms.Gauge
 		/// </summary>
 		private readonly DigitalPanel gauge;
 
+		internal DigitalAppearance(DigitalPanel panel)
+		{
+			gauge = panel;
+			m_Layout = new LayoutAttributes(this, false);
+		}
+
 
 		#region Helpers Methods
 
@@ -209,12 +215,12 @@ namespace ChartFX.WinForms.Gauge
 		{
 			// Measurements are cleared first, so a hidden panel or an empty value renders nothing
 			// instead of the previous content.
-			RootNode.Measurements.Clear();
+			RootNode.Children.Clear();
 			if (!Visible) return;
 
 			string digitValue = gauge.FormatValue(gauge.Value, gauge.ValuePadding);
 			if (digitValue == string.Empty) return;
-			ICharacterRenderer characterManager = DigitalAdapter.GetCharacters();
+			ICharacterRenderer characterManager = DigitalAdapter.CreateRenderer();
 
 			int numSisesCount = 0;
 			// Counts the characters that the adapter does not allow; this count, not the string
@@ -242,7 +248,7 @@ namespace ChartFX.WinForms.Gauge
 			// All characters go into one child node, so a single ScalingRatio converts unit cell
 			// coordinates into pixels.
 			ElementNode digitMasurements = new ElementNode();
-			RootNode.Measurements.Add(digitMasurements);
+			RootNode.Children.Add(digitMasurements);
 			float posY = 0;
 			foreach (char c in digitValue)
 			{
@@ -252,23 +258,23 @@ namespace ChartFX.WinForms.Gauge
 				if (DigitalAdapter.IsAllowed(c))
 				{
 					ElementNode charMeasure = characterManager.BuildDigit(c);
-					charMeasure.AnchorPointPos = new PointF(posY - DistanceBetweenSegments/2, 0);
-					digitMasurements.Measurements.Add(charMeasure);
+					charMeasure.Location = new PointF(posY - DistanceBetweenSegments/2, 0);
+					digitMasurements.Children.Add(charMeasure);
 				}
 				else
 				{
 					ElementNode charMeasure = characterManager.RenderUnsupported(c);
-					charMeasure.AnchorPointPos = new PointF(posY, 0);
-					digitMasurements.Measurements.Add(charMeasure);
+					charMeasure.Location = new PointF(posY, 0);
+					digitMasurements.Children.Add(charMeasure);
 					posY++;
 
 					posY += DistanceBetweenSegments;
 				}
 			}
-			digitMasurements.ScalingRatio = unitaryScale;
+			digitMasurements.Size = unitaryScale;
 			// Shifts the group up by the scaled character height, so the row's top edge lands one
 			// character height above the root node's origin.
-			digitMasurements.AnchorPointPos = new PointF(0, -characterManager.Appearance*unitaryScale);
+			digitMasurements.Location = new PointF(0, -characterManager.Appearance*unitaryScale);
 
 			// LabelPlacement receives the row's size, scaleHeight wide and one scaled character
 			// high, and ComputeOffset derives the root node's position from it and the Layout.
@@ -276,7 +282,7 @@ namespace ChartFX.WinForms.Gauge
 			                                        new SizeF(scaleHeight, unitaryScale *
 			                                                               characterManager.Appearance),
 			                                        PointF.Empty);
-			RootNode.AnchorPointPos = box.ComputeOffset();
+			RootNode.Location = box.ComputeOffset();
 		}
 
 		#endregion

@@ -44,7 +44,7 @@ namespace ChartFX.WinForms.Gauge
 			m_appearance = new DigitalAppearance(this);
 			// The appearance node is layered above and attached to the border's inside items, so
 			// the digits are drawn within the border.
-			m_appearance.RootNode.Layer = LayerOrder.Above;
+			m_appearance.RootNode.Pass = LayerOrder.Above;
 			this.GetBorder().InsideItemsNode.Children.Add(m_appearance.RootNode);
 		}
 
@@ -139,7 +139,7 @@ namespace ChartFX.WinForms.Gauge
 		public bool ShouldSerializeValue() {
 			// A bound value is always serialized. Otherwise only a double equal to 100 is skipped,
 			// so an integer 100 is still written.
-			if (BindingManager.IsBound(this, "Value")) {
+			if (BindingManager.HasBinding(this, "Value")) {
 				return true;
 			}
 			if (this.Value is double && ((double) Value) == c_defaultValue) {
@@ -151,7 +151,7 @@ namespace ChartFX.WinForms.Gauge
 		public void ResetValue() {
 			// The binding is removed before the default is assigned, and the assignment raises
 			// ValueChanged like any other.
-			BindingManager.Unbind(this, "Value");
+			BindingManager.ClearBinding(this, "Value");
 			Value = c_defaultValue;
 		}
 

@@ -121,6 +121,7 @@ namespace ChartFX.WinForms.Gauge
     public enum RangeType
     {
         None = 0,
+        Default = 0,
         Section = 1,
         Strip = 2,
     }
@@ -130,6 +131,7 @@ namespace ChartFX.WinForms.Gauge
     {
         None = 0,
         Plain = 1,
+        Bottom = 1,
         Realistic = 2,
     }
 

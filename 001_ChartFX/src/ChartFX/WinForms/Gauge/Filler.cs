@@ -69,7 +69,7 @@ namespace ChartFX.WinForms.Gauge
       set
       {
         this.useFillerAsBar = value;
-        this.q();
+        this.CoverInvalidate();
       }
     }
 
@@ -89,7 +89,7 @@ namespace ChartFX.WinForms.Gauge
       {
         EnumStrings.Validate(value);
         this.origin = value;
-        this.q();
+        this.CoverInvalidate();
       }
     }
 
@@ -110,7 +110,7 @@ namespace ChartFX.WinForms.Gauge
       set
       {
         this.originCustom = value;
-        this.q();
+        this.CoverInvalidate();
       }
     }
 
@@ -149,7 +149,7 @@ namespace ChartFX.WinForms.Gauge
       set
       {
         this.style = value;
-        this.q();
+        this.CoverInvalidate();
       }
     }
 
@@ -227,7 +227,7 @@ namespace ChartFX.WinForms.Gauge
 
           if (this.originCoordinate >= this.valueCoordinate)
           {
-            AngleMath.a(ref this.originCoordinate, ref this.valueCoordinate);
+            AngleMath.Swap(ref this.originCoordinate, ref this.valueCoordinate);
             this.isPositive = false;
           }
         }
@@ -251,17 +251,17 @@ namespace ChartFX.WinForms.Gauge
 
       public int GetScaleCount()
       {
-        return this.filler.RelatedScale.a(typeof(Filler));
+        return this.filler.RelatedScale.CountIndicatorsOfType(typeof(Filler));
       }
 
       public int GetIndicatorCount()
       {
-        return this.filler.RelatedScale.a(this.filler);
+        return this.filler.RelatedScale.CountPrecedingIndicators(this.filler);
       }
 
       public IntervalCollection GetRangeColors()
       {
-        return this.filler.b(this.filler.UseRangeColor);
+        return this.filler.GetRangeIntervals(this.filler.UseRangeColor);
       }
 
       public LinearScale GetLinearScale()
@@ -292,13 +292,13 @@ namespace ChartFX.WinForms.Gauge
 
       private bool CheckMinThickness(RenderEventArgs e)
       {
-        float minThickness = AngleMath.a(1, e.Transform);
+        float minThickness = AngleMath.Scale(1, e.Transform);
         return (this.GetFillerThickness() < minThickness * GlobalSettings.Instance.CriticalPixelSize);
       }
 
       public void Draw(RenderEventArgs e)
       {
-        this.filler.RootNode.f().Clear();
+        this.filler.RootNode.Children.Clear();
 
         if ((!this.filler.Visible) || (this.GetFillerThickness() == 0) || (this.GetLinearScale().Size == 0))
           return;
@@ -317,7 +317,7 @@ namespace ChartFX.WinForms.Gauge
 
         GraphicNode root = (GraphicNode)this.filler.RootNode;
 
-        root.a(LayerOrder.a);
+        root.Pass = LayerOrder.AlwaysProcessed;
 
         // Creates and adds the bar element
         if (this.filler.UseFillerAsBar)
@@ -328,9 +328,9 @@ namespace ChartFX.WinForms.Gauge
           {
             this.AppendContainer(bar);
 
-            ((GraphicNode)bar).a(LayerOrder.Below);
+            ((GraphicNode)bar).Pass = LayerOrder.Below;
 
-            this.filler.RootNode.f().a((ILeafElement)bar);
+            this.filler.RootNode.Children.Add((ILeafElement)bar);
           }
         }
         
@@ -341,9 +341,9 @@ namespace ChartFX.WinForms.Gauge
         {
           this.AppendContainer(gauge);
 
-          this.filler.RootNode.f().a((ILeafElement)gauge);
+          this.filler.RootNode.Children.Add((ILeafElement)gauge);
 
-          ((GraphicNode)gauge).a(this.filler.IndicatorRootNodeProcessingPass);
+          ((GraphicNode)gauge).Pass = this.filler.IndicatorRootNodeProcessingPass;
         }
       }
 
@@ -367,7 +367,7 @@ namespace ChartFX.WinForms.Gauge
             left -= this.GetFillerThickness();
           }
 
-        ((GraphicNode)child).b(new System.Drawing.PointF(0, left));
+        ((GraphicNode)child).Location = new System.Drawing.PointF(0, left);
       }
 
 
@@ -397,7 +397,7 @@ namespace ChartFX.WinForms.Gauge
 
         protected DrawingContext CreateRectangle(IColorable figureSupport, IHitTestTarget hitTestTarget, float valueStartCoordinate, float valueEndCoordinate)
         {
-          return new ch(
+          return new FilledRectangle(
             new System.Drawing.RectangleF(
               new System.Drawing.PointF(valueStartCoordinate, 0),
               new System.Drawing.SizeF(Math.Abs(valueStartCoordinate - valueEndCoordinate), this.GetRenderer().GetFillerThickness())),
@@ -427,7 +427,7 @@ namespace ChartFX.WinForms.Gauge
           // initializes the bar
           ElementNode qstruct = new ElementNode();
 
-          qstruct.f().a((ILeafElement)this.CreateIntervalRectangle(figureSupport, hitTestTarget, this.GetFullInterval()));
+          qstruct.Children.Add((ILeafElement)this.CreateIntervalRectangle(figureSupport, hitTestTarget, this.GetFullInterval()));
 
           return qstruct;
         }
@@ -543,11 +543,11 @@ namespace ChartFX.WinForms.Gauge
                 // another scale := change of color
                 support = interval.Range.Support;
 
-              qstruct.f().a((ILeafElement)this.CreateIntervalRectangle(support, hitTestTarget, (Interval)interval));
+              qstruct.Children.Add((ILeafElement)this.CreateIntervalRectangle(support, hitTestTarget, (Interval)interval));
             }
           }
           else
-            qstruct.f().a((ILeafElement)this.CreateRectangle(figureSupport, hitTestTarget, this.GetRenderer().GetStartCoordinate(), this.GetRenderer().GetEndCoordinate()));
+            qstruct.Children.Add((ILeafElement)this.CreateRectangle(figureSupport, hitTestTarget, this.GetRenderer().GetStartCoordinate(), this.GetRenderer().GetEndCoordinate()));
 
           return qstruct;
         }
@@ -568,10 +568,10 @@ namespace ChartFX.WinForms.Gauge
           MetaDataRepeater metaData = (MetaDataRepeater)this.GetRenderer().GetMetaDataFiller();
 
           this.figureMetrics = new DigitMetrics(this.GetImageEntry());
-          this.figureScale = this.GetRenderer().GetFillerThickness() / this.figureMetrics.d();
-          this.repeaterFigureThickness = this.figureMetrics.c() * this.figureScale;
+          this.figureScale = this.GetRenderer().GetFillerThickness() / this.figureMetrics.Height;
+          this.repeaterFigureThickness = this.figureMetrics.Width * this.figureScale;
 
-          float gapAecto = metaData.GapInPercentOfWidth * this.figureMetrics.c() * this.figureScale;
+          float gapAecto = metaData.GapInPercentOfWidth * this.figureMetrics.Width * this.figureScale;
 
           float totalUsableThickness = container.GetLinearScale().Size;
           
@@ -589,7 +589,7 @@ namespace ChartFX.WinForms.Gauge
         private GdiCacheEntry GetImageEntry()
         {
           MetaDataRepeater metaData = (MetaDataRepeater)this.GetRenderer().GetMetaDataFiller();
-          return this.GetRenderer().GetLinearScale().RelatedGauge.Cache.a(metaData.Image);
+          return this.GetRenderer().GetLinearScale().RelatedGauge.Cache.GetEntry(metaData.Image);
         }
 
 
@@ -619,11 +619,11 @@ namespace ChartFX.WinForms.Gauge
                 float intervalMaxCoordinate = relatedLinearScale.GetCoordinate(interval.MaxValue);
 
                 if (intervalMinCoordinate >= intervalMaxCoordinate)
-                  AngleMath.a(ref intervalMinCoordinate, ref intervalMaxCoordinate);
+                  AngleMath.Swap(ref intervalMinCoordinate, ref intervalMaxCoordinate);
 
                 Interval intervalTmp = new Interval(intervalMinCoordinate, intervalMaxCoordinate);
 
-                if (intervalTmp.Contains(valueFigureStart) || intervalTmp.Contains(valueFigureStart + this.figureScale * this.figureMetrics.c() * direction))
+                if (intervalTmp.Contains(valueFigureStart) || intervalTmp.Contains(valueFigureStart + this.figureScale * this.figureMetrics.Width * direction))
                 {
                   figureDefaultSupport = interval.Range.Support;
                   break;
@@ -646,10 +646,10 @@ namespace ChartFX.WinForms.Gauge
             }
 
             BorderMaskTreeItem renderer2 = new BorderMaskTreeItem(hitTestTarget, figureDefaultSupport, image);
-            ((GraphicNode)renderer2).b(new System.Drawing.PointF(valueFigureStart + this.figureScale * this.figureMetrics.c() / 2f * direction, 0));
-            ((GraphicNode)renderer2).a(this.figureScale);
+            ((GraphicNode)renderer2).Location = new System.Drawing.PointF(valueFigureStart + this.figureScale * this.figureMetrics.Width / 2f * direction, 0);
+            ((GraphicNode)renderer2).Size = this.figureScale;
 
-            container.f().a((ILeafElement)renderer2);
+            container.Children.Add((ILeafElement)renderer2);
 
             valueFigureStart += (this.repeaterFigureThickness + this.repeaterFigureGap) * direction;
           }
@@ -683,11 +683,11 @@ namespace ChartFX.WinForms.Gauge
 
             ElementNode structure = new ElementNode();
 
-            structure.f().a((ILeafElement)this.CreateImageShapes(figureSupport, hitTestTarget, null,
+            structure.Children.Add((ILeafElement)this.CreateImageShapes(figureSupport, hitTestTarget, null,
               Math.Min(tmpValue, tmpEnd),
               Math.Max(tmpValue, tmpEnd)));
 
-            structure.f().a((ILeafElement)this.CreateImageShapes(figureSupport, hitTestTarget, null,
+            structure.Children.Add((ILeafElement)this.CreateImageShapes(figureSupport, hitTestTarget, null,
               Math.Min(tmpValue, tmpStart),
               Math.Max(tmpValue, tmpStart)));
 

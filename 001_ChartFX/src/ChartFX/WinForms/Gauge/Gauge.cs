@@ -182,7 +182,7 @@ public abstract partial class Gauge : BaseGauge, IIndicator
 	protected override void SerializeImpl(bool bSaving, IPersistBase pers)
 	{
 		base.SerializeImpl(bSaving, pers);
-		this.scales.SetAllowMainRemoval(true);
+		this.EnsureScaleCollection().SetAllowMainRemoval(true);
 		pers.Serialize("Scales", this.scales, null, ScalesSerializationFlags);
 		this.scales.SetAllowMainRemoval(false);
 		this.shadow = (ShadowEffect)pers.Serialize("Shadow", this.shadow, DefaultShadow);
@@ -197,10 +197,10 @@ public abstract partial class Gauge : BaseGauge, IIndicator
 		}
 		foreach (Scale item in this.EnsureScaleCollection())
 		{
-			item.Tickmarks.Invalidate();
+			item.Tickmarks.ResetMajorAutoStepComputationMode();
 			foreach (Section section in item.Sections)
 			{
-				section.Tickmarks.Invalidate();
+				section.Tickmarks.ResetMajorAutoStepComputationMode();
 			}
 		}
 	}
@@ -224,7 +224,7 @@ public abstract partial class Gauge : BaseGauge, IIndicator
 	internal override void OnRootNodeCreated()
 	{
 		base.OnRootNodeCreated();
-		this.GetBorder().InsideItemsNode.GetChildren().Add((ILeafElement)this.EnsureScaleCollection().CollectionNode);
+		this.GetBorder().InsideItemsNode.Children.Add(this.EnsureScaleCollection().CollectionNode);
 	}
 
 	internal Scale GetScaleAt(int index)
@@ -321,7 +321,7 @@ public abstract partial class Gauge : BaseGauge, IIndicator
 			{
 				throw new ArgumentNullException();
 			}
-			if (!this.GetMainScale().Indicators.IsTypeAllowed(value.GetType()))
+			if (!this.GetMainScale().Indicators.IsSupportedType(value.GetType()))
 			{
 				throw new ArgumentException("The type of the indicator is not valid for the type of the gauge.");
 			}

@@ -15,6 +15,10 @@ namespace ChartFX.WinForms.Gauge
 	[Editor("ChartFX.Designer.Gauge.ImageCollectionEditor, ChartFX.Designer.Gauge, Culture=neutral, PublicKeyToken=a1878e2052c08dce", typeof(UITypeEditor))]
 	public sealed class ImageCollection : BaseGaugeElementCollection
 	{
+		internal ImageCollection(BaseGauge gauge) : base(gauge)
+		{
+		}
+
 		/// <summary>
 		/// Gets the image at the specified index.
 		/// </summary>

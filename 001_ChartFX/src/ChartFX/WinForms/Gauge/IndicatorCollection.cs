@@ -16,6 +16,10 @@ namespace ChartFX.WinForms.Gauge
 	[TypeConverter(typeof(ServicedCollectionConverter))]
 	public class IndicatorCollection : ScaleElementCollection
 	{
+		internal IndicatorCollection(Scale scale) : base(scale)
+		{
+		}
+
 		protected override void OnInsert(int index, object obj)
 		{
 			// Types are compared exactly, so a subclass of an allowed type is also refused.

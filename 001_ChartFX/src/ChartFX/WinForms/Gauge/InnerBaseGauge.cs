@@ -42,6 +42,16 @@ namespace ChartFX.WinForms.Gauge
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove { disposed -= value; }
 		}
+		/// <summary>
+		/// Wraps the gauge; the gauge then knows this element, and through it its host gauge.
+		/// </summary>
+		protected InnerBaseGauge(BaseGauge innerGauge)
+		{
+			if (innerGauge == null)
+				throw new ArgumentNullException("innerGauge");
+			_innerGauge = innerGauge;
+			_innerGauge.RelatedInnerGauge = this;
+		}
 		internal override LayerOrder GetBehindIndicatorProcessingPass()
 		{
 			return LayerOrder.Above;
@@ -57,10 +67,10 @@ namespace ChartFX.WinForms.Gauge
 		{
 			// The frame is cleared first so that a hidden element keeps nothing from the previous
 			// pass.
-			RootNode.GetFrame().Clear();
+			RootNode.Children.Clear();
 			if (!Visible) return;
 			var innerNode = GetInnerGauge().RootNode;
-			RootNode.GetFrame().EncloseAndInclude((ILeafElement)innerNode);
+			RootNode.Children.Add((ILeafElement)innerNode);
 			base.rootNode_Update(sender, context);
 		}
 		#region IComponent Members

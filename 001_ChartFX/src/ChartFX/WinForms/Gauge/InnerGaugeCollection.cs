@@ -19,6 +19,9 @@ namespace ChartFX.WinForms.Gauge
 		typeof(UITypeEditor))]
 	public sealed class InnerGaugeCollection : BaseGaugeElementCollection
 	{
+		internal InnerGaugeCollection(BaseGauge gauge) : base(gauge)
+		{
+		}
 		/// <summary>
 		/// Gets the inner gauge at the specified index.
 		/// </summary>

@@ -71,6 +71,13 @@ namespace ChartFX.WinForms.Gauge
 		/// </summary>
 		readonly ILabeledElement m_parent;
 
+		internal LabelAttributes(ILabeledElement parent, bool defaultVisible)
+		{
+			m_parent = parent;
+			m_bDefaultVisible = defaultVisible;
+			m_orientation = Orientation_DefaultValue;
+		}
+
 		/// <summary>
 		/// A set bit means the local field overrides the linked label. A clear bit means the value
 		/// is inherited whenever LabelLink is not null. Only setters set bits, Reset methods clear
@@ -451,7 +458,7 @@ namespace ChartFX.WinForms.Gauge
 		{
 			get
 			{
-				return PaletteKind.l;
+				return PaletteKind.Label;
 			}
 		}
 

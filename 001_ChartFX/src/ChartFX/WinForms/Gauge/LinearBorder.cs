@@ -65,14 +65,14 @@ namespace ChartFX.WinForms.Gauge
             set
             {
                 m_inverted = value;
-                this.UpdateAndInvalidate();
+                this.InvalidateRelatedGauge();
             }
         }
         
         internal override IMetaDataBorder GetLibraryItem()
         {
             StyleTargetTypes sttypes;
-            if (m_gauge.RenderingSystem.RelatedStackedLinearGauge.StackingSystem == Customization.Orientation.Horizontal)
+            if (m_gauge.RenderingSystem.Orientation == Customization.Orientation.Horizontal)
                 sttypes = StyleTargetTypes.HorizontalGauge | StyleTargetTypes.DigitalPanel;
             else
                 sttypes = StyleTargetTypes.VerticalGauge;
@@ -108,7 +108,7 @@ namespace ChartFX.WinForms.Gauge
             {
                 m_style = value;
                 OnStyleChanged(EventArgs.Empty);
-                this.UpdateAndInvalidate();
+                this.InvalidateRelatedGauge();
             }
         }
 
@@ -158,7 +158,7 @@ namespace ChartFX.WinForms.Gauge
 
             float IFillerMetrics.GetThickness()
             {
-                ClippingRectangle cr = m_outer.RelatedGauge.RenderingSystem.AvailableSpace;
+                RectangleF cr = m_outer.RelatedGauge.RenderingSystem.AvailableSpace;
                 return cr.X + cr.Width;
             }
 

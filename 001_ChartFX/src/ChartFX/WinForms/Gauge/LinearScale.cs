@@ -68,12 +68,10 @@ namespace ChartFX.WinForms.Gauge
             // The strip collection is given this scale and put on the strip layer, then inserted
             // at index 0 of the root layout so it comes before the scale's other nodes.
             stripCollection = new LinearStripCollection(this);
-            ((GraphicNode) stripCollection.CollectionNode).Layer = LayerOrder.Strips;
-
-            stripCollection.RootNode.SetAlignment();
+            ((GraphicNode) stripCollection.CollectionNode).Pass = LayerOrder.Strips;
 
             // insert layoutNode into baseNode
-            RootNode.Layout.InsertNode(0, (GraphicNode) stripCollection.CollectionNode);
+            RootNode.Children.Insert(0, (GraphicNode) stripCollection.CollectionNode);
 
             layout = new LayoutAttributes(this, false);
         }
@@ -91,7 +89,7 @@ namespace ChartFX.WinForms.Gauge
             {
                 var outline = GetOutline();
                 var lay = new LabelPlacement(this, outline.Size, PointF.Empty);
-                ((GraphicNode) RootNode).LocalOrigin = lay.ComputeOffset();
+                ((GraphicNode) RootNode).Location = lay.ComputeOffset();
             }
         }
 
@@ -186,26 +184,26 @@ namespace ChartFX.WinForms.Gauge
         private void ShiftEdgeLabels(PostUpdateContext scaleInfo)
         {
             var targets = scaleInfo.GetLabelTargets();
-            ShiftEdgeLabel(StringAlignment.Near, targets.LeftOrTopSide, scaleInfo);
-            ShiftEdgeLabel(StringAlignment.Far, targets.RightOrBottomSide, scaleInfo);
+            ShiftEdgeLabel(StringAlignment.Near, targets.Leftmost(), scaleInfo);
+            ShiftEdgeLabel(StringAlignment.Far, targets.Rightmost(), scaleInfo);
         }
 
         private void ShiftEdgeLabel(StringAlignment side, HitRecord record, PostUpdateContext scaleInfo)
         {
             if (record == null)
                 return;
-            var labelTarget = (LabelHitZoneTarget) record.Target;
+            var labelTarget = (LabelHitZoneTarget) record.Target();
             // A label that already has an offset keeps it, so repeated passes don't stack shifts.
             if (scaleInfo.GetLayout().HasOffset(labelTarget.Value))
                 return;
             var markerBounds = GetMarkerExpectedLayout(scaleInfo);
             // Only labels that stick out of the box while still overlapping it are shifted.
-            if (record != null && !record.IsInside(markerBounds) && record.Intersects(markerBounds))
+            if (record != null && !record.IsContainedIn(markerBounds) && record.IntersectsWith(markerBounds))
             {
-                var best = record.MakeBestFit(markerBounds, ExpansionMode.Horizontal);
+                var best = record.GetLargestRemainder(markerBounds, OverflowAxis.Horizontal);
                 // The shift is a fraction of the label width: a best fit 3 wide on a label 10 wide
                 // gives 0.3, or -0.3 on the far side.
-                var shift = best.Width / record.Width;
+                var shift = best.Width / record.Width();
                 if (side == StringAlignment.Far)
                     shift *= -1.0f;
                 var roundedShift = Math.Round(shift, 4);
@@ -229,31 +227,31 @@ namespace ChartFX.WinForms.Gauge
             var factor = 1.0f;
             foreach (HitRecord record in targets)
             {
-                if (!record.OwnLayout || markerBounds.Contains(record.BoundsCache))
+                if (!record.IsValid() || markerBounds.Contains(record.Bounds()))
                     continue;
-                var mode = ExpansionMode.None;
+                var mode = OverflowAxis.None;
                 // Inner labels may shrink in both directions. Edge labels shrink only when too
                 // tall, because ShiftEdgeLabels handles their horizontal overflow.
-                if (record != targets.LeftOrTopSide && record != targets.RightOrBottomSide)
-                    mode = ExpansionMode.Both;
+                if (record != targets.Leftmost() && record != targets.Rightmost())
+                    mode = OverflowAxis.Both;
                 else if (record.ExceedsVertically(markerBounds))
-                    mode = ExpansionMode.Vertical;
-                if (mode == ExpansionMode.None)
+                    mode = OverflowAxis.Vertical;
+                if (mode == OverflowAxis.None)
                     continue;
 
-                var best = record.MakeBestFit(markerBounds, mode);
+                var best = record.GetLargestRemainder(markerBounds, mode);
                 var rate = 1.0f;
-                var verticalRate = record.GetVerticalRatio(best);
-                var horizontalRate = record.GetHorizontalRatio(best);
+                var verticalRate = record.GetVerticalShrinkRatio(best);
+                var horizontalRate = record.GetHorizontalShrinkRatio(best);
                 switch (mode)
                 {
-                    case ExpansionMode.Vertical:
+                    case OverflowAxis.Vertical:
                         rate = verticalRate;
                         break;
-                    case ExpansionMode.Horizontal:
+                    case OverflowAxis.Horizontal:
                         rate = horizontalRate;
                         break;
-                    case ExpansionMode.Both:
+                    case OverflowAxis.Both:
                         // A zero ratio puts no limit on that axis, so the other ratio decides.
                         // With both set, the smaller wins: horizontal 0.8 and vertical 0.9 give
                         // 0.8.
@@ -288,11 +286,11 @@ namespace ChartFX.WinForms.Gauge
             // identify those indicators from current scale intersecting indicator
             foreach (HitRecord indicator in indicators)
             {
-                if (!indicator.OwnLayout)
+                if (!indicator.IsValid())
                     continue;
-                if (indicator.OutBounds(markerBounds, GlobalSettings.Instance.ToleranceWithBorder))
+                if (!indicator.FitsWithin(markerBounds, GlobalSettings.Instance.ToleranceWithBorder))
                     continue;
-                var labelTarget = (LabelHitZoneTarget) indicator.Target;
+                var labelTarget = (LabelHitZoneTarget) indicator.Target();
                 allFromScale.Add(labelTarget.LabeledObject.RelatedBaseSection);
             }
 
@@ -302,15 +300,15 @@ namespace ChartFX.WinForms.Gauge
             // reset invader's top or bottom shift
             foreach (HitRecord indicator in indicators)
             {
-                if (!indicator.OwnLayout)
+                if (!indicator.IsValid())
                     break;
-                var labelTarget = (LabelHitZoneTarget) indicator.Target;
+                var labelTarget = (LabelHitZoneTarget) indicator.Target();
                 var lInvaders = labelTarget.LabeledObject.RelatedBaseSection;
 
                 foreach (BaseSection bs in allFromScale)
                     if (lInvaders == bs)
                     {
-                        indicator.ResetTopOrBottom();
+                        scaleInfo.GetLayout().SetOffset(labelTarget.Value, 0f);
                         break;
                     }
             }
@@ -350,7 +348,7 @@ namespace ChartFX.WinForms.Gauge
                 lay = new LabelPlacement(this, bounds.Size, new PointF(left, top));
             }
 
-            ((GraphicNode) RootNode).LocalOrigin = lay.ComputeOffset();
+            ((GraphicNode) RootNode).Location = lay.ComputeOffset();
         }
 
         /// <summary>
@@ -600,6 +598,12 @@ namespace ChartFX.WinForms.Gauge
                 var result = minPixelsPerStep * aspect;
                 return (int) result;
             }
+
+            float AutoStepConfig.GetLength() => GetRendererExtent();
+
+            float AutoStepConfig.BestMajorStep => scale.GetMajorStepLength(GetRendererExtent());
+
+            float AutoStepConfig.SecondToBestMajorStep => GetStepFactor();
         }
 
         #endregion Nested Type: LinearAutoStepConfiguration

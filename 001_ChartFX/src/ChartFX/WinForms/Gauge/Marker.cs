@@ -253,12 +253,14 @@ namespace ChartFX.WinForms.Gauge
 		{
 			base.rootNode_Update(sender, e);
 
+			RootNode.Children.Clear();
+
 			// Hidden markers stop after the base update and draw nothing of their own.
 			if (!Visible)
 				return;
 
 			var md = ResourceLibrary.Current.GetMarkerMetaData(Style);
-			var marker = e.GdiCache.MakeImage(md.Image).Bind(this, this);
+			var marker = (BorderMaskTreeItem)e.GdiCache.GetEntry(md.Image).CreateShape(this, this);
 			// Shadows come from the owning gauge; the cast throws if RelatedGauge is not a Gauge.
 			marker.Customizer = ((Gauge) RelatedGauge).ShadowProvider;
 

@@ -183,20 +183,21 @@ namespace ChartFX.WinForms.Gauge
 		{
 			base.rootNode_Update (sender, e);
 
+			RootNode.Children.Clear();
+
 			if (!Visible)
 				return;
 
 			MetaDataNeedle metaData = ResourceLibrary.Current.GetNeedleMetaData(Style);
 
-			BorderMaskTreeItem node = (BorderMaskTreeItem)e.GdiCache().CreateImage(metaData.Image).
-				AttachToRendering(this, this);
+			BorderMaskTreeItem node = (BorderMaskTreeItem)e.GdiCache.GetEntry(metaData.Image).CreateShape(this, this);
 
-			node.RenderingShadowMask(((Gauge)RelatedGauge).ShadowProvider);
+			node.Customizer = ((Gauge)RelatedGauge).ShadowProvider;
 
-			RootNode.Container.Add(node);
+			RootNode.Children.Add(node);
 
-			node.ScreenNormalization = Size/node.MaskContainer.Area.Height;
-			node.ResultLocation = new PolarPoint(0, RelatedScale.GetCoordinate(ValueDisplayed));
+			node.Size = Size/node.Metrics().Height;
+			node.Polar = new PolarPoint(0, RelatedScale.GetCoordinate(ValueDisplayed));
 		}
 
 		#endregion

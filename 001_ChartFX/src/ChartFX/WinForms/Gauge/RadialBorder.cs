@@ -56,10 +56,10 @@ namespace ChartFX.WinForms.Gauge
             if (Visible)
             {
                 MetaDataRadialBorder mdbcc = ResourceLibrary.Current.GetRadialBorderMetaData(Style);
-                ((GraphicNode)this.InsideItemsNode).RelativeSize = mdbcc.MaxScaleRadius;
+                ((GraphicNode)this.InsideItemsNode).Size = mdbcc.MaxScaleRadius;
             }
             else
-                ((GraphicNode)this.InsideItemsNode).RelativeSize = 1;
+                ((GraphicNode)this.InsideItemsNode).Size = 1;
         }
 
         private static readonly RadialBorderStyle DEFAULT_STYLE = RadialBorderStyle.CircularBorder01;
@@ -78,7 +78,7 @@ namespace ChartFX.WinForms.Gauge
             {
                 m_style = value;
                 OnStyleChanged(EventArgs.Empty);
-                this.UpdateAndInvalidate();
+                this.InvalidateRelatedGauge();
             }
         }
 
@@ -107,15 +107,15 @@ namespace ChartFX.WinForms.Gauge
         internal override BorderTreeItem CreateBorderTreeItem(IHitTestTarget target, IColorable colorable)
         {
             MetaDataRadialBorder mdbcc = (MetaDataRadialBorder)GetLibraryItem();
-            return this.RelatedGauge.Cache.AddBorderItem(mdbcc.Image).CreateBorderTreeItem(target, colorable);
+            return (BorderTreeItem)this.RelatedGauge.Cache.GetEntry(mdbcc.Image).CreateShape(target, colorable);
         }
 
         internal override GraphicsPath GetClippingPath(BorderTreeItem borderTreeItem, RenderEventArgs e)
         {
             BorderMaskTreeItem rbti = (BorderMaskTreeItem)borderTreeItem;
             GraphicsPath[] paths = null;
-            if (rbti.GetBorderItem().CountMasks(MaskTypes.InsideColor) == 1 &&
-                rbti.GetBorderItem().CountMasks(MaskTypes.BorderClipping) == 0)
+            if (rbti.Masks().CountMasks(MaskTypes.InsideColor) == 1 &&
+                rbti.Masks().CountMasks(MaskTypes.BorderClipping) == 0)
                 paths = rbti.GetPaths(MaskTypes.InsideColor);
             else
                 paths = rbti.GetPaths(MaskTypes.BorderClipping);

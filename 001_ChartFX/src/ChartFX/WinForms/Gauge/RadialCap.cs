@@ -33,6 +33,14 @@ namespace ChartFX.WinForms.Gauge
 		private readonly RadialScale _scale;
 		#endregion
 
+		internal RadialCap(RadialScale scale)
+		{
+			_scale = scale;
+			_style = s_StyleDefault;
+			_verticalPosition = s_VerticalPositionDefault;
+			_size = s_SizeDefault;
+		}
+
 		#region Serialization
 
 		protected override void SerializeImpl(bool bSaving, IPersistBase pers)
@@ -90,42 +98,42 @@ namespace ChartFX.WinForms.Gauge
 		internal override void rootNode_Update(object sender, RenderEventArgs e)
 		{
 			// Clear everything. In case of changings in the collection of indicators
-			RootNode.Container.Clear();
+			RootNode.Children.Clear();
 
 			if (!Visible)
 				return;
 
 			MetaDataRadialCap metadata = ResourceLibrary.Current.GetRadialCapMetaData(Style);
 
-			GdiCacheEntry imageFactory = e.GdiCache().CreateImage(metadata.Image);
+			GdiCacheEntry imageFactory = e.GdiCache.GetEntry(metadata.Image);
 
-			BorderMaskTreeItem shape = (BorderMaskTreeItem)imageFactory.AttachToRendering(this, this);
-			RootNode.Container.Add(shape);
-			shape.ScreenNormalization = Size;
-			shape.RenderingShadowMask(((Gauge)RelatedGauge).ShadowProvider);
+			BorderMaskTreeItem shape = (BorderMaskTreeItem)imageFactory.CreateShape(this, this);
+			RootNode.Children.Add(shape);
+			shape.Size = Size;
+			shape.Customizer = ((Gauge)RelatedGauge).ShadowProvider;
 
 			Needle needle = FindRotatingNeedle();
 
 			if (needle != null)
 			{
-				shape.ResultLocation = new PolarPoint(0, _scale.GetCoordinate(needle.ValueDisplayed));
+				shape.Polar = new PolarPoint(0, _scale.GetCoordinate(needle.ValueDisplayed));
 
-				if (shape.Masks.GetMasksOfType(MaskTypes.LightEffect).Length != 0)
+				if (shape.Masks().GetMasksOfType(MaskTypes.LightEffect).Length != 0)
 				{
 					// Compute light effect. Take into account zorder
-					shape.Masks.SetExactTypeEnabled(MaskTypes.LightEffect, false);
+					shape.Masks().SetExactTypeEnabled(MaskTypes.LightEffect, false);
 
-					BorderMaskTreeItem shapeLightEffect = (BorderMaskTreeItem)(imageFactory.AttachToRendering(this, this));
-					shapeLightEffect.ResultLocation = PolarPoint.Empty;
-					shapeLightEffect.ScreenNormalization = shape.MainMask.ScreenNormalization;
-					shapeLightEffect.Masks.SetExactTypeEnabled(MaskTypes.LightEffect, true);
+					BorderMaskTreeItem shapeLightEffect = (BorderMaskTreeItem)(imageFactory.CreateShape(this, this));
+					shapeLightEffect.Polar = PolarPoint.Empty;
+					shapeLightEffect.Size = shape.Size;
+					shapeLightEffect.Masks().SetExactTypeEnabled(MaskTypes.LightEffect, true);
 
-					RootNode.Container.Add(shapeLightEffect);
+					RootNode.Children.Add(shapeLightEffect);
 				}
 			}
 
 			// Adjust zorder
-			RootNode.ZOrder = (VerticalPosition == RadialCapVerticalPosition.BehindNeedles) ? LayerOrder.BehindNeedles : LayerOrder.AboveNeedles;
+			RootNode.Pass = (VerticalPosition == RadialCapVerticalPosition.BehindNeedles) ? LayerOrder.BehindNeedles : LayerOrder.AboveNeedles;
 		}
 
 		#region Style
@@ -141,7 +149,7 @@ namespace ChartFX.WinForms.Gauge
 			{
 				_style = value;
 
-				CoverInvalidate();
+				InvalidateRelatedGauge();
 			}
 		}
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -177,7 +185,7 @@ namespace ChartFX.WinForms.Gauge
 
 				_size = value;
 
-				CoverInvalidate();
+				InvalidateRelatedGauge();
 			}
 		}
 
@@ -197,7 +205,7 @@ namespace ChartFX.WinForms.Gauge
 
 				_verticalPosition = value;
 
-				CoverInvalidate();
+				InvalidateRelatedGauge();
 			}
 		}
 

@@ -97,11 +97,10 @@ namespace ChartFX.WinForms.Gauge
             // root descriptor, ahead of the other scale parts; the cap's node is appended after
             // them.
             this.m_stripes = new RadialStripCollection(this);
-            this.m_stripes.CollectionNode.AttachChild(LayerOrder.Background);
-            this.m_stripes.RootNode.Update();
-            RootNode.Descriptor.Insert(0, this.m_stripes.CollectionNode);
+            this.m_stripes.CollectionNode.Pass = LayerOrder.Background;
+            RootNode.Children.Insert(0, this.m_stripes.CollectionNode);
             this.m_cap = new RadialCap(this);
-            RootNode.Descriptor.Append(this.m_cap.RootNode);
+            RootNode.Children.Add(this.m_cap.RootNode);
         }
 
         #endregion
@@ -192,7 +191,7 @@ namespace ChartFX.WinForms.Gauge
             if (e.IsDone())
             {
                 this.ArrangeScale(e);
-				this.RootNode.SetPivot( this.RelatedGauge.RenderingSystem.ScaleToMaximumRadius( this.Pivot) );
+				this.RootNode.Location = this.RelatedGauge.RenderingSystem.ScaleToMaximumRadius( this.Pivot);
             }
         }
         /// <summary>
@@ -225,10 +224,10 @@ namespace ChartFX.WinForms.Gauge
 				float maxRadius = -1f;
 				foreach (HitRecord elementView in e.GetLabelAndTickTargets())
 				{
-					if (!elementView.IsVisible())
+					if (!elementView.IsValid())
 						continue;
 					// Distance from the origin to the farthest point of this element's bounds.
-					float elemRadius = SvgUtils.MaxDistanceToRect(PointF.Empty, elementView.GetBounds());
+					float elemRadius = SvgUtils.MaxDistanceToRect(PointF.Empty, elementView.Bounds());
 					maxRadius = Math.Max(elemRadius, maxRadius);
 				}
 				if (maxRadius * this.Radius <= 1)
@@ -237,7 +236,7 @@ namespace ChartFX.WinForms.Gauge
 					scale = 1/maxRadius;
 			}
 
-			this.RootNode.SetScale(scale);
+			this.RootNode.Size = scale;
         }
         #endregion
 
@@ -583,6 +582,31 @@ namespace ChartFX.WinForms.Gauge
 			public int GetMaximumStepCount()
 			{
 				return 15;
+			}
+
+			float AutoStepConfig.GetMajorMinLength()
+			{
+				return GetMinimumStep();
+			}
+
+			float AutoStepConfig.GetMajorMaxLength()
+			{
+				return GetMaximumLength();
+			}
+
+			int AutoStepConfig.GetStepCount()
+			{
+				return GetMaximumStepCount();
+			}
+
+			float AutoStepConfig.BestMajorStep
+			{
+				get { return m_owner.GetMajorStepLength(GetAbsoluteSweep()); }
+			}
+
+			float AutoStepConfig.SecondToBestMajorStep
+			{
+				get { return GetMinimumStep(); }
 			}
 		}
 	}

@@ -36,6 +36,18 @@ namespace ChartFX.WinForms.Gauge {
     readonly CustomLabelHash _customLabels;
     AutoStepConfig _autoStepConfiguration;
 
+    internal Scale(double min, double max) : base(min, max, Color.Empty) {
+      _thickness = DefaultThickness;
+      _bMain = true;
+      _sections = new SectionCollection(this);
+      _indicators = new IndicatorCollection(this);
+      _bar = new ScaleBar(this);
+      _customLabels = new CustomLabelHash(this);
+      RootNode.Children.Add(_sections.CollectionNode);
+      RootNode.Children.Add(_indicators.CollectionNode);
+      RootNode.PostUpdate += new IndexedRenderHandler(adjustTreeAndFixRange);
+    }
+
     [Conditional("DRAWINGTRACE")]
     internal static void TraceDraw(Scale scale, DrawingContext context) {
     }
@@ -122,7 +134,7 @@ namespace ChartFX.WinForms.Gauge {
         if (_visualLinker == null) {
           return 1.0F;
         }
-        return _visualLinker.e();
+        return _visualLinker.GetScaleFactor();
       }
     }
 
@@ -131,7 +143,7 @@ namespace ChartFX.WinForms.Gauge {
       LayoutBuilder diCollector = new LayoutBuilder(this);
 
       if (Tickmarks.Visible) {
-        foreach (Tickmark tickmark in Tickmarks.i()) {
+        foreach (Tickmark tickmark in Tickmarks.GetTickmarksByExistence()) {
           if (!tickmark.Visible || tickmark.AppliedStep <= 0) {
             continue;
           }
@@ -144,28 +156,28 @@ namespace ChartFX.WinForms.Gauge {
         double right = Math.Min(section.MaxValue, this.MaxValue);
         bool bIsForward = Min < Max;
 
-        foreach (Tickmark tickmark in section.Tickmarks.i()) {
+        foreach (Tickmark tickmark in section.Tickmarks.GetTickmarksByExistence()) {
           if (!tickmark.Visible || tickmark.AppliedStep <= 0) {
             continue;
           }
-          TickLayout lastdiTickmark = diCollector.a(bIsForward ? left : right, tickmark);
+          TickLayout lastdiTickmark = diCollector.GetPreviousTick(bIsForward ? left : right, tickmark);
 
           double localLeft = left;
           double localRight = right;
 
-          if (bIsForward && lastdiTickmark.f() >= left || !bIsForward && lastdiTickmark.f() <= right) {
+          if (bIsForward && lastdiTickmark.Value >= left || !bIsForward && lastdiTickmark.Value <= right) {
             if (bIsForward) {
-              localLeft = lastdiTickmark.f();
+              localLeft = lastdiTickmark.Value;
             }
             else {
-              localRight = lastdiTickmark.f();
+              localRight = lastdiTickmark.Value;
             }
           }
           else if (bIsForward) {
-            localLeft = lastdiTickmark.f() + tickmark.AppliedStep;
+            localLeft = lastdiTickmark.Value + tickmark.AppliedStep;
           }
           else {
-            localRight = lastdiTickmark.f() - tickmark.AppliedStep;
+            localRight = lastdiTickmark.Value - tickmark.AppliedStep;
           }
 
           // Don't treat tick building if the values are reversed
@@ -181,7 +193,7 @@ namespace ChartFX.WinForms.Gauge {
         arrSections[i].AddEndTickmarks(diCollector);
       }
 
-      TickLayout[] arrDimensioningInformations = diCollector.a(arrSections);
+      TickLayout[] arrDimensioningInformations = diCollector.Build(arrSections);
 
       return new ScaleLayout(arrDimensioningInformations);
     }
@@ -193,15 +205,15 @@ namespace ChartFX.WinForms.Gauge {
         section.ClearTickmarks();
       }
 
-      RootNode.d(Visible);
+      RootNode.Visible = Visible;
 
       if (Visible) {
         ScaleLayout visualLinker = GetVisualLinker();
 
         foreach (Section sec in GetAvailableSections()) {
-          sec.Tickmarks.a(e, visualLinker);
+          sec.Tickmarks.BuildItems(e, visualLinker);
         }
-        Tickmarks.a(e, visualLinker);
+        Tickmarks.BuildItems(e, visualLinker);
       }
     }
     #endregion
@@ -274,7 +286,7 @@ namespace ChartFX.WinForms.Gauge {
         ((IMainObject)indicator).UpdateMainStatus();
       }
 
-      q();
+      InvalidateRelatedGauge();
     }
     #endregion Main interface
 
@@ -287,7 +299,7 @@ namespace ChartFX.WinForms.Gauge {
       IPersistBase persMinMax = GetPersistBaseForMinAndMax(bSaving, pers);
       _propertyTypes = (PropertyTypes)persMinMax.Serialize("ModifiedProperties", (System.Enum)_propertyTypes, (System.Enum)PropertyTypes.None);
 
-      AutoScaleIntervalCalculator.a("AutoScaleInterval", bSaving, pers);
+      AutoScaleIntervalCalculator.SerializeInterval("AutoScaleInterval", bSaving, pers);
       pers.Serialize("Bar", _bar, null, ObjFlags.Persistable);
       pers.Serialize("CustomLabels", _customLabels, null, ObjFlags.Persistable);
       _indicators.SetAllowMainRemoval(true);
@@ -320,7 +332,7 @@ namespace ChartFX.WinForms.Gauge {
           value.GetBorder().VisibilityChanged += new EventHandler(OnFrameChanged);
         }
         _gauge = ((Gauge)(value));
-        q();
+        InvalidateRelatedGauge();
       }
     }
 
@@ -353,8 +365,8 @@ namespace ChartFX.WinForms.Gauge {
       if (!eNew.IsDone()) {
 
         // Perform another postupdate pass 
-        _visualLinker.d();
-        e.a(true);
+        _visualLinker.AcceptChanges();
+        e.RepeatRequested = true;
 
         // Clean caching we do perform another post update pass
         if (eNew.HasAutoStepChanged()) {
@@ -373,22 +385,22 @@ namespace ChartFX.WinForms.Gauge {
     private void AdjustRanges(PostUpdateContext e) {
       HitTestCollection labelTargets = e.GetLabelTargets();
 
-      if (labelTargets.d() == 0)
+      if (labelTargets.Count() == 0)
       {
         return;
       }
 
       HitTestSet hitTestSet = e.GetHitTestSet();
-      HitTestEntry[] entries = hitTestSet.c();
-      HitTestFlags flags = hitTestSet.d();
+      HitTestEntry[] entries = hitTestSet.GetOverlapPairs();
+      HitTestFlags flags = hitTestSet.GetOverlapFlags();
       float value = 1f;
 
       foreach (HitTestEntry entry in entries) {
-        HitRecord record = entry.e();
-        HitRecord otherRecord = entry.a();
-        RectangleF rectangleF = record.b(HitRecord.a(otherRecord));
-        float thickness = record.g(rectangleF);
-        float num2 = record.a(rectangleF);
+        HitRecord record = entry.First;
+        HitRecord otherRecord = entry.Second;
+        RectangleF rectangleF = record.Clip(otherRecord.Bounds());
+        float thickness = record.GetHorizontalShrinkRatio(rectangleF);
+        float num2 = record.GetVerticalShrinkRatio(rectangleF);
         float x;
         if (thickness == 0.0F) {
           x = num2;
@@ -402,39 +414,43 @@ namespace ChartFX.WinForms.Gauge {
         if (x > 0.0F) {
           value = Math.Min(value, x);
         }
-        if (e.IsFirstPass() && entry.b() && entry.d().Tickmarks.Major.IsAutoStep()) {
-          TickmarkSet tickmarks = entry.d().Tickmarks;
-          if (tickmarks.MajorAutoStepComputation == StepComputationMode.a && !tickmarks.AreBestAndSecondToBestMajorStepEqual) {
-            tickmarks.MajorAutoStepComputation = StepComputationMode.b;
+        if (e.IsFirstPass() && GetLabelSection(record) == GetLabelSection(otherRecord) && GetLabelSection(record).Tickmarks.Major.IsAutoStep()) {
+          TickmarkSet tickmarks = GetLabelSection(record).Tickmarks;
+          if (tickmarks.MajorAutoStepComputation == StepComputationMode.Strict && !tickmarks.AreBestAndSecondToBestMajorStepEqual) {
+            tickmarks.MajorAutoStepComputation = StepComputationMode.Relaxed;
           }
         }
       }
       if (!e.HasAutoStepChanged()) {
-        e.GetLayout().a(value);
+        e.GetLayout().SetScaleFactor(value);
       }
+    }
+
+    static BaseSection GetLabelSection(HitRecord record) {
+      return ((LabelHitZoneTarget)record.Target()).LabeledObject.RelatedBaseSection;
     }
 
     private void Fixhygiene(PostUpdateContext e)
     {
       HitTestSet hitTestSet = e.GetHitTestSet();
-      HitTestFlags overlappingRule = hitTestSet.d();
+      HitTestFlags overlappingRule = hitTestSet.GetOverlapFlags();
       bool removeOtherLabels = false;
       bool removeDockedLabels = false;
 
-      if ((overlappingRule & HitTestFlags.e) != 0 || (overlappingRule & HitTestFlags.c) != 0) {
+      if ((overlappingRule & HitTestFlags.MediumMedium) != 0 || (overlappingRule & HitTestFlags.MajorMedium) != 0) {
         removeDockedLabels = true;
       }
-      if ((overlappingRule & HitTestFlags.g) != 0 || (!removeDockedLabels && (overlappingRule & HitTestFlags.f) != 0) || (overlappingRule & HitTestFlags.d) != 0) {
+      if ((overlappingRule & HitTestFlags.MinorMinor) != 0 || (!removeDockedLabels && (overlappingRule & HitTestFlags.MediumMinor) != 0) || (overlappingRule & HitTestFlags.MajorMinor) != 0) {
         removeOtherLabels = true;
       }
 
       foreach (HitRecord hitZone in e.GetLabelTargets()) {
-        if (!hitZone.h()) {
+        if (!hitZone.IsValid()) {
           continue;
         }
-        HitTestKind kind = HitTestSet.a(hitZone);
-        if (kind == HitTestKind.c && removeOtherLabels || kind == HitTestKind.b && removeDockedLabels) {
-          hitZone.b();
+        HitTestKind kind = HitTestSet.GetZoneKind(hitZone);
+        if (kind == HitTestKind.Minor && removeOtherLabels || kind == HitTestKind.Medium && removeDockedLabels) {
+          hitZone.Invalidate();
         }
       }
     }
@@ -448,11 +464,11 @@ namespace ChartFX.WinForms.Gauge {
       HitRecord maxRecord = null;
       foreach (HitRecord record in e.GetLabelTargets())
       {
-        if (!record.h())
+        if (!record.IsValid())
         {
           continue;
         }
-        LabelHitZoneTarget target = (LabelHitZoneTarget)record.d();
+        LabelHitZoneTarget target = (LabelHitZoneTarget)record.Target();
         if (target.LabeledObject.RelatedBaseSection != this)
         {
           continue;
@@ -469,15 +485,15 @@ namespace ChartFX.WinForms.Gauge {
       }
       foreach (HitRecord labelHitZone in e.GetLabelTargets())
       {
-        if (labelHitZone.h() && labelHitZone != maxRecord)
+        if (labelHitZone.IsValid() && labelHitZone != maxRecord)
         {
-          LabelHitZoneTarget target = (LabelHitZoneTarget)labelHitZone.d();
+          LabelHitZoneTarget target = (LabelHitZoneTarget)labelHitZone.Target();
           if (target.LabeledObject.RelatedBaseSection != this)
           {
             continue;
           }
-          if (labelHitZone.d(HitRecord.a(maxRecord)))
-            labelHitZone.b();
+          if (labelHitZone.IntersectsWith(maxRecord.Bounds()))
+            labelHitZone.Invalidate();
         }
       }
     }
@@ -528,7 +544,7 @@ namespace ChartFX.WinForms.Gauge {
           throw new ArgumentOutOfRangeException("Thickness should be greater than zero.");
         }
         _thickness = value;
-        q();
+        InvalidateRelatedGauge();
       }
     }
 
@@ -555,7 +571,7 @@ namespace ChartFX.WinForms.Gauge {
 
     internal float AppliedThickness {
       get {
-        return RelatedGauge.RenderingSystem.c(Thickness);
+        return RelatedGauge.RenderingSystem.RelativeToAbsolute(Thickness);
       }
     }
     #endregion Thickness
@@ -614,7 +630,7 @@ namespace ChartFX.WinForms.Gauge {
       foreach (RangeInterval range in sortedMaximums)
       {
         // We only consider potential intervals here.
-        if (!(range.Range() == this))
+        if (!(range.Range == this))
         {
           // It is a section interval
           continue;
@@ -643,7 +659,7 @@ namespace ChartFX.WinForms.Gauge {
 
       // Now, we must align the new Maximum with tickmarks steps
       double remainder;
-      foreach (Tickmark tickmark in Tickmarks.i())
+      foreach (Tickmark tickmark in Tickmarks.GetTickmarksByExistence())
       {
         remainder = Math.IEEERemainder(minDisplacementDelta, tickmark.AppliedStep);
         if (remainder != minDisplacementDelta)
@@ -657,9 +673,9 @@ namespace ChartFX.WinForms.Gauge {
     internal void UpdateAutoScaleForIndicator(Indicator indicator) {
       double num = ((IIndicator)indicator).NumericalValue;
       if (IsAutoMin()  || IsAutoMax()) {
-        AutoScaleResult result = AutoScaleIntervalCalculator.d(num);
-        if (result == AutoScaleResult.b) {
-          q();
+        AutoScaleResult result = AutoScaleIntervalCalculator.UpdateInterval(num);
+        if (result == AutoScaleResult.Changed) {
+          InvalidateRelatedGauge();
         }
       }
     }
@@ -709,9 +725,9 @@ namespace ChartFX.WinForms.Gauge {
     [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible), EditorBrowsable(EditorBrowsableState.Never), NotifyParentProperty(true)]
     public string AutoScaleInterval {
       get {
-        if (AutoScaleIntervalCalculator.e()) {
+        if (AutoScaleIntervalCalculator.HasInterval) {
           IntervalConverter aSIC = new IntervalConverter();
-          return aSIC.ConvertToInvariantString(AutoScaleIntervalCalculator.c());                                    
+          return aSIC.ConvertToInvariantString(AutoScaleIntervalCalculator.GetCurrentInterval);                                    
         }
         else {
           return null;
@@ -738,13 +754,37 @@ namespace ChartFX.WinForms.Gauge {
 
     internal void ResetAutoScaleCalculator() {
       if (_autoScaleIntervalCalculator != null) {
-        _autoScaleIntervalCalculator.d();
+        _autoScaleIntervalCalculator.Reset();
       }
     }
 
     #endregion Automatic Scale Control
 
     #region Min and Max management
+
+    /// <summary>
+    /// A limit the user sets stays fixed; an automatic one follows the interval the indicators'
+    /// values have widened the scale to, once there is one.
+    /// </summary>
+    public override double Min {
+      get {
+        return IsAutoMin() && AutoScaleIntervalCalculator.HasInterval ? AutoScaleIntervalCalculator.GetCurrentInterval.MinValue : base.Min;
+      }
+      set {
+        base.Min = value;
+        _propertyTypes |= PropertyTypes.Min;
+      }
+    }
+
+    public override double Max {
+      get {
+        return IsAutoMax() && AutoScaleIntervalCalculator.HasInterval ? AutoScaleIntervalCalculator.GetCurrentInterval.MaxValue : base.Max;
+      }
+      set {
+        base.Max = value;
+        _propertyTypes |= PropertyTypes.Max;
+      }
+    }
 
     /// <devdoc>
     ///    <para>
@@ -775,8 +815,8 @@ namespace ChartFX.WinForms.Gauge {
     [EditorBrowsable(EditorBrowsableState.Never)]
     public override void  ResetMin() {
       base.ResetMin();
-      AdjustRangeToIndicator();
       _propertyTypes &= ~PropertyTypes.Min;
+      AdjustRangeToIndicator();
     }
 
     /// <devdoc>
@@ -808,8 +848,8 @@ namespace ChartFX.WinForms.Gauge {
     [EditorBrowsable(EditorBrowsableState.Never)]
     public override void ResetMax() {
       base.ResetMax();
-     AdjustRangeToIndicator();
       _propertyTypes &= ~PropertyTypes.Max;
+      AdjustRangeToIndicator();
     }
 
     #endregion
@@ -881,6 +921,17 @@ namespace ChartFX.WinForms.Gauge {
       }
     }
 
+    /// <summary>
+    /// The part of the given scale length that one major step takes.
+    /// </summary>
+    internal float GetMajorStepLength(float length) {
+      double range = Math.Abs(MaxValue - MinValue);
+      if (range == 0) {
+        return length;
+      }
+      return (float)(length * Tickmarks.Major.AppliedStep / range);
+    }
+
     internal AutoStepConfig AutoStepConfiguration {
       get {
         if (_autoStepConfiguration == null) {
@@ -928,7 +979,7 @@ namespace ChartFX.WinForms.Gauge {
 
     internal override PaletteKind PaletteTarget {
       get {
-        return PaletteKind.i;
+        return PaletteKind.Scale;
       }
     }
 
@@ -992,14 +1043,14 @@ namespace ChartFX.WinForms.Gauge {
 
       internal bool IsDone() {
         // Are we done?
-        if (_renderArgs.a() >= 4) {
+        if (_renderArgs.Index >= c_maxPostUpdatePass) {
           return true;
         }
-        return !(HasAutoStepChanged() || GetLayout().b());
+        return !(HasAutoStepChanged() || GetLayout().HasChanged());
       }
 
       internal bool IsFirstPass() {
-        return _renderArgs.a() == 1;
+        return _renderArgs.Index == 1;
       }
 
       internal HitTestCollection GetAllTargets() {
@@ -1014,7 +1065,7 @@ namespace ChartFX.WinForms.Gauge {
             else
             {
               HitTestCollection localList = section.BuildTickmarkNodes((RenderEventArgs) _renderArgs);
-              _allTargets.wo(localList);
+              _allTargets.AddRange(localList);
             }
           }
         }
@@ -1036,14 +1087,14 @@ namespace ChartFX.WinForms.Gauge {
       private HitTestCollection FilterTargets(Type[] types, TypeMatchMode mode) {
         HitTestCollection list = new HitTestCollection();
         foreach (HitRecord hitZone in GetAllTargets()) {
-          IHitTestTarget localTarget = hitZone.d();
+          IHitTestTarget localTarget = hitZone.Target();
           if (localTarget == null) {
             continue;
           }
           foreach (Type type in types) {
             bool flag = type.IsAssignableFrom(localTarget.GetType());
             if (flag && mode == TypeMatchMode.Assignable || !flag && mode == TypeMatchMode.NotAssignable) {
-              list.wo(hitZone);
+              list.Add(hitZone);
               break;
             }
           }
@@ -1065,8 +1116,8 @@ namespace ChartFX.WinForms.Gauge {
 
       internal RectangleF GetBoundsInScale() {
         if (this._boundsInScale.IsEmpty) {
-          using (Matrix matrix = this._renderArgs.a(this._scale.RelatedGauge.GetBorder().InsideItemsNode, this._scale.RootNode)) {
-            this._boundsInScale = GaugeUtilities.TransformRectangle(matrix, this._scale.RelatedGauge.RenderingSystem.d());
+          using (Matrix matrix = this._renderArgs.GetTransform(this._scale.RelatedGauge.GetBorder().InsideItemsNode, this._scale.RootNode)) {
+            this._boundsInScale = GaugeUtilities.TransformRectangle(matrix, this._scale.RelatedGauge.RenderingSystem.GetLayoutRectangle());
           }
         }
         return this._boundsInScale;

@@ -21,10 +21,17 @@ namespace ChartFX.WinForms.Gauge
         /// Written under the "Border" key by SerializeImpl.
         /// </summary>
         private readonly BarBorder m_border;
+
+        internal ScaleBar(Scale scale)
+            : base(scale)
+        {
+            m_border = new BarBorder(scale, PaletteKind.ScaleBorder);
+        }
+
         protected override void SerializeImpl(bool bSaving, IPersistBase pers)
         {
             base.SerializeImpl(bSaving, pers);
-            pers.Serialize("Border", m_border, null, ObjFlags.Nothing, -1);
+            pers.Serialize("Border", m_border, null, ObjFlags.Nothing);
         }
 
         #region Public Interface

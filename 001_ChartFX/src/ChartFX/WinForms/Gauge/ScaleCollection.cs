@@ -11,6 +11,11 @@ namespace ChartFX.WinForms.Gauge
 	/// </summary>
 	public abstract class ScaleCollection : BaseGaugeElementCollection
 	{
+		internal ScaleCollection(BaseGauge gauge)
+			: base(gauge)
+		{
+		}
+
 		/// <summary>
 		///     Adds the elements of the specified array to the end of this collection.
 		/// </summary>

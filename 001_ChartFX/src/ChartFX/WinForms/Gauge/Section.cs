@@ -38,6 +38,12 @@ namespace ChartFX.WinForms.Gauge
 
         }
 
+        public Section(double min, double max, Color color)
+            : base(min, max, color)
+        {
+            m_bar = new SectionBar(this);
+        }
+
 
         protected override void SerializeImpl(bool bSaving, IPersistBase pers)
         {
@@ -118,6 +124,11 @@ namespace ChartFX.WinForms.Gauge
 	[Editor("ChartFX.Designer.Gauge.RangeCollectionEditor, ChartFX.Designer.Gauge, Culture=neutral, PublicKeyToken=a1878e2052c08dce", typeof(UITypeEditor))]
     public sealed class SectionCollection : ScaleElementCollection
     {
+        internal SectionCollection(Scale scale)
+            : base(scale)
+        {
+        }
+
 		/// <summary>
 		/// Gets child <see cref="Section"/> at specified index.
 		/// </summary>

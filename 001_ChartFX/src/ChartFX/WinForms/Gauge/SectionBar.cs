@@ -13,6 +13,12 @@ namespace ChartFX.WinForms.Gauge
     public sealed class SectionBar : BaseSectionBar
     {
         SectionBarAdapter m_adapter;
+
+        internal SectionBar(Section section)
+            : base(section)
+        {
+        }
+
         internal override IStripStyle Adapter
         {
             get

@@ -132,6 +132,13 @@ namespace ChartFX.WinForms.Gauge
         {
         }
 
+        internal Strip(double min, double max, Color color)
+            : base(min, max, color)
+        {
+            m_thickness = DefaultThickness;
+            m_border = new BarBorder(this, PaletteKind.StripBorder);
+        }
+
         /// <summary>
         /// Also backs RelatedScale. Assigning it changes the scale, the gauge and the palette
         /// number the strip reports, so the gauge is invalidated right after the field is set.
@@ -494,6 +501,11 @@ namespace ChartFX.WinForms.Gauge
     [Editor("ChartFX.Designer.Gauge.StripCollectionEditor, ChartFX.Designer.Gauge, Culture=neutral, PublicKeyToken=a1878e2052c08dce", typeof(UITypeEditor))]
     public abstract partial class StripCollection : ScaleElementCollection
     {
+        internal StripCollection(Scale scale)
+            : base(scale)
+        {
+        }
+
         /// <summary>
         /// Gives internal code a common Strip view of the items in either typed subclass
         /// collection.

@@ -71,6 +71,11 @@ namespace ChartFX.WinForms.Gauge
 		{
 			this.section = section;
 			this.type = type;
+			this.label = new LabelAttributes(this, type == HitTestKind.Major);
+			this.rawStyle = DefaultStyle;
+			this.rawSize = DefaultSize;
+			this.rawPosition = Position.Center;
+			this.step = defStep;
 		}
 
         #region IHasFormat
@@ -223,7 +228,7 @@ namespace ChartFX.WinForms.Gauge
 					throw new ArgumentException("The size should be greater than zero.");
                 rawSize = value;
 				modifiedProperties |= PropertyTypes.Size;
-				Invalidate();
+				InvalidateRelatedGauge();
             }
         }
 
@@ -299,7 +304,7 @@ namespace ChartFX.WinForms.Gauge
 			{
 				rawPositionCustom = value;
 				modifiedProperties |= PropertyTypes.PositionCustom;
-				Invalidate();
+				InvalidateRelatedGauge();
 			}
 		}
 
@@ -344,7 +349,7 @@ namespace ChartFX.WinForms.Gauge
                 EnumStrings.Validate(value);
 				rawPosition = value;
 				modifiedProperties |= PropertyTypes.Position;
-				Invalidate();
+				InvalidateRelatedGauge();
             }
         }
 
@@ -417,7 +422,7 @@ namespace ChartFX.WinForms.Gauge
 		}
 
         [TypeConverter(typeof(DoubleStateConverter))]
-		[ValueMode(DisplayMode.Auto)]
+		[ValueMode(global::DisplayMode.Auto)]
 		[NotifyParentProperty(true)]
 		[EldevexCategory(EldevexCategoryType.Behavior)]
 		[LocalizedDescription("TickMark.Step")]
@@ -433,7 +438,7 @@ namespace ChartFX.WinForms.Gauge
 			{
 				step = value;
 				modifiedProperties |= PropertyTypes.Step;
-				Invalidate();
+				InvalidateRelatedGauge();
 			}
 		}
 
@@ -483,7 +488,7 @@ namespace ChartFX.WinForms.Gauge
 			{
 				modifiedProperties |= PropertyTypes.Style;
 				rawStyle = value;
-				Invalidate();
+				InvalidateRelatedGauge();
 			}
 		}
 
@@ -515,8 +520,8 @@ namespace ChartFX.WinForms.Gauge
                 return null;
 
 			MetaDataTickmark md = ResourceLibrary.Current.GetTickmarkMetaData(Style);
-			GdiCacheEntry image = RelatedGauge.Cache.GetBitmap(md.Image);
-			return image.Paint(parent, this);
+			GdiCacheEntry image = RelatedGauge.Cache.GetEntry(md.Image);
+			return image.CreateShape(parent, this);
 		}
 
 		#endregion

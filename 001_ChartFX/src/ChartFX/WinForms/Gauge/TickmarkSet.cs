@@ -46,6 +46,16 @@ namespace ChartFX.WinForms.Gauge
         private bool hasMajorAutoStepComputationModeChanged;
         private Calculator calculator;
 
+		internal TickmarkSet(BaseSection section)
+		{
+			this.section = section;
+			this.format = new ValueFormat(this);
+			this.tickmarks = new Tickmark[TickmarkCount];
+			for (int i = 0; i < TickmarkCount; i++)
+				this.tickmarks[i] = new Tickmark(section, (HitTestKind)i);
+			this.majorAutoStepComputationMode = defMajorAutoStepComputationMode;
+		}
+
 		#region Serialization
 
 		protected override void SerializeImpl(bool bSaving, IPersistBase pers)
@@ -342,9 +352,9 @@ namespace ChartFX.WinForms.Gauge
                 {
                     ElementNode tickmarkType = new ElementNode();
                     propertyList[pixel.Tickmark] = tickmarkType;
-                    RootNode.GetChildren().Add((ILeafElement)tickmarkType);
+                    RootNode.Children.Add((ILeafElement)tickmarkType);
                 }
-                ((ElementNode)propertyList[pixel.Tickmark]).GetChildren().Add((ILeafElement)node);
+                ((ElementNode)propertyList[pixel.Tickmark]).Children.Add((ILeafElement)node);
 
                 LabelItemBuilder item = new LabelItemBuilder(new PropertyItem(node, label, pixel.Distance, pixel.Value));
                 item.Build(pixel, args);

@@ -38,6 +38,10 @@ namespace ChartFX.WinForms.Gauge
 		string m_sToolTip;
 		public Title() : this(DefaultText) {}
 		public Title(string text) : this(text, Color.Empty) { }
+		public Title(string text, Color color) {
+			m_sText = text;
+			m_color = color;
+		}
 		public override string ToString() {
 			// Null or empty text prints as a placeholder, e.g. a blank title gives "Title
 			// (<Empty>)".
@@ -91,13 +95,13 @@ namespace ChartFX.WinForms.Gauge
 			// keeping the previous label.
 			RootNode.Children.Clear();
 			if (base.Visible && Text != string.Empty) {
-				TitleLabel properties = new TitleLabel(this, e.MeasureText(Text, Font));
+				TitleLabel properties = new TitleLabel(this, e.MeasureString(Text, Font));
 				LabelPathRenderer guiRoot = new LabelPathRenderer(this, properties);
 				float parentSize = this.RelatedGauge.RenderingSystem.Orientation == Customization.Orientation.Horizontal ? this.RelatedGauge.Width : this.RelatedGauge.Height;
 				// A fixed-size font is scaled by the inverse of the gauge extent along its
 				// orientation, e.g. a horizontal gauge 200 wide gives 1/200 = 0.005. Other font
 				// sizes use the rendering system's scale factor ratio.
-				guiRoot.Scaling = guiRoot.Label.GetFont().Size == GaugeFontSize.Fixed ? 1 / parentSize : this.RelatedGauge.RenderingSystem.ScaleFactorRatio;
+				guiRoot.Size = guiRoot.Label.GetFont().Size == GaugeFontSize.Fixed ? 1 / parentSize : this.RelatedGauge.RenderingSystem.ScaleFactorRatio;
 				RootNode.Children.Add(guiRoot);
 				// The base update runs only when a label was added, so it always sees the new
 				// child.
@@ -108,7 +112,7 @@ namespace ChartFX.WinForms.Gauge
 			// Assumes rootNode_Update already added the label renderer as the first child. The
 			// placement size is the measured text size multiplied by that renderer's scaling.
 			LabelPathRenderer line = (LabelPathRenderer) RootNode.Children[0];
-			return new LabelPlacement(this, new SizeF(line.Label.GetParentSize().Width * line.Scaling, line.Label.GetParentSize().Height * line.Scaling), PointF.Empty);
+			return new LabelPlacement(this, new SizeF(line.Label.GetParentSize().Width * line.Size, line.Label.GetParentSize().Height * line.Size), PointF.Empty);
 		}
 		string m_sText = DefaultText;
 

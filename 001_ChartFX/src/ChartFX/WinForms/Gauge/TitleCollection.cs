@@ -12,6 +12,10 @@ namespace ChartFX.WinForms.Gauge
 	[Editor("ChartFX.Designer.Gauge.TitleCollectionEditor, ChartFX.Designer.Gauge, Culture=neutral, PublicKeyToken=a1878e2052c08dce", typeof(System.Drawing.Design.UITypeEditor))]
 	public sealed class TitleCollection : BaseGaugeElementCollection
 	{
+		internal TitleCollection(BaseGauge gauge) : base(gauge)
+		{
+		}
+
 		[NotifyParentProperty(true)]
 		public Title this[int index] { get { return (Title) List[index]; } }
 		/// <summary>

@@ -124,7 +124,7 @@ namespace ChartFX.WinForms.Gauge
 					// Clears the half-built state, then wraps the error in an
 					// InvalidOperationException that keeps the original as its inner exception.
 					Dispose();
-					throw new InvalidOperationException(GfxResources.GetInstance().GetFormattedString("SvgLoadingError", new object[] { AssemblyMetadata.Instance().Company() }), ex);
+					throw new InvalidOperationException(GfxResources.GetInstance().GetFormattedString("SvgLoadingError", new object[] { AssemblyMetadata.Instance.Company }), ex);
 				}
 			}
 		}

@@ -379,163 +379,163 @@ namespace ChartFX.WinForms.Gauge.Customization
 			MetaDataRadialBorder metaData = new MetaDataRadialBorder(style.Name);
 			metaData.SetYCenterFromImageWidth();
 
-			switch((RadialBorderStyle.Native)style.NativeStyleValue)
+			switch((RadialBorderStyle.BorderStyleKind)style.NativeStyleValue)
 			{
-				case RadialBorderStyle.Native.P4C1QBlack :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder012 :
 				{
 					metaData.MaxScaleRadius = 0.89f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4C1QBlue :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder022 :
 				{
 					metaData.MaxScaleRadius = 0.79f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4C1QGreen :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder032 :
 				{
 					metaData.MaxScaleRadius = 0.87f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4C1QPurple :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder042 :
 				{
 					metaData.MaxScaleRadius = 0.82f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4C1QRed :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder052 :
 				{
 					metaData.MaxScaleRadius = 0.84f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4C1QYellow :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder062 :
 				{
 					metaData.MaxScaleRadius = 0.85f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4C2QBlack :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder072 :
 				{
 					metaData.MaxScaleRadius = 0.96f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4C2QTan :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder082 :
 				{
 					metaData.MaxScaleRadius = 0.98f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4C3QBlue :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder092 :
 				{
 					metaData.MaxScaleRadius = 0.83f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4C3QGreen :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder102 :
 				{
 					metaData.MaxScaleRadius = 0.92f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4C3QPurple :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder112 :
 				{
 					metaData.MaxScaleRadius = 0.77f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4C3QRed :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder122 :
 				{
 					metaData.MaxScaleRadius = 0.84f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4C3QYellow :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder132 :
 				{
 					metaData.MaxScaleRadius = 0.82f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4C4QBlack :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder142 :
 				{
 					metaData.MaxScaleRadius = 0.98f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4C4QTan :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder152 :
 				{
 					metaData.MaxScaleRadius = 0.78f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4O1QBlack :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder162 :
 				{
 					metaData.MaxScaleRadius = 0.98f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4O1QBlue :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder172 :
 				{
 					metaData.MaxScaleRadius = 0.81f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4O1QGreen :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder182 :
 				{
 					metaData.MaxScaleRadius = 0.91f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4O1QPurple :
+				case RadialBorderStyle.BorderStyleKind.CircularBorder192 :
 				{
 					metaData.MaxScaleRadius = 0.79f;
 					break;
 				}
-				case RadialBorderStyle.Native.P4O1QRed :
+				case RadialBorderStyle.BorderStyleKind.SemiCircularBorder012 :
 				{
 					metaData.MaxScaleRadius = 0.89f;
 					metaData.AdjustSymetricalAllowableAngles(210);
 					break;
 				}
-				case RadialBorderStyle.Native.P4O1QYellow :
+				case RadialBorderStyle.BorderStyleKind.SemiCircularBorder022 :
 				{
 					metaData.MaxScaleRadius = 0.98f;
 					metaData.AdjustSymetricalAllowableAngles(210);
 					break;
 				}
-				case RadialBorderStyle.Native.P4O2QBlack :
+				case RadialBorderStyle.BorderStyleKind.SemiCircularBorder032 :
 				{
 					metaData.MaxScaleRadius = 0.87f;
 					metaData.AdjustSymetricalAllowableAngles(200);
 					break;
 				}
-				case RadialBorderStyle.Native.P4O2QTan :
+				case RadialBorderStyle.BorderStyleKind.SemiCircularBorder042 :
 				{
 					metaData.MaxScaleRadius = 0.98f;
 					metaData.YCenter = 122;
 					metaData.AdjustSymetricalAllowableAngles(210);
 					break;
 				}
-				case RadialBorderStyle.Native.RadialBorderP2C1QBlue :
+				case RadialBorderStyle.BorderStyleKind.SemiCircularBorder052 :
 				{
 					metaData.MaxScaleRadius = 0.98f;
 					metaData.AdjustSymetricalAllowableAngles(170);
 					break;
 				}
-				case RadialBorderStyle.Native.RadialBorderP2C1QGreen :
+				case RadialBorderStyle.BorderStyleKind.SemiCircularBorder062 :
 				{
 					metaData.MaxScaleRadius = 0.87f;
 					metaData.AdjustSymetricalAllowableAngles(170);
 					break;
 				}
-				case RadialBorderStyle.Native.RadialBorderP2C2QBlue :
+				case RadialBorderStyle.BorderStyleKind.SemiCircularBorder072 :
 				{
 					metaData.MaxScaleRadius = 0.96f;
 					metaData.AdjustSymetricalAllowableAngles(170);
 					break;
 				}
-				case RadialBorderStyle.Native.RadialBorderP2C2QGreen :
+				case RadialBorderStyle.BorderStyleKind.RectangularBorder012 :
 				{
 					metaData.MaxScaleRadius = 0.99f;
 					metaData.AdjustSymetricalAllowableAngles(190);
 					break;
 				}
-				case RadialBorderStyle.Native.RadialBorderP4C1QSilver :
+				case RadialBorderStyle.BorderStyleKind.RectangularBorder022 :
 				{
 					metaData.MaxScaleRadius = 0.84f;
 					break;
 				}
-				case RadialBorderStyle.Native.RadialBorderP4C4QBlue :
+				case RadialBorderStyle.BorderStyleKind.RectangularBorder032 :
 				{
 					metaData.MaxScaleRadius = 0.98f;
 					break;
 				}
-				case RadialBorderStyle.Native.RadialBorderP4O2QAlternateBlack :
+				case RadialBorderStyle.BorderStyleKind.RectangularBorder042 :
 				{
 					metaData.MaxScaleRadius = 0.88f;
 					metaData.AdjustSymetricalAllowableAngles(170);

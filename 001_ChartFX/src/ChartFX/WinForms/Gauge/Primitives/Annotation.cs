@@ -44,7 +44,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
             // DefaultValue attributes, so a new annotation shows both properties at their designer
             // defaults.
             verticalPosition = DefaultVerticalPosition;
-            ((ElementNode)itemContainer.Root).a(new NodeUpdateHandler(rootNode_Update));
+            ((ElementNode)itemContainer.Root).Update += new NodeUpdateHandler(rootNode_Update);
         }
 
         internal virtual LayerOrder GetBehindIndicatorProcessingPass() { return LayerOrder.IndicatorsNotificationPass3; }
@@ -52,12 +52,12 @@ namespace ChartFX.WinForms.Gauge.Primitives {
         internal virtual void rootNode_Update(object sender, RenderEventArgs e) {
             LabelPlacement aligner = CreateAligner(e);
 
-            ((GraphicNode)RootNode).b(aligner.ComputeOffset());
-            ((GraphicNode)RootNode).b(new PolarPoint(DefaultAngle, AppliedAngle));
+            ((GraphicNode)RootNode).Location = aligner.ComputeOffset();
+            ((GraphicNode)RootNode).Polar = new PolarPoint(DefaultAngle, AppliedAngle);
 
-            // e(false) runs on every update before the switch, so only the OutsideBorder case
-            // leaves e last called with true, whatever a previous update did.
-            RootNode.e(false);
+            // IgnoresParentClip is set false on every update before the switch, so only the OutsideBorder case
+            // leaves it true, whatever a previous update did.
+            RootNode.IgnoresParentClip = false;
 
             // BehindIndicators and any unlisted value fall to the virtual
             // GetBehindIndicatorProcessingPass, IndicatorsNotificationPass3 unless a subclass
@@ -65,15 +65,15 @@ namespace ChartFX.WinForms.Gauge.Primitives {
             // ScalesNotificationPass2.
             switch(VerticalPosition) {
                 case AnnotationVerticalPosition.AboveIndicators:
-                    ((GraphicNode)RootNode).a(LayerOrder.FullPass);
+                    ((GraphicNode)RootNode).Pass = LayerOrder.FullPass;
                     break;
                 case AnnotationVerticalPosition.OutsideBorder:
-                    ((GraphicNode)RootNode).a(LayerOrder.ScalesNotificationPass2);
-                    RootNode.e(true);
+                    ((GraphicNode)RootNode).Pass = LayerOrder.ScalesNotificationPass2;
+                    RootNode.IgnoresParentClip = true;
                     break;
                 case AnnotationVerticalPosition.BehindIndicators:
                 default:
-                    ((GraphicNode)RootNode).a(GetBehindIndicatorProcessingPass());
+                    ((GraphicNode)RootNode).Pass = GetBehindIndicatorProcessingPass();
                     break;
             }
         }
@@ -136,7 +136,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
                 // Requires RelatedGauge to be set. When RenderingSystem.k() returns
                 // Orientation.Vertical the applied angle is shifted back 90 degrees, so an Angle
                 // of 30 is applied as -60.
-                if(RelatedGauge.RenderingSystem.k() == Customization.Orientation.Vertical) result -= 90;
+                if(RelatedGauge.RenderingSystem.Orientation == Customization.Orientation.Vertical) result -= 90;
                 return result;
             }
         }

@@ -34,7 +34,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
 
             pers.Serialize("ToolTip", ref m_sToolTip);
 
-            if((pers.Flags & ObjFlags.MemberProperty) != 0) {
+            if((pers.Flags & PersFlags.MemberProperty) != 0) {
                 if(bSaving == false || (bSaving && m_modifiedColor)) {
                     bool bColor = pers.Serialize("Color", ref m_color);
 
@@ -101,7 +101,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
                 m_color			= value;
                 m_transparency = value.A;
 
-                Modified();
+                InvalidateRelatedGauge();
             }
         }
 
@@ -132,7 +132,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
             set {
                 m_transparency = value;
 
-                Modified();
+                InvalidateRelatedGauge();
             }
         }
 
@@ -146,7 +146,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
             this.m_color = Color.Empty;
             this.m_modifiedColor = false;
 
-            Modified();
+            InvalidateRelatedGauge();
         }
 
         [EditorBrowsable(EditorBrowsableState.Never)]

@@ -6,7 +6,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
 
         internal BaseElement(Color color) : base(color) {
             m_RootNode = new ElementNode();
-            m_RootNode.AddUpdateHandler( new NodeUpdateHandler(rootNode_Update) );
+            m_RootNode.Update += new NodeUpdateHandler(rootNode_Update);
             m_RootNode.SetOwner(this);
         }
 

@@ -168,7 +168,7 @@ namespace ChartFX.WinForms.Gauge.Primitives
             {
                 EnumStrings.Validate(value);
                 m_xSizeMode = value;
-                OnAttributeChanged();
+                InvalidateRelatedGauge();
             }
         }
         #endregion
@@ -176,7 +176,7 @@ namespace ChartFX.WinForms.Gauge.Primitives
         #region IRotatable Implementation
         internal override void rootNode_Update(object sender, RenderEventArgs e)
         {
-            RootNode.Leaves.Clear();
+            RootNode.Children.Clear();
 
             if (!Visible)
                 return;
@@ -185,9 +185,7 @@ namespace ChartFX.WinForms.Gauge.Primitives
                 return;
 
             DrawingContext leaf = CreateLeaf(e);
-            RootNode.Leaves.Add(leaf);
-
-            leaf.Placement = Rotation.CreatePlacement(e.GetModel());
+            RootNode.Children.Add(leaf);
 
             base.rootNode_Update(sender, e);
         }
@@ -231,7 +229,7 @@ namespace ChartFX.WinForms.Gauge.Primitives
                     throw new ArgumentException("The width of an image should be greater than zero.");
 
                 m_xSize = value;
-                OnAttributeChanged();
+                InvalidateRelatedGauge();
             }
         }
 
@@ -242,7 +240,7 @@ namespace ChartFX.WinForms.Gauge.Primitives
             switch (this.SizeMode)
             {
                 case ImageSizeMode.Normal:
-                    resolvedSize = Probe.Resolve(this.PhysicalWidth, e.FullGraphics.OriginalDpi);
+                    resolvedSize = this.RelatedGauge.RenderingSystem.MeasureInverseWidth(this.PhysicalWidth);
                     break;
 
                 case ImageSizeMode.Stretch:

@@ -28,12 +28,11 @@ namespace ChartFX.WinForms.Gauge.Primitives {
             m_bMinAlwaysDisplayed = m_bDefaultMinAlwaysDisplayed;
             m_bMaxAlwaysDisplayed = m_bDefaultMaxAlwaysDisplayed;
             m_ScalebarNode = new ElementNode();
-            m_ScalebarNode.SetLayer( LayerOrder.Back );
-            m_ScalebarNode.Initialize();
-            RootNode.GetChildren().Add(m_ScalebarNode);
+            m_ScalebarNode.Pass = LayerOrder.Back;
+            RootNode.Children.Add(m_ScalebarNode);
 
             m_tickmarkSet = new TickmarkSet(this);
-            RootNode.GetChildren().Add(m_tickmarkSet.RootNode);
+            RootNode.Children.Add(m_tickmarkSet.RootNode);
         }
 
         protected override void SerializeImpl(bool bSaving, IPersistBase pers) {
@@ -57,8 +56,8 @@ namespace ChartFX.WinForms.Gauge.Primitives {
         #endregion
 
         internal HitTestCollection BuildTickmarkNodes(RenderEventArgs action) {
-            HitTestCollection otherNode = action.GetHitTests(m_tickmarkSet.RootNode);
-            HitTestCollection hatchNode = action.GetHitTests(m_ScalebarNode);
+            HitTestCollection otherNode = action.GetBounds(m_tickmarkSet.RootNode);
+            HitTestCollection hatchNode = action.GetBounds(m_ScalebarNode);
             otherNode.AddRange(hatchNode);
             return otherNode;
         }
@@ -74,7 +73,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
             }
             set {
                 m_bMaxAlwaysDisplayed = value;
-                Modified();
+                InvalidateRelatedGauge();
             }
         }
         #endregion
@@ -90,7 +89,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
             }
             set {
                 m_bMinAlwaysDisplayed = value;
-                Modified();
+                InvalidateRelatedGauge();
             }
         }
         #endregion
@@ -128,7 +127,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
         }
 
         internal void AddEndTickmarks(ILayoutSink tsl) {
-            Tickmark defaultTickmark = Tickmarks.GetDefaultTickmark();
+            Tickmark defaultTickmark = Tickmarks.ChooseLowestStep();
 
             if (defaultTickmark == null)
                 return;
@@ -197,19 +196,19 @@ namespace ChartFX.WinForms.Gauge.Primitives {
         }
 
         internal void ClearTickmarks() {
-            Tickmarks.RootNode.GetChildren().Clear();
+            Tickmarks.RootNode.Children.Clear();
             ResetValueClose();
         }
 
         internal override void rootNode_Update(object sender, RenderEventArgs e) {
-            m_ScalebarNode.GetChildren().Clear();
+            m_ScalebarNode.Children.Clear();
 
             if (Visible == false)
                 return;
 
             //	update the scale bar node
             if (Support.Visible)
-                m_ScalebarNode.GetChildren().Add(new ScaleStripRenderer((IHitTestTarget) Support, ((BaseSectionBar) Support).Adapter, RelatedScale));
+                m_ScalebarNode.Children.Add(new ScaleStripRenderer((IHitTestTarget) Support, ((BaseSectionBar) Support).Adapter, RelatedScale));
         }
     }
 }

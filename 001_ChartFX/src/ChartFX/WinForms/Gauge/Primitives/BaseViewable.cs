@@ -123,7 +123,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
         /// Provides a way to serialize the properties of an object that exposes this method in a useful way.
         /// </summary>
         protected virtual void SerializeImpl(bool bSaving, IPersistBase pers) {
-            if((pers.Flags & ObjFlags.InStyle) != 0) {
+            if((pers.Flags & PersFlags.InStyle) != 0) {
                 // Style mode saves only explicit values and passes the negated value as the
                 // default argument, so the default never equals what is saved; on load, a true
                 // result from Serialize marks the value explicit.

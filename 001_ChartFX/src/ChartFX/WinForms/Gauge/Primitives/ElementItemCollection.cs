@@ -81,7 +81,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
         protected override void OnInsertComplete(int index, Object value) {
             IElementItem ei = (IElementItem) value;
 
-            this.m_RootNode.GetChildren().Add((ElementNode)ei.Root);
+            this.m_RootNode.Children.Add((ElementNode)ei.Root);
 
             ei.SetCollection(this, index);
 
@@ -107,7 +107,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
         protected override void OnRemoveComplete(int index, Object value) {
             IElementItem ei = (IElementItem) value;
 
-            this.m_RootNode.GetChildren().Remove((ElementNode)ei.Root);
+            this.m_RootNode.Children.Remove((ElementNode)ei.Root);
 
             ei.SetCollection(null, -1);
             InvalidateGauge();

@@ -92,14 +92,14 @@ namespace ChartFX.WinForms.Gauge.Primitives {
                 if (MinChanged != null)
                     MinChanged(this, EventArgs.Empty);
 
-                Modified();
+                InvalidateRelatedGauge();
             }
         }
 
         [EditorBrowsable(EditorBrowsableState.Never)]
         public virtual bool ShouldSerializeMin() {
             if (RelatedGauge != null)
-                if (RelatedGauge.BindingManager.isPropertyAlreadyDataBound(this, "Min"))
+                if (RelatedGauge.BindingManager.HasBinding(this, "Min"))
                     return true;
 
             return (Min != 0);
@@ -108,7 +108,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
         [EditorBrowsable(EditorBrowsableState.Never)]
         public virtual void ResetMin() {
             if (RelatedGauge != null)
-                RelatedGauge.BindingManager.RemovePropertyBinding(this, "Min");
+                RelatedGauge.BindingManager.ClearBinding(this, "Min");
 
             this.Min = 0;
         }
@@ -136,14 +136,14 @@ namespace ChartFX.WinForms.Gauge.Primitives {
                 if (MaxChanged != null)
                     MaxChanged(this, EventArgs.Empty);
 
-                Modified();
+                InvalidateRelatedGauge();
             }
         }
 
         [EditorBrowsable(EditorBrowsableState.Never)]
         public virtual bool ShouldSerializeMax() {
             if (RelatedGauge != null)
-                if (RelatedGauge.BindingManager.isPropertyAlreadyDataBound(this, "Max"))
+                if (RelatedGauge.BindingManager.HasBinding(this, "Max"))
                     return true;
 
             return (Max != DefaultMax);
@@ -152,7 +152,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
         [EditorBrowsable(EditorBrowsableState.Never)]
         public virtual void ResetMax() {
             if (RelatedGauge != null)
-                RelatedGauge.BindingManager.RemovePropertyBinding(this, "Max");
+                RelatedGauge.BindingManager.ClearBinding(this, "Max");
 
             this.Max = DefaultMax;
         }

@@ -293,8 +293,9 @@ namespace ChartFX.WinForms.Gauge.Customization
 		{
 			this.AllowableStartAngle = allowableStartAngle;
 
-			float allowableEndAngle = AngleMath.GetNormalizedMathAngle ( allowableStartAngle, AngleLimits.ZeroTo360 );
-			this.AllowableSweepAngle = -360f + AngleMath.GetClockwiseAngle ( allowableEndAngle - allowableStartAngle );
+			// The end mirrors the start about the vertical axis (170 gives 10), and the sweep runs clockwise from the start to it.
+			float allowableEndAngle = AngleMath.GetReflectedAngle ( allowableStartAngle, AngleLimits.Clockwise );
+			this.AllowableSweepAngle = -360f + AngleMath.NormalizeAngle ( allowableEndAngle - allowableStartAngle );
 		}
 
 		public float MaxScaleRadius

@@ -59,7 +59,7 @@ namespace ChartFX.WinForms.Gauge.Customization
 
 
       /// <summary>
-      /// Loads the palette from streams that can be either in xml format or in binary format.
+      /// Loads the palette from streams in the text format of the library's palette files (a colour table and its mapping).
       /// </summary>
       /// <param name="colorStream">The stream containing the color definition.</param>
       /// <param name="mappingStream">The stream containing the mapping definition.</param>

@@ -18,14 +18,14 @@ using System.Resources;
 
 namespace ChartFX.WinForms.Gauge.Designer.Services
 {
-	[PropertyKind(PropertyKind.B)]
+	[PropertyKind(PropertyKind.Extended)]
 	internal interface IGaugeToolboxService
 	{
 		Image GetImage(Type type);
 		Color TransparentColor { get; }
 	}
 
-	[PropertyKind(PropertyKind.A)]
+	[PropertyKind(PropertyKind.Fundamental)]
 	internal interface IGaugeCoreService
 	{
 		// Scale
@@ -56,7 +56,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		bool IsIndicator(object obj);
 	}
 
-	[PropertyKind(PropertyKind.A)]
+	[PropertyKind(PropertyKind.Fundamental)]
 	internal interface IGaugeTypeService
 	{
 		bool IsIndicator(object obj);
@@ -64,7 +64,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		bool IsRelatedToDigitalPanel(object obj);
 	}
 
-	[PropertyKind(PropertyKind.B)]
+	[PropertyKind(PropertyKind.Extended)]
 	internal interface IGaugeSectionService
 	{
 		int AddNewSection(int scaleIndex);
@@ -72,7 +72,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		object GetSection(int scaleIndex, int sectionIndex);
 	}
 
-	[PropertyKind(PropertyKind.A)]
+	[PropertyKind(PropertyKind.Fundamental)]
 	internal interface IGaugeStripService
 	{
 		int GetStripCount(int scaleIndex);
@@ -88,7 +88,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		bool IsPatternStrip(object strip);
 	}
 
-	[PropertyKind(PropertyKind.B)]
+	[PropertyKind(PropertyKind.Extended)]
 	internal interface IGaugeTitleService
 	{
 		int AddNewTitle();
@@ -99,7 +99,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 	}
 
 	[PropertyFlag(true)]
-	[PropertyKind(PropertyKind.A)]
+	[PropertyKind(PropertyKind.Fundamental)]
 	internal interface IGaugeServiceProvider
 	{
 		object GetService(Type type);
@@ -113,7 +113,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 	/// <summary>
 	/// Defines a method provinding access to an IGaugeServiceProvider object.
 	/// </summary>
-	[PropertyKind(PropertyKind.A)]
+	[PropertyKind(PropertyKind.Fundamental)]
 	[PropertyFlag(true)]
 	public interface IGaugeServiceProviderContainer
 	{
@@ -124,7 +124,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		object GetProvider();
 	}
 
-	[PropertyKind(PropertyKind.A)]
+	[PropertyKind(PropertyKind.Fundamental)]
 	internal interface IGaugeFontService
 	{
 		object CreateFont(string fontFamily, object fontSize, FontStyle style);
@@ -146,20 +146,20 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		FontStyle GetStyle(object obj);
 	}
 
-	[PropertyKind(PropertyKind.A)]
+	[PropertyKind(PropertyKind.Fundamental)]
 	internal interface IGaugeValueFormatService
 	{
 		bool IsCustomValueFormat(object obj);
 	}
 
-	[PropertyKind(PropertyKind.A)]
+	[PropertyKind(PropertyKind.Fundamental)]
 	internal interface IGaugeFillerService
 	{
 		bool IsFiller(object obj);
 		bool IsCustomOriginFiller(object filler);
 	}
 
-	[PropertyKind(PropertyKind.A)]
+	[PropertyKind(PropertyKind.Fundamental)]
 	internal interface IImageService
 	{
 		void DrawImage(Graphics g, Rectangle bounds, object obj);
@@ -171,13 +171,13 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		void DrawCenteredImageFromStream(Graphics g, SizeF clientSize, Stream stream, bool bitmapRendering);
 	}
 
-	[PropertyKind(PropertyKind.A)]
+	[PropertyKind(PropertyKind.Fundamental)]
 	internal interface ILayoutService
 	{
 		bool HasAnchoredPoint(object obj);
 	}
 
-	[PropertyKind(PropertyKind.A)]
+	[PropertyKind(PropertyKind.Fundamental)]
 	internal interface IBaseGaugeCoreService
 	{
 		Color BackColor
@@ -270,7 +270,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		void AddBindingExpression(object element, string propertyName, string expression);
 	}
 
-	[PropertyKind(PropertyKind.A)]
+	[PropertyKind(PropertyKind.Fundamental)]
 	internal interface IDigitalGaugeCoreService
 	{
 		object Value
@@ -283,7 +283,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		}
 	}
 
-	[PropertyKind(PropertyKind.C)]
+	[PropertyKind(PropertyKind.Custom)]
 	internal interface IWebFormsGaugeControlDesignerService
 	{
 		string GetPersistInnerHtml(string sBase);
@@ -293,7 +293,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		void ReplaceProperty(object objDesigner, IDictionary properties, string sName, Attribute[] attrExtra, bool bCopyAttributes, string sNewName);
 	}
 
-	[PropertyKind(PropertyKind.B)]
+	[PropertyKind(PropertyKind.Extended)]
 	internal interface IStyleEditorService
 	{
 		void AddStyle(object style);
@@ -333,7 +333,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		}
 	}
 
-	[PropertyKind(PropertyKind.B)]
+	[PropertyKind(PropertyKind.Extended)]
 	internal interface IStyleEditorAttribute
 	{
 		string RenderingOptionServiceName
@@ -358,14 +358,14 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		}
 	}
 
-	[PropertyKind(PropertyKind.B)]
+	[PropertyKind(PropertyKind.Extended)]
 	internal interface ICustomLabelsService
 	{
 		Hashtable GetCustomLabels(int scaleIndex);
 		void SetCustomLabels(Hashtable customLabels, int scaleIndex);
 	}
 
-	[PropertyKind(PropertyKind.B)]
+	[PropertyKind(PropertyKind.Extended)]
 	internal interface IProductInfoService
 	{
 		string InstallPath
@@ -382,7 +382,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		}
 	}
 
-	[PropertyKind(PropertyKind.B)]
+	[PropertyKind(PropertyKind.Extended)]
 	internal interface IPercentageAttribute
 	{
 		float Min
@@ -399,7 +399,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		}
 	}
 
-	[PropertyKind(PropertyKind.B)]
+	[PropertyKind(PropertyKind.Extended)]
 	internal interface IRadialScaleAppliedAnglesService
 	{
 		float AppliedStartAngle(int scaleIndex);
@@ -407,7 +407,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		void FixStartAngle(int scaleIndex);
 	}
 
-	[PropertyKind(PropertyKind.B)]
+	[PropertyKind(PropertyKind.Extended)]
 	internal interface IRenderingSystemService
 	{
 		Matrix CreateInitialTransform();
@@ -451,7 +451,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		}
 	}
 
-	[PropertyKind(PropertyKind.B)]
+	[PropertyKind(PropertyKind.Extended)]
 	internal interface IStyleCategoryService
 	{
 		string[] Categories
@@ -466,7 +466,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		}
 	}
 
-	[PropertyKind(PropertyKind.B)]
+	[PropertyKind(PropertyKind.Extended)]
 	internal interface IRenderingOptionService
 	{
 		bool IsOptionInitiallyRendered(string option);
@@ -475,13 +475,13 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		string GetStylePerformanceContextFromRenderingOptions(StringCollection options);
 	}
 
-	[PropertyKind(PropertyKind.C)]
+	[PropertyKind(PropertyKind.Custom)]
 	internal interface IDesignTimeUrlResolverService
 	{
 		FileInfo ResolveUrl(System.ComponentModel.IComponent component, string url);
 	}
 
-	[PropertyKind(PropertyKind.B)]
+	[PropertyKind(PropertyKind.Extended)]
 	internal interface IDrawingTraceService
 	{
 		void SetDefaultGraphics(Graphics g);
@@ -492,7 +492,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		}
 	}
 
-	[PropertyKind(PropertyKind.B)]
+	[PropertyKind(PropertyKind.Extended)]
 	internal interface ILicensingService
 	{
 		bool Trial
@@ -521,7 +521,7 @@ namespace ChartFX.WinForms.Gauge.Designer.Services
 		}
 	}
 
-	[PropertyKind(PropertyKind.B)]
+	[PropertyKind(PropertyKind.Extended)]
 	internal interface IRadialBorderService
 	{
 		bool IgnoreAllowableStartAndSweepAngle

@@ -43,7 +43,7 @@ namespace ChartFX.WinForms.Gauge.VectorialEngine.Serialization
         {
             using (VectorialRenderer renderer = imageState.CreateRenderer(true))
             {
-                using (Bitmap bitmap = new Bitmap((int)Math.Ceiling(renderer.Size().Width), (int)Math.Ceiling(renderer.Size().Height)))
+                using (Bitmap bitmap = new Bitmap((int)Math.Ceiling(renderer.Size.Width), (int)Math.Ceiling(renderer.Size.Height)))
                 {
                     using (Graphics graphics = Graphics.FromImage(bitmap))
                     {

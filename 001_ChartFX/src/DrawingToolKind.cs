@@ -1,0 +1,8 @@
+/// <summary>
+/// The GDI+ tools a drawing uses.
+/// </summary>
+internal enum DrawingToolKind
+{
+	Brush = 0,
+	Pen = 1,
+}

@@ -1,9 +1,0 @@
-using System;
-
-[AttributeUsage(AttributeTargets.Enum)]
-internal class EnumFlagAttribute : Attribute
-{
-  public EnumFlagAttribute()
-  {
-  }
-}

@@ -1,0 +1,109 @@
+using System.Drawing;
+using ChartFX.WinForms.Gauge;
+using ChartFX.WinForms.Gauge.HitDetection;
+using ChartFX.WinForms.Gauge.Primitives;
+
+/// <summary>
+/// Fills a tick's node: places it at the tick's coordinate (an angle on a radial scale, a
+/// distance on a linear one), adds the tickmark's drawing and, when there is one, the label,
+/// sized by the scale's font factor and shifted by the tick's offset.
+/// </summary>
+internal sealed class LabelItemBuilder
+{
+	private readonly PropertyItem item;
+
+	public LabelItemBuilder(PropertyItem item)
+	{
+		this.item = item;
+	}
+
+	public void Build(TickLayout tick, RenderEventArgs args)
+	{
+		Tickmark tickmark = tick.Tickmark;
+		Scale scale = tickmark.RelatedBaseSection.RelatedScale;
+		ElementNode node = item.Node;
+		bool radial = scale is RadialScale;
+		float thickness = scale.AppliedThickness;
+
+		// On a radial scale the bar runs from radius 1 - thickness to 1: the tick's node is turned to
+		// the tick's angle at its radius, and the label's node only moved there, so that the text
+		// keeps its own orientation. A linear scale moves the node along its axis.
+		ElementNode markNode = node;
+		if (radial)
+		{
+			markNode = new ElementNode();
+			markNode.Polar = new PolarPoint(GetRadius(tickmark.Position, tickmark.PositionCustom, thickness, 0f), item.Distance);
+			markNode.Size = tickmark.Size * thickness;
+			node.Children.Add(markNode);
+		}
+		else
+			node.Location = new PointF(item.Distance, 0);
+
+		DrawingContext mark = tickmark.Draw(new TickmarkHitZoneTarget(tickmark, item.Value));
+		if (mark != null)
+			markNode.Children.Add(mark);
+
+		if (item.Label == null)
+			return;
+		LabelAttributes attributes = tickmark.Label;
+		SizeF size = args.MeasureString(item.Label, attributes.Font);
+		float scaling = scale.RelatedGauge.RenderingSystem.ScaleFactorRatio * scale.FontSizeFactor;
+		TextLabelInfo info = new TextLabelInfo(attributes, item.Label, size, StringAlignment.Center, StringAlignment.Center);
+		LabelPathRenderer label = new LabelPathRenderer(new LabelHitZoneTarget(new TickLabelSource(tickmark, radial ? item.Distance : 0f), item.Label, item.Value), info);
+		label.Size = scaling;
+		label.Offset = new PointF(tick.Offset * size.Width, 0);
+		if (radial)
+		{
+			ElementNode labelNode = new ElementNode();
+			// The text is about one em high: its font size, in gauge units, scaled like the label.
+			float halfExtent = attributes.Font.GdiFont.Size * scaling / 2;
+			labelNode.Location = new PolarPoint(GetRadius(attributes.Position, attributes.PositionCustom, thickness, halfExtent), item.Distance).Point;
+			labelNode.Children.Add(label);
+			node.Children.Add(labelNode);
+		}
+		else
+			node.Children.Add(label);
+	}
+
+	/// <summary>
+	/// The radius of a tick part: Top on the bar's outer edge, Bottom on its inner edge, both moved
+	/// out by the given half extent so the part stays clear of the bar; Center and Custom in the
+	/// middle of the bar, Custom moved by its own distance.
+	/// </summary>
+	private static float GetRadius(Position position, float custom, float thickness, float halfExtent)
+	{
+		switch (position)
+		{
+			case Position.Top:
+				return 1f + halfExtent;
+			case Position.Bottom:
+				return 1f - thickness - halfExtent;
+			case Position.Custom:
+				return 1f - thickness / 2 + custom;
+			default:
+				return 1f - thickness / 2;
+		}
+	}
+
+	private sealed class TickLabelSource : ILabelSource
+	{
+		private readonly Tickmark tickmark;
+		private readonly float angle;
+
+		public TickLabelSource(Tickmark tickmark, float angle)
+		{
+			this.tickmark = tickmark;
+			this.angle = angle;
+		}
+
+		ILabeledElement ILabelSource.GetLabel()
+		{
+			return tickmark;
+		}
+
+		float ILabelSource.GetLabelAngle()
+		{
+			return angle;
+		}
+	}
+}

@@ -1,4 +1,0 @@
-internal class ResourceCache
-{
-    internal static System.Collections.Hashtable Table;
-}

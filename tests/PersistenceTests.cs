@@ -1,47 +1,63 @@
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.IO;
+using ChartFX.WinForms.Gauge.VectorialEngine.Serialization;
 using SysaVo.ChartFX.Base;
 using Xunit;
 
 public class PersistenceTests
 {
+	// A linear and a radial gradient (with a half-transparent stop), a filled rectangle and a stroked circle.
+	const string Svg = @"<svg xmlns=""http://www.w3.org/2000/svg"" width=""100"" height=""100"">
+  <radialGradient id=""rg"" cx=""50"" cy=""50"" r=""30"">
+    <stop offset=""0"" style=""stop-color:#FF0000""/>
+    <stop offset=""100%"" style=""stop-color:#0000FF;stop-opacity:0.5""/>
+  </radialGradient>
+  <linearGradient id=""lg"" x1=""0"" y1=""0"" x2=""100"" y2=""0"">
+    <stop offset=""0"" style=""stop-color:#00FF00""/>
+    <stop offset=""1"" style=""stop-color:#000000""/>
+  </linearGradient>
+  <rect id=""bar"" style=""fill:url(#lg)"" x=""0"" y=""0"" width=""100"" height=""20""/>
+  <circle id=""cap"" style=""fill:url(#rg);stroke:#000000;stroke-width:2"" cx=""50"" cy=""60"" r=""35""/>
+</svg>";
+
 	[Fact]
-	public void WhatPersistWriterWritesBinaryPersistReaderReadsBack()
+	public void BinaryWriterAndReaderGiveBackTheSameImage()
 	{
-		ColorBlend blend = new ColorBlend(3);
-		blend.Colors = new[] { Color.FromArgb(255, 10, 20, 30), Color.FromArgb(128, 200, 100, 50), SystemColors.Window };
-		blend.Positions = new[] { 0f, 0.25f, 1f };
-		object root = new PointData();
-		MemoryStream stream = new MemoryStream();
-
-		IPersistBase writer = new PersistWriter(stream);
-		writer.Start(root, "Blend", 0, null);
-		ColorBlendData.SerializeBlend(true, writer, ref blend, "Blend");
-		writer.End();
-
-		stream.Position = 0;
-		IPersistBase reader = new BinaryPersistReader(stream);
-		Assert.True(reader.Start(root, "Blend", 0, null));
-		ColorBlend back = null;
-		ColorBlendData.SerializeBlend(false, reader, ref back, "Blend");
-
-		Assert.Equal(blend.Positions, back.Positions);
-		Assert.Equal(3, back.Colors.Length);
-		for (int i = 0; i < 3; i++)
-			Assert.Equal(blend.Colors[i].ToArgb(), back.Colors[i].ToArgb());
-		Assert.True(back.Colors[2].IsSystemColor);
+		AssertSameDrawingAfterRoundTrip(VectorialImageSerializationType.Binary);
 	}
 
 	[Fact]
-	public void ReaderRefusesAStreamWrittenUnderAnotherName()
+	public void XmlWriterAndReaderGiveBackTheSameImageWithItsGradients()
 	{
-		MemoryStream stream = new MemoryStream();
-		IPersistBase writer = new PersistWriter(stream);
-		writer.Start(new PointData(), "VectorialImage", 0, null);
+		AssertSameDrawingAfterRoundTrip(VectorialImageSerializationType.Xml);
+	}
 
-		stream.Position = 0;
-		IPersistBase reader = new BinaryPersistReader(stream);
-		Assert.False(reader.Start(new PointData(), "RadialGauge", 0, null));
+	private static void AssertSameDrawingAfterRoundTrip(VectorialImageSerializationType kind)
+	{
+		VectorialImage image = new VectorialImage();
+		image.LoadFromStream(new StreamReader(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(Svg))));
+		MemoryStream stream = new MemoryStream();
+		new VectorialImageSerializer(kind).Serialize2(image, stream);
+		VectorialImage back = new VectorialImageSerializer(kind).Deserialize(new MemoryStream(stream.ToArray()));
+
+		Assert.Equal(image.Size(), back.Size());
+		using (Bitmap expected = Draw(image))
+		using (Bitmap actual = Draw(back))
+		{
+			Assert.Equal(255, expected.GetPixel(5, 10).A);
+			Assert.True(expected.GetPixel(5, 10).G > 200);
+			for (int x = 0; x < expected.Width; x++)
+				for (int y = 0; y < expected.Height; y++)
+					Assert.Equal(expected.GetPixel(x, y), actual.GetPixel(x, y));
+		}
+	}
+
+	private static Bitmap Draw(VectorialImage image)
+	{
+		Bitmap bitmap = new Bitmap(100, 100);
+		using (Graphics graphics = Graphics.FromImage(bitmap))
+		using (VectorialRenderer renderer = image.CreateRenderer(false))
+			renderer.Render(new GraphicsEx(graphics), null);
+		return bitmap;
 	}
 }

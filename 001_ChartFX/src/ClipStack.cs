@@ -48,33 +48,58 @@ internal class ClipStack
 		int first = suspended.Count == 0 ? 0 : (int)suspended.Peek();
 		if(first >= scopes.Count)
 			return null;
-		Region region = new Region(area);
-		for(int i = first; i < scopes.Count; i++)
-		{
-			IClipScope clip = (IClipScope)scopes[i];
-			using(GraphicsPath path = (GraphicsPath)clip.Owner.ClippingClosedPath.Path.Clone())
-			{
-				path.Transform(clip.Transform);
-				switch(clip.Owner.ClippingClosedPath.Owner)
-				{
-					case ClipKind.Inside:
-						region.Intersect(path);
-						break;
-					case ClipKind.Outside:
-						region.Exclude(path);
-						break;
-					case ClipKind.Replace:
-						region.Dispose();
-						region = new Region(path);
-						break;
-				}
-			}
-		}
 		using(Matrix toLocal = scope.Transform.Clone())
 		{
 			toLocal.Invert();
+			// One clip is kept as a region made of a single path: libgdiplus ignores a region built
+			// by combining paths once the graphics it clips has a transform.
+			if(scopes.Count - first == 1)
+				return CreateRegion((IClipScope)scopes[first], toLocal);
+			Region region = new Region(area);
+			for(int i = first; i < scopes.Count; i++)
+			{
+				IClipScope clip = (IClipScope)scopes[i];
+				using(GraphicsPath path = (GraphicsPath)clip.Owner.ClippingClosedPath.Path.Clone())
+				{
+					path.Transform(clip.Transform);
+					switch(clip.Owner.ClippingClosedPath.Owner)
+					{
+						case ClipKind.Inside:
+							region.Intersect(path);
+							break;
+						case ClipKind.Outside:
+							region.Exclude(path);
+							break;
+						case ClipKind.Replace:
+							region.Dispose();
+							region = new Region(path);
+							break;
+					}
+				}
+			}
 			region.Transform(toLocal);
+			return region;
 		}
-		return region;
+	}
+
+	private Region CreateRegion(IClipScope clip, Matrix toLocal)
+	{
+		using(GraphicsPath path = (GraphicsPath)clip.Owner.ClippingClosedPath.Path.Clone())
+		{
+			path.Transform(clip.Transform);
+			if(clip.Owner.ClippingClosedPath.Owner != ClipKind.Outside)
+			{
+				path.Transform(toLocal);
+				return new Region(path);
+			}
+			// Outside: the surface with the path as a hole
+			using(GraphicsPath outside = new GraphicsPath(FillMode.Alternate))
+			{
+				outside.AddRectangle(area);
+				outside.AddPath(path, false);
+				outside.Transform(toLocal);
+				return new Region(outside);
+			}
+		}
 	}
 }

@@ -5,10 +5,11 @@ using ChartFX.WinForms.Gauge.Customization;
 
 /// <summary>
 /// The extent of a vector image and the transform that brings it into the graphical tree: its
-/// center of rotation on the origin, Y pointing up, mirrored when drawn backwards; a vertical image
-/// (a needle, a tick mark) is turned so that its top points along the X axis, the direction of
-/// angle 0. Either way the image is one unit long along the X axis. The extent is the image's own,
-/// before the turn.
+/// center of rotation on the origin, Y pointing up, mirrored when drawn backwards. The unit is the
+/// radius of a scale: a vertical image (a needle, a tick mark) lies along a radius, turned so that
+/// its top points along the X axis (angle 0), and is one unit long; any other image lies around
+/// its center and is two units wide (a border fills the unit circle). The extent is the image's
+/// own, before the turn.
 /// </summary>
 internal class DigitMetrics : IDisposable
 {
@@ -24,7 +25,7 @@ internal class DigitMetrics : IDisposable
 		RectangleF image = new RectangleF(entry.Center, entry.Size);
 		PointF origin = entry.Origin;
 		bool vertical = entry.Orientation == Orientation.Vertical;
-		float length = vertical ? image.Height : image.Width;
+		float length = vertical ? image.Height : image.Width / 2f;
 		float scale = length > 0f ? 1f / length : 1f;
 		bool mirrored = (direction == FillDirection.Backward || direction == FillDirection.Near) != (projection == ExtremityProjection.Symmetry);
 		transform = new Matrix();

@@ -311,11 +311,11 @@ class GaugeRenderer2: IRenderContext, IRenderFactory
   }
 
   /// <summary>
-  /// The drawing area in pixels.
+  /// The drawing area, in the view's logical units.
   /// </summary>
   public RectangleF ViewBox
   {
-    get { return new RectangleF(PointF.Empty, GetClientSize()); }
+    get { return GetLayoutRectangle(); }
   }
 
   public ChartFX.WinForms.Gauge.Customization.Orientation Rotation
@@ -329,11 +329,13 @@ class GaugeRenderer2: IRenderContext, IRenderFactory
   }
 
   /// <summary>
-  /// A length given relative to the view, in logical units.
+  /// A length given relative to the gauge, in the view's logical units: the views are built so
+  /// that one logical unit is the gauge's reference length (the radius of a radial gauge, the
+  /// width of a linear one), so the value is kept as it is.
   /// </summary>
   public float RelativeToAbsolute(float value)
   {
-    return value * GetScale();
+    return value;
   }
 
   public float RealValue(float value)
@@ -362,15 +364,15 @@ class GaugeRenderer2: IRenderContext, IRenderFactory
   }
 
   /// <summary>
-  /// A logical point and a logical length on the surface, in pixels.
+  /// An anchor point and a size given relative to the gauge, in the view's logical units.
   /// </summary>
   public PointF AbsoluteLocationOf(PointF point)
   {
-    return TransformPoint(point);
+    return point;
   }
 
   public float DeterminePixelSize(float length)
   {
-    return MeasureWidth(length);
+    return RelativeToAbsolute(length);
   }
 }

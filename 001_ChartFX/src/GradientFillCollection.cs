@@ -24,4 +24,8 @@ internal class GradientFillCollection : System.Collections.CollectionBase, IDisp
 	public void Add(GradientFill imageInfo) {
 		List.Add(imageInfo);
 	}
+
+	public GradientFill this[int index] {
+		get { return (GradientFill)List[index]; }
+	}
 }

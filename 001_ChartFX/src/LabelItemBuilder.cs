@@ -25,19 +25,22 @@ internal sealed class LabelItemBuilder
 		bool radial = scale is RadialScale;
 		float thickness = scale.AppliedThickness;
 
-		// On a radial scale the bar runs from radius 1 - thickness to 1: the tick's node is turned to
-		// the tick's angle at its radius, and the label's node only moved there, so that the text
-		// keeps its own orientation. A linear scale moves the node along its axis.
-		ElementNode markNode = node;
+		// A tick's image lies along +X from its node's origin, one unit long: it is sized to the
+		// tickmark's share of the bar's thickness. On a radial scale, whose bar runs from radius
+		// 1 - thickness to 1, it is turned to the tick's angle and centred on its radius, and the
+		// label's node is only moved there so that the text keeps its own orientation. A linear
+		// scale moves the whole node along its axis and turns the tick across it.
+		float length = tickmark.Size * thickness;
+		ElementNode markNode = new ElementNode();
+		markNode.Size = length;
 		if (radial)
-		{
-			markNode = new ElementNode();
-			markNode.Polar = new PolarPoint(GetRadius(tickmark.Position, tickmark.PositionCustom, thickness, 0f), item.Distance);
-			markNode.Size = tickmark.Size * thickness;
-			node.Children.Add(markNode);
-		}
+			markNode.Polar = new PolarPoint(GetRadius(tickmark.Position, tickmark.PositionCustom, thickness, 0f) - length / 2, item.Distance);
 		else
+		{
 			node.Location = new PointF(item.Distance, 0);
+			markNode.Polar = new PolarPoint(0, 90);
+		}
+		node.Children.Add(markNode);
 
 		DrawingContext mark = tickmark.Draw(new TickmarkHitZoneTarget(tickmark, item.Value));
 		if (mark != null)

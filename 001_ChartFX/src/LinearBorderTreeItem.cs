@@ -127,16 +127,25 @@ internal class LinearBorderTreeItem : ElementNode, BorderTreeItem
 				right -= width;
 			Children.Add(piece);
 		}
+		// The middle image is repeated from the left end; the last copy ends at the right end and
+		// overlaps the one before. Only a length shorter than one copy needs a clip.
 		GdiCacheEntry center = e.GdiCache.GetEntry(metadata.Center);
 		ElementNode middle = new ElementNode();
-		middle.ClippingClosedPath = new HitTestPath(ClipKind.Inside, RectangleF.FromLTRB(left, -thickness, right, thickness));
 		for(float x = left; x < right; )
 		{
 			BorderMaskTreeItem piece = CreatePiece(center, ExtremityProjection.Default, thickness);
-			float width = Place(piece, x);
-			middle.Children.Add(piece);
+			float width = piece.Metrics().Width * piece.Size;
 			if(width <= 0f)
 				break;
+			if(x + width > right)
+			{
+				if(x > left)
+					x = right - width;
+				else
+					middle.ClippingClosedPath = new HitTestPath(ClipKind.Inside, RectangleF.FromLTRB(left, -thickness, right, thickness));
+			}
+			Place(piece, x);
+			middle.Children.Add(piece);
 			x += width;
 		}
 		Children.Add(middle);

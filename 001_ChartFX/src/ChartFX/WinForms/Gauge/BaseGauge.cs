@@ -47,7 +47,6 @@ namespace ChartFX.WinForms.Gauge
 		private string toolTip;
 		private CultureInfo culture;
 		private int initializing;
-		private bool painting;
 		internal int CollectionEditorCounter;
 
 		public event GetTipEventHandler GetTip;
@@ -79,7 +78,6 @@ namespace ChartFX.WinForms.Gauge
 			this.innerGauges = new InnerGaugeCollection(this);
 			this.licenseOverlay = new LicenseOverlay(this);
 			this.toolTipController = new GaugeToolTipController(this);
-			this.Size = this.DefaultSizeInPixels;
 		}
 
 		#region Virtuals of the gauge types
@@ -269,25 +267,12 @@ namespace ChartFX.WinForms.Gauge
 		/// </summary>
 		internal void PaintToGraphics(IGraphicsEx graphics)
 		{
-			if (this.painting)
+			this.PaintTree(graphics);
+			if (this.CustomPaint != null)
 			{
-				this.PaintTree(graphics);
-				return;
+				this.CustomPaint(this, new CustomPaintEventArgs(graphics.Graphics, ((BitmapRenderTarget) this.RenderingSystem.GetOrientation()).ContentSize()));
 			}
-			this.painting = true;
-			try
-			{
-				this.PaintTree(graphics);
-				if (this.CustomPaint != null)
-				{
-					this.CustomPaint(this, new CustomPaintEventArgs(graphics.Graphics, ((BitmapRenderTarget) this.RenderingSystem.GetOrientation()).ContentSize()));
-				}
-				this.licenseOverlay.Draw(graphics);
-			}
-			finally
-			{
-				this.painting = false;
-			}
+			this.licenseOverlay.Draw(graphics);
 		}
 
 		private void PaintTree(IGraphicsEx graphics)

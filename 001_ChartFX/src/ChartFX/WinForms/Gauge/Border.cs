@@ -71,10 +71,12 @@ namespace ChartFX.WinForms.Gauge
             m_glareNode.Update += BordersHighlightCM_Update;
             m_bordersNode.Update += BordersCM_Update;
 
-            // The frame, then the inside clipped to the border's opening (its own background
-            // first, then the items the gauge puts inside), and the glare over everything.
+            // The frame, then the inside clipped to the border's opening (its own background,
+            // drawn in the first layer only, then the items the gauge puts inside), and the glare
+            // over everything.
             m_bordersNode.Pass = LayerOrder.OutsideFrame;
             m_glareNode.Pass = LayerOrder.Glare;
+            m_insideItemsNode.Pass = LayerOrder.Default;
             m_insideMaskingNode.Children.Add(m_insideItemsNode);
             m_insideMaskingNode.Children.Add(m_insideNode);
             RootNode.Children.Add(m_bordersNode);

@@ -1,6 +1,6 @@
 /*
  * Adds a read-only starting value, fixed at construction, to calculated values that accumulate
- * over time, such as minimum, maximum and average. The indicator-only constructor reads the
+ * over time, such as minimum, maximum and average; CurrentValue starts at it. The indicator-only constructor reads the
  * indicator's NumericalValue at the moment of construction. The index constructors need the value
  * passed in explicitly, because their source is not resolved yet.
  */
@@ -20,6 +20,7 @@ namespace ChartFX.WinForms.Gauge.CalculatedValues
 		protected CalculatedInitialValue(IIndicator value, double initialValue) : base(value)
 		{
 			m_initialValue = initialValue;
+			UpdateCalculatedValue(initialValue);
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -27,12 +28,14 @@ namespace ChartFX.WinForms.Gauge.CalculatedValues
 			: base(scaleIndex, indicatorIndex)
 		{
 			m_initialValue = initialValue;
+			UpdateCalculatedValue(initialValue);
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected CalculatedInitialValue(int innerGaugeIndex, double initialValue) : base(innerGaugeIndex)
 		{
 			m_initialValue = initialValue;
+			UpdateCalculatedValue(initialValue);
 		}
 
 		public double InitialValue

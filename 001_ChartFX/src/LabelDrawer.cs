@@ -173,16 +173,21 @@ internal sealed class LabelPathRenderer : DrawingContext
 	{
 		GraphicsState state = painter.Save();
 
+		// A gauge font is a fraction of a unit high, which GDI+ under Mono does not draw: the text is
+		// drawn a hundredfold under a transform scaled down as much, as RenderEventArgs measures it.
+		Font gdiFont = m_format.GetFont().GdiFont;
 		using(Matrix calcTransform = CalcTransform())
+		using(Font enlarged = new Font(gdiFont.FontFamily, gdiFont.Size * 100, gdiFont.Style, gdiFont.Unit))
 		using(Brush gdiBrush = new SolidBrush(m_format.GetColor()))
 		using(StringFormat gdiFormat = GetFormatFlags())
 		{
+			calcTransform.Scale(0.01f, 0.01f);
 			painter.MultiplyTransform(calcTransform, MatrixOrder.Prepend);
 
 			if(m_format.GetFont().Size == GaugeFontSize.Fixed)
 				painter.Smooth = SmoothFlags.Text;
 
-			painter.DrawString(m_format.GetText(), m_format.GetFont().GdiFont, gdiBrush, 0, 0, gdiFormat);
+			System.Console.Error.WriteLine("DBG draw "+m_format.GetText()+" color="+m_format.GetColor()+" em="+m_format.GetFont().GdiFont.Size+" tr="+string.Join(",",painter.Transform.Elements)); painter.DrawString(m_format.GetText(), enlarged, gdiBrush, 0, 0, gdiFormat);
 		}
 		painter.Restore(state);
 	} 

@@ -24,11 +24,15 @@ internal class PointHitTester : IGraphicsVisitor
 
 	private bool PointInRegion(Region region, IClipScope state)
 	{
-		Region modifiedRegion = region.Clone();
-		modifiedRegion.Transform(state.GetTransform());
-		bool retVal = modifiedRegion.IsVisible(testPoint);
-		modifiedRegion.Dispose();
-		return retVal;
+		// The point is taken into the region's space: transforming an unbounded region (an
+		// Outside clip) makes libgdiplus abort.
+		using (Matrix inverse = state.GetTransform().Clone())
+		{
+			inverse.Invert();
+			PointF[] point = new PointF[] { testPoint };
+			inverse.TransformPoints(point);
+			return region.IsVisible(point[0]);
+		}
 	}
 
 	private bool PointInPath(GraphicsPath path, IClipScope state)

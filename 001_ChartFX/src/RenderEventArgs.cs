@@ -32,9 +32,18 @@ internal class RenderEventArgs : EventArgs
 	{
 		return m_renderer.GetTransform(from, to);
 	}
+	/// <summary>
+	/// The size of the text in the font's own units. A gauge font is a fraction of a unit high,
+	/// which GDI+ under Mono measures in whole units: it is measured a hundredfold and scaled back.
+	/// </summary>
 	public SizeF MeasureString(string text, GaugeFont font)
 	{
-		return m_graphics.MeasureString(text, font.GdiFont);
+		Font gdiFont = font.GdiFont;
+		using(Font enlarged = new Font(gdiFont.FontFamily, gdiFont.Size * 100, gdiFont.Style, gdiFont.Unit))
+		{
+			SizeF size = m_graphics.MeasureString(text, enlarged);
+			System.Console.Error.WriteLine("DBG measure "+text+" em="+gdiFont.Size+" unit="+gdiFont.Unit+" tr="+string.Join(",",m_graphics.Transform.Elements)+" -> "+size); return new SizeF(size.Width / 100, size.Height / 100);
+		}
 	}
 }
 

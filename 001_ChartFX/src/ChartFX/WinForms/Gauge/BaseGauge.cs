@@ -424,6 +424,8 @@ namespace ChartFX.WinForms.Gauge
 			{
 				return;
 			}
+			// A value set by the previous move has invalidated the tree: draw it before reading its transforms.
+			this.Update();
 			PointF[] points = new PointF[] { new PointF(e.X, e.Y) };
 			using (Matrix transform = this.Renderer.GetNodeTransform(scale.RootNode))
 			{

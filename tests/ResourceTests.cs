@@ -4,6 +4,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using ChartFX.WinForms.Gauge;
 using ChartFX.WinForms.Gauge.Customization;
+using ChartFX.WinForms.Gauge.Primitives;
 using Xunit;
 
 public class ResourceTests
@@ -89,10 +90,35 @@ public class ResourceTests
 		}
 	}
 
+	[Fact]
+	public void DigitalPanelLightsTheSegmentsItsMappingGivesEachDigit()
+	{
+		DigitalPanel panel = new DigitalPanel();
+		panel.Size = new Size(300, 90);
+		Color digitColor = ((IColorable)panel.Appearance).AppliedColor;
+		panel.Value = 11;
+		using (Bitmap ones = Paint(panel, new Size(600, 180)))
+		{
+			panel.Value = 88;
+			using (Bitmap eights = Paint(panel, new Size(600, 180)))
+			{
+				// '1' lights 2 of the 14 segments, '8' lights 8 of them.
+				int onePixels = CountPixels(ones, digitColor, 0, ones.Width, 0, ones.Height);
+				Assert.True(onePixels > 0);
+				Assert.True(CountPixels(eights, digitColor, 0, eights.Width, 0, eights.Height) > 2 * onePixels);
+			}
+		}
+	}
+
 	private static Bitmap Paint(BaseGauge gauge)
 	{
+		return Paint(gauge, new Size(310, 108));
+	}
+
+	private static Bitmap Paint(BaseGauge gauge, Size size)
+	{
 		MemoryStream stream = new MemoryStream();
-		gauge.Export(ImageFormat.Png, stream, new Size(310, 108));
+		gauge.Export(ImageFormat.Png, stream, size);
 		stream.Position = 0;
 		return new Bitmap(stream);
 	}

@@ -192,9 +192,13 @@ class GaugeRenderer2: IRenderContext, IRenderFactory
     return m_dynamicView.ScaleSize(size);
   }
 
+  /// <summary>
+  /// The length in the gauge's units of the given number of pixels (an image's physical width).
+  /// </summary>
   public float MeasureInverseWidth(float length)
   {
-    return m_dynamicView.MeasureHeight(length);
+    using (Matrix transform = GetBounds())
+      return AngleMath.Scale(length, transform);
   }
 
   float IRenderContext.MeasureHeight(float length)

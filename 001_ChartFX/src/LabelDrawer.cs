@@ -187,7 +187,7 @@ internal sealed class LabelPathRenderer : DrawingContext
 			if(m_format.GetFont().Size == GaugeFontSize.Fixed)
 				painter.Smooth = SmoothFlags.Text;
 
-			System.Console.Error.WriteLine("DBG draw "+m_format.GetText()+" color="+m_format.GetColor()+" em="+m_format.GetFont().GdiFont.Size+" tr="+string.Join(",",painter.Transform.Elements)); painter.DrawString(m_format.GetText(), enlarged, gdiBrush, 0, 0, gdiFormat);
+			System.Console.Error.WriteLine("DBG draw "+m_format.GetText()+" clip="+((GraphicsEx)painter).Graphics.VisibleClipBounds+" vis="+((GraphicsEx)painter).Graphics.IsVisible(0,0)+" hint="+((GraphicsEx)painter).Graphics.TextRenderingHint+" cm="+((GraphicsEx)painter).Graphics.CompositingMode+" em="+m_format.GetFont().GdiFont.Size+" tr="+string.Join(",",painter.Transform.Elements)); painter.DrawString(m_format.GetText(), enlarged, gdiBrush, 0, 0, gdiFormat);
 		}
 		painter.Restore(state);
 	} 

@@ -23,9 +23,10 @@ public class ResourceTests
 		Assert.Equal(new SizeF(12f, 90f), library.GetVectorialImage(needle.Image.Name).Size());
 		Assert.Equal(new PointF(6f, 74f), needle.Center);
 
+		// RainyDay's own colours; a part its mapping leaves out takes the colour of "default".
 		PaletteSet palette = library.GetPalette(new Palette("RainyDay"));
 		Assert.Equal(ColorTranslator.FromHtml("#6E7D8C").ToArgb(), palette.GetColor(PaletteKind.Border).ToArgb());
-		Assert.Equal(ColorTranslator.FromHtml("#3C4650").ToArgb(), palette.GetColor(PaletteKind.MarkSymbol).ToArgb());
+		Assert.Equal(ColorTranslator.FromHtml("#3C4650").ToArgb(), palette.GetColor(PaletteKind.NotDefined).ToArgb());
 
 		DigitalMapping sevenSegments = library.GetDigitalMapping(DigitalMappingType.SevenSegments);
 		Assert.Equal(new bool[] { true, true, true, true, true, true, false }, sevenSegments['0']);

@@ -291,9 +291,12 @@ class GaugeRenderer2: IRenderContext, IRenderFactory
     get { return GetLayoutRectangle(); }
   }
 
+  /// <summary>
+  /// The area inside the border, where a linear scale lays out.
+  /// </summary>
   public RectangleF LayoutBounds
   {
-    get { return GetLayoutRectangle(); }
+    get { return m_dynamicView.GetDisplayBounds(); }
   }
 
   public RectangleF AvailableSpace

@@ -100,10 +100,12 @@ internal sealed class LabelPathRenderer : DrawingContext
 			{
 				m_textPath = new GraphicsPath();
 				StringFormat format = GetFormatFlags();
+				// Built a hundredfold, as OnPaint draws it (GDI+ under Mono lays out a font of a fraction of a unit wrongly)
 				m_textPath.AddString(m_format.GetText(), m_format.GetFont().FontFamily, (int)m_format.GetFont().Style,
-					m_format.GetFont().GdiFont.Size, PointF.Empty, format);
+					m_format.GetFont().GdiFont.Size * 100, PointF.Empty, format);
 				format.Dispose();
 				Matrix transform = CalcTransform();
+				transform.Scale(0.01f, 0.01f);
 				m_textPath.Transform(transform);
 				transform.Dispose();
 			}
@@ -187,7 +189,7 @@ internal sealed class LabelPathRenderer : DrawingContext
 			if(m_format.GetFont().Size == GaugeFontSize.Fixed)
 				painter.Smooth = SmoothFlags.Text;
 
-			System.Console.Error.WriteLine("DBG draw "+m_format.GetText()+" clip="+((GraphicsEx)painter).Graphics.VisibleClipBounds+" vis="+((GraphicsEx)painter).Graphics.IsVisible(0,0)+" hint="+((GraphicsEx)painter).Graphics.TextRenderingHint+" cm="+((GraphicsEx)painter).Graphics.CompositingMode+" em="+m_format.GetFont().GdiFont.Size+" tr="+string.Join(",",painter.Transform.Elements)); painter.DrawString(m_format.GetText(), enlarged, gdiBrush, 0, 0, gdiFormat);
+			painter.DrawString(m_format.GetText(), enlarged, gdiBrush, 0, 0, gdiFormat);
 		}
 		painter.Restore(state);
 	} 

@@ -25,20 +25,22 @@ internal sealed class LabelItemBuilder
 		bool radial = scale is RadialScale;
 		float thickness = scale.AppliedThickness;
 
-		// A tick's image lies along +X from its node's origin, one unit long: it is sized to the
+		// A tick's image lies along X, centred on its node's origin, one unit long: it is sized to the
 		// tickmark's share of the bar's thickness. On a radial scale, whose bar runs from radius
 		// 1 - thickness to 1, it is turned to the tick's angle and centred on its radius, and the
 		// label's node is only moved there so that the text keeps its own orientation. A linear
-		// scale moves the whole node along its axis and turns the tick across it.
+		// scale, whose bar runs from -thickness to 0 across its axis (radius - 1), moves the whole
+		// node along its axis and turns the tick across it.
 		float length = tickmark.Size * thickness;
 		ElementNode markNode = new ElementNode();
 		markNode.Size = length;
+		float markRadius = GetRadius(tickmark.Position, tickmark.PositionCustom, thickness, length / 2);
 		if (radial)
-			markNode.Polar = new PolarPoint(GetRadius(tickmark.Position, tickmark.PositionCustom, thickness, 0f) - length / 2, item.Distance);
+			markNode.Polar = new PolarPoint(markRadius, item.Distance);
 		else
 		{
 			node.Location = new PointF(item.Distance, 0);
-			markNode.Polar = new PolarPoint(0, 90);
+			markNode.Polar = new PolarPoint(markRadius - 1, 90);
 		}
 		node.Children.Add(markNode);
 
@@ -55,17 +57,18 @@ internal sealed class LabelItemBuilder
 		LabelPathRenderer label = new LabelPathRenderer(new LabelHitZoneTarget(new TickLabelSource(tickmark, radial ? item.Distance : 0f), item.Label, item.Value), info);
 		label.Size = scaling;
 		label.Offset = new PointF(tick.Offset * size.Width, 0);
-		if (radial)
-		{
-			ElementNode labelNode = new ElementNode();
-			// The text is about one em high: its font size, in gauge units, scaled like the label.
-			float halfExtent = attributes.Font.GdiFont.Size * scaling / 2;
-			labelNode.Location = new PolarPoint(GetRadius(attributes.Position, attributes.PositionCustom, thickness, halfExtent), item.Distance).Point;
-			labelNode.Children.Add(label);
-			node.Children.Add(labelNode);
-		}
-		else
-			node.Children.Add(label);
+		ElementNode labelNode = new ElementNode();
+		// The text is about one em high: its font size, in gauge units, scaled like the label. On
+		// a vertical gauge, whose view is turned, the text is turned back upright (as annotations
+		// and images are), so that it lies across the scale by its width.
+		bool upright = !radial && scale.RelatedGauge.RenderingSystem.Orientation == ChartFX.WinForms.Gauge.Customization.Orientation.Vertical;
+		float halfExtent = (upright ? size.Width : attributes.Font.GdiFont.Size) * scaling / 2;
+		float labelRadius = GetRadius(attributes.Position, attributes.PositionCustom, thickness, halfExtent);
+		labelNode.Location = radial ? new PolarPoint(labelRadius, item.Distance).Point : new PointF(0, labelRadius - 1);
+		if (upright)
+			labelNode.Polar = new PolarPoint(0, -90);
+		labelNode.Children.Add(label);
+		node.Children.Add(labelNode);
 	}
 
 	/// <summary>

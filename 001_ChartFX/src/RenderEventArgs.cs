@@ -42,7 +42,7 @@ internal class RenderEventArgs : EventArgs
 		using(Font enlarged = new Font(gdiFont.FontFamily, gdiFont.Size * 100, gdiFont.Style, gdiFont.Unit))
 		{
 			SizeF size = m_graphics.MeasureString(text, enlarged);
-			System.Console.Error.WriteLine("DBG measure "+text+" em="+gdiFont.Size+" unit="+gdiFont.Unit+" tr="+string.Join(",",m_graphics.Transform.Elements)+" -> "+size); return new SizeF(size.Width / 100, size.Height / 100);
+			return new SizeF(size.Width / 100, size.Height / 100);
 		}
 	}
 }

@@ -569,9 +569,11 @@ namespace ChartFX.WinForms.Gauge {
       Thickness = DefaultThickness;
     }
 
+    // Sized by the view's factor, as the scale's labels are: 1 on a radial view, a share of
+    // the border's thickness on a linear one.
     internal float AppliedThickness {
       get {
-        return RelatedGauge.RenderingSystem.RelativeToAbsolute(Thickness);
+        return RelatedGauge.RenderingSystem.RelativeToAbsolute(Thickness) * RelatedGauge.RenderingSystem.ScaleFactorRatio;
       }
     }
     #endregion Thickness

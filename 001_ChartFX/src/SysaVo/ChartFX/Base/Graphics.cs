@@ -105,7 +105,12 @@ namespace SysaVo.ChartFX.Base
 
 		public void MultiplyTransform(Matrix matrix, MatrixOrder order)
 		{
-			graphics.MultiplyTransform(matrix, order);
+			// The product is set as a whole: libgdiplus moves the clip wrongly on a prepended multiply.
+			using(Matrix product = graphics.Transform)
+			{
+				product.Multiply(matrix, order);
+				graphics.Transform = product;
+			}
 		}
 
 		public void TranslateTransform(float dx, float dy, MatrixOrder order)

@@ -82,8 +82,8 @@ public class ResourceTests
 				Assert.True(CountPixels(low, Color.Red, 0, low.Width, 0, low.Height) > 0);
 				// The rim takes RainyDay's outside border colour (colour 1), somewhere down the top of the middle column.
 				Assert.True(CountPixels(low, ColorTranslator.FromHtml("#6E7D8C"), low.Width / 2 - 1, low.Width / 2 + 1, 0, 20) > 0);
-				// The needle takes the palette's default colour (colour 0): left of the pivot at 30 of 100, right of it at 90.
-				Color needleColor = ColorTranslator.FromHtml("#3C4650");
+				// The needle takes the palette's indicator colour (colour 3): left of the pivot at 30 of 100, right of it at 90.
+				Color needleColor = ColorTranslator.FromHtml("#1E5A96");
 				int middle = low.Width / 2;
 				Assert.True(CountPixels(low, needleColor, 0, middle - 5, 0, low.Height) > CountPixels(low, needleColor, middle + 5, low.Width, 0, low.Height));
 				Assert.True(CountPixels(high, needleColor, middle + 5, high.Width, 0, high.Height) > CountPixels(high, needleColor, 0, middle - 5, 0, high.Height));

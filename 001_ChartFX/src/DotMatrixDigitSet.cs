@@ -109,7 +109,7 @@ internal partial class DotMatrixDigitSet : ICharacterFilter
                         grid.Children.Add(cell);
                         float x = 1f - (j * elementSpace);
                         float y = top - (i * elementSpace);
-                        float shift = (item.Metrics().Left * item.Size) * grid.Size;
+                        float shift = -(item.Metrics().Left * item.Size) * grid.Size;
                         if (j == 4)
                         {
                             x += shift;

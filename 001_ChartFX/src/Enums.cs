@@ -110,10 +110,10 @@ internal enum PaletteKind
     AlternateSection2 = 19,
     AlternateSection3 = 20,
     NotDefined = 21,
-    Indicator1 = 22,
-    Indicator3 = 23,
-    MarkSymbol = 24,
-    DigitalAppearance = 25,
+    Indicator1 = 4,
+    Indicator3 = 4,
+    MarkSymbol = 11,
+    DigitalAppearance = 13,
 }
 
 [EnumNote]

@@ -188,8 +188,8 @@ internal partial class SegmentCharacterSource : ICharacterFilter
                 }
                 index++;
             }
-            segments.Size = 1f / this.metrics.Height;
-            segments.Location = new PointF(this.metrics.Left * segments.Size, this.metrics.Top * segments.Size);
+            segments.Size = 1f / this.metrics.Width;
+            segments.Location = new PointF(-this.metrics.Left * segments.Size, -this.metrics.Bottom * segments.Size);
             node.Children.Add(segments);
             return node;
         }
@@ -202,7 +202,7 @@ internal partial class SegmentCharacterSource : ICharacterFilter
         {
             get
             {
-                return this.metrics.Width / this.metrics.Height;
+                return this.metrics.Height / this.metrics.Width;
             }
         }
     }

@@ -272,8 +272,8 @@ namespace ChartFX.WinForms.Gauge
 				}
 			}
 			digitMasurements.Size = unitaryScale;
-			// Shifts the group up by the scaled character height, so the row's top edge lands one
-			// character height above the root node's origin.
+			// The tree's Y axis points up: the group goes down by the scaled character height, so the
+			// row's top edge lands on the root node's origin (the box's top-left corner).
 			digitMasurements.Location = new PointF(0, -characterManager.Appearance*unitaryScale);
 
 			// LabelPlacement receives the row's size, scaleHeight wide and one scaled character

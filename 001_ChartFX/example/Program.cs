@@ -21,6 +21,7 @@ namespace GaugeExample
 			Needle needle = (Needle) radial.MainIndicator;
 			needle.Style = new NeedleStyle("ThickNeedle03");
 			needle.Draggable = true;
+			needle.Snap = 1;
 			radial.ToolTip = "%v% CPU usage";
 
 			HorizontalGauge horizontal = new HorizontalGauge();

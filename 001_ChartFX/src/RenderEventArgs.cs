@@ -41,7 +41,11 @@ internal class RenderEventArgs : EventArgs
 		Font gdiFont = font.GdiFont;
 		using(Font enlarged = new Font(gdiFont.FontFamily, gdiFont.Size * 100, gdiFont.Style, gdiFont.Unit))
 		{
+			// Measured without the device transform: libgdiplus would ask Pango for the font at its device size.
+			GraphicsState state = m_graphics.Save();
+			m_graphics.Graphics.ResetTransform();
 			SizeF size = m_graphics.MeasureString(text, enlarged);
+			m_graphics.Restore(state);
 			return new SizeF(size.Width / 100, size.Height / 100);
 		}
 	}

@@ -34,6 +34,8 @@ namespace Melretro.PointCheck
         {
             this.name = name;
             this.hostServer = hostServer;
+            // A new site starts with no alert; the first alert check compares against this state.
+            this.alertData = new AlertData(name, hostServer);
         }
     }
 }

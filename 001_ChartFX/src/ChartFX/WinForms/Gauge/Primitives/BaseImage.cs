@@ -185,6 +185,8 @@ namespace ChartFX.WinForms.Gauge.Primitives
                 return;
 
             DrawingContext leaf = CreateLeaf(e);
+            // The leaf is one unit wide per unit of its Size (a vector image two, see DigitMetrics).
+            leaf.Size = ResolveSize(e) / (leaf is BorderMaskTreeItem ? ((BorderMaskTreeItem)leaf).Metrics().Width : 1f);
             RootNode.Children.Add(leaf);
 
             base.rootNode_Update(sender, e);

@@ -1,0 +1,4 @@
+internal class ResourceCache
+{
+    internal static System.Collections.Hashtable Table;
+}

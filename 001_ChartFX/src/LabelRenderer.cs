@@ -23,8 +23,7 @@ internal class LabelRenderer
 		if(!label.Visible || string.IsNullOrEmpty(context.Text))
 			return;
 
-		// The text is measured and built in pixels: the leaf's size brings it back to the node's units.
-		float pixels = AngleMath.Scale(1, e.Transform);
+		// The text is measured and built in the font's units (gauge units), sized as a scale's tick labels are.
 		SizeF size = e.MeasureString(context.Text, label.Font);
 		RectangleF imageBounds = RectangleF.Empty;
 		foreach(System.Drawing.Drawing2D.GraphicsPath path in context.Image.Paths)
@@ -50,7 +49,7 @@ internal class LabelRenderer
 
 		LabelPathRenderer text = new LabelPathRenderer(new LabelHitZoneTarget(source, context.Text, context.Value),
 			new TextLabelInfo(label, context.Text, size, StringAlignment.Center, lineAlignment));
-		text.Size = 1f / pixels;
+		text.Size = source.GetLabel().RelatedGauge.RenderingSystem.ScaleFactorRatio;
 		text.Location = location;
 		root.Children.Add(text);
 	}

@@ -163,4 +163,24 @@ public class MonitorClassesTests
 
 		Assert.True(DetailsGatherer.GetDetailsData("http://portal", "no-such-host").computer_gatherFailed);
 	}
+
+	[Fact]
+	public void GathererReadsTheServerIisAspNetAndSharePointOfTheSampleHost()
+	{
+		if (Environment.GetEnvironmentVariable("WMI_STANDIN_DIR") == null)
+			Environment.SetEnvironmentVariable("WMI_STANDIN_DIR", Path.Combine(Path.GetDirectoryName(typeof(MonitorClassesTests).Assembly.Location), "wmi"));
+		ComputerData computer = Gatherer.GetComputerData("localhost", false);
+		Assert.False(computer.gatherFailed, computer.errorMessage);
+		Assert.Equal("Microsoft Windows Server 2008 R2 Enterprise", computer.operatingSystem);
+		Assert.Equal(2, computer.numberOfPhysicalProcessors);
+		Assert.Equal(8, computer.numberOfLogicalProcessors);
+		Assert.Equal(8589398016UL, computer.totalPhysicalMemory);
+
+		SiteData site = Gatherer.GetSiteData("http://portal", "localhost", false);
+		Assert.Equal("Running", site.IIS_serviceState);
+		Assert.Equal("Version 7.5", site.IIS_version);
+		Assert.Equal("4.0.30319.0", site.ASP_version);
+		Assert.Equal("MOSS 2007", site.site_product);
+		Assert.Equal("12.0.0.6421", site.site_build);
+	}
 }

@@ -52,16 +52,18 @@ internal sealed class LabelItemBuilder
 			return;
 		LabelAttributes attributes = tickmark.Label;
 		SizeF size = args.MeasureString(item.Label, attributes.Font);
-		float scaling = scale.RelatedGauge.RenderingSystem.ScaleFactorRatio * scale.FontSizeFactor;
+		// A fixed font is in pixels: one pixel in the node's units, as Title sizes it.
+		float scaling = (attributes.Font.Size == GaugeFontSize.Fixed ? AngleMath.Scale(1, args.Transform) : scale.RelatedGauge.RenderingSystem.ScaleFactorRatio) * scale.FontSizeFactor;
 		TextLabelInfo info = new TextLabelInfo(attributes, item.Label, size, StringAlignment.Center, StringAlignment.Center);
 		LabelPathRenderer label = new LabelPathRenderer(new LabelHitZoneTarget(new TickLabelSource(tickmark, radial ? item.Distance : 0f), item.Label, item.Value), info);
 		label.Size = scaling;
-		label.Offset = new PointF(tick.Offset * size.Width, 0);
-		ElementNode labelNode = new ElementNode();
 		// The text is about one em high: its font size, in gauge units, scaled like the label. On
 		// a vertical gauge, whose view is turned, the text is turned back upright (as annotations
-		// and images are), so that it lies across the scale by its width.
+		// and images are), so that it lies across the scale by its width and is shifted along the
+		// scale by its height.
 		bool upright = !radial && scale.RelatedGauge.RenderingSystem.Orientation == ChartFX.WinForms.Gauge.Customization.Orientation.Vertical;
+		label.Offset = upright ? new PointF(0, tick.Offset * size.Height) : new PointF(tick.Offset * size.Width, 0);
+		ElementNode labelNode = new ElementNode();
 		float halfExtent = (upright ? size.Width : attributes.Font.GdiFont.Size) * scaling / 2;
 		float labelRadius = GetRadius(attributes.Position, attributes.PositionCustom, thickness, halfExtent);
 		labelNode.Location = radial ? new PolarPoint(labelRadius, item.Distance).Point : new PointF(0, labelRadius - 1);

@@ -1119,7 +1119,7 @@ namespace ChartFX.WinForms.Gauge {
       internal RectangleF GetBoundsInScale() {
         if (this._boundsInScale.IsEmpty) {
           using (Matrix matrix = this._renderArgs.GetTransform(this._scale.RelatedGauge.GetBorder().InsideItemsNode, this._scale.RootNode)) {
-            this._boundsInScale = GaugeUtilities.TransformRectangle(matrix, this._scale.RelatedGauge.RenderingSystem.LayoutBounds);
+            this._boundsInScale = GaugeUtilities.TransformRectangle(matrix, this._scale.RelatedGauge.RenderingSystem.GetLayoutRectangle());
           }
         }
         return this._boundsInScale;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -39,9 +38,6 @@ public class MainWindowTests : IDisposable
 
 	public MainWindowTests()
 	{
-		// The WMI stand-in's sample hosts are copied beside this assembly.
-		if (Environment.GetEnvironmentVariable("WMI_STANDIN_DIR") == null)
-			Environment.SetEnvironmentVariable("WMI_STANDIN_DIR", Path.Combine(Path.GetDirectoryName(typeof(MainWindowTests).Assembly.Location), "wmi"));
 		CoreGlobals.optionsRootKey.DeleteSubKeyTree("Software\\Melretro\\PointCheck", false);
 		Globals.alertThreshold_CpuUsage = 90;
 		Globals.alert_byEmail = false;
@@ -49,7 +45,7 @@ public class MainWindowTests : IDisposable
 		Globals.alert_byPopup = false;
 		Globals.smtpConfiguration = new SmtpConfiguration();
 
-		siteUrl = "http://127.0.0.1:" + FreePort() + "/";
+		siteUrl = "http://127.0.0.1:" + MonitorClassesTests.FreePort() + "/";
 		site.Prefixes.Add(siteUrl);
 		site.Start();
 		Task.Run(() =>
@@ -69,15 +65,6 @@ public class MainWindowTests : IDisposable
 		dialogTimer.Dispose();
 		site.Close();
 		CoreGlobals.optionsRootKey.DeleteSubKeyTree("Software\\Melretro\\PointCheck", false);
-	}
-
-	static int FreePort()
-	{
-		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
-		return port;
 	}
 
 	static T Field<T>(object owner, string name)
@@ -320,24 +307,7 @@ public class MainWindowTests : IDisposable
 		TcpListener smtp = new TcpListener(IPAddress.Loopback, 0);
 		smtp.Start();
 		StringBuilder received = new StringBuilder();
-		Task sink = Task.Run(() =>
-		{
-			using (TcpClient client = smtp.AcceptTcpClient())
-			using (StreamReader reader = new StreamReader(client.GetStream()))
-			using (StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
-			{
-				writer.WriteLine("220 localhost");
-				bool inData = false;
-				string line;
-				while ((line = reader.ReadLine()) != null && !line.StartsWith("QUIT"))
-				{
-					received.AppendLine(line);
-					if (line == "." || !inData)
-						writer.WriteLine(line.StartsWith("DATA") ? "354 go ahead" : "250 OK");
-					inData = line.StartsWith("DATA") || inData && line != ".";
-				}
-			}
-		});
+		Task sink = MonitorClassesTests.SmtpSink(smtp, received);
 		Start();
 		int port = ((IPEndPoint)smtp.LocalEndpoint).Port;
 		Answer("Form_ConfigureEmail", dialog =>
@@ -367,7 +337,7 @@ public class MainWindowTests : IDisposable
 	public void FailedAlertEmailShowsTheEmailFailureLink()
 	{
 		Globals.smtpConfiguration.Server = "127.0.0.1";
-		Globals.smtpConfiguration.Port = FreePort();
+		Globals.smtpConfiguration.Port = MonitorClassesTests.FreePort();
 		Globals.smtpConfiguration.SenderAddress = "monitor@example.com";
 		Globals.WriteOptions();
 		Start();

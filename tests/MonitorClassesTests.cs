@@ -11,7 +11,7 @@ using Xunit;
 
 public class MonitorClassesTests
 {
-	private static int FreePort()
+	internal static int FreePort()
 	{
 		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 		listener.Start();
@@ -94,14 +94,12 @@ public class MonitorClassesTests
 		Assert.NotEqual("", down.site_errorMessage);
 	}
 
-	[Fact]
-	public void AlertEmailReachesALocalSmtpServer()
+	/// <summary>
+	/// A local SMTP server for one session on the listener: it accepts every command and keeps the lines it received.
+	/// </summary>
+	internal static Task SmtpSink(TcpListener listener, StringBuilder received)
 	{
-		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-		StringBuilder received = new StringBuilder();
-		Task server = Task.Run(() =>
+		return Task.Run(() =>
 		{
 			using (TcpClient client = listener.AcceptTcpClient())
 			using (StreamReader reader = new StreamReader(client.GetStream()))
@@ -123,6 +121,16 @@ public class MonitorClassesTests
 				}
 			}
 		});
+	}
+
+	[Fact]
+	public void AlertEmailReachesALocalSmtpServer()
+	{
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		StringBuilder received = new StringBuilder();
+		Task server = SmtpSink(listener, received);
 		try
 		{
 			SmtpConfiguration config = new SmtpConfiguration { Server = "127.0.0.1", Port = port, SenderAddress = "monitor@example.com" };
@@ -143,9 +151,6 @@ public class MonitorClassesTests
 	[Fact]
 	public void DetailsFiguresComeFromTheSampleHost()
 	{
-		// The WMI stand-in's sample hosts are copied beside this assembly; the runner's own folder is the default.
-		if (Environment.GetEnvironmentVariable("WMI_STANDIN_DIR") == null)
-			Environment.SetEnvironmentVariable("WMI_STANDIN_DIR", Path.Combine(Path.GetDirectoryName(typeof(MonitorClassesTests).Assembly.Location), "wmi"));
 		DetailsGatherer.ResetPerfCounters();
 		DetailsData data = DetailsGatherer.GetDetailsData("http://portal", "localhost");
 		Assert.False(data.computer_gatherFailed, data.computer_errorMessage);
@@ -167,8 +172,6 @@ public class MonitorClassesTests
 	[Fact]
 	public void GathererReadsTheServerIisAspNetAndSharePointOfTheSampleHost()
 	{
-		if (Environment.GetEnvironmentVariable("WMI_STANDIN_DIR") == null)
-			Environment.SetEnvironmentVariable("WMI_STANDIN_DIR", Path.Combine(Path.GetDirectoryName(typeof(MonitorClassesTests).Assembly.Location), "wmi"));
 		ComputerData computer = Gatherer.GetComputerData("localhost", false);
 		Assert.False(computer.gatherFailed, computer.errorMessage);
 		Assert.Equal("Microsoft Windows Server 2008 R2 Enterprise", computer.operatingSystem);

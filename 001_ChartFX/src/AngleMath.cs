@@ -316,7 +316,7 @@ internal class AngleMath
 	public static object UnwrapObject(object value)
 	{
 		ReflectionBinder binder = value as ReflectionBinder;
-		return binder == null ? value : binder.Target;
+		return binder == null ? value : binder.Target();
 	}
 
 	/// <summary>

@@ -131,7 +131,7 @@ internal sealed class AutoScaleCalculator
 		m_DefaultStepValue = null;
 
 		if (m_Scale.RelatedGauge != null)
-			m_Scale.RelatedGauge.IncrementCounters();
+			m_Scale.RelatedGauge.RequestRedraw();
 	}
 
 	public bool HasInterval

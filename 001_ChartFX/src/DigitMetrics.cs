@@ -29,17 +29,12 @@ internal class DigitMetrics : IDisposable
 		float scale = length > 0f ? 1f / length : 1f;
 		bool mirrored = (direction == FillDirection.Backward || direction == FillDirection.Near) != (projection == ExtremityProjection.Symmetry);
 		transform = new Matrix();
-		if (vertical)
-			transform.Rotate(-90f);
 		transform.Scale(mirrored ? -scale : scale, -scale);
 		transform.Translate(-origin.X, -origin.Y);
 		PointF[] corners = new PointF[] {new PointF(image.Left, image.Top), new PointF(image.Right, image.Bottom)};
-		using (Matrix unturned = new Matrix())
-		{
-			unturned.Scale(mirrored ? -scale : scale, -scale);
-			unturned.Translate(-origin.X, -origin.Y);
-			unturned.TransformPoints(corners);
-		}
+		transform.TransformPoints(corners);
+		if (vertical)
+			transform.Rotate(-90f, MatrixOrder.Append);
 		bounds = RectangleF.FromLTRB(Math.Min(corners[0].X, corners[1].X), Math.Min(corners[0].Y, corners[1].Y),
 			Math.Max(corners[0].X, corners[1].X), Math.Max(corners[0].Y, corners[1].Y));
 	}

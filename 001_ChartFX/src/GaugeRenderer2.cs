@@ -79,11 +79,6 @@ class GaugeRenderer2: IRenderContext, IRenderFactory
     return ((BitmapRenderTarget)m_widgetModel).ContentSize();
   }
 
-  public SizeF GetContentSize()
-  {
-    return GetClientSize();
-  }
-
   public ChartFX.WinForms.Gauge.Customization.Orientation Orientation
   {
     get { return GetOrientation2(); }

@@ -324,7 +324,7 @@ internal class ShapeDumper : IShapeDumper
             ? ColorTranslator.ToHtml(shape.Outline.Color) + " (Thickness: " + shape.Outline.Thickness +
               ")"
             : "None"));
-        ocb.WriteLine("BlendingMode: " + shape.GetBlendingMode);
+        ocb.WriteLine("BlendingMode: " + shape.GetBlendingMode());
         ocb.WriteLine("Flags:" + shape.Flags);
     }
 

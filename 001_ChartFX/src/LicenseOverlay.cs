@@ -115,7 +115,7 @@ internal partial class LicenseOverlay
 
 		private void OnUpdate(object sender, RenderEventArgs args)
 		{
-			SizeF size = gauge.RenderingSystem.GetContentSize();
+			SizeF size = gauge.RenderingSystem.GetClientSize();
 			BorderMaskTreeItem mask = new BorderMaskTreeItem(gauge, new ColorItem(Color.Red), cacheEntry);
 			if (((mask.Metrics().Height / mask.Metrics().Width) <= (size.Height / size.Width)))
 			{
@@ -184,7 +184,7 @@ internal partial class LicenseOverlay
 					format.LineAlignment = StringAlignment.Center;
 					using (Brush brush = new SolidBrush(this.TextColor()))
 					{
-						graphics.DrawString(text, font, brush, new RectangleF(PointF.Empty, gauge.RenderingSystem.GetContentSize()), format);
+						graphics.DrawString(text, font, brush, new RectangleF(PointF.Empty, gauge.RenderingSystem.GetClientSize()), format);
 					}
 				}
 			}

@@ -16,9 +16,4 @@ internal sealed class PaletteColorTable
 	{
 		get { return m_colors[index]; }
 	}
-
-	public int Count
-	{
-		get { return m_colors.Length; }
-	}
 }

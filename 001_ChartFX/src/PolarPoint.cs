@@ -43,7 +43,7 @@ internal struct PolarPoint
 	{
 		get
 		{
-			double radians = angle * System.Math.PI / 180.0;
+			double radians = GaugeUtilities.ToRadians(angle);
 			return new System.Drawing.PointF((float)(radius * System.Math.Cos(radians)), (float)(radius * System.Math.Sin(radians)));
 		}
 	}

@@ -1,8 +1,8 @@
 /*
  * The banner's web browser, with a NavigateError event the plain WebBrowser lacks: it listens to
  * the browser control's own NavigateError notification (DWebBrowserEvents2, dispatch id 271)
- * and raises the event with the address that failed and the error code. Where the browser has no
- * ActiveX control behind it, no notification arrives and the event never fires.
+ * and raises the event. Where the browser has no ActiveX control behind it, no notification
+ * arrives and the event never fires.
  */
 using System;
 using System.Runtime.InteropServices;
@@ -15,14 +15,6 @@ namespace Melretro.PointCheck
 
     public class WebBrowserNavigateErrorEventArgs : EventArgs
     {
-        public WebBrowserNavigateErrorEventArgs(string url, int statusCode)
-        {
-            Url = url;
-            StatusCode = statusCode;
-        }
-
-        public string Url { get; private set; }
-        public int StatusCode { get; private set; }
     }
 
     public class WebBrowser2 : WebBrowser
@@ -82,7 +74,7 @@ namespace Melretro.PointCheck
 
             public void NavigateError(object pDisp, ref object url, ref object frame, ref object statusCode, ref bool cancel)
             {
-                browser.OnNavigateError(new WebBrowserNavigateErrorEventArgs(Convert.ToString(url), Convert.ToInt32(statusCode)));
+                browser.OnNavigateError(new WebBrowserNavigateErrorEventArgs());
             }
         }
     }

@@ -24,11 +24,9 @@ namespace ChartFX.WinForms.Adornments
     {
         public SimpleBorder(SimpleBorderType type, Color color)
         {
-            Type = type;
             Color = color;
         }
 
-        public SimpleBorderType Type { get; }
         public Color Color { get; }
     }
 }

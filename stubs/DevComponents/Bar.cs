@@ -128,19 +128,6 @@ namespace DevComponents.DotNetBar
             Changed();
         }
 
-        protected override void SetItem(int index, BaseItem item)
-        {
-            base.SetItem(index, item);
-            item.Owner = this;
-            Changed();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            base.RemoveItem(index);
-            Changed();
-        }
-
         protected override void ClearItems()
         {
             base.ClearItems();

@@ -113,14 +113,6 @@ namespace DevComponents.DotNetBar.Controls
                 else
                     panel.content.Controls.Add(value);
             }
-
-            public override void Remove(Control value)
-            {
-                if (value == panel.content)
-                    base.Remove(value);
-                else
-                    panel.content.Controls.Remove(value);
-            }
         }
     }
 }

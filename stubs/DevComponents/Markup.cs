@@ -1,6 +1,6 @@
 /*
  * A stand-in for the DevComponents controls, written from the monitor program's calls: draws the text of a
- * LabelX or ReflectionLabel. The program writes a small markup in those texts: <b>, <i>, <u>, <br/> and
+ * LabelX or ReflectionLabel. The program writes a small markup in those texts: <b> and
  * <font color="#rrggbb" size="+n">, where size is in points, absolute or added to the control's font size.
  * These tags are rendered; any other "<...>" stays as literal text. Line breaks in the text start new lines.
  */
@@ -14,7 +14,7 @@ namespace DevComponents.DotNetBar
 {
     internal static class Markup
     {
-        private static readonly Regex Tag = new Regex(@"<\s*(/?)\s*(b|i|u|font|br)\b([^>]*)>", RegexOptions.IgnoreCase);
+        private static readonly Regex Tag = new Regex(@"<\s*(/?)\s*(b|font)\b([^>]*)>", RegexOptions.IgnoreCase);
 
         private static readonly Regex Attribute = new Regex(@"(\w+)\s*=\s*[""']?([^""'\s>]*)", RegexOptions.IgnoreCase);
 
@@ -98,11 +98,7 @@ namespace DevComponents.DotNetBar
                 position = tag.Index + tag.Length;
                 string name = tag.Groups[2].Value.ToLowerInvariant();
                 State current = states[states.Count - 1];
-                if (name == "br")
-                {
-                    pieces.Add(null);
-                }
-                else if (tag.Groups[1].Value == "/")
+                if (tag.Groups[1].Value == "/")
                 {
                     int open = states.FindLastIndex(state => state.Tag == name);
                     if (open > 0)
@@ -114,10 +110,6 @@ namespace DevComponents.DotNetBar
                     next.Tag = name;
                     if (name == "b")
                         next.Style |= FontStyle.Bold;
-                    else if (name == "i")
-                        next.Style |= FontStyle.Italic;
-                    else if (name == "u")
-                        next.Style |= FontStyle.Underline;
                     foreach (Match attribute in Attribute.Matches(tag.Groups[3].Value))
                     {
                         string value = attribute.Groups[2].Value;

@@ -25,7 +25,7 @@ namespace TracerX
         /// <summary>
         /// The log file the lines are appended to.
         /// </summary>
-        public string FileName { get; }
+        private string FileName { get; }
 
         /// <summary>
         /// Appends one line: the local time, ERROR, and the formatted message. Calls may come from

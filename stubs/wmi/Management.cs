@@ -4,7 +4,7 @@
  *
  * Where a host is found: ManagementScope(@"\\HOST\root\cimv2").Connect() reads the file HOST.xml (the name
  * matched without regard to case) from the folder named by the environment variable WMI_STANDIN_DIR, or, when
- * that is unset, from the folder "wmi" beside the program (AppDomain base directory). No file for the name
+ * that is unset, from the folder "wmi" beside this assembly, i.e. beside the program. No file for the name
  * means an unreachable host: a COMException with HRESULT 0x800706BA, as WMI gives. The file is read again at
  * each Connect, so an edited value shows at the next collection.
  *
@@ -57,7 +57,7 @@ namespace System.Management
             string folder = Environment.GetEnvironmentVariable("WMI_STANDIN_DIR");
             if (string.IsNullOrEmpty(folder))
             {
-                folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "wmi");
+                folder = Path.Combine(Path.GetDirectoryName(typeof(ManagementScope).Assembly.Location), "wmi");
             }
             string file = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.xml").FirstOrDefault(f =>
                 string.Equals(Path.GetFileNameWithoutExtension(f), parts[0], StringComparison.OrdinalIgnoreCase)) : null;

@@ -20,8 +20,7 @@ namespace Melretro.PointCheck.Properties
         }
 
         /// <summary>
-        /// The title text of every chart on the main window; empty, as each chart has its own
-        /// caption label above it.
+        /// The title text of every chart on the main window.
         /// </summary>
         internal static string GraphHelp
         {

@@ -248,18 +248,11 @@ namespace ChartFX.WinForms.Gauge
 			}
 		}
 
-		internal void IncrementCounters()
-		{
-			this.RequestRedraw();
-		}
-
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
-			using (IGraphicsEx graphics = new GraphicsEx(e.Graphics))
-			{
-				this.PaintToGraphics(graphics);
-			}
+			// The graphics belongs to the paint event, which disposes it: the wrapper is not disposed.
+			this.PaintToGraphics(new GraphicsEx(e.Graphics));
 		}
 
 		/// <summary>
@@ -270,7 +263,7 @@ namespace ChartFX.WinForms.Gauge
 			this.PaintTree(graphics);
 			if (this.CustomPaint != null)
 			{
-				this.CustomPaint(this, new CustomPaintEventArgs(graphics.Graphics, ((BitmapRenderTarget) this.RenderingSystem.GetOrientation()).ContentSize()));
+				this.CustomPaint(this, new CustomPaintEventArgs(graphics.Graphics, this.RenderingSystem.GetClientSize()));
 			}
 			this.licenseOverlay.Draw(graphics);
 		}

@@ -69,7 +69,7 @@ namespace ChartFX.WinForms.Gauge
       set
       {
         this.useFillerAsBar = value;
-        this.CoverInvalidate();
+        this.InvalidateRelatedGauge();
       }
     }
 
@@ -89,7 +89,7 @@ namespace ChartFX.WinForms.Gauge
       {
         EnumStrings.Validate(value);
         this.origin = value;
-        this.CoverInvalidate();
+        this.InvalidateRelatedGauge();
       }
     }
 
@@ -110,7 +110,7 @@ namespace ChartFX.WinForms.Gauge
       set
       {
         this.originCustom = value;
-        this.CoverInvalidate();
+        this.InvalidateRelatedGauge();
       }
     }
 
@@ -149,7 +149,7 @@ namespace ChartFX.WinForms.Gauge
       set
       {
         this.style = value;
-        this.CoverInvalidate();
+        this.InvalidateRelatedGauge();
       }
     }
 

@@ -293,7 +293,7 @@ namespace ChartFX.WinForms.Gauge
 			}
 			if (redraw)
 			{
-				this.CoverInvalidate();
+				this.InvalidateRelatedGauge();
 			}
 		}
 
@@ -310,7 +310,7 @@ namespace ChartFX.WinForms.Gauge
 		/// </summary>
 		internal void RefreshAnimation()
 		{
-			this.CoverInvalidate();
+			this.InvalidateRelatedGauge();
 		}
 
 		/// <summary>
@@ -323,14 +323,6 @@ namespace ChartFX.WinForms.Gauge
 				value = Math.Round(value / this.snap) * this.snap;
 			}
 			this.Value = value;
-		}
-
-		/// <summary>
-		/// Redraws the gauge part covered by the indicator.
-		/// </summary>
-		internal void CoverInvalidate()
-		{
-			this.InvalidateRelatedGauge();
 		}
 
 		/// <summary>
@@ -459,11 +451,6 @@ namespace ChartFX.WinForms.Gauge
 			return new IHitTestTarget[] { this };
 		}
 
-		internal IHitTestTarget[] LinksToIndicator
-		{
-			get { return this.GetLinksToIndicator(); }
-		}
-
 		/// <summary>
 		/// Whether the indicator has zones of its own for dragging (IndicatorHitZone).
 		/// </summary>
@@ -487,7 +474,7 @@ namespace ChartFX.WinForms.Gauge
 			set
 			{
 				this.useRangeColor = value;
-				this.CoverInvalidate();
+				this.InvalidateRelatedGauge();
 			}
 		}
 

@@ -97,7 +97,7 @@ namespace ChartFX.WinForms.Gauge
 
 				_size = value;
 
-				CoverInvalidate();
+				InvalidateRelatedGauge();
 			}
 		}
 
@@ -118,7 +118,7 @@ namespace ChartFX.WinForms.Gauge
 			{
 				_style = value;
 
-				CoverInvalidate();
+				InvalidateRelatedGauge();
 			}
 		}
 		[EditorBrowsable(EditorBrowsableState.Never)]

@@ -12,7 +12,7 @@ namespace SysaVo.ChartFX.Base
 		Graphics Graphics { get; }
 		Region Clip { set; }
 		Matrix Transform { get; set; }
-		SmoothFlags Smooth { get; set; }
+		SmoothFlags Smooth { set; }
 
 		GraphicsState Save();
 		void Restore(GraphicsState state);
@@ -53,7 +53,6 @@ namespace SysaVo.ChartFX.Base
 	public class GraphicsEx : IGraphicsEx
 	{
 		private readonly Graphics graphics;
-		private SmoothFlags smooth;
 
 		public GraphicsEx(Graphics graphics)
 		{
@@ -84,10 +83,8 @@ namespace SysaVo.ChartFX.Base
 
 		public SmoothFlags Smooth
 		{
-			get { return smooth; }
 			set
 			{
-				smooth = value;
 				if ((value & SmoothFlags.Text) != 0)
 					graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
 			}

@@ -53,10 +53,6 @@ namespace ChartFX.WinForms.Gauge
 			this.RootNode.Pass = this.IndicatorRootNodeProcessingPass;
 		}
 
-		internal Indicator() : this(Color.Empty)
-		{
-		}
-
 		#region Scale and gauge
 		Scale IScaleElement.ParentScale
 		{

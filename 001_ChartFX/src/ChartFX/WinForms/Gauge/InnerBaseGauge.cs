@@ -47,8 +47,6 @@ namespace ChartFX.WinForms.Gauge
 		/// </summary>
 		protected InnerBaseGauge(BaseGauge innerGauge)
 		{
-			if (innerGauge == null)
-				throw new ArgumentNullException("innerGauge");
 			_innerGauge = innerGauge;
 			_innerGauge.RelatedInnerGauge = this;
 		}

@@ -287,9 +287,11 @@ public class GaugeJobsTests
 			Assert.True(CountDifferences(gauge, () => gauge.Titles.Add(new Title("Speed"))) > 20);
 			VectorImage blue = new VectorImage();
 			blue.Content = Encoding.UTF8.GetBytes(BlueSquare);
+			blue.Layout.Alignment = ContentAlignment.BottomRight;
 			gauge.Images.Add(new GaugeImage(green));
 			gauge.Images.Add(blue);
-			// Both squares are 30 pixels wide (their physical size), partly covered by the needle and the licence text.
+			// Both squares are 30 pixels wide (their physical size), the green one in the middle (partly covered by the
+			// needle and the licence text), the blue one in the corner.
 			using (Bitmap bitmap = Paint(gauge))
 			{
 				int greens = 0, blues = 0;

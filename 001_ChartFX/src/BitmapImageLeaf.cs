@@ -4,7 +4,8 @@ using ChartFX.WinForms.Gauge;
 using SysaVo.ChartFX.Base;
 
 /// <summary>
-/// A bitmap one unit wide, as high as its ratio, centered on the origin
+/// A bitmap one unit wide, as high as its ratio, its top left corner on the origin (the tree's Y axis
+/// points up, so it lies below the origin)
 /// </summary>
 internal sealed class BitmapImageLeaf : DrawingContext
 {
@@ -15,7 +16,7 @@ internal sealed class BitmapImageLeaf : DrawingContext
 	public BitmapImageLeaf(BitmapImage owner, Image image, float ratio) : base(owner)
 	{
 		this.image = image;
-		bounds = new RectangleF(-0.5f, -ratio / 2f, 1f, ratio);
+		bounds = new RectangleF(0f, -ratio, 1f, ratio);
 		path = new GraphicsPath();
 		path.AddRectangle(bounds);
 	}

@@ -4,7 +4,8 @@ using ChartFX.WinForms.Gauge.Customization;
 
 /// <summary>
 /// An image the user supplies (VectorImage) rather than one of the resource library: drawn as it
-/// is, horizontal, rotating about its top left corner, without hit zones.
+/// is, horizontal, centred on its node (the centre of its bounds, as ResourceKey's default centre of
+/// rotation), without hit zones.
 /// </summary>
 internal sealed class ImageStateProvider : IResourceId
 {
@@ -22,7 +23,7 @@ internal sealed class ImageStateProvider : IResourceId
 
 	public PointF ImageOffset
 	{
-		get { return PointF.Empty; }
+		get { return new PointF(m_image.Location().X + m_image.Size().Width / 2f, m_image.Location().Y + m_image.Size().Height / 2f); }
 	}
 
 	public ChildShape[] Images

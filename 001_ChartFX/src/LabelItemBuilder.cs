@@ -78,7 +78,7 @@ internal sealed class LabelItemBuilder
 	/// out by the given half extent so the part stays clear of the bar; Center and Custom in the
 	/// middle of the bar, Custom moved by its own distance.
 	/// </summary>
-	private static float GetRadius(Position position, float custom, float thickness, float halfExtent)
+	internal static float GetRadius(Position position, float custom, float thickness, float halfExtent)
 	{
 		switch (position)
 		{

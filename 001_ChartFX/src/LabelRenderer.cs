@@ -25,10 +25,14 @@ internal class LabelRenderer
 
 		// The text is measured and built in the font's units (gauge units), sized as a scale's tick labels are.
 		SizeF size = e.MeasureString(context.Text, label.Font);
+		// The image's bounds in the root's units, as the image is placed, sized and turned there.
 		RectangleF imageBounds = RectangleF.Empty;
-		foreach(System.Drawing.Drawing2D.GraphicsPath path in context.Image.Paths)
-			imageBounds = imageBounds.IsEmpty ? path.GetBounds() : RectangleF.Union(imageBounds, path.GetBounds());
-		imageBounds = new RectangleF(imageBounds.X * context.Image.Size, imageBounds.Y * context.Image.Size, imageBounds.Width * context.Image.Size, imageBounds.Height * context.Image.Size);
+		using(System.Drawing.Drawing2D.Matrix placement = new System.Drawing.Drawing2D.Matrix())
+		{
+			context.Image.ApplyTransform(placement);
+			foreach(System.Drawing.Drawing2D.GraphicsPath path in context.Image.Paths)
+				imageBounds = imageBounds.IsEmpty ? path.GetBounds(placement) : RectangleF.Union(imageBounds, path.GetBounds(placement));
+		}
 
 		StringAlignment lineAlignment = StringAlignment.Center;
 		PointF location = new PointF(imageBounds.X + imageBounds.Width / 2f, imageBounds.Y + imageBounds.Height / 2f);

@@ -18,7 +18,7 @@ class RadialLayoutFactory: IRenderFactory
 
   class RadialLayout: ViewportTransform
   {
-    static RectangleF s_defaultBounds;
+    static RectangleF s_defaultBounds = new RectangleF(-1f, -1f, 2f, 2f);
 
     public RadialLayout(BitmapRenderTarget parentView, IBorderLayout layout)
       : base(parentView, layout)

@@ -48,7 +48,8 @@ namespace ChartFX.WinForms.Gauge
 		internal override bool IsNullImage { get { return Image == null; } }
 		internal override PointF GetLeafCenter(SizeF relativeSize)
 		{
-			// Unlike the vector image, the bitmap leaf is centered on the origin.
+			// Unlike the vector image, which is centered on its node, the bitmap leaf has its top left
+			// corner on the origin, where the placement puts the top left corner of the image.
 			return PointF.Empty;
 		}
 		public override Size PhysicalSize

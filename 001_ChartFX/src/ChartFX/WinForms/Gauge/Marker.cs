@@ -264,6 +264,20 @@ namespace ChartFX.WinForms.Gauge
 			// Shadows come from the owning gauge; the cast throws if RelatedGauge is not a Gauge.
 			marker.Customizer = ((Gauge) RelatedGauge).ShadowProvider;
 
+			// Placed and sized as a tick mark of its Size, Position and PositionCustom (LabelItemBuilder):
+			// at the value's angle on a radial scale, at its distance along a linear one, turned across
+			// the bar. The node itself is only moved (turned back upright on a vertical gauge, as tick
+			// labels are), so the label keeps the scale's units and reads upright.
+			var thickness = RelatedScale.AppliedThickness;
+			var radial = RelatedScale is RadialScale;
+			var coordinate = RelatedScale.GetCoordinate(ValueDisplayed);
+			var radius = LabelItemBuilder.GetRadius(Position, PositionCustom, thickness, Size * thickness / 2);
+			var turn = !radial && RelatedGauge.RenderingSystem.Orientation == Customization.Orientation.Vertical ? -90F : 0F;
+			RootNode.Location = radial ? new PolarPoint(radius, coordinate).Point : new PointF(coordinate, radius - 1);
+			RootNode.Polar = new PolarPoint(0, turn);
+			marker.Size = Size * thickness / marker.Metrics().Height;
+			marker.Polar = new PolarPoint(0, (radial ? coordinate : 90F) - turn);
+
 			// The label context pairs the expanded text with the marker image and ValueDisplayed.
 			var textCc = new LabelRenderer(new LabelContext(RootNode, DisplayedText, marker, ValueDisplayed));
 			textCc.ProcessInnerText(new MarkerLabelSource(this), e);

@@ -279,6 +279,19 @@ public class MainWindowTests : IDisposable
 	}
 
 	[Fact]
+	public void EditCurrentSiteWithNothingChangedKeepsCollecting()
+	{
+		Start();
+		Answer("Form_SiteProperties", dialog => Press(dialog, "btnOK"));
+
+		Press("Edit Current Site");
+
+		Assert.Empty(messageBoxes);
+		Assert.False(Button("Resume").Enabled);
+		Assert.True(Until(() => Points("chartMemory") > 0));
+	}
+
+	[Fact]
 	public void CpuAlertSetInTheOptionsIsSavedAndRaised()
 	{
 		Start();
@@ -299,6 +312,21 @@ public class MainWindowTests : IDisposable
 		LinkLabel link = Field<LinkLabel>(main, "labelServerStatus");
 		typeof(LinkLabel).GetMethod("OnLinkClicked", Private).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
 		Assert.Equal(new[] { Globals.productName }, messageBoxes);
+	}
+
+	[Fact]
+	public void StatusLinkEmptiedWhileFocusedLetsTheFocusMoveOn()
+	{
+		Globals.alertThreshold_CpuUsage = 20;
+		Start();
+		Assert.True(Until(() => Text("labelServerStatus") == "Server is experiencing high levels of activity"));
+		Field<LinkLabel>(main, "labelServerStatus").Focus();
+
+		Globals.alertThreshold_CpuUsage = 90;
+		Assert.True(Until(() => Text("labelServerStatus") == "Server is OK"));
+		Field<Control>(main, "labelIisStatus").Focus();
+
+		Assert.False(main.IsDisposed);
 	}
 
 	[Fact]

@@ -118,7 +118,7 @@ namespace Melretro.PointCheck
                 {
                     // A zero-length link area makes the link label behave as plain text, so
                     // nothing can be clicked when all is well.
-                    labelServerStatus.LinkArea = new LinkArea(0, 0);
+                    ClearStatusLink(labelServerStatus);
                 }
                 else
                 {
@@ -270,7 +270,7 @@ namespace Melretro.PointCheck
 
                 if (goodStatus)
                 {
-                    labelIisStatus.LinkArea = new LinkArea(0, 0);
+                    ClearStatusLink(labelIisStatus);
                 }
                 else
                 {
@@ -438,7 +438,7 @@ namespace Melretro.PointCheck
                 }
                 else
                 {
-                    labelSiteStatus.LinkArea = new LinkArea(0, 0);
+                    ClearStatusLink(labelSiteStatus);
                 }
 
                 pictureSite.Image = imageListBig.Images[(int)icon];
@@ -509,6 +509,20 @@ namespace Melretro.PointCheck
             {
                 Messaging.ShowWarning(_serverPopup);
             }
+        }
+
+        /// <summary>
+        /// Turns a status label's link off. Mono's LinkLabel keeps the index of its focused link
+        /// after that link is gone and fails at the label's next focus change, so a label that is
+        /// the active control hands that on first.
+        /// </summary>
+        private void ClearStatusLink(LinkLabel label)
+        {
+            if (ActiveControl == label)
+            {
+                SelectNextControl(label, true, true, true, true);
+            }
+            label.LinkArea = new LinkArea(0, 0);
         }
 
         /// <summary>

@@ -32,11 +32,12 @@ namespace Melretro.PointCheck
          Form_SiteProperties sp = new Form_SiteProperties(siteUrl, hostServer);
          DialogResult dlgResult = sp.ShowDialog();
          // Only OK applies the change. Cancelling leaves the site and the MRU list untouched and
-         // returns false, so callers do not restart collection.
+         // returns false, as does OK with the site and host unchanged, so callers do not restart
+         // collection.
          if (dlgResult == DialogResult.OK)
          {
+            chosen = Globals.monitoredSite == null || sp.SiteUrl != Globals.monitoredSite.name || sp.HostServer != Globals.monitoredSite.hostServer;
             ChangeSite(sp.SiteUrl, sp.HostServer, newSite);
-            chosen = true;
          }
 
          return chosen;

@@ -1045,7 +1045,7 @@ namespace Melretro.PointCheck
             // The image list is indexed by the DashboardIcons.None value cast to int.
             pictureServer.Image = imageListBig.Images[(int)DashboardIcons.None];
             labelServerStatus.Text = "";
-            labelServerStatus.LinkArea = new LinkArea(0, 0);
+            ClearStatusLink(labelServerStatus);
             _serverPopup = "";
             labelServerName.Text = "";
             labelOperatingSystem.Text = "";
@@ -1064,7 +1064,7 @@ namespace Melretro.PointCheck
             pictureIis.Image = imageListBig.Images[(int)DashboardIcons.None];
             labelIisStatus.Text = "";
             _iisPopup = "";
-            labelIisStatus.LinkArea = new LinkArea(0, 0);
+            ClearStatusLink(labelIisStatus);
             labelIisVersion.Text = "";
             labelIisState.Text = "";
             labelAspState.Text = "";
@@ -1077,7 +1077,7 @@ namespace Melretro.PointCheck
             pictureSite.Image = imageListBig.Images[(int)DashboardIcons.None];
             labelSiteStatus.Text = "";
             _sitePopup = "";
-            labelSiteStatus.LinkArea = new LinkArea(0, 0);
+            ClearStatusLink(labelSiteStatus);
             labelSiteDown.Visible = false;
             labelSpSiteProduct.Text = "";
             labelSpSiteVersion.Text = "";
@@ -1100,7 +1100,7 @@ namespace Melretro.PointCheck
         {
             pictureServer.Image = imageListBig.Images[(int)DashboardIcons.None];
             labelServerStatus.Text = "Loading...";
-            labelServerStatus.LinkArea = new LinkArea(0, 0);
+            ClearStatusLink(labelServerStatus);
             _serverPopup = "";
             labelServerName.Text = hostServer.ToUpper();
             labelOperatingSystem.Text = "";
@@ -1118,7 +1118,7 @@ namespace Melretro.PointCheck
             pictureIis.Image = imageListBig.Images[(int)DashboardIcons.None];
             labelIisStatus.Text = "Loading...";
             _iisPopup = "";
-            labelIisStatus.LinkArea = new LinkArea(0, 0);
+            ClearStatusLink(labelIisStatus);
             labelIisVersion.Text = "";
             labelIisState.Text = "Loading...";
             labelAspState.Text = "";
@@ -1132,7 +1132,7 @@ namespace Melretro.PointCheck
             pictureSite.Image = imageListBig.Images[(int)DashboardIcons.None];
             labelSiteStatus.Text = "Loading...";
             _sitePopup = "";
-            labelSiteStatus.LinkArea = new LinkArea(0, 0);
+            ClearStatusLink(labelSiteStatus);
             labelSiteDown.Visible = false;
             labelSpSiteProduct.Text = "";
             labelSpSiteVersion.Text = "Loading...";

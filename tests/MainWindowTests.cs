@@ -292,6 +292,24 @@ public class MainWindowTests : IDisposable
 	}
 
 	[Fact]
+	public void SwitchToAnUnknownHostEmptiesTheDiskChart()
+	{
+		Start();
+		Assert.True(Until(() => Points("chartDiskSpace") == 2));
+		Answer("Form_SiteProperties", dialog =>
+		{
+			Field<Control>(dialog, "textHostServer").Text = "no-such-host";
+			AnswerBox();
+			Press(dialog, "btnOK");
+		});
+
+		Press("Edit Current Site");
+
+		Assert.Equal(new[] { Globals.productName }, messageBoxes);
+		Assert.Equal(0, Points("chartDiskSpace"));
+	}
+
+	[Fact]
 	public void CpuAlertSetInTheOptionsIsSavedAndRaised()
 	{
 		Start();

@@ -284,11 +284,12 @@ namespace Melretro.PointCheck
             }
         }
         /// <summary>
-        /// Clears the history and maxima but keeps maxSize and the no-data flags. The disk time and
-        /// drive lists and maxComputer_diskTime are not touched.
+        /// Clears the history and maxima but keeps maxSize and the no-data flags.
         /// </summary>
         public void ResetAll()
         {
+            computer_diskTime.Clear();
+            computer_diskFreeSpace.Clear();
             computer_percentProcessorTime.Clear();
             computer_memoryPagesPerSecond.Clear();
             computer_memoryusage.Clear();
@@ -306,6 +307,7 @@ namespace Melretro.PointCheck
             maxIIS_requests = 0;
             maxSite_responseTime = 0;
             maxSite_connections = 0;
+            maxComputer_diskTime = 0;
         }
         /// <summary>
         /// Clears only the site connections, the response times and their maxima, leaving the

@@ -40,6 +40,7 @@ public class MainWindowTests : IDisposable
 	{
 		CoreGlobals.optionsRootKey.DeleteSubKeyTree("Software\\Melretro\\PointCheck", false);
 		Globals.alertThreshold_CpuUsage = 90;
+		Globals.warnOnExit = true;
 		Globals.alert_byEmail = false;
 		// Mono's alert balloon window can outlive the display and fail in its finalizer at exit.
 		Globals.alert_byPopup = false;
@@ -392,6 +393,18 @@ public class MainWindowTests : IDisposable
 		Globals.alertThreshold_CpuUsage = 20;
 
 		Assert.True(Until(() => Field<Control>(main, "labelShowAlerts").Visible));
+	}
+
+	[Fact]
+	public void CloseWithTheExitWarningOffGoesToTheTray()
+	{
+		Globals.warnOnExit = false;
+		Start();
+
+		main.Close();
+
+		Assert.False(main.IsDisposed);
+		Assert.Empty(messageBoxes);
 	}
 
 	[Fact]

@@ -443,10 +443,9 @@ namespace Melretro.PointCheck
             }
             else if (closeToTray) // options say close to tray
             {
-                // The answer starts as OK, so when the warning dialog is turned off the answer is
-                // not Yes and the app closes. Only an explicit Yes from Form_Warning sends it to
-                // the tray.
-                DialogResult answer = DialogResult.OK;
+                // The answer starts as Yes, so when the warning dialog is turned off the app goes
+                // to the tray as the options say.
+                DialogResult answer = DialogResult.Yes;
                 if (Globals.warnOnExit)
                 {
                     Form_Warning f = new Form_Warning();

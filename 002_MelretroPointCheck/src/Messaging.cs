@@ -66,7 +66,7 @@ namespace Melretro.PointCheck
                 }
 
                 bool doNotShowAgain;
-                DialogResult answer = ShowWithCheckBox(message, buttons, out doNotShowAgain);
+                DialogResult answer = ShowWithCheckBox(message, out doNotShowAgain);
                 if (doNotShowAgain && answer != DialogResult.Cancel)
                 {
                     hidden.SetValue(key, (int)answer, RegistryValueKind.DWord);
@@ -75,18 +75,10 @@ namespace Melretro.PointCheck
             }
         }
 
-        private static DialogResult ShowWithCheckBox(string message, MessageBoxButtons buttons, out bool doNotShowAgain)
+        private static DialogResult ShowWithCheckBox(string message, out bool doNotShowAgain)
         {
-            DialogResult[] results;
-            switch (buttons)
-            {
-                case MessageBoxButtons.OKCancel: results = new[] { DialogResult.OK, DialogResult.Cancel }; break;
-                case MessageBoxButtons.YesNo: results = new[] { DialogResult.Yes, DialogResult.No }; break;
-                case MessageBoxButtons.YesNoCancel: results = new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel }; break;
-                case MessageBoxButtons.RetryCancel: results = new[] { DialogResult.Retry, DialogResult.Cancel }; break;
-                case MessageBoxButtons.AbortRetryIgnore: results = new[] { DialogResult.Abort, DialogResult.Retry, DialogResult.Ignore }; break;
-                default: results = new[] { DialogResult.OK }; break;
-            }
+            // The program asks only Yes/No questions this way.
+            DialogResult[] results = { DialogResult.Yes, DialogResult.No };
 
             using (Form form = new Form())
             {
@@ -99,6 +91,8 @@ namespace Melretro.PointCheck
 
                 FlowLayoutPanel layout = new FlowLayoutPanel();
                 layout.FlowDirection = FlowDirection.TopDown;
+                // One column: otherwise Mono wraps the button row into a second column past the edge.
+                layout.WrapContents = false;
                 layout.AutoSize = true;
                 layout.Padding = new Padding(10);
                 Label label = new Label();

@@ -245,6 +245,7 @@ namespace Melretro.PointCheck
         public Form_Main()
         {
             InitializeComponent();
+            Helpers.AlignLinksOnMono(linkDiscoverMore, labelServerStatus, labelIisStatus, labelSiteStatus);
         }
 
         #endregion

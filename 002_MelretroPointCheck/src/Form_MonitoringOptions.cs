@@ -18,6 +18,7 @@ namespace Melretro.PointCheck
         public Form_MonitoringOptions()
         {
             InitializeComponent();
+            Helpers.AlignLinksOnMono(linkMonitorMore);
         }
 
         protected override void OnLoad(EventArgs e)

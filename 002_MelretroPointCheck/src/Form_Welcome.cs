@@ -11,6 +11,7 @@ namespace Melretro.PointCheck
         public Form_Welcome()
         {
             this.InitializeComponent();
+            Helpers.AlignLinksOnMono(this.linkLabelAddTarget);
         }
 
         void linkLabelAddTarget_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

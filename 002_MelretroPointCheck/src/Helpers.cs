@@ -1,9 +1,12 @@
 /*
  * Small formatting and comparison helpers used by the dashboards, the error traces and the
- * version checks of the gatherer.
+ * version checks of the gatherer, and the forms' placing of aligned link text under Mono.
  */
 using System;
+using System.Drawing;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 
 namespace Melretro.PointCheckCore
 {
@@ -83,6 +86,25 @@ namespace Melretro.PointCheckCore
         public static int CompareInt(int a, int b)
         {
             return a > b ? 1 : (a < b ? -1 : 0);
+        }
+
+        /// <summary>
+        /// Mono's LinkLabel measures its link areas with a StringFormat that already aligns them
+        /// as TextAlign says and then moves them by that alignment once more, so they fall right
+        /// of or below the text they clip, and the text is drawn cut or not at all. Marking the
+        /// labels top left there, while their StringFormat keeps the alignment, moves them once.
+        /// </summary>
+        public static void AlignLinksOnMono(params LinkLabel[] links)
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+            {
+                return;
+            }
+            FieldInfo textAlign = typeof(Label).GetField("text_align", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (LinkLabel link in links)
+            {
+                textAlign.SetValue(link, ContentAlignment.TopLeft);
+            }
         }
     }
 }

@@ -40,6 +40,7 @@ public class MainWindowTests : IDisposable
 	{
 		CoreGlobals.optionsRootKey.DeleteSubKeyTree("Software\\Melretro\\PointCheck", false);
 		Globals.alertThreshold_CpuUsage = 90;
+		Globals.warnOnExit = true;
 		Globals.alert_byEmail = false;
 		// Mono's alert balloon window can outlive the display and fail in its finalizer at exit.
 		Globals.alert_byPopup = false;
@@ -279,6 +280,37 @@ public class MainWindowTests : IDisposable
 	}
 
 	[Fact]
+	public void EditCurrentSiteWithNothingChangedKeepsCollecting()
+	{
+		Start();
+		Answer("Form_SiteProperties", dialog => Press(dialog, "btnOK"));
+
+		Press("Edit Current Site");
+
+		Assert.Empty(messageBoxes);
+		Assert.False(Button("Resume").Enabled);
+		Assert.True(Until(() => Points("chartMemory") > 0));
+	}
+
+	[Fact]
+	public void SwitchToAnUnknownHostEmptiesTheDiskChart()
+	{
+		Start();
+		Assert.True(Until(() => Points("chartDiskSpace") == 2));
+		Answer("Form_SiteProperties", dialog =>
+		{
+			Field<Control>(dialog, "textHostServer").Text = "no-such-host";
+			AnswerBox();
+			Press(dialog, "btnOK");
+		});
+
+		Press("Edit Current Site");
+
+		Assert.Equal(new[] { Globals.productName }, messageBoxes);
+		Assert.Equal(0, Points("chartDiskSpace"));
+	}
+
+	[Fact]
 	public void CpuAlertSetInTheOptionsIsSavedAndRaised()
 	{
 		Start();
@@ -299,6 +331,21 @@ public class MainWindowTests : IDisposable
 		LinkLabel link = Field<LinkLabel>(main, "labelServerStatus");
 		typeof(LinkLabel).GetMethod("OnLinkClicked", Private).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
 		Assert.Equal(new[] { Globals.productName }, messageBoxes);
+	}
+
+	[Fact]
+	public void StatusLinkEmptiedWhileFocusedLetsTheFocusMoveOn()
+	{
+		Globals.alertThreshold_CpuUsage = 20;
+		Start();
+		Assert.True(Until(() => Text("labelServerStatus") == "Server is experiencing high levels of activity"));
+		Field<LinkLabel>(main, "labelServerStatus").Focus();
+
+		Globals.alertThreshold_CpuUsage = 90;
+		Assert.True(Until(() => Text("labelServerStatus") == "Server is OK"));
+		Field<Control>(main, "labelIisStatus").Focus();
+
+		Assert.False(main.IsDisposed);
 	}
 
 	[Fact]
@@ -346,6 +393,18 @@ public class MainWindowTests : IDisposable
 		Globals.alertThreshold_CpuUsage = 20;
 
 		Assert.True(Until(() => Field<Control>(main, "labelShowAlerts").Visible));
+	}
+
+	[Fact]
+	public void CloseWithTheExitWarningOffGoesToTheTray()
+	{
+		Globals.warnOnExit = false;
+		Start();
+
+		main.Close();
+
+		Assert.False(main.IsDisposed);
+		Assert.Empty(messageBoxes);
 	}
 
 	[Fact]

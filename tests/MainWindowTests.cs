@@ -398,6 +398,7 @@ public class MainWindowTests : IDisposable
 	[Fact]
 	public void CloseWithTheExitWarningOffGoesToTheTray()
 	{
+		Globals.RunInSystemTray = true;
 		Globals.warnOnExit = false;
 		Start();
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -351,11 +352,36 @@ public class MainWindowTests : IDisposable
 	[Fact]
 	public void TrayExitEndsTheProgram()
 	{
+		Globals.RunInSystemTray = true;
 		Start();
 
 		Field<ContextMenuStrip>(main, "contextMenuNotify").Items[1].PerformClick();
 
 		Assert.True(main.IsDisposed);
 		Assert.Empty(messageBoxes);
+		// Under Mono a tray icon still shown at the end keeps the process from exiting.
+		Assert.False(Field<NotifyIcon>(main, "notifyIcon1").Visible);
+	}
+
+	[Fact]
+	public void MinimizedToTheTrayAndOpenedItCollectsAgain()
+	{
+		// Mono reports a window minimized only when a window manager runs.
+		Process openbox = Process.Start("openbox");
+		try
+		{
+			Start();
+			Assert.True(Until(() => Points("chartMemory") > 0));
+
+			main.WindowState = FormWindowState.Minimized;
+			Assert.True(Until(() => !main.ShowInTaskbar));
+			Field<ContextMenuStrip>(main, "contextMenuNotify").Items[0].PerformClick();
+
+			Assert.True(Until(() => main.ShowInTaskbar && main.Text == "Melretro SharePoint performance monitor "));
+		}
+		finally
+		{
+			openbox.Kill();
+		}
 	}
 }

@@ -398,7 +398,8 @@ namespace Melretro.PointCheck
             {
                 // In tray mode, and without an explicit exit, CloseApp decides the outcome; when
                 // it returns false, the close is cancelled and the window has already been
-                // minimized. Every other user close ends the details thread.
+                // minimized. Every other user close ends the details thread and hides the tray
+                // icon (under Mono one still shown at the end keeps the process from exiting).
                 if (!_exiting && Globals.RunInSystemTray)
                 {
                     PauseDetailsCollection();
@@ -410,6 +411,7 @@ namespace Melretro.PointCheck
                 }
                 else
                 {
+                    notifyIcon1.Visible = false;
                     KillDetailsThread();
                 }
             }
@@ -562,6 +564,12 @@ namespace Melretro.PointCheck
             // taskbar minimize with collection resumed.
             if (FormWindowState.Minimized == WindowState)
             {
+                // Mono raises Resize again for the window that ShowInTaskbar rebuilds; only the
+                // first minimize to the tray pauses, so threadWasRunning keeps its value.
+                if (minimizedToSystemTray)
+                {
+                    return;
+                }
                 PauseForMinimize();
                 if (Globals.MinimizeToSystemTray)
                 {
@@ -616,13 +624,15 @@ namespace Melretro.PointCheck
         }
 
         /// <summary>
-        /// Opening from the tray menu or a double-click sets WindowState to Normal, which raises
-        /// Resize and takes the restore branch.
+        /// Opening from the tray menu or a double-click sets WindowState to Normal and takes the
+        /// restore branch of Resize; it is run here too, because Mono reports the window that
+        /// ShowInTaskbar rebuilt as Normal already and raises no Resize.
         /// </summary>
         private void menuOpenHealthCheck_Click(object sender, EventArgs e)
         {
             this.Show();
             this.WindowState = FormWindowState.Normal;
+            Form_Main_Resize(this, EventArgs.Empty);
         }
 
         private void SetRunAtStartup(bool runAtStartup, bool writeOptions)
@@ -710,6 +720,7 @@ namespace Melretro.PointCheck
         {
             this.Show();
             this.WindowState = FormWindowState.Normal;
+            Form_Main_Resize(this, EventArgs.Empty);
         }
 
         private void CheckAlertStatus()

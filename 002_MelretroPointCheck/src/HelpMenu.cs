@@ -40,13 +40,21 @@ namespace Melretro.PointCheck
         }
 
         /// <summary>
-        /// Opens the address with the system's browser; a failure is reported over the owner.
+        /// Opens the address with the system's browser (on Unix through the desktop's xdg-open
+        /// command, as Mono does not open an address itself); a failure is reported over the owner.
         /// </summary>
         public static void LaunchUrlInBrowser(Form owner, string url)
         {
             try
             {
-                Process.Start(url);
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    Process.Start("xdg-open", url);
+                }
+                else
+                {
+                    Process.Start(url);
+                }
             }
             catch (Exception ex)
             {

@@ -42,6 +42,8 @@ public class MainWindowTests : IDisposable
 		CoreGlobals.optionsRootKey.DeleteSubKeyTree("Software\\Melretro\\PointCheck", false);
 		Globals.alertThreshold_CpuUsage = 90;
 		Globals.warnOnExit = true;
+		Globals.RunInSystemTray = true;
+		Globals.MinimizeToSystemTray = true;
 		Globals.alert_byEmail = false;
 		// Mono's alert balloon window can outlive the display and fail in its finalizer at exit.
 		Globals.alert_byPopup = false;
@@ -399,7 +401,6 @@ public class MainWindowTests : IDisposable
 	[Fact]
 	public void CloseWithTheExitWarningOffGoesToTheTray()
 	{
-		Globals.RunInSystemTray = true;
 		Globals.warnOnExit = false;
 		Start();
 
@@ -412,7 +413,6 @@ public class MainWindowTests : IDisposable
 	[Fact]
 	public void TrayExitEndsTheProgram()
 	{
-		Globals.RunInSystemTray = true;
 		Start();
 
 		Field<ContextMenuStrip>(main, "contextMenuNotify").Items[1].PerformClick();

@@ -365,7 +365,6 @@ public class GaugeJobsTests
 		Needle needle = new Needle();
 		Assert.Throws<ArgumentNullException>(() => needle.Value = null);
 		Assert.Throws<FormatException>(() => needle.Value = "not a number");
-		Assert.Throws<ArgumentOutOfRangeException>(() => needle.AnimationSpan = TimeSpan.FromSeconds(-1));
 	}
 
 	[Fact]

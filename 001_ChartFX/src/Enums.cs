@@ -77,7 +77,7 @@ internal enum DumpOptions
     Log = 4,
 }
 
-[ChartFX.WinForms.Gauge.EnumFlag(false)]
+[EnumFlag]
 internal enum PaletteKind
 {
     None = -1,
@@ -152,7 +152,7 @@ internal enum HitTestFlags
 }
 
 [Flags]
-[ChartFX.WinForms.Gauge.EnumFlag(false)]
+[EnumFlag]
 internal enum RenderFlags
 {
     [ChartFX.WinForms.Gauge.EnumFlag(true)]

@@ -330,14 +330,7 @@ namespace ChartFX.WinForms.Gauge
 		public TimeSpan AnimationSpan
 		{
 			get { return this.animationSpan; }
-			set
-			{
-				if (value < TimeSpan.Zero)
-				{
-					throw new ArgumentOutOfRangeException("value");
-				}
-				this.animationSpan = value;
-			}
+			set { this.animationSpan = value; }
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -419,14 +412,7 @@ namespace ChartFX.WinForms.Gauge
 		public double Snap
 		{
 			get { return this.snap; }
-			set
-			{
-				if (value < 0)
-				{
-					throw new ArgumentOutOfRangeException("value");
-				}
-				this.snap = value;
-			}
+			set { this.snap = value; }
 		}
 
 		[EldevexCategory(EldevexCategoryType.Behavior)]

@@ -1,0 +1,9 @@
+using System;
+
+[AttributeUsage(AttributeTargets.Enum)]
+internal class EnumFlagAttribute : Attribute
+{
+  public EnumFlagAttribute()
+  {
+  }
+}

@@ -13,6 +13,12 @@ class BorderPainter: CachedPainter
     DrawEntryShape(item, graphics);
   }
 
+  // The path is in the element's units, where a pen of width 1 spans much of the gauge: the outline is one pixel wide.
+  protected override float GetPenWidth(CacheEntry item)
+  {
+    return item.Scale;
+  }
+
   protected override byte GetAlpha()
   {
     return 80;

@@ -14,6 +14,11 @@ internal abstract class CachedPainter: IDisposable
 
   protected abstract byte GetAlpha();
 
+  protected virtual float GetPenWidth(CacheEntry item)
+  {
+    return 1;
+  }
+
   protected abstract void DrawEntry(CacheEntry item, IGraphicsEx graphics);
 
   internal CachedPainter(BaseGauge gauge)
@@ -94,7 +99,7 @@ internal abstract class CachedPainter: IDisposable
   {
     if (!item.IsFilled())
     {
-      using (Pen pen = new Pen(ForeColor))
+      using (Pen pen = new Pen(ForeColor, GetPenWidth(item)))
       {
         graphics.DrawPath(pen, item.Path);
       }

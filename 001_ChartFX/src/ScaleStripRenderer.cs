@@ -89,7 +89,21 @@ internal sealed class ScaleStripRenderer : DrawingContext
 				break;
 		}
 
-		painter.FillPath(fillBrush, m_path);
+		if(fillBrush is HatchBrush)
+		{
+			// Mono scales a hatch with the transform, so that one cell covers the strip: the pattern is
+			// filled in device pixels, as on Windows.
+			using(GraphicsPath devicePath = (GraphicsPath)m_path.Clone())
+			{
+				devicePath.Transform(painter.Transform);
+				GraphicsState state = painter.Save();
+				painter.Transform = new Matrix();
+				painter.FillPath(fillBrush, devicePath);
+				painter.Restore(state);
+			}
+		}
+		else
+			painter.FillPath(fillBrush, m_path);
 		fillBrush.Dispose();
 
 		// Border - paint as path when optimization is off

@@ -143,9 +143,9 @@ namespace ChartFX.WinForms.Gauge
 		protected virtual void SerializeImpl(bool bSaving, IPersistBase pers)
 		{
 			pers.Serialize("Border", this.GetBorder(), null, ObjFlags.Persistable);
-			pers.Serialize("Titles", this.titles, null, ObjFlags.Persistable | ObjFlags.NotSerializeItself);
-			pers.Serialize("Images", this.images, null, ObjFlags.Persistable | ObjFlags.NotSerializeItself);
-			pers.Serialize("InnerGauges", this.innerGauges, null, ObjFlags.Persistable | ObjFlags.NotSerializeItself);
+			pers.Serialize("Titles", this.titles, null, ObjFlags.PersistContents | ObjFlags.Persistable | ObjFlags.NotSerializeItself);
+			pers.Serialize("Images", this.images, null, ObjFlags.PersistContents | ObjFlags.Persistable | ObjFlags.NotSerializeItself);
+			pers.Serialize("InnerGauges", this.innerGauges, null, ObjFlags.PersistContents | ObjFlags.Persistable | ObjFlags.NotSerializeItself);
 			this.PartialSerialize(bSaving, pers);
 		}
 
@@ -233,7 +233,7 @@ namespace ChartFX.WinForms.Gauge
 		}
 
 		/// <summary>
-		/// Asks the gauge to rebuild its tree and repaint.
+		/// Asks the gauge to rebuild its tree and repaint; an inner gauge asks its host too, which draws it.
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public void RequestRedraw()
@@ -245,6 +245,10 @@ namespace ChartFX.WinForms.Gauge
 			else
 			{
 				this.Invalidate();
+			}
+			if (this.OuterGauge != null)
+			{
+				this.OuterGauge.RequestRedraw();
 			}
 		}
 

@@ -1,7 +1,7 @@
 /*
  * Hosts a complete gauge inside another gauge as an annotation drawn in the layer above the
- * indicators. On each render update the frame is cleared and, when the element is visible, made to
- * enclose the inner gauge's root node. When LinkToMainValue is on, SyncLinkedValue copies the
+ * indicators. On each render update the frame, when the element is visible, is made to enclose the
+ * inner gauge's root node, which it keeps from pass to pass. When LinkToMainValue is on, SyncLinkedValue copies the
  * host's indicator value into the inner gauge, and InnerGaugeCollection calls it after every
  * insertion. Dispose detaches the element from its collection and design site, disposes the inner
  * gauge, notifies the host gauge, and raises Disposed once.
@@ -63,13 +63,17 @@ namespace ChartFX.WinForms.Gauge
 		}
 		internal override void rootNode_Update(object sender, RenderEventArgs context)
 		{
-			// The frame is cleared first so that a hidden element keeps nothing from the previous
-			// pass.
-			RootNode.Children.Clear();
+			// The inner gauge's root stays in the frame from pass to pass (taking it out would dispose
+			// the inner gauge's tree); a hidden element's frame is not drawn.
+			RootNode.Visible = Visible;
 			if (!Visible) return;
 			var innerNode = GetInnerGauge().RootNode;
-			RootNode.Children.Add((ILeafElement)innerNode);
+			if (RootNode.Children.Count == 0)
+				RootNode.Children.Add((ILeafElement)innerNode);
 			base.rootNode_Update(sender, context);
+			// The aligner may have built the inner gauge's own renderer, which takes the root as its
+			// child; the frame takes it back.
+			innerNode.SetOwner(RootNode);
 		}
 		#region IComponent Members
 		void System.ComponentModel.ISupportInitialize.BeginInit()

@@ -418,7 +418,7 @@ namespace ChartFX.WinForms.Gauge
             /// </summary>
             float IStripStyle.GetStartValue()
             {
-                return m_strip.RelatedGauge.RenderingSystem.GraphicNorma(m_strip.Thickness);
+                return m_strip.RelatedGauge.RenderingSystem.GraphicNorma(m_strip.Thickness) * m_strip.RelatedGauge.RenderingSystem.ScaleFactorRatio;
             }
 
             /// <summary>
@@ -787,7 +787,7 @@ namespace ChartFX.WinForms.Gauge
         /// </summary>
         internal override float GetRangeLeafAdapterRadius()
         {
-            return Math.Sign(-Offset) * RelatedGauge.RenderingSystem.GraphicNorma(Offset);
+            return Math.Sign(-Offset) * RelatedGauge.RenderingSystem.GraphicNorma(Offset) * RelatedGauge.RenderingSystem.ScaleFactorRatio;
         }
     }
 

@@ -230,6 +230,7 @@ namespace ChartFX.WinForms.Gauge
 			}
 			set {
 				GaugeUtilities.RequireSpecificCulture(value);
+				m_modifiedHierarchyProperties |= ValueFormat.PropertyTypes.Culture;
 				m_cultureInfo = value;
 				PropertyChanged();
 			}

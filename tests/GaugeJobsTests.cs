@@ -85,6 +85,64 @@ public class GaugeJobsTests
 		}
 	}
 
+	private static int CountPixels(Bitmap bitmap, Color color)
+	{
+		int count = 0;
+		for (int x = 0; x < bitmap.Width; x++)
+			for (int y = 0; y < bitmap.Height; y++)
+				count += bitmap.GetPixel(x, y).ToArgb() == color.ToArgb() ? 1 : 0;
+		return count;
+	}
+
+	[Fact]
+	public void ALinearStripIsDrawnInItsColour()
+	{
+		using (HorizontalGauge gauge = new HorizontalGauge())
+		{
+			gauge.MainScale.Stripes.Add(new LinearStrip(50, 90, Color.Blue));
+			using (Bitmap bitmap = Paint(gauge))
+				Assert.True(CountPixels(bitmap, Color.Blue) > 100);
+		}
+	}
+
+	[Fact]
+	public void APlainShadowKeepsNearTheNeedle()
+	{
+		Needle needle;
+		using (RadialGauge gauge = CreateRadialGauge(out needle))
+		{
+			gauge.MainValue = 30;
+			Assert.InRange(CountDifferences(gauge, () => gauge.Shadow = ShadowEffect.Plain), 20, 600);
+		}
+	}
+
+	[Fact]
+	public void AnInnerRadialGaugeIsDrawnOnEveryPaintAtItsValue()
+	{
+		Needle needle;
+		using (RadialGauge gauge = CreateRadialGauge(out needle))
+		{
+			InnerRadialGauge inner = new InnerRadialGauge();
+			inner.Size = 1;
+			gauge.InnerGauges.Add(inner);
+			inner.RadialGauge.MainScale.Max = 100;
+			Paint(gauge).Dispose();
+			Assert.True(CountDifferences(gauge, () => inner.RadialGauge.MainValue = 80) > 20);
+		}
+	}
+
+	[Fact]
+	public void AHorizontalGaugeDrawsAnInnerDigitalPanel()
+	{
+		using (HorizontalGauge gauge = new HorizontalGauge())
+		{
+			InnerDigitalPanel inner = new InnerDigitalPanel();
+			inner.Size = new SizeF(0.5f, 0.2f);
+			gauge.InnerGauges.Add(inner);
+			Assert.True(CountDifferences(gauge, () => inner.DigitalPanel.Value = 88) > 20);
+		}
+	}
+
 	// --- Value and range events ---
 
 	[Fact]
@@ -211,7 +269,7 @@ public class GaugeJobsTests
 	[Theory]
 	[InlineData(FileFormat.Xml)]
 	[InlineData(FileFormat.Binary)]
-	public void AnExportedGaugeIsImportedWithItsScalesIndicatorsAndValues(FileFormat format)
+	public void AnExportedGaugeIsImportedWithItsScalesIndicatorsValuesAndTitles(FileFormat format)
 	{
 		Needle needle;
 		MemoryStream stream = new MemoryStream();
@@ -223,6 +281,7 @@ public class GaugeJobsTests
 			gauge.MainScale.Indicators.Add(new Marker());
 			gauge.MainScale.Indicators[1].Value = 70;
 			gauge.Scales.Add(new RadialScale());
+			gauge.Titles.Add(new Title("Speed"));
 			gauge.Export(format, stream);
 		}
 		using (RadialGauge back = new RadialGauge())
@@ -237,6 +296,7 @@ public class GaugeJobsTests
 			Assert.IsType<Marker>(scale.Indicators[1]);
 			Assert.Equal(42, Convert.ToDouble(back.MainValue));
 			Assert.Equal(70, Convert.ToDouble(scale.Indicators[1].Value));
+			Assert.Equal("Speed", back.Titles[0].Text);
 		}
 	}
 
@@ -355,6 +415,21 @@ public class GaugeJobsTests
 			Title title = new Title("%v / %v[0,1] / %v[9,9]");
 			gauge.Titles.Add(title);
 			Assert.Equal("7.00 / 2.5 / 2.5", title.DisplayedText);
+		}
+	}
+
+	[Fact]
+	public void AFormatFollowsTheCultureItIsGiven()
+	{
+		Needle needle;
+		using (RadialGauge gauge = CreateRadialGauge(out needle))
+		{
+			needle.Format.Culture = new System.Globalization.CultureInfo("de-DE");
+			needle.Format.Decimals = 1;
+			gauge.MainValue = 7.5;
+			Title title = new Title("%v");
+			gauge.Titles.Add(title);
+			Assert.Equal("7,5", title.DisplayedText);
 		}
 	}
 

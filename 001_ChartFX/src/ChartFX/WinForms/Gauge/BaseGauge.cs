@@ -144,8 +144,8 @@ namespace ChartFX.WinForms.Gauge
 		{
 			pers.Serialize("Border", this.GetBorder(), null, ObjFlags.Persistable);
 			pers.Serialize("Titles", this.titles, null, ObjFlags.PersistContents | ObjFlags.Persistable | ObjFlags.NotSerializeItself);
-			pers.Serialize("Images", this.images, null, ObjFlags.PersistContents | ObjFlags.Persistable | ObjFlags.NotSerializeItself);
-			pers.Serialize("InnerGauges", this.innerGauges, null, ObjFlags.PersistContents | ObjFlags.Persistable | ObjFlags.NotSerializeItself);
+			pers.Serialize("Images", this.images, null, ObjFlags.PersistContents | ObjFlags.Persistable);
+			pers.Serialize("InnerGauges", this.innerGauges, null, ObjFlags.PersistContents | ObjFlags.Persistable);
 			this.PartialSerialize(bSaving, pers);
 		}
 

@@ -52,34 +52,40 @@ internal class ClipStack
 		{
 			toLocal.Invert();
 			// One clip is kept as a region made of a single path: libgdiplus ignores a region built
-			// by combining paths once the graphics it clips has a transform.
+			// by combining paths once the graphics it clips has a transform, and misplaces the rows
+			// of a clip narrower than the surface when combining. Several clips are intersected here,
+			// as the rectangles of their scans on the surface.
 			if(scopes.Count - first == 1)
 				return CreateRegion((IClipScope)scopes[first], toLocal);
-			Region region = new Region(area);
-			for(int i = first; i < scopes.Count; i++)
-			{
-				IClipScope clip = (IClipScope)scopes[i];
-				using(GraphicsPath path = (GraphicsPath)clip.Owner.ClippingClosedPath.Path.Clone())
-				{
-					path.Transform(clip.Transform);
-					switch(clip.Owner.ClippingClosedPath.Owner)
+			RectangleF[] rectangles = new RectangleF[] {area};
+			using(Matrix identity = new Matrix())
+				for(int i = first; i < scopes.Count; i++)
+					using(Region clip = CreateRegion((IClipScope)scopes[i], identity))
 					{
-						case ClipKind.Inside:
-							region.Intersect(path);
-							break;
-						case ClipKind.Outside:
-							region.Exclude(path);
-							break;
-						case ClipKind.Replace:
-							region.Dispose();
-							region = new Region(path);
-							break;
+						RectangleF[] scans = clip.GetRegionScans(identity);
+						rectangles = ((IClipScope)scopes[i]).Owner.ClippingClosedPath.Owner == ClipKind.Replace ? scans : Intersect(rectangles, scans);
 					}
-				}
+			using(GraphicsPath path = new GraphicsPath())
+			{
+				if(rectangles.Length > 0)
+					path.AddRectangles(rectangles);
+				path.Transform(toLocal);
+				return new Region(path);
 			}
-			region.Transform(toLocal);
-			return region;
 		}
+	}
+
+	private static RectangleF[] Intersect(RectangleF[] first, RectangleF[] second)
+	{
+		ArrayList result = new ArrayList();
+		foreach(RectangleF one in first)
+			foreach(RectangleF other in second)
+			{
+				RectangleF both = RectangleF.Intersect(one, other);
+				if(both.Width > 0 && both.Height > 0)
+					result.Add(both);
+			}
+		return (RectangleF[])result.ToArray(typeof(RectangleF));
 	}
 
 	private Region CreateRegion(IClipScope clip, Matrix toLocal)

@@ -296,7 +296,7 @@ class GaugeRenderer2: IRenderContext, IRenderFactory
 
   public RectangleF AvailableSpace
   {
-    get { return GetLayoutRectangle(); }
+    get { return GetTransform(); }
   }
 
   public RectangleF RenderableRange

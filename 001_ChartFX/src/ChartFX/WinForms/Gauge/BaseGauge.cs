@@ -117,6 +117,9 @@ namespace ChartFX.WinForms.Gauge
 
 		internal virtual void PreDrawnInitialize()
 		{
+			// Inner gauges are drawn by this gauge, never painted themselves.
+			foreach (InnerBaseGauge inner in this.innerGauges)
+				inner.GetInnerGauge().PreDrawnInitialize();
 		}
 
 		protected virtual void PartialDispose()

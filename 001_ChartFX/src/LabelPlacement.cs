@@ -199,7 +199,7 @@ internal class LabelPlacement
             if ((this._View.RelatedGauge.RenderingSystem.GetOrientation2() == ChartFX.WinForms.Gauge.Customization.Orientation.Vertical) && this._View.Layout.IsLeafRotatedWithOrientation)
             {
                 size = new SizeF(this._Size.Height, this._Size.Width);
-                position = new PointF(this._Position.X + this._Size.Height, this._Position.Y);
+                position = new PointF(this._Position.Y + this._Size.Height, -this._Position.X);
             }
             TextAlignmentLayout layout = new TextAlignmentLayout(this.HorizontalAlignment, this.VerticalAlignment, size);
             empty = new PointF(position.X + layout.HorizontalOffset, position.Y + layout.VerticalOffset);

@@ -143,6 +143,20 @@ public class GaugeJobsTests
 		}
 	}
 
+	[Fact]
+	public void ARadialGaugeDrawsAnInnerVerticalGaugeOfTheDefaultSizeAtItsValue()
+	{
+		Needle needle;
+		using (RadialGauge gauge = CreateRadialGauge(out needle))
+		{
+			InnerVerticalGauge inner = new InnerVerticalGauge();
+			gauge.InnerGauges.Add(inner);
+			inner.VerticalGauge.MainScale.Max = 100;
+			Paint(gauge).Dispose();
+			Assert.True(CountDifferences(gauge, () => inner.VerticalGauge.MainValue = 80) > 20);
+		}
+	}
+
 	// --- Value and range events ---
 
 	[Fact]

@@ -106,6 +106,28 @@ public class GaugeJobsTests
 	}
 
 	[Fact]
+	public void AGradientStripIsDrawnFromItsColourToItsAlternateColour()
+	{
+		using (HorizontalGauge gauge = new HorizontalGauge())
+		{
+			LinearStrip strip = new LinearStrip(10, 90, Color.Blue);
+			strip.FillType = StripFillType.Gradient;
+			strip.AlternateColor = Color.Red;
+			gauge.MainScale.Stripes.Add(strip);
+			int blues = 0, reds = 0;
+			using (Bitmap bitmap = Paint(gauge))
+				for (int x = 0; x < bitmap.Width; x++)
+					for (int y = 0; y < bitmap.Height; y++)
+					{
+						Color color = bitmap.GetPixel(x, y);
+						blues += color.B > 200 && color.R < 60 ? 1 : 0;
+						reds += color.R > 200 && color.B < 60 && color.G < 60 ? 1 : 0;
+					}
+			Assert.True(blues > 20 && reds > 20, "blues: " + blues + ", reds: " + reds);
+		}
+	}
+
+	[Fact]
 	public void APlainShadowKeepsNearTheNeedle()
 	{
 		Needle needle;

@@ -73,11 +73,14 @@ internal sealed class ScaleStripRenderer : DrawingContext
 				LinearGradientMode mode = LinearGradientMode.Horizontal; /* left / right */
 				if (m_owner  is RadialScale)
 					mode = LinearGradientMode.ForwardDiagonal; /* tl / rb */
-				LinearGradientBrush gradientBrush = new LinearGradientBrush(gradientRect, m_strip.GetFillColor(), m_strip.GetSecondaryColor(), mode);
+				// libgdiplus runs a gradient made from a rectangle one unit past its end: the brush is made in
+				// device pixels and scaled back, so that the unit is a pixel.
+				LinearGradientBrush gradientBrush = new LinearGradientBrush(new RectangleF(gradientRect.X / scale, gradientRect.Y / scale, gradientRect.Width / scale, gradientRect.Height / scale), m_strip.GetFillColor(), m_strip.GetSecondaryColor(), mode);
+				gradientBrush.ScaleTransform(scale, scale);
 				fillBrush = gradientBrush;
-				Blend blend = new Blend(1);
-				blend.Factors = new float[]{0.6f};
-				blend.Positions = new float[]{0.5f};
+				Blend blend = new Blend(3);
+				blend.Factors = new float[]{0.0f, 0.6f, 1.0f};
+				blend.Positions = new float[]{0.0f, 0.5f, 1.0f};
 				gradientBrush.Blend = blend;
 				break;
 			case StripFillType.Pattern:

@@ -179,6 +179,36 @@ public class GaugeJobsTests
 		}
 	}
 
+	// The rectangle of the pixels an inner horizontal gauge at the alignment changes on a radial gauge.
+	private static Rectangle InnerGaugeBounds(ContentAlignment alignment)
+	{
+		Needle needle;
+		using (RadialGauge gauge = CreateRadialGauge(out needle))
+		using (Bitmap before = Paint(gauge))
+		{
+			InnerHorizontalGauge inner = new InnerHorizontalGauge();
+			inner.Layout.Alignment = alignment;
+			gauge.InnerGauges.Add(inner);
+			Paint(gauge).Dispose();
+			Rectangle bounds = Rectangle.Empty;
+			using (Bitmap after = Paint(gauge))
+				for (int x = 0; x < after.Width; x++)
+					for (int y = 0; y < after.Height; y++)
+						if (after.GetPixel(x, y) != before.GetPixel(x, y))
+							bounds = bounds.IsEmpty ? new Rectangle(x, y, 1, 1) : Rectangle.Union(bounds, new Rectangle(x, y, 1, 1));
+			return bounds;
+		}
+	}
+
+	[Fact]
+	public void AnInnerGaugeAtTheTopLeftCornerLiesWholeInThatCorner()
+	{
+		Rectangle centred = InnerGaugeBounds(ContentAlignment.MiddleCenter);
+		Rectangle corner = InnerGaugeBounds(ContentAlignment.TopLeft);
+		Assert.InRange(corner.Width, centred.Width - 4, centred.Width);
+		Assert.Equal(Point.Empty, corner.Location);
+	}
+
 	// --- Value and range events ---
 
 	[Fact]

@@ -151,7 +151,7 @@ namespace ChartFX.WinForms.Gauge
 			// swapped; inner bounds of 200 by 50 become 50 by 200. The label center is then half
 			// the width across and half the height with Y negated.
 			var innerSize = innerGauge.GetClipBounds().Size;
-			if (innerGauge.GetOrientation() != RelatedGauge.RenderingSystem.GetOrientation())
+			if (innerGauge.GetOrientation2() != RelatedGauge.RenderingSystem.GetOrientation2())
 				innerSize = new SizeF(innerSize.Height, innerSize.Width);
 			return new LabelPlacement(this, innerSize, new PointF(innerSize.Width * 0.5f, -innerSize.Height * 0.5f));
 		}

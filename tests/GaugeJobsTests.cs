@@ -209,6 +209,21 @@ public class GaugeJobsTests
 		Assert.Equal(Point.Empty, corner.Location);
 	}
 
+	[Fact]
+	public void ALinkedInnerGaugeFollowsTheHostsMainValue()
+	{
+		Needle needle;
+		using (RadialGauge gauge = CreateRadialGauge(out needle))
+		{
+			InnerRadialGauge inner = new InnerRadialGauge();
+			gauge.InnerGauges.Add(inner);
+			inner.LinkToMainValue = true;
+			Paint(gauge).Dispose();
+			gauge.MainValue = 70;
+			Assert.Equal(70, Convert.ToDouble(inner.RadialGauge.MainValue));
+		}
+	}
+
 	// --- Value and range events ---
 
 	[Fact]

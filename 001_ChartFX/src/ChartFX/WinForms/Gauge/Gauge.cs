@@ -396,6 +396,13 @@ public abstract partial class Gauge : BaseGauge, IIndicator
 
 	internal void RaiseValueChanged(IndicatorEventArgs e)
 	{
+		if (e.Indicator.Main)
+		{
+			foreach (InnerBaseGauge innerGauge in this.InnerGauges)
+			{
+				innerGauge.SyncLinkedValue();
+			}
+		}
 		if (e.Indicator.Main && this.mainValueChanged != null)
 		{
 			this.mainValueChanged(this, EventArgs.Empty);

@@ -381,6 +381,31 @@ public class GaugeJobsTests
 		}
 	}
 
+	[Theory]
+	[InlineData(FileFormat.Xml)]
+	[InlineData(FileFormat.Binary)]
+	public void ABitmapImageIsImportedWithItsPicture(FileFormat format)
+	{
+		Needle needle;
+		MemoryStream stream = new MemoryStream();
+		using (RadialGauge gauge = CreateRadialGauge(out needle))
+		{
+			Bitmap green = new Bitmap(30, 30);
+			using (Graphics graphics = Graphics.FromImage(green))
+				graphics.Clear(Color.Lime);
+			BitmapImage image = new BitmapImage();
+			image.Image = green;
+			gauge.Images.Add(image);
+			gauge.Export(format, stream);
+		}
+		using (RadialGauge back = new RadialGauge())
+		{
+			back.Import(format, new MemoryStream(stream.ToArray()));
+			using (Bitmap bitmap = Paint(back))
+				Assert.InRange(CountPixels(bitmap, Color.Lime), 300, 900);
+		}
+	}
+
 	[Fact]
 	public void ExportToAnImageFormatGivesThePictureOfTheGauge()
 	{

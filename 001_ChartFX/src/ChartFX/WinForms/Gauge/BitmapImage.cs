@@ -7,9 +7,11 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
+using System.Drawing.Imaging;
 using System.IO;
 using ChartFX.WinForms.Gauge.Designer;
 using ChartFX.WinForms.Gauge.Primitives;
+using SysaVo.ChartFX.Base;
 namespace ChartFX.WinForms.Gauge
 {
 	/// <summary>
@@ -20,6 +22,19 @@ namespace ChartFX.WinForms.Gauge
 	public class BitmapImage : BaseImage
 	{
 		private Image _image;
+		protected override void SerializeImpl(bool bSaving, IPersistBase pers)
+		{
+			base.SerializeImpl(bSaving, pers);
+			byte[] content = null;
+			if (bSaving && _image != null)
+			{
+				var ms = new MemoryStream();
+				_image.Save(ms, ImageFormat.Png);
+				content = ms.ToArray();
+			}
+			GaugeUtilities.SerializeBytes("Content", bSaving, pers, ref content);
+			if (!bSaving) LoadFromContent(content);
+		}
 		protected override void LoadFromContent(byte[] content)
 		{
 			if (_image != null)

@@ -424,6 +424,23 @@ public class MainWindowTests : IDisposable
 	}
 
 	[Fact]
+	public void ExitWarningCancelKeepsCollectingAndNoEndsTheProgram()
+	{
+		Start();
+		Assert.True(Until(() => Points("chartMemory") > 0));
+		Answer("Form_Warning", dialog => Press(dialog, "btnCancel"));
+
+		main.Close();
+
+		int points = Points("chartMemory");
+		Assert.True(Until(() => Points("chartMemory") > points));
+		Answer("Form_Warning", dialog => Press(dialog, "btnNo"));
+		main.Close();
+		Assert.True(main.IsDisposed);
+		Assert.False(Field<NotifyIcon>(main, "notifyIcon1").Visible);
+	}
+
+	[Fact]
 	public void MinimizedToTheTrayAndOpenedItCollectsAgain()
 	{
 		// Mono reports a window minimized only when a window manager runs.
@@ -434,14 +451,25 @@ public class MainWindowTests : IDisposable
 			Assert.True(Until(() => Points("chartMemory") > 0));
 
 			main.WindowState = FormWindowState.Minimized;
-			Assert.True(Until(() => !main.ShowInTaskbar));
-			Field<ContextMenuStrip>(main, "contextMenuNotify").Items[0].PerformClick();
-
-			Assert.True(Until(() => main.ShowInTaskbar && main.Text == "Melretro SharePoint performance monitor "));
+			OpenFromTheTrayAndSeeNewPoints();
+			Menu("menuFileCloseToSystemTray").PerformClick();
+			OpenFromTheTrayAndSeeNewPoints();
 		}
 		finally
 		{
 			openbox.Kill();
 		}
+	}
+
+	void OpenFromTheTrayAndSeeNewPoints()
+	{
+		Assert.True(Until(() => !main.ShowInTaskbar));
+		// A response check falls due in the tray, and its pass sets the buttons to paused.
+		Globals.lastPingCollection = DateTime.MinValue;
+		Assert.True(Until(() => !Button("Pause").Enabled));
+		Field<ContextMenuStrip>(main, "contextMenuNotify").Items[0].PerformClick();
+		Assert.True(Until(() => main.ShowInTaskbar && main.Text == "Melretro SharePoint performance monitor "));
+		int points = Points("chartMemory");
+		Assert.True(Until(() => Points("chartMemory") >= points + 2, 10));
 	}
 }

@@ -254,6 +254,12 @@ namespace Melretro.PointCheck
 
         protected override void OnLoad(EventArgs e)
         {
+            // Mono raises Load again for the window that ShowInTaskbar rebuilds; the program is
+            // set up once, and its graph store is kept.
+            if (_graphData != null)
+            {
+                return;
+            }
             // The tray icon stays hidden until OnActivated has applied the RunInSystemTray option.
             notifyIcon1.Visible = false;
             // DateTime.CompareTo gives a positive result when the current time is later than the
@@ -368,9 +374,8 @@ namespace Melretro.PointCheck
                 Globals.MinimizeToSystemTray = true;
             }
 
-            // Collection is paused before minimizing; the Resize handler pauses it again on the
-            // tray branch.
-            PauseDetailsCollection();
+            // The Resize handler pauses collection on the tray branch and notes whether it was
+            // running, so that a restore resumes it.
             WindowState = FormWindowState.Minimized;
 
             // set RunInSystemTray back
@@ -399,16 +404,17 @@ namespace Melretro.PointCheck
             {
                 // In tray mode, and without an explicit exit, CloseApp decides the outcome; when
                 // it returns false, the close is cancelled and the window has already been
-                // minimized. Every other user close ends the details thread and hides the tray
-                // icon (under Mono one still shown at the end keeps the process from exiting).
+                // minimized. Every user close that goes ahead ends the details thread and hides
+                // the tray icon (under Mono one still shown at the end keeps the process from
+                // exiting).
                 if (!_exiting && Globals.RunInSystemTray)
                 {
-                    PauseDetailsCollection();
                     if (!CloseApp())
                     {
                         e.Cancel = true;
                         return;
                     }
+                    notifyIcon1.Visible = false;
                 }
                 else
                 {
@@ -459,6 +465,7 @@ namespace Melretro.PointCheck
                     // the caller.
                     if (answer == DialogResult.Cancel)
                     {
+                        _closingApp = false;
                         return false;
                     }
                     // choose to do not show again
@@ -471,9 +478,8 @@ namespace Melretro.PointCheck
                 // yes changes to minimize to tray - continue
                 if (answer == DialogResult.Yes)
                 {
-                    // Collection is paused and the window minimized; the Resize handler then
+                    // The window is minimized; the Resize handler then pauses collection and
                     // applies the tray settings.
-                    PauseDetailsCollection();
                     WindowState = FormWindowState.Minimized;
                     result = false;
                 }
@@ -550,6 +556,7 @@ namespace Melretro.PointCheck
         {
             if (m.Msg == Program.startHealthCheckPrivateMessage)
             {
+                minimizedToSystemTray = false;
                 WindowState = FormWindowState.Normal;
                 Activate();
             }
@@ -594,6 +601,12 @@ namespace Melretro.PointCheck
                     ShowInTaskbar = !_closingApp;
                 }
             }
+            else if (minimizedToSystemTray)
+            {
+                // Mono at times reports the window that ShowInTaskbar rebuilds as Normal; a window
+                // in the tray goes back there until the tray icon opens it.
+                WindowState = FormWindowState.Minimized;
+            }
             else
             {
                 Globals.isMinimized = false;
@@ -624,12 +637,14 @@ namespace Melretro.PointCheck
         }
 
         /// <summary>
-        /// Opening from the tray menu or a double-click sets WindowState to Normal and takes the
-        /// restore branch of Resize; it is run here too, because Mono reports the window that
-        /// ShowInTaskbar rebuilt as Normal already and raises no Resize.
+        /// Opening from the tray menu or a double-click takes the window out of the tray, sets
+        /// WindowState to Normal and takes the restore branch of Resize; it is run here too,
+        /// because Mono reports the window that ShowInTaskbar rebuilt as Normal already and raises
+        /// no Resize.
         /// </summary>
         private void menuOpenHealthCheck_Click(object sender, EventArgs e)
         {
+            minimizedToSystemTray = false;
             this.Show();
             this.WindowState = FormWindowState.Normal;
             Form_Main_Resize(this, EventArgs.Empty);
@@ -718,6 +733,7 @@ namespace Melretro.PointCheck
 
         private void notifyIcon1_DoubleClick(object sender, EventArgs e)
         {
+            minimizedToSystemTray = false;
             this.Show();
             this.WindowState = FormWindowState.Normal;
             Form_Main_Resize(this, EventArgs.Empty);

@@ -733,10 +733,7 @@ namespace Melretro.PointCheck
 
         private void notifyIcon1_DoubleClick(object sender, EventArgs e)
         {
-            minimizedToSystemTray = false;
-            this.Show();
-            this.WindowState = FormWindowState.Normal;
-            Form_Main_Resize(this, EventArgs.Empty);
+            menuOpenHealthCheck_Click(sender, e);
         }
 
         private void CheckAlertStatus()

@@ -402,10 +402,10 @@ public abstract partial class Gauge : BaseGauge, IIndicator
 			{
 				innerGauge.SyncLinkedValue();
 			}
-		}
-		if (e.Indicator.Main && this.mainValueChanged != null)
-		{
-			this.mainValueChanged(this, EventArgs.Empty);
+			if (this.mainValueChanged != null)
+			{
+				this.mainValueChanged(this, EventArgs.Empty);
+			}
 		}
 		if (this.valueChanged != null)
 		{

@@ -128,6 +128,38 @@ public class GaugeJobsTests
 	}
 
 	[Fact]
+	public void AGradientStripOnARadialGaugeRunsWithoutASeam()
+	{
+		using (RadialGauge gauge = new RadialGauge())
+		{
+			gauge.Size = new Size(300, 300);
+			gauge.MainScale.Max = 100;
+			RadialStrip strip = new RadialStrip(20, 60);
+			strip.FillType = StripFillType.Gradient;
+			strip.Color = Color.Blue;
+			strip.AlternateColor = Color.Yellow;
+			gauge.MainScale.Stripes.Add(strip);
+			int seams = 0, blues = 0, yellows = 0;
+			using (Bitmap bitmap = Paint(gauge))
+				for (int x = 2; x < bitmap.Width - 2; x++)
+					for (int y = 2; y < bitmap.Height - 2; y++)
+					{
+						Color color = bitmap.GetPixel(x, y);
+						bool blue = color.B > 200 && color.R < 60 && color.G < 60;
+						blues += blue ? 1 : 0;
+						yellows += color.R > 200 && color.G > 200 && color.B < 60 ? 1 : 0;
+						for (int dx = -2; blue && dx <= 2; dx++)
+							for (int dy = -2; dy <= 2; dy++)
+							{
+								Color near = bitmap.GetPixel(x + dx, y + dy);
+								seams += near.R > 200 && near.G > 200 && near.B < 60 ? 1 : 0;
+							}
+					}
+			Assert.True(blues > 20 && yellows > 20 && seams == 0, "blues: " + blues + ", yellows: " + yellows + ", seams: " + seams);
+		}
+	}
+
+	[Fact]
 	public void APlainShadowKeepsNearTheNeedle()
 	{
 		Needle needle;

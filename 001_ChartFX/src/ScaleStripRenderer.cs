@@ -74,9 +74,9 @@ internal sealed class ScaleStripRenderer : DrawingContext
 				if (m_owner  is RadialScale)
 					mode = LinearGradientMode.ForwardDiagonal; /* tl / rb */
 				// libgdiplus runs a gradient made from a rectangle one unit past its end: the brush is made in
-				// device pixels and scaled back, so that the unit is a pixel.
+				// device pixels and scaled back after its own transform, so that the unit is a pixel.
 				LinearGradientBrush gradientBrush = new LinearGradientBrush(new RectangleF(gradientRect.X / scale, gradientRect.Y / scale, gradientRect.Width / scale, gradientRect.Height / scale), m_strip.GetFillColor(), m_strip.GetSecondaryColor(), mode);
-				gradientBrush.ScaleTransform(scale, scale);
+				gradientBrush.ScaleTransform(scale, scale, MatrixOrder.Append);
 				fillBrush = gradientBrush;
 				Blend blend = new Blend(3);
 				blend.Factors = new float[]{0.0f, 0.6f, 1.0f};

@@ -246,7 +246,7 @@ internal class AssemblyNameFormatter
 			case ImageDrawMode.Center:
 				drawSize = image.Size;
 
-				g.DrawImage(image, (A_1.Width - drawSize.Width)/2, (A_1.Height - drawSize.Height)/2);
+				g.DrawImage(image, A_1.Left + (A_1.Width - drawSize.Width)/2, A_1.Top + (A_1.Height - drawSize.Height)/2);
 				break;
 			// Only this mode uses backgroundColor and backgroundColorWeight.
 			case ImageDrawMode.Tinted:
@@ -593,11 +593,18 @@ internal class AssemblyNameFormatter
 	{
 		FontDialog dlg = new FontDialog();
 
-		dlg.Font = A_0;
+		try
+		{
+			dlg.Font = A_0;
 
-		// Any result other than OK returns the original A_0.
-		if (dlg.ShowDialog() == DialogResult.OK)
-			A_0 = dlg.Font;
+			// Any result other than OK returns the original A_0.
+			if (dlg.ShowDialog() == DialogResult.OK)
+				A_0 = dlg.Font;
+		}
+		finally
+		{
+			dlg.Dispose();
+		}
 
 		return A_0;
 	}
@@ -940,7 +947,14 @@ internal class AssemblyNameFormatter
 			dispRect.X = imgRect.X + (drawW-dispRect.Width)/2;
 		}
 
-		g.DrawImage(image, dispRect, 0, 0, imgW, imgH, GraphicsUnit.Pixel, imgAttr);
+		try
+		{
+			g.DrawImage(image, dispRect, 0, 0, imgW, imgH, GraphicsUnit.Pixel, imgAttr);
+		}
+		finally
+		{
+			imgAttr.Dispose();
+		}
 	}
 
 	internal static double LogBase(double A_0, double A_1)

@@ -82,7 +82,10 @@ internal sealed class BinaryPersistReader : PersistenceBase, IPersistBase
 		int nCount = reader.ReadInt32();
 
 		if (img != null)
+		{
 			img.Dispose();
+			img = null;
+		}
 
 		if (nCount != 0)
 		{
@@ -541,7 +544,6 @@ internal sealed class BinaryPersistReader : PersistenceBase, IPersistBase
 					object	objNew = Serialize(nCount.ToString(Culture), null, null, 0);
 					ObjFlagMapper.TryAddItem(objSerialized, objNew);
 
-					nCount += 1;
 					nCount += 1;
 				}
 

@@ -85,7 +85,7 @@ internal class BindingReference
 		
 		try 
 		{
-			if (reference.GaugeIndex != -1 && reference.GaugeIndex <= gauge.InnerGauges.Count)
+			if (reference.GaugeIndex != -1 && reference.GaugeIndex < gauge.InnerGauges.Count)
 				gauge = gauge.InnerGauges[reference.GaugeIndex].GetInnerGauge();
 
 			if (reference is MainDelayedReference)
@@ -203,6 +203,8 @@ internal class BindingReference
 		try
 		{
 			object newValue = this.ConvertValue(value);
+			if (newValue == null && value != null)
+				return;
 			this.GetProperty().SetValue(this.element, newValue);
 		}
 		catch (Exception)

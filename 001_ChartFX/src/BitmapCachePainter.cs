@@ -29,7 +29,7 @@ class BitmapCachePainter: CachedPainter
       {
         float scale = image.Width / pathCache.Bounds.Width;
         imageGraphicsTransform.Scale(scale, scale);
-        imageGraphicsTransform.Translate(-pathCache.Bounds.X, pathCache.Bounds.Y);
+        imageGraphicsTransform.Translate(-pathCache.Bounds.X, -pathCache.Bounds.Y);
         imageGraphicsTransform.Scale(1 / reductionFactor, 1 / reductionFactor);
         imageGraphics.Transform = imageGraphicsTransform;
         imageGraphics.SmoothingMode = SmoothingMode.AntiAlias;

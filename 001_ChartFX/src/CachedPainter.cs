@@ -59,9 +59,11 @@ internal abstract class CachedPainter: IDisposable
     PointF borderWidth = GetCompensatedBorderWidth(cache);
     transMatrix.Translate(borderWidth.X, borderWidth.Y, MatrixOrder.Append);
     res.Transform(transMatrix);
+    transMatrix.Dispose();
     transMatrix = cache.Transform.Clone();
     transMatrix.Invert();
     res.Transform(transMatrix);
+    transMatrix.Dispose();
     return res;
   }
 
@@ -117,12 +119,12 @@ internal abstract class CachedPainter: IDisposable
   {
     GraphicsState beginState = graphics.Save();
     CacheEntry item = GetCache(renderable);
-    if (item == null)
+    if (item == null || !GaugeUtilities.MatricesEqual(graphics.Transform, item.Transform))
     {
+      if (item != null) item.Dispose();
       item = CreateEntry(renderable, graphics);
       SetCache(renderable, item);
     }
-    GaugeUtilities.MatricesEqual(graphics.Transform, item.Transform);
 
     PointF borderWidth = GetCompensatedBorderWidth(item);
     graphics.TranslateTransform(borderWidth.X, borderWidth.Y, MatrixOrder.Append);

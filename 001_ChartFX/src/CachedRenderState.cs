@@ -110,7 +110,10 @@ internal class CachedRenderState : IClipScope
 	/// </summary>
 	public void SetClip(Region clipRegion)
 	{
+		Region previousRegion = this.clipRegion;
 		this.clipRegion = clipRegion == null ? null : clipRegion.Clone();
+		if (previousRegion != null)
+			previousRegion.Dispose();
 		this.hasRegionChanged = true;
 	}
 

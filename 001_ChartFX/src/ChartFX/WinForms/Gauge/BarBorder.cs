@@ -68,7 +68,7 @@ namespace ChartFX.WinForms.Gauge
             set
             {
                 if (value <= 0)
-                    throw new ArgumentOutOfRangeException("Width should be greater than zero.");
+                    throw new ArgumentOutOfRangeException("value", "Width should be greater than zero.");
 
                 _thickness = value;
                 InvalidateRelatedGauge();

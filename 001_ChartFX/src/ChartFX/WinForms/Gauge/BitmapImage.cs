@@ -99,7 +99,7 @@ namespace ChartFX.WinForms.Gauge
 			{
 				// The image held before is disposed, so an image that has been replaced must not
 				// be used elsewhere afterwards.
-				Dispose();
+				if (!ReferenceEquals(_image, value)) Dispose();
 				_image = value;
 				InvalidateRelatedGauge();
 			}

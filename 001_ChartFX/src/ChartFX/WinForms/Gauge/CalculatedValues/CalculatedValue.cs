@@ -101,7 +101,7 @@ namespace ChartFX.WinForms.Gauge.CalculatedValues
 			{
 				((Indicator) m_target).NotifyValueChanged();
 			}
-			else
+			else if (m_target != null)
 			{
 				((DigitalPanel) m_target).Invalidate();
 			}
@@ -322,7 +322,10 @@ namespace ChartFX.WinForms.Gauge.CalculatedValues
 				if (source.RelatedGauge.InnerGauges.Count <= m_innerGaugeIndex)
 					throw new InvalidOperationException("The inner gauge is not valid.");
 				// The as cast yields null when the inner gauge is not an IIndicator.
-				return source.RelatedGauge.InnerGauges[m_innerGaugeIndex].GetInnerGauge() as IIndicator;
+				IIndicator indicator = source.RelatedGauge.InnerGauges[m_innerGaugeIndex].GetInnerGauge() as IIndicator;
+				if (indicator == null)
+					throw new InvalidOperationException("The inner gauge is not valid.");
+				return indicator;
 			}
 
 			#endregion

@@ -130,7 +130,7 @@ namespace ChartFX.WinForms.Gauge
                 this.Clear();
                 if (value != null && value.Trim() != string.Empty) {
                     string content = value.Trim();
-                    Regex r = new Regex(@"\s*key\s*=\s*'([^']*)'\s*,\s*value\s*=\s*'([^']*)'\s*",
+                    Regex r = new Regex(@"\s*key\s*=\s*'([^']*)'\s*,\s*value\s*=\s*'(.*?)'(?=\s*,\s*key\s*=|\s*$)\s*",
                         (RegexOptions.IgnoreCase | RegexOptions.Singleline));
                     MatchCollection mc = r.Matches(content);
                     if (mc.Count == 0)

@@ -110,7 +110,7 @@ namespace ChartFX.WinForms.Gauge{
 		}
 
 		private static void InitializeStyleMap(){
-			styleMap=new Hashtable();
+			Hashtable styleMap=new Hashtable();
 
 			styleMap["sevensegments01"]=DigitalCharacterId.SevenSegments012; styleMap["sevensegments02"]=DigitalCharacterId.SevenSegments022; styleMap["sevensegments03"]=DigitalCharacterId.SevenSegments032; styleMap["sevensegments04"]=DigitalCharacterId.SevenSegments042; styleMap["sevensegments05"]=DigitalCharacterId.SevenSegments052;
 			styleMap["sevensegments06"]=DigitalCharacterId.SevenSegments062; styleMap["sevensegments07"]=DigitalCharacterId.SevenSegments072;
@@ -120,6 +120,8 @@ namespace ChartFX.WinForms.Gauge{
 
 			styleMap["led01"]=DigitalCharacterId.Led012; styleMap["led02"]=DigitalCharacterId.Led022; styleMap["led03"]=DigitalCharacterId.Led032;
 			styleMap["led04"]=DigitalCharacterId.Led042; styleMap["led05"]=DigitalCharacterId.Led052; styleMap["led06"]=DigitalCharacterId.Led062; styleMap["led07"]=DigitalCharacterId.Led072; styleMap["led08"]=DigitalCharacterId.Led082;
+			System.Threading.Thread.MemoryBarrier();
+			DigitalCharacterStyle.styleMap=styleMap;
 		}
 
 		private string name;
@@ -275,12 +277,12 @@ namespace ChartFX.WinForms.Gauge{
 
 		private void EnsureInitialized(){
 			if(name==null){
-				DigitalCharacterStyle ds=new DigitalCharacterStyle("DummyStyle");
+				DigitalCharacterStyle ds=new DigitalCharacterStyle("SevenSegments01");
 				nativeStyle=DigitalCharacterId.SevenSegments012;
 
 				foreach(DictionaryEntry de in styleMap)
 					if((int)de.Value==(int)DigitalCharacterId.SevenSegments012){
-						name=(string)de.Key;
+						name=SevenSegments01.name;
 						break;
 					}
 			}

@@ -120,7 +120,7 @@ namespace ChartFX.WinForms.Gauge
 				}
 				// The old calculated value is disposed before being replaced, so the panel
 				// releases it at the moment it drops it.
-				if(vValue is CalculatedValues.CalculatedValue) {
+				if(vValue is CalculatedValues.CalculatedValue && !object.ReferenceEquals(vValue, value)) {
 					((CalculatedValues.CalculatedValue) vValue).Dispose();
 				}
 				vValue = value;

@@ -145,7 +145,17 @@ namespace ChartFX.WinForms.Gauge
 
       string tmpFamilyStr = this.fontFamily.Name;
       pers.Serialize("FamilyName", ref tmpFamilyStr);
-      if (!bSaving) this.fontFamily = new FontFamily(tmpFamilyStr);
+      if (!bSaving)
+      {
+        try
+        {
+          this.fontFamily = new FontFamily(tmpFamilyStr);
+        }
+        catch (ArgumentException)
+        {
+          this.fontFamily = defaultFontFamily;
+        }
+      }
 
       this.size = (GaugeFontSize)pers.Serialize("Size", this.size, sizeDefault);
       this.style = (FontStyle)pers.Serialize("FontStyle", (Enum)this.style, (Enum)styleDefault);
@@ -155,7 +165,7 @@ namespace ChartFX.WinForms.Gauge
 
     internal bool IsDefault
     {
-      get { return this.fontFamily == defaultFontFamily && this.Size == sizeDefault && this.Style == styleDefault; }
+      get { return this.fontFamily.Name == defaultFontFamily.Name && this.Size == sizeDefault && this.Style == styleDefault; }
     }
 
     /// <summary>
@@ -188,7 +198,7 @@ namespace ChartFX.WinForms.Gauge
 
         bool flag1 = false;
 
-        if (this.fixedSize != fixedSizeDefault)
+        if (this.style == FontStyle.Regular)
         {
           builder.Append("Regular");
           flag1 = true;
@@ -196,6 +206,9 @@ namespace ChartFX.WinForms.Gauge
 
         if ((this.style & FontStyle.Bold) == FontStyle.Bold)
         {
+          if (flag1)
+            builder.Append(", ");
+
           builder.Append("Bold");
           flag1 = true;
         }
@@ -268,7 +281,8 @@ namespace ChartFX.WinForms.Gauge
       else
         return (lhs.FontFamily.Name == rhs.FontFamily.Name)
           && (lhs.Size == rhs.Size)
-          && (lhs.Style == rhs.Style);
+          && (lhs.Style == rhs.Style)
+          && (lhs.Size != GaugeFontSize.Fixed || lhs.FixedSize == rhs.FixedSize);
     }
 
     /// <summary>
@@ -334,7 +348,7 @@ namespace ChartFX.WinForms.Gauge
     public int FixedSize
     {
       get { return this.fixedSize; }
-      set { this.fixedSize = value; }
+      set { this.fixedSize = value; this.Dispose(); }
     }
 
     /// <summary>
@@ -405,7 +419,7 @@ namespace ChartFX.WinForms.Gauge
             { FontStyle.Regular, FontStyle.Italic } 
         };
         int index = 0;
-        while (index < styleArray.Length)
+        while (index < styleArray.GetLength(0))
         {
           FontStyle style2 = styleArray[index, 0];
           style2 |= styleArray[index, 1];

@@ -125,5 +125,17 @@ namespace ChartFX.WinForms.Gauge
 			// those objects because this instance is never null.
 			return this == interval;
 		}
+
+		public override int GetHashCode()
+		{
+			unchecked
+			{
+				int hash = MinValue.GetHashCode();
+				hash = hash * 31 + MaxValue.GetHashCode();
+				hash = hash * 31 + IsMinValueClose.GetHashCode();
+				hash = hash * 31 + IsMaxValueClose.GetHashCode();
+				return hash;
+			}
+		}
 	}
 }

@@ -115,6 +115,7 @@ namespace ChartFX.WinForms.Gauge
 		public void ResetFont()
 		{
 			Font = null;
+			m_modifiedProperties &= ~PropertyTypes.Font;
 		}
 		#endregion // Font
 
@@ -444,7 +445,7 @@ namespace ChartFX.WinForms.Gauge
 			{
 				// The label owns its font, so the previous font is disposed before it is replaced.
 				// A font passed in becomes owned in the same way.
-				if( m_gaugeFont != null )
+				if( m_gaugeFont != null && !ReferenceEquals( m_gaugeFont, value ) )
 					m_gaugeFont.Dispose();
 				m_modifiedProperties |= PropertyTypes.Font;
 				m_gaugeFont = value;

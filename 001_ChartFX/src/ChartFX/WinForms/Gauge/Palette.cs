@@ -12,6 +12,7 @@ namespace ChartFX.WinForms.Gauge{
 	public struct Palette:IStyle{
 		private static Hashtable styleMap=null;
 		private static object syncRoot=new object();
+		private static volatile bool styleMapReady=false;
 		internal enum PaletteId{
 			/// <summary>
 			/// Style Default.
@@ -145,14 +146,15 @@ namespace ChartFX.WinForms.Gauge{
 
 			name=styleName;
 			
-			if(styleMap==null){
+			if(!styleMapReady){
 				lock(syncRoot){
 					if(styleMap==null)
 						InitializeStyleMap();
+					styleMapReady=true;
 				}
 			}
 
-			nativeStyle=(Enum)styleMap[name.Trim().ToLower()];
+			nativeStyle=(Enum)styleMap[name.Trim().ToLowerInvariant()];
 			if(!BuiltIn){
 				try{
 					ResourceLibrary.Current.ResolveStyle(this);
@@ -279,12 +281,12 @@ namespace ChartFX.WinForms.Gauge{
 
 		private void EnsureInitialized(){
 			if(name==null){
-				Palette palette=new Palette("DummyStyle");
+				Palette palette=new Palette("Default");
 				nativeStyle=PaletteId.Default2;
 
 				foreach(DictionaryEntry de in styleMap)
 					if((int)de.Value==(int)PaletteId.Default2){
-						name=(string)de.Key;
+						name=Default.name;
 						break;
 					}
 			}

@@ -12,7 +12,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
         int m_nIndex;
 
         internal BaseElementItem(Color color) : base(color) {
-            m_nIndex = 1;
+            m_nIndex = -1;
         }
 
         internal BaseElementItem() : this(Color.Empty) {

@@ -81,8 +81,8 @@ namespace ChartFX.WinForms.Gauge.Primitives {
         [EditorBrowsable(EditorBrowsableState.Never)]
         public bool ShouldSerializeVisible() {
             // Linked values belong to the link and are not persisted; an explicit value equal to
-            // DefaultVisible is skipped as well.
-            return !IsLinkedVisible() && Visible != DefaultVisible;
+            // DefaultVisible is skipped as well unless a link exists to fall back to.
+            return !IsLinkedVisible() && (ViewableLink != null || Visible != DefaultVisible);
         }
 
         /// <summary>

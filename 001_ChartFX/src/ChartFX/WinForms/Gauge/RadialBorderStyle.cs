@@ -72,7 +72,7 @@ namespace ChartFX.WinForms.Gauge
         /// </summary>
         private static void InitializeStyleTable()
         {
-            s_styleTable = new Hashtable();
+            Hashtable s_styleTable = new Hashtable();
             s_styleTable["circularborder01"] = BorderStyleKind.CircularBorder012;
             s_styleTable["circularborder02"] = BorderStyleKind.CircularBorder022;
             s_styleTable["circularborder03"] = BorderStyleKind.CircularBorder032;
@@ -105,6 +105,8 @@ namespace ChartFX.WinForms.Gauge
             s_styleTable["rectangularborder02"] = BorderStyleKind.RectangularBorder022;
             s_styleTable["rectangularborder03"] = BorderStyleKind.RectangularBorder032;
             s_styleTable["rectangularborder04"] = BorderStyleKind.RectangularBorder042;
+            System.Threading.Thread.MemoryBarrier();
+            RadialBorderStyle.s_styleTable = s_styleTable;
         }
 
         /// <summary>
@@ -446,20 +448,23 @@ namespace ChartFX.WinForms.Gauge
         /// A default-initialized struct has neither a name nor a native value. This sets the native
         /// value to the first enumeration member and takes the name from the table entry whose
         /// value is 0, which is the lowercase key "circularborder01". Hashtable order does not
-        /// matter, because only one entry has that value. Constructing the throwaway style first
-        /// makes the constructor build the table, if needed, before it is scanned.
+        /// matter, because only one entry has that value. The table is built under the lock first,
+        /// if needed, before it is scanned.
         /// </summary>
         private void EnsureName()
         {
             if (m_name == null)
             {
-                RadialBorderStyle style = new RadialBorderStyle("DummyStyle");
+                lock (s_syncRoot)
+                {
+                    if (s_styleTable == null) InitializeStyleTable();
+                }
                 m_nativeValue = BorderStyleKind.CircularBorder012;
                 foreach (DictionaryEntry entry in s_styleTable)
                 {
                     if ((BorderStyleKind) entry.Value == 0)
                     {
-                        m_name = (string) entry.Key;
+                        m_name = CircularBorder01.Name;
                         break;
                     }
                 }

@@ -259,7 +259,7 @@ namespace ChartFX.WinForms.Gauge
             set
             {
                 if (value <= 0)
-                    throw new ArgumentNullException("The radius should be greater than zero.");
+                    throw new ArgumentOutOfRangeException("value", "The radius should be greater than zero.");
                 this.m_radius = value;
                 InvalidateRelatedGauge();
             }
@@ -280,10 +280,15 @@ namespace ChartFX.WinForms.Gauge
             // checked and the gauge is invalidated.
             if (!bSaving)
                 Radius = this.m_radius;
-            // The angles are read directly into their fields, without passing through the
+            // The angles are read into their fields and, on load, passed back through the
             // StartAngle and SweepAngle setters.
             pers.Serialize("StartAngle", ref this.m_startAngle, defaultStartAngle);
             pers.Serialize("SweepAngle", ref this.m_sweepAngle, defaultSweepAngle);
+            if (!bSaving)
+            {
+                StartAngle = this.m_startAngle;
+                SweepAngle = this.m_sweepAngle;
+            }
             pers.Serialize("Stripes", this.m_stripes, null, (ObjFlags)260);
         }
 

@@ -30,6 +30,7 @@ namespace ChartFX.WinForms.Gauge
 		{
 			base.SerializeImpl(bSaving, pers);
 			GaugeUtilities.SerializeBytes("Content", bSaving, pers, ref _resource);
+			if (!bSaving) Dispose();
 		}
 		/// <summary>
 		/// Gets or sets the content of the element in the form of a byte array.

@@ -55,7 +55,7 @@ namespace ChartFX.WinForms.Gauge.VectorialEngine.Serialization
                         gfx.FillRectangle(Brushes.White, 0, 0, bitmap.Width, bitmap.Height);
 
                         renderer.Render(gfx, null);
-                        using (FileStream fs = fi.OpenWrite())
+                        using (FileStream fs = fi.Create())
                         {
                             bitmap.Save(fs, format);
                         }
@@ -100,7 +100,7 @@ namespace ChartFX.WinForms.Gauge.VectorialEngine.Serialization
         {
             Trace.WriteLine(string.Format("Serialization of {0}...", svgFile.FullName));
 
-            string fileName = svgFile.Name.Replace(svgFile.Extension, "");
+            string fileName = Path.GetFileNameWithoutExtension(svgFile.Name);
             FileInfo fi = new FileInfo(Path.Combine(m_outputPath, fileName + Extension));
 
             using (VectorialImage loadedImage = new VectorialImage())
@@ -117,7 +117,7 @@ namespace ChartFX.WinForms.Gauge.VectorialEngine.Serialization
 
                 }
 
-                using (FileStream fs = fi.OpenWrite())
+                using (FileStream fs = fi.Create())
                 {
                     session.SvgSerializationWatch.Start();
 
@@ -140,7 +140,8 @@ namespace ChartFX.WinForms.Gauge.VectorialEngine.Serialization
                 session.SvgDeserializationWatch.Start();
 
                 VectorialImage state = session.Serializer.Deserialize(fs);
-
+                try
+                {
                 session.SvgDeserializationWatch.Stop();
                 Trace.WriteLine(string.Format("{0} was deserialized.", svgFile.FullName));
 
@@ -149,8 +150,11 @@ namespace ChartFX.WinForms.Gauge.VectorialEngine.Serialization
                     SaveBitmap(state, new FileInfo(Path.Combine(BitmapPath, fileName + "_after.bmp")), ImageFormat.Bmp);
                     Trace.WriteLine(string.Format("{0} was exported to bitmap.", svgFile.FullName));
                 }
-
+                }
+                finally
+                {
                 state.Dispose();
+                }
             }
 
             session.AddFiles(svgFile, fi);

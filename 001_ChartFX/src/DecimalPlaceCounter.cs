@@ -40,7 +40,7 @@ internal sealed class DecimalPlaceCounter
 		string showme = string.Format(CultureInfo.InvariantCulture, "{0:f" + MaxDecimals + "}", value);
 		// Trimming both ends removes leading and trailing zeros but never passes the point: 12.5
 		// becomes "12.5", 100 becomes "100." and 0 becomes ".".
-		string trimed = showme.Trim('0');
+		string trimed = showme.TrimStart('-').Trim('0');
 		tpAccuracy = 0;
 		negAccuracy = 0;
 

@@ -2,7 +2,8 @@
  * Reader over a SerializationInfo: each typed Serialize call looks its name up, stores the found
  * value in val and returns true. When the name is missing it stores the default and returns false.
  * Images and fonts go through the object overload, which resolves a type by name in this class's
- * assembly before reading. Explicit IPersistBase members forward to the base class, whose Start,
+ * assembly, then in the System.Drawing assembly, before reading. Explicit IPersistBase members
+ * forward to the base class, whose Start,
  * End and element calls do nothing.
  */
 using System;
@@ -194,10 +195,13 @@ internal sealed class DeserializingPersister : PersistenceBase2, IPersistBase
 	//---------------------------		
 	public object Serialize (string name, object val, string typeName, ObjFlags objFlags)
 	{
-		// The type name is appended to a fixed namespace prefix and looked up only in
-		// m_assemblyCallingApp. An unknown type yields null without reading. A missing name then
-		// throws from GetValue, since nothing here catches it.
+		// The type name is appended to a fixed namespace prefix and looked up in
+		// m_assemblyCallingApp, then looked up as given in the System.Drawing assembly. An unknown
+		// type yields null without reading. A missing name then throws from GetValue, since
+		// nothing here catches it.
 		Type type = m_assemblyCallingApp.GetType ( "SysaVo.ChartFX." + typeName ); 
+		if (type == null)
+			type = typeof(Image).Assembly.GetType(typeName);
 		if (type == null)
 			return null;
 		return Info.GetValue(name, type);

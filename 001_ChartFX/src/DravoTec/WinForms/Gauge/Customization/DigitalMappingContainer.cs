@@ -379,7 +379,7 @@ namespace ChartFX.WinForms.Gauge.Customization
          get { return m_gapInPercent; }
          set 
          {
-            if ( m_gapInPercent < 0 ) throw new ArgumentException ("The gap should be greater or equal to zero.");
+            if ( value < 0 ) throw new ArgumentException ("The gap should be greater or equal to zero.");
             m_gapInPercent = value;
          }
       }

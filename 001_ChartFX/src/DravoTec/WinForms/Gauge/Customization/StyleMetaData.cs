@@ -30,9 +30,10 @@ namespace ChartFX.WinForms.Gauge.Customization
 
       private static void Init ()
       {
-         s_nativeValues = new Hashtable();
-         s_nativeValues[ "normal" ] = ThousandMarkerStyleKind.Normal2;
-         s_nativeValues[ "italic" ] = ThousandMarkerStyleKind.Italic2;
+         Hashtable table = new Hashtable();
+         table[ "normal" ] = ThousandMarkerStyleKind.Normal2;
+         table[ "italic" ] = ThousandMarkerStyleKind.Italic2;
+         s_nativeValues = table;
       }
 
       /// <summary>
@@ -52,7 +53,7 @@ namespace ChartFX.WinForms.Gauge.Customization
                if ( s_nativeValues == null )
                   Init();
 
-         m_value = (Enum)s_nativeValues[ m_styleName.Trim().ToLower() ];
+         m_value = (Enum)s_nativeValues[ m_styleName.Trim().ToLowerInvariant() ];
 
          if ( !this.BuiltIn )
          {
@@ -114,13 +115,13 @@ namespace ChartFX.WinForms.Gauge.Customization
       {
          if ( m_styleName == null )
          {
-            ThousandMarkerStyle style = new ThousandMarkerStyle( "DummyStyle" );
+            ThousandMarkerStyle style = new ThousandMarkerStyle( "Normal" );
             m_value =  ThousandMarkerStyleKind.Normal2; 
             foreach ( DictionaryEntry de in s_nativeValues )
             {
                if ( (ThousandMarkerStyleKind)de.Value == ThousandMarkerStyleKind.Normal2 )
                {
-                  m_styleName = (string)de.Key;
+                  m_styleName = Normal.Name;
                   break;
                }
             }
@@ -272,11 +273,12 @@ namespace ChartFX.WinForms.Gauge.Customization
 
       private static void Init ()
       {
-         s_nativeValues = new Hashtable();
-         s_nativeValues[ "circle" ] = DecimalDotStyleKind.Circle2;
-         s_nativeValues[ "square" ] = DecimalDotStyleKind.Square2;
-         s_nativeValues[ "circleitalic" ] = DecimalDotStyleKind.CircleItalic2;
-         s_nativeValues[ "squareitalic" ] = DecimalDotStyleKind.SquareItalic2;
+         Hashtable table = new Hashtable();
+         table[ "circle" ] = DecimalDotStyleKind.Circle2;
+         table[ "square" ] = DecimalDotStyleKind.Square2;
+         table[ "circleitalic" ] = DecimalDotStyleKind.CircleItalic2;
+         table[ "squareitalic" ] = DecimalDotStyleKind.SquareItalic2;
+         s_nativeValues = table;
       }
 
       /// <summary>
@@ -296,7 +298,7 @@ namespace ChartFX.WinForms.Gauge.Customization
                if ( s_nativeValues == null )
                   Init();
 
-         m_value = (Enum)s_nativeValues[ m_styleName.Trim().ToLower() ];
+         m_value = (Enum)s_nativeValues[ m_styleName.Trim().ToLowerInvariant() ];
 
          if ( !this.BuiltIn )
          {
@@ -380,13 +382,13 @@ namespace ChartFX.WinForms.Gauge.Customization
       {
          if ( m_styleName == null )
          {
-            DecimalDotStyle style = new DecimalDotStyle( "DummyStyle" );
+            DecimalDotStyle style = new DecimalDotStyle( "Circle" );
             m_value =  DecimalDotStyleKind.Circle2; 
             foreach ( DictionaryEntry de in s_nativeValues )
             {
                if ( (DecimalDotStyleKind)de.Value == DecimalDotStyleKind.Circle2 )
                {
-                  m_styleName = (string)de.Key;
+                  m_styleName = Circle.Name;
                   break;
                }
             }

@@ -18,31 +18,33 @@ namespace ChartFX.WinForms.Gauge
 		static void
 		InitStyles()
 		{
-			_namedStyles = new System.Collections.Hashtable();
+			System.Collections.Hashtable namedStyles = new System.Collections.Hashtable();
 
-			_namedStyles["filler01"] = FillerKind.Filler012;
-			_namedStyles["filler02"] = FillerKind.Filler022;
-			_namedStyles["filler03"] = FillerKind.Filler032;
-			_namedStyles["filler04"] = FillerKind.Filler042;
-			_namedStyles["filler05"] = FillerKind.Filler052;
-			_namedStyles["filler06"] = FillerKind.Filler062;
-			_namedStyles["filler07"] = FillerKind.Filler072;
-			_namedStyles["filler08"] = FillerKind.Filler082;
-			_namedStyles["filler09"] = FillerKind.Filler092;
-			_namedStyles["filler10"] = FillerKind.Filler102;
-			_namedStyles["filler11"] = FillerKind.Filler112;
-			_namedStyles["filler12"] = FillerKind.Filler122;
+			namedStyles["filler01"] = FillerKind.Filler012;
+			namedStyles["filler02"] = FillerKind.Filler022;
+			namedStyles["filler03"] = FillerKind.Filler032;
+			namedStyles["filler04"] = FillerKind.Filler042;
+			namedStyles["filler05"] = FillerKind.Filler052;
+			namedStyles["filler06"] = FillerKind.Filler062;
+			namedStyles["filler07"] = FillerKind.Filler072;
+			namedStyles["filler08"] = FillerKind.Filler082;
+			namedStyles["filler09"] = FillerKind.Filler092;
+			namedStyles["filler10"] = FillerKind.Filler102;
+			namedStyles["filler11"] = FillerKind.Filler112;
+			namedStyles["filler12"] = FillerKind.Filler122;
 
-			_namedStyles["repeater01"] = FillerKind.Repeater012;
-			_namedStyles["repeater02"] = FillerKind.Repeater022;
-			_namedStyles["repeater03"] = FillerKind.Repeater032;
-			_namedStyles["repeater04"] = FillerKind.Repeater042;
-			_namedStyles["repeater05"] = FillerKind.Repeater052;
-			_namedStyles["repeater06"] = FillerKind.Repeater062;
-			_namedStyles["repeater07"] = FillerKind.Repeater072;
-			_namedStyles["repeater08"] = FillerKind.Repeater082;
-			_namedStyles["repeater09"] = FillerKind.Repeater092;
-			_namedStyles["repeater10"] = FillerKind.Repeater102;
+			namedStyles["repeater01"] = FillerKind.Repeater012;
+			namedStyles["repeater02"] = FillerKind.Repeater022;
+			namedStyles["repeater03"] = FillerKind.Repeater032;
+			namedStyles["repeater04"] = FillerKind.Repeater042;
+			namedStyles["repeater05"] = FillerKind.Repeater052;
+			namedStyles["repeater06"] = FillerKind.Repeater062;
+			namedStyles["repeater07"] = FillerKind.Repeater072;
+			namedStyles["repeater08"] = FillerKind.Repeater082;
+			namedStyles["repeater09"] = FillerKind.Repeater092;
+			namedStyles["repeater10"] = FillerKind.Repeater102;
+
+			_namedStyles = namedStyles;
 		}
 
 
@@ -234,7 +236,7 @@ namespace ChartFX.WinForms.Gauge
 			// with a valid value then initialize to the default value.
 			if (_styleName == null)
 			{
-				FillerStyle dummyStyle = new FillerStyle("DummyStyle");
+				FillerStyle dummyStyle = new FillerStyle("Filler01");
 
 				_styleValue = FillerKind.Filler012;
 
@@ -242,7 +244,7 @@ namespace ChartFX.WinForms.Gauge
 				{
 					if ((FillerKind)entry.Value == FillerKind.Filler012)
 					{
-						_styleName = (string)entry.Key;
+						_styleName = Filler01.Name;
 						break;
 					}
 				}
@@ -364,7 +366,7 @@ namespace ChartFX.WinForms.Gauge
 		#endregion
 
 		#region Style identifiers
-		static System.Collections.Hashtable _namedStyles = null;
+		static volatile System.Collections.Hashtable _namedStyles = null;
 		static object _conch = new object();
 		#endregion
 	}

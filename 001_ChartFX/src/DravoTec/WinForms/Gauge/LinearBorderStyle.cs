@@ -17,12 +17,12 @@ namespace ChartFX.WinForms.Gauge
         private string name;
         private Enum nativeValue;
 
-        private static Hashtable styleTable = null;
+        private static volatile Hashtable styleTable = null;
         private static object syncRoot = new object();
 
         private static void InitializeStyleTable()
         {
-            styleTable = new Hashtable();
+            Hashtable styleTable = new Hashtable();
             styleTable["linearborder01"] = LinearBorderKey.LinearBorder012;
             styleTable["linearborder02"] = LinearBorderKey.LinearBorder022;
             styleTable["linearborder03"] = LinearBorderKey.LinearBorder032;
@@ -44,6 +44,7 @@ namespace ChartFX.WinForms.Gauge
             styleTable["thermometer01"] = LinearBorderKey.Thermometer012;
             styleTable["thermometer02"] = LinearBorderKey.Thermometer022;
             styleTable["thermometer03"] = LinearBorderKey.Thermometer032;
+            LinearBorderStyle.styleTable = styleTable;
         }
 
         /// <summary>
@@ -208,13 +209,13 @@ namespace ChartFX.WinForms.Gauge
         {
             if (name == null)
             {
-                LinearBorderStyle dummy = new LinearBorderStyle("DummyStyle");
+                LinearBorderStyle dummy = new LinearBorderStyle("LinearBorder01");
                 nativeValue = LinearBorderKey.LinearBorder012;
                 foreach (DictionaryEntry entry in styleTable)
                 {
                     if ((int)(LinearBorderKey)entry.Value == 0)
                     {
-                        name = (string)entry.Key;
+                        name = LinearBorder01.Name;
                         break;
                     }
                 }

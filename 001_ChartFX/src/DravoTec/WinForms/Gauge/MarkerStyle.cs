@@ -17,7 +17,7 @@ namespace ChartFX.WinForms.Gauge
 		static void
 		InitStyles()
 		{
-			_namedStyles = new System.Collections.Hashtable();
+			System.Collections.Hashtable _namedStyles = new System.Collections.Hashtable();
 
 			_namedStyles["marker01"] = MarkerKind.Marker012;
 			_namedStyles["marker02"] = MarkerKind.Marker022;
@@ -28,6 +28,8 @@ namespace ChartFX.WinForms.Gauge
 			_namedStyles["marker07"] = MarkerKind.Marker072;
 			_namedStyles["marker08"] = MarkerKind.Marker082;
 			_namedStyles["marker09"] = MarkerKind.Marker092;
+
+			MarkerStyle._namedStyles = _namedStyles;
 		}
 
 
@@ -139,7 +141,7 @@ namespace ChartFX.WinForms.Gauge
 			// with a valid value then initialize to the default value.
 			if (_styleName == null)
 			{
-				MarkerStyle dummyStyle = new MarkerStyle("DummyStyle");
+				MarkerStyle dummyStyle = new MarkerStyle("Marker01");
 
 				_styleValue = MarkerKind.Marker012;
 
@@ -147,7 +149,7 @@ namespace ChartFX.WinForms.Gauge
 				{
 					if ((MarkerKind)entry.Value == MarkerKind.Marker012)
 					{
-						_styleName = (string)entry.Key;
+						_styleName = Marker01.Name;
 						break;
 					}
 				}

@@ -28,7 +28,7 @@ namespace ChartFX.WinForms.Gauge
 		static void
 		InitStyles()
 		{
-			_namedStyles = new System.Collections.Hashtable();
+			System.Collections.Hashtable _namedStyles = new System.Collections.Hashtable();
 
 			_namedStyles["needle01"] = NeedleKind.Needle012;
 			_namedStyles["needle02"] = NeedleKind.Needle022;
@@ -63,6 +63,9 @@ namespace ChartFX.WinForms.Gauge
 			_namedStyles["thickneedle10"] = NeedleKind.ThickNeedle102;
 			_namedStyles["thickneedle11"] = NeedleKind.ThickNeedle112;
 			_namedStyles["thickneedle12"] = NeedleKind.ThickNeedle122;
+
+			System.Threading.Thread.MemoryBarrier();
+			NeedleStyle._namedStyles = _namedStyles;
 		}
 
 		public NeedleStyle(string styleName)
@@ -333,7 +336,7 @@ namespace ChartFX.WinForms.Gauge
 			// with a valid value then initialize to the default value.
 			if (_styleName == null)
 			{
-				NeedleStyle dummyStyle = new NeedleStyle("DummyStyle");
+				NeedleStyle dummyStyle = new NeedleStyle("Needle01");
 
 				_styleValue = NeedleKind.Needle012;
 
@@ -341,7 +344,7 @@ namespace ChartFX.WinForms.Gauge
 				{
 					if ((NeedleKind)entry.Value == NeedleKind.Needle012)
 					{
-						_styleName = (string)entry.Key;
+						_styleName = Needle01.Name;
 						break;
 					}
 				}

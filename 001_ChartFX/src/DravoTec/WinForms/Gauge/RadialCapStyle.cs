@@ -18,7 +18,7 @@ namespace ChartFX.WinForms.Gauge
 		static void
 		InitStyles()
 		{
-			_namedStyles = new System.Collections.Hashtable();
+			System.Collections.Hashtable _namedStyles = new System.Collections.Hashtable();
 
 			_namedStyles["cap01"] = RadialCapKind.Cap012;
 			_namedStyles["cap02"] = RadialCapKind.Cap022;
@@ -42,6 +42,8 @@ namespace ChartFX.WinForms.Gauge
 			_namedStyles["rotatingcap01"] = RadialCapKind.RotatingCap012;
 			_namedStyles["rotatingcap02"] = RadialCapKind.RotatingCap022;
 			_namedStyles["rotatingcap03"] = RadialCapKind.RotatingCap032;
+
+			RadialCapStyle._namedStyles = _namedStyles;
 		}
 
 
@@ -233,7 +235,7 @@ namespace ChartFX.WinForms.Gauge
 			// with a valid value then initialize to the default value.
 			if (_styleName == null)
 			{
-				RadialCapStyle dummyStyle = new RadialCapStyle("DummyStyle");
+				RadialCapStyle dummyStyle = new RadialCapStyle("Cap01");
 
 				_styleValue = RadialCapKind.Cap012;
 
@@ -241,7 +243,7 @@ namespace ChartFX.WinForms.Gauge
 				{
 					if ((RadialCapKind)entry.Value == RadialCapKind.Cap012)
 					{
-						_styleName = (string)entry.Key;
+						_styleName = Cap01.Name;
 						break;
 					}
 				}
@@ -362,7 +364,7 @@ namespace ChartFX.WinForms.Gauge
 		#endregion
 
 		#region Style identifiers
-		static System.Collections.Hashtable _namedStyles = null;
+		static volatile System.Collections.Hashtable _namedStyles = null;
 		static object _conch = new object();
 		#endregion
 	}

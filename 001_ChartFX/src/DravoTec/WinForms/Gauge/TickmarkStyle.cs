@@ -16,12 +16,12 @@ namespace ChartFX.WinForms.Gauge
         private string name;
         private Enum nativeValue;
 
-        private static Hashtable styleTable = null;
+        private static volatile Hashtable styleTable = null;
         private static object syncRoot = new object();
 
         private static void InitializeStyleTable()
         {
-            styleTable = new Hashtable();
+            Hashtable styleTable = new Hashtable();
             styleTable["tickmark01_1"] = TickmarkKey.Tickmark01_12;
             styleTable["tickmark01_2"] = TickmarkKey.Tickmark01_22;
             styleTable["tickmark01_3"] = TickmarkKey.Tickmark01_32;
@@ -71,6 +71,7 @@ namespace ChartFX.WinForms.Gauge
             styleTable["tickmark12_3"] = TickmarkKey.Tickmark12_32;
             styleTable["tickmark12_4"] = TickmarkKey.Tickmark12_42;
             styleTable["none"] = TickmarkKey.None2;
+            TickmarkStyle.styleTable = styleTable;
         }
 
         /// <summary>
@@ -374,13 +375,13 @@ namespace ChartFX.WinForms.Gauge
         {
             if (name == null)
             {
-                TickmarkStyle dummy = new TickmarkStyle("DummyStyle");
+                TickmarkStyle dummy = new TickmarkStyle("None");
                 nativeValue = TickmarkKey.Tickmark01_12;
                 foreach (DictionaryEntry entry in styleTable)
                 {
                     if ((int)(TickmarkKey)entry.Value == 0)
                     {
-                        name = (string)entry.Key;
+                        name = Tickmark01_1.Name;
                         break;
                     }
                 }

@@ -156,7 +156,7 @@ internal abstract class SuffixedStateConverter : ProviderTypeConverter
       return;
     }
     object ownerValue = ownerPropInfo.GetValue(owner, new object[]{});
-    if (!ownerValue.Equals(value))
+    if (!object.Equals(ownerValue, value))
       return;
     DisplayMode mode = GetDisplayMode(context);
     StateResult ms;

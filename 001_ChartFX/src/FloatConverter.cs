@@ -23,7 +23,13 @@ internal abstract class AppliedStateConverterBase : ProviderTypeConverter
       } 
       catch (System.InvalidOperationException) 
       {
-        description.Append(" (Applied: To Be Computed");
+        description.Append(" (Applied: To Be Computed)");
+      }
+      catch (TargetInvocationException ex)
+      {
+        if (!(ex.InnerException is System.InvalidOperationException))
+          throw;
+        description.Append(" (Applied: To Be Computed)");
       }
       if (applied != null && !applied.Equals(value))
         description.Append(" (Applied: "+GetInnerConverter(context).ConvertTo(applied, typeof(string))+")");

@@ -57,12 +57,34 @@ internal class GaugeCollectionConverter : TypeConverter {
 		readonly int _index;
 		private readonly IList _list;
 		bool _changeSubscribed;
+		private readonly Attribute[] _atts;
+		object _subscribedObject;
 	
 		public CollectionItemDescriptor(IList a_list, int index, Attribute[] atts) : base(a_list[index].ToString(), atts) {
 			_index = index;
 			_list = a_list;
-			PropertyDescriptorCollection props = TypeDescriptor.GetProperties(GetObject(), atts);
-			foreach (PropertyDescriptor prop in props) prop.AddValueChanged(GetObject(), new EventHandler(Changed));
+			_atts = atts;
+		}
+
+		void SubscribeChanges(bool subscribe) {
+			object obj = subscribe ? GetObject() : _subscribedObject;
+			PropertyDescriptorCollection props = TypeDescriptor.GetProperties(obj, _atts);
+			foreach (PropertyDescriptor prop in props) {
+				if (subscribe) prop.AddValueChanged(obj, new EventHandler(Changed));
+				else prop.RemoveValueChanged(obj, new EventHandler(Changed));
+			}
+			_subscribedObject = subscribe ? obj : null;
+			_changeSubscribed = subscribe;
+		}
+
+		public override void AddValueChanged(object component, EventHandler handler) {
+			base.AddValueChanged(component, handler);
+			if (!_changeSubscribed) SubscribeChanges(true);
+		}
+
+		public override void RemoveValueChanged(object component, EventHandler handler) {
+			base.RemoveValueChanged(component, handler);
+			if (_changeSubscribed && GetValueChangedHandler(component) == null) SubscribeChanges(false);
 		}
 
 		protected int GetIndex() { return _index; }

@@ -80,7 +80,7 @@ internal class GaugeRenderer : IDisposable
 		RenderPassEventArgs args = new RenderPassEventArgs(element);
 		if(Invalidating != null) Invalidating(this, args);
 		if(args.Handled) return;
-		if(this.CanInvalidateRegion && element != null && !m_needsBuild)
+		if(this.CanInvalidateRegion && element != null && !m_needsBuild && m_states != null)
 		{
 			IGraphicsEx graphics = null;
 			try

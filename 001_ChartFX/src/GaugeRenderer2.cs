@@ -44,6 +44,7 @@ class GaugeRenderer2: IRenderContext, IRenderFactory
 
   public void Dispose()
   {
+    m_widgetModel.RemoveChangedHandler(m_widgetModel_layoutChanged);
     if (m_dynamicView != null) m_dynamicView.Dispose();
   }
 

@@ -74,7 +74,7 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
         }
         for (; i < constructorParameters.Length; i++)
         {
-            if (constructorParameters[i].ParameterType != parameters[i].GetType())
+            if (constructorParameters[i].ParameterType != parameters[hasBaseGauge ? i - 1 : i].GetType())
                 throw new ArgumentException("Unmatch parameter type.");
         }
 

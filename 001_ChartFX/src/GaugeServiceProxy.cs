@@ -121,6 +121,8 @@ internal class GaugeServiceProxy : ChartFX.WinForms.Gauge.Designer.Services.IGau
     {	
         get
         {
+            if (provider == null)
+                return null;
             return provider.CoreAssembly;
         }
     }

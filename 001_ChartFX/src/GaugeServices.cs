@@ -156,8 +156,6 @@ internal class GaugeToolboxItem : ToolboxItem
 			return base.CreateComponentsCore(host);
 		}
 
-		OnComponentsCreating(new ToolboxComponentsCreatingEventArgs(host));
-			
 		ITypeResolutionService typeResolutionService = (ITypeResolutionService)host.GetService(typeof(ITypeResolutionService));
 		if (typeResolutionService != null)
 		{

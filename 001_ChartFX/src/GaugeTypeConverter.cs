@@ -491,10 +491,10 @@ internal class TimeSpanDurationConverter : System.ComponentModel.TimeSpanConvert
 			{
 				if (match.Success)
 				{
-					double num = double.Parse(match.Groups[1].Value);
+					double num = double.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture);
 					return GetTimeSpanFromSeconds(num);
 				}
-				double num2 = double.Parse((string)value);
+				double num2 = double.Parse((string)value, CultureInfo.InvariantCulture);
 				return GetTimeSpanFromSeconds(num2);
 			}
 			catch 

@@ -3,6 +3,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 using SysaVo.ChartFX.Base;
@@ -208,15 +209,15 @@ internal class CircleElement : VectorElement
             switch (xElement.Name)
             {
                 case "cx":
-                    center.X = float.Parse(xElement.Value);
+                    center.X = float.Parse(xElement.Value, CultureInfo.InvariantCulture);
                     break;
 
                 case "cy":
-                    center.Y = float.Parse(xElement.Value);
+                    center.Y = float.Parse(xElement.Value, CultureInfo.InvariantCulture);
                     break;
 
                 case "r":
-                    size.Width = size.Height = float.Parse(xElement.Value)*2;
+                    size.Width = size.Height = float.Parse(xElement.Value, CultureInfo.InvariantCulture)*2;
                     break;
 
                 default:

@@ -63,6 +63,10 @@ internal sealed class HitTestCollection : IEnumerable
 		ResetExtremes();
 		foreach (HitRecord item in records)
 		{
+			if (!item.IsValid())
+			{
+				continue;
+			}
 			if (leftmost == null)
 			{
 				leftmost = item;

@@ -123,6 +123,7 @@ internal class IncrementalStrategy : IPaintable
 		graphics.Restore(state);
 		committedBrush.Dispose();
 		pendingBrush.Dispose();
+		matrix.Dispose();
 	}
 
 	public void RecordPath(ElementNode node, GraphicsPath path, Matrix transform)

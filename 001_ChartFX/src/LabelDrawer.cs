@@ -91,6 +91,7 @@ internal sealed class LabelPathRenderer : DrawingContext
 	public override void Dispose()
 	{
 		if(m_textPath != null) m_textPath.Dispose();
+		m_path.Dispose();
 	}
 	public override GraphicsPath Path
 	{
@@ -113,7 +114,7 @@ internal sealed class LabelPathRenderer : DrawingContext
 		}
 	}
 	public ITextStyle Label { get { return m_format; } }
-	public PointF Offset { get { return m_offset; } set { m_path.Reset(); m_offset = value; } }
+	public PointF Offset { get { return m_offset; } set { m_path.Reset(); if(m_textPath != null) { m_textPath.Dispose(); m_textPath = null; } m_offset = value; } }
 	public RectangleF GetBounds()
 	{
 		EvaluateLabel();

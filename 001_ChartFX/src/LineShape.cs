@@ -150,16 +150,16 @@ internal sealed class LineShape : GradientFill
 			switch (strName)
 			{
 				case "x1":
-					m_ptStart.X = float.Parse(strValue); continue;
+					m_ptStart.X = float.Parse(strValue, System.Globalization.CultureInfo.InvariantCulture); continue;
 
 				case "y1":
-					m_ptStart.Y = float.Parse(strValue); continue;
+					m_ptStart.Y = float.Parse(strValue, System.Globalization.CultureInfo.InvariantCulture); continue;
 
 				case "x2":
-					m_ptEnd.X = float.Parse(strValue); continue;
+					m_ptEnd.X = float.Parse(strValue, System.Globalization.CultureInfo.InvariantCulture); continue;
 
 				case "y2":
-					m_ptEnd.Y = float.Parse(strValue); continue;
+					m_ptEnd.Y = float.Parse(strValue, System.Globalization.CultureInfo.InvariantCulture); continue;
 
 				default:
 					break;

@@ -92,6 +92,8 @@ internal abstract class PairValueConverter: ExpandableObjectConverter {
 			} else if (valueStr.Length == 0 ) { // == string.Empty
 				first = converter.ConvertFromInvariantString("0");
 				second = converter.ConvertFromInvariantString("0");
+			} else {
+				throw new ArgumentException(String.Format("Cannot convert '{0}' to type {1}",  value, typeInfo));
 			}
 
 			return this.CtorInvoke(first, second, typeInfo);
@@ -115,5 +117,5 @@ internal abstract class PairValueConverter: ExpandableObjectConverter {
 		return base.ConvertTo(context, culture, value, destType);
 	}
 
-	public static string FormatPair(object first, object second) { return String.Format("{0}, {1}", first, second); }
+	public static string FormatPair(object first, object second) { return String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}, {1}", first, second); }
 }

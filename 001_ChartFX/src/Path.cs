@@ -168,6 +168,8 @@ internal class PathElement : VectorElement
 		PointF ptControl1;
 		PointF ptControl2 = new PointF();
 		PointF ptEnd = new PointF();
+		PointF ptStart = new PointF();
+		char chLast = '\0';
 		float fDeltaX, fDeltaY;
 
 		int nLen = strData.Length;
@@ -177,6 +179,12 @@ internal class PathElement : VectorElement
 		{
 			char chMarker = strData[index];
 
+			if (chLast != '\0' && (char.IsDigit(chMarker) || chMarker == '-' || chMarker == '+' || chMarker == '.'))
+			{
+				chMarker = chLast == 'M' ? 'L' : (chLast == 'm' ? 'l' : chLast);
+				--index;
+			}
+
 			switch (chMarker)
 			{
 				case 'M':
@@ -185,6 +193,7 @@ internal class PathElement : VectorElement
 						m_pathModel.Path.StartFigure();
 					++index;
 					ptCurrent = SvgUtils.ParseCoordinatePair(strData, ref index, chMarker, ptCurrent);
+					ptStart = ptCurrent;
 					bFirstFigure = false;
 					break;
 
@@ -201,6 +210,8 @@ internal class PathElement : VectorElement
 				case 'S':
 				case 's':
 					++index;
+					if (chLast != 'C' && chLast != 'c' && chLast != 'S' && chLast != 's')
+						ptControl2 = ptCurrent;
 					fDeltaX = ptControl2.X - ptCurrent.X;
 					fDeltaY = ptControl2.Y - ptCurrent.Y;
 					ptControl1 = new PointF(ptCurrent.X - fDeltaX, ptCurrent.Y - fDeltaY);
@@ -244,6 +255,7 @@ internal class PathElement : VectorElement
 				case 'z':
 					++index;
 					m_pathModel.Path.CloseFigure();
+					ptCurrent = ptStart;
 					while (index < nLen && strData[index] == ' ')
 						++index;
 					break;
@@ -258,6 +270,9 @@ internal class PathElement : VectorElement
 				default:
 					throw new NotSupportedException(string.Format("Invalid Path Marker [{0}] [{1}]", chMarker, (int)chMarker));
 			}
+
+			if (char.IsLetter(chMarker))
+				chLast = (chMarker == 'Z' || chMarker == 'z') ? '\0' : chMarker;
 		}
 	}
 	#endregion

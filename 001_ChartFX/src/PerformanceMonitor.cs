@@ -163,6 +163,7 @@ internal partial class PerformanceMonitor
 	{
 		private static Hashtable monitors;
 		private static object syncRoot = new object();
+		private static bool categoryReady;
 		private Hashtable items;
 
 		[System.Runtime.CompilerServices.SpecialName]
@@ -174,6 +175,18 @@ internal partial class PerformanceMonitor
 				monitor = (IDiagnosticsProvider) monitors[Thread.CurrentThread];
 				if (monitor == null)
 				{
+					ArrayList deadThreads = new ArrayList();
+					foreach (Thread thread in monitors.Keys)
+					{
+						if (!thread.IsAlive)
+						{
+							deadThreads.Add(thread);
+						}
+					}
+					foreach (Thread thread in deadThreads)
+					{
+						monitors.Remove(thread);
+					}
 					monitor = new PerformanceCounterMonitor();
 					monitors[Thread.CurrentThread] = monitor;
 				}
@@ -190,7 +203,7 @@ internal partial class PerformanceMonitor
 		private PerformanceCounterMonitor()
 		{
 			items = new Hashtable();
-			if (PerformanceCounterCategory.Exists("GaugeFX"))
+			if (!categoryReady && PerformanceCounterCategory.Exists("GaugeFX"))
 			{
 				PerformanceCounterCategory.Delete("GaugeFX");
 			}
@@ -205,7 +218,11 @@ internal partial class PerformanceMonitor
 				CounterKind counter = (CounterKind) counterValue;
 				items[counter] = new AverageCounter(counter, data);
 			}
-			PerformanceCounterCategory.Create("GaugeFX", string.Empty, data);
+			if (!categoryReady)
+			{
+				PerformanceCounterCategory.Create("GaugeFX", string.Empty, data);
+				categoryReady = true;
+			}
 			return;
 		}
 
@@ -248,6 +265,11 @@ internal partial class PerformanceMonitor
 			{
 				this.name = name;
 				this.counterData = counterData;
+				this.counterData.Add(this.CreateCounterData());
+				CounterCreationData data = new CounterCreationData();
+				data.CounterName = "Base." + this.GetName();
+				data.CounterType = PerformanceCounterType.AverageBase;
+				this.counterData.Add(data);
 				return;
 			}
 
@@ -264,11 +286,6 @@ internal partial class PerformanceMonitor
 			{
 				if (this.baseCounter == null)
 				{
-					this.counterData.Add(this.CreateCounterData());
-					CounterCreationData data = new CounterCreationData();
-					data.CounterName = "Base." + this.GetName();
-					data.CounterType = PerformanceCounterType.AverageBase;
-					this.counterData.Add(data);
 					this.baseCounter = new PerformanceCounter("GaugeFX", "Base." + this.GetName(), false);
 					this.baseCounter.RawValue = 0;
 				}

@@ -149,7 +149,7 @@ internal sealed class PersistenceProxy : SysaVo.ChartFX.Base.IPersistBase
             {
                 System.Array enums = System.Enum.GetValues(type);
                 object minimum = enums.GetValue(0);
-                object maximum = enums.GetValue(1);
+                object maximum = enums.Length > 1 ? enums.GetValue(1) : System.Enum.ToObject(type, System.Convert.ToInt64(minimum) + 1);
                 return new ValueRange(minimum,maximum);
             }
             else if (type == typeof(string))

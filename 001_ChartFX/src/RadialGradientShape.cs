@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.Xml;
 
 using SysaVo.ChartFX.Base;
@@ -55,6 +56,7 @@ internal sealed class RadialGradientShape : GradientFill
 		}
 
 		PathGradientBrush pgb = new PathGradientBrush(gp);
+		gp.Dispose();
 		pgb.InterpolationColors = GetAdjustedStopBlend(path);
 		pgb.CenterPoint = points[0];
 		pgb.WrapMode = WrapMode.Clamp;
@@ -108,19 +110,19 @@ internal sealed class RadialGradientShape : GradientFill
 			switch (strName)
 			{
 				case "cx":
-					m_centerPoint.X = float.Parse(strValue); continue;
+					m_centerPoint.X = float.Parse(strValue, CultureInfo.InvariantCulture); continue;
 
 				case "cy":
-					m_centerPoint.Y = float.Parse(strValue); continue;
+					m_centerPoint.Y = float.Parse(strValue, CultureInfo.InvariantCulture); continue;
 
 				case "r":
-					m_radiusY = float.Parse(strValue); continue;
+					m_radiusY = float.Parse(strValue, CultureInfo.InvariantCulture); continue;
 
 				case "fx":
-					m_focusPoint.X = float.Parse(strValue); continue;
+					m_focusPoint.X = float.Parse(strValue, CultureInfo.InvariantCulture); continue;
 
 				case "fy":
-					m_focusPoint.Y = float.Parse(strValue); continue;
+					m_focusPoint.Y = float.Parse(strValue, CultureInfo.InvariantCulture); continue;
 
 				default:
 					break;

@@ -1,6 +1,7 @@
 using System.Xml;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 
 
 using SysaVo.ChartFX.Base;
@@ -64,6 +65,7 @@ internal class RectangleElement : VectorElement
 
 				rectBezier.X = m_rect.X;
 				gp.AddArc(rectBezier, 90, 90);
+				gp.CloseFigure();
 			}
 			return gp;
 		}
@@ -97,16 +99,16 @@ internal class RectangleElement : VectorElement
 			switch(xr.Name)
 			{
 				case "x":
-					rect.X = float.Parse(strValue); continue;
+					rect.X = float.Parse(strValue, CultureInfo.InvariantCulture); continue;
 
 				case "y":
-					rect.Y = float.Parse(strValue); continue;
+					rect.Y = float.Parse(strValue, CultureInfo.InvariantCulture); continue;
 
 				case "width":
-					rect.Width = float.Parse(strValue); continue;
+					rect.Width = float.Parse(strValue, CultureInfo.InvariantCulture); continue;
 				
 				case "height":
-					rect.Height = float.Parse(strValue); continue;
+					rect.Height = float.Parse(strValue, CultureInfo.InvariantCulture); continue;
 
 				default:
 					break;

@@ -106,7 +106,7 @@ internal partial class SegmentCharacterSource : ICharacterFilter
             }
             else
             {
-                shape.Location = new PointF(0f, this.Appearance - (shape.Metrics().Bottom * shape.Size));
+                shape.Location = new PointF(0f, this.Appearance - (shape.Metrics().Top * shape.Size));
             }
             node.Children.Add(shape);
         }
@@ -145,7 +145,7 @@ internal partial class SegmentCharacterSource : ICharacterFilter
                 return node;
             }
             BorderMaskTreeItem marker = new BorderMaskTreeItem((IHitTestTarget) appearance, (IColorable) appearance, this.markerEntry);
-            this.PlaceDot(marker, node, GlobalSettings.Instance.ThousandMarkerAtBottom ? DotPosition.Top : DotPosition.Bottom);
+            this.PlaceDot(marker, node, GlobalSettings.Instance.ThousandMarkerAtBottom ? DotPosition.Bottom : DotPosition.Top);
             return node;
         }
 

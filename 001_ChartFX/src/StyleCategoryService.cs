@@ -106,7 +106,7 @@ internal class StyleCategoryService : IStyleCategoryService
                 }
                 if (((IStyle) style).Name == info.Name)
                 {
-                    if ((attribute != null) && (attribute.GetIndex() <= strArray.Length))
+                    if ((attribute != null) && (attribute.GetIndex() < strArray.Length))
                     {
                         str = strArray[attribute.GetIndex()];
                     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.IO;
@@ -89,7 +90,7 @@ internal class SvgUtils
         {
             char v = A_0[i];
             if ((v >= '0' && v <= '9') || (v == '.')) break;
-            if ((v == '-') && (i == A_1)) break;
+            if (v == '-') break;
         }
 
         float y = SvgUtils.ParseNumber(A_0, ref i);
@@ -240,9 +241,7 @@ internal class SvgUtils
                 serializer = new XmlSerializer(A_1.GetType());
             else
             {
-                XmlRootAttribute rootAttribute = new XmlRootAttribute();
-                rootAttribute.ElementName = A_2;
-                serializer = new XmlSerializer(A_1.GetType(), rootAttribute);
+                serializer = SvgUtils.GetRootSerializer(A_1.GetType(), A_2);
             }
             file = new FileStream(A_0, FileMode.Create);
             serializer.Serialize(file, A_1);
@@ -262,7 +261,7 @@ internal class SvgUtils
             Stream file = null;
             try
             {
-                file = new FileStream(A_0, FileMode.Open);
+                file = new FileStream(A_0, FileMode.Open, FileAccess.Read);
                 ret = A_1.Deserialize(file);
             }
             finally
@@ -281,9 +280,25 @@ internal class SvgUtils
 
     public static object LoadXmlWithRoot(string A_0, Type A_1, string A_2)
     {
-        XmlRootAttribute xRoot = new XmlRootAttribute(A_2);
-        XmlSerializer xs = new XmlSerializer(A_1, xRoot);
+        XmlSerializer xs = SvgUtils.GetRootSerializer(A_1, A_2);
         return SvgUtils.LoadXml(A_0, xs);
+    }
+
+    private static readonly Dictionary<string, XmlSerializer> rootSerializers = new Dictionary<string, XmlSerializer>();
+
+    private static XmlSerializer GetRootSerializer(Type A_0, string A_1)
+    {
+        string key = A_0.AssemblyQualifiedName + "|" + A_1;
+        lock (rootSerializers)
+        {
+            XmlSerializer xs;
+            if (!rootSerializers.TryGetValue(key, out xs))
+            {
+                xs = new XmlSerializer(A_0, new XmlRootAttribute(A_1));
+                rootSerializers[key] = xs;
+            }
+            return xs;
+        }
     }
 
     public static float MaxDistanceToRect(PointF A_0, RectangleF A_1)

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.Xml;
 using ChartFX.WinForms.Gauge.VectorialEngine;
 using SysaVo.ChartFX.Base;
@@ -91,7 +92,7 @@ internal abstract class VectorElement
         string stroke = SvgUtils.GetAttributeValue(styleValue, "stroke:");
 
         if (opacity != null)
-            this.Style.Opacity = new Opacity(float.Parse(opacity));
+            this.Style.Opacity = new Opacity(float.Parse(opacity, CultureInfo.InvariantCulture));
         else
             this.Style.Opacity = serCtx.Opacity();
 
@@ -121,7 +122,7 @@ internal abstract class VectorElement
         float strokeWidth = 1;
         string width = SvgUtils.GetAttributeValue(styleValue, "stroke-width:");
         if (width != null)
-            strokeWidth = float.Parse(width);
+            strokeWidth = float.Parse(width, CultureInfo.InvariantCulture);
 
         if (strokeColor != Color.Empty)
         {

@@ -250,7 +250,7 @@ internal abstract class PersistBase : IPersistBase
     }
     public object SerializeAsFont(string strName, object oDefault, ObjFlags iObjFlags) 
     {
-        System.Drawing.Font font = null;
+        System.Drawing.Font font = oDefault as System.Drawing.Font;
         SerializeFont(strName, ref font);
         return font;
     }
@@ -720,7 +720,10 @@ internal sealed class XmlNodeEnumerator : IEnumerator, System.Collections.IEnume
 
     bool IEnumerator.MoveNext()
     {
-        ++xmlPos;
+        do
+        {
+            ++xmlPos;
+        } while (xmlPos < nodeList.Count && nodeList[xmlPos].NodeType != XmlNodeType.Element);
         return xmlPos < nodeList.Count;
     }
 

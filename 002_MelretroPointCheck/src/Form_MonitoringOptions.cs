@@ -508,8 +508,10 @@ namespace Melretro.PointCheck
                     if (result == DialogResult.Yes)
                     {
                         //they clicked yes, so we show the configure email dialog
-                        Form_ConfigureEmail email = new Form_ConfigureEmail();
-                        email.ShowDialog();
+                        using (Form_ConfigureEmail email = new Form_ConfigureEmail())
+                        {
+                            email.ShowDialog();
+                        }
                     }
                 }
             }
@@ -525,8 +527,10 @@ namespace Melretro.PointCheck
 
         private void linkConfigureEmail_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Form_ConfigureEmail email = new Form_ConfigureEmail();
-            email.ShowDialog();
+            using (Form_ConfigureEmail email = new Form_ConfigureEmail())
+            {
+                email.ShowDialog();
+            }
         }
 
         private void checkBoxAlertOnMemoryUsage_CheckedChanged(object sender, EventArgs e)

@@ -191,7 +191,7 @@ namespace Melretro.PointCheck
                     TranslateSharePointVersion(site.site_build, isMossInstalled, out site.site_product, out site.site_version, out majorVersion);
                     site.site_gatherFailed = false;
                     site.site_hasValues = true;
-                    site.site_installed = true;
+                    site.site_installed = site.site_build != "";
                 }
             }
             catch (Exception ex)
@@ -214,15 +214,17 @@ namespace Melretro.PointCheck
             string state = "";
             ObjectQuery query = new ObjectQuery(string.Format(@"SELECT Name, Started, State FROM Win32_Service WHERE Name='{0}'",
                 "W3SVC"));
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query);
-            ManagementObjectCollection collection = searcher.Get();
-            // service not present on server will get a zero-length result
-            if (0 != collection.Count)
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query))
+            using (ManagementObjectCollection collection = searcher.Get())
             {
-                foreach (ManagementObject service in collection)
+                // service not present on server will get a zero-length result
+                if (0 != collection.Count)
                 {
-                    state = WmiHelpers.GetString(service, "State");
-                    break;
+                    foreach (ManagementObject service in collection)
+                    {
+                        state = WmiHelpers.GetString(service, "State");
+                        break;
+                    }
                 }
             }
             return state;
@@ -466,8 +468,8 @@ namespace Melretro.PointCheck
                 }
                 else if (comp > 0)
                 {
-                    match = i - 1;
-                    plusSome = true;
+                    match = Math.Max(i - 1, 0);
+                    plusSome = i > 0;
                     break;
                 }
             }

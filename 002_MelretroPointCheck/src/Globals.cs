@@ -96,7 +96,7 @@ namespace Melretro.PointCheck
         key.SetValue("SmtpServer", smtpConfiguration.Server);
         key.SetValue("SmtpPort", smtpConfiguration.Port);
         key.SetValue("SmtpAuthentication", smtpConfiguration.Authentication == SmtpAuthProtocol.Login ? 1 : 0);
-        key.SetValue("SmtpUser", smtpConfiguration.Username);
+        key.SetValue("SmtpUser", smtpConfiguration.Username ?? "");
         String pp = smtpConfiguration.Password;
         if (string.IsNullOrEmpty(pp))
           pp = "___NO_PASSWORD___";
@@ -327,6 +327,9 @@ namespace Melretro.PointCheck
           break;
         case 900:
           result = "15 minutes";
+          break;
+        case 1800:
+          result = "30 minutes";
           break;
         default:
           result = "2 seconds";

@@ -152,10 +152,12 @@ namespace Melretro.PointCheck
                     computer_memoryusage.RemoveAt(0);
                     computer_memoryInUsePercentage.RemoveAt(0);
                     computer_diskTime.RemoveAt(0);
-                    computer_diskFreeSpace.RemoveAt(0);
+                    if (computer_diskFreeSpace.Count != 0)
+                        computer_diskFreeSpace.RemoveAt(0);
                     IIS_requestsPerSecond.RemoveAt(0);
                     IIS_requests.RemoveAt(0);
-                    site_connections.RemoveAt(0);
+                    if (site_connections.Count == maxSize)
+                        site_connections.RemoveAt(0);
                 }
                 
                 computer_percentProcessorTime.Add(newDetailsData.computer_percentProcessorTime);

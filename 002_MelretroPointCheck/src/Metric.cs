@@ -41,7 +41,7 @@ namespace Melretro.PointCheck
             // Note the smallest vlaue - in practice nothing is less than 0,
             // which is the default, so it's almost identical to the value
             // but we include something here for completeness.
-            if (count == 0 || value < minValue)
+            if (count == 1 || value < minValue)
             {
                 minValue = value;
             }

@@ -541,7 +541,7 @@ namespace ChartFX.WinForms.Gauge {
       }
       set {
         if (value <= 0F) {
-          throw new ArgumentOutOfRangeException("Thickness should be greater than zero.");
+          throw new ArgumentOutOfRangeException("value", "Thickness should be greater than zero.");
         }
         _thickness = value;
         InvalidateRelatedGauge();

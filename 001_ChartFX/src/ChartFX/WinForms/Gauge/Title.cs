@@ -161,7 +161,7 @@ namespace ChartFX.WinForms.Gauge
 				// The previously stored font is disposed when replaced, so a font assigned here
 				// should not be shared with another owner. ResetFont disposes it and reverts to
 				// the gauge font.
-				if(null!=m_font) {
+				if(null!=m_font && !ReferenceEquals(m_font, value)) {
 					m_font.Dispose();
 				}
 				m_font = value;

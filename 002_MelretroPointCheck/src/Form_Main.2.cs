@@ -1124,8 +1124,10 @@ namespace Melretro.PointCheck
 
         private void menuConfigureEmailSettings_Click(object sender, EventArgs e)
         {
-            Form_ConfigureEmail form = new Form_ConfigureEmail();
-            form.ShowDialog();
+            using (Form_ConfigureEmail form = new Form_ConfigureEmail())
+            {
+                form.ShowDialog();
+            }
         }
 
         private void buttonOptions_Click(object sender, EventArgs e)
@@ -1151,6 +1153,7 @@ namespace Melretro.PointCheck
 
             Form_MonitoringOptions form = new Form_MonitoringOptions();
             DialogResult result = form.ShowDialog();
+            form.Dispose();
 
             if (result == DialogResult.OK)
             {

@@ -39,6 +39,7 @@ namespace Melretro.PointCheck
             chosen = Globals.monitoredSite == null || sp.SiteUrl != Globals.monitoredSite.name || sp.HostServer != Globals.monitoredSite.hostServer;
             ChangeSite(sp.SiteUrl, sp.HostServer, newSite);
          }
+         sp.Dispose();
 
          return chosen;
       }
@@ -159,8 +160,10 @@ namespace Melretro.PointCheck
 
       private void buttonExplainMetrics_Click(object sender, EventArgs e)
       {
-         Form_ExplainMetrics explainMetrics = new Form_ExplainMetrics();
-         explainMetrics.ShowDialog();
+         using (Form_ExplainMetrics explainMetrics = new Form_ExplainMetrics())
+         {
+            explainMetrics.ShowDialog();
+         }
       }
 
       private void SetLastGraphSnapshot(DetailsData detailsData)
@@ -278,14 +281,17 @@ namespace Melretro.PointCheck
 
       private void menuShowCurrentAlertInformation_Click(object sender, EventArgs e)
       {
-         Form_ShowAlerts alerts = new Form_ShowAlerts();
-         alerts.ShowDialog();
+         using (Form_ShowAlerts alerts = new Form_ShowAlerts())
+         {
+            alerts.ShowDialog();
+         }
       }
 
       private void menuGeneralOptions_Click(object sender, EventArgs e)
       {
          Form_GeneralOptions dlg = new Form_GeneralOptions();
          DialogResult dlgResult = dlg.ShowDialog();
+         dlg.Dispose();
 
          if (dlgResult == DialogResult.OK)
          {

@@ -301,6 +301,7 @@ namespace Melretro.PointCheck
                 Globals.monitoredSite = new MonitoredSite("", "");
                 Form_Welcome f = new Form_Welcome();
                 DialogResult result = f.ShowDialog();
+                f.Dispose();
                 Application.DoEvents();
                 if (result == DialogResult.Cancel)
                 {
@@ -460,6 +461,8 @@ namespace Melretro.PointCheck
                     Form_Warning f = new Form_Warning();
                     f.Title = Globals.productName;
                     answer = f.ShowDialog();
+                    bool doNotShowAgain = f.DoNotShowAgain;
+                    f.Dispose();
                     Application.DoEvents();
                     // Cancel returns at once: the window stays open and the close is cancelled by
                     // the caller.
@@ -469,7 +472,7 @@ namespace Melretro.PointCheck
                         return false;
                     }
                     // choose to do not show again
-                    if (f.DoNotShowAgain)
+                    if (doNotShowAgain)
                     {
                         Globals.warnOnExit = false;
                         Globals.WriteOptions();
@@ -511,8 +514,10 @@ namespace Melretro.PointCheck
         /// </summary>
         private void menuShowHelp_Click(object sender, EventArgs e)
         {
-            Form_ExplainMetrics f = new Form_ExplainMetrics();
-            f.ShowDialog();
+            using (Form_ExplainMetrics f = new Form_ExplainMetrics())
+            {
+                f.ShowDialog();
+            }
         }
 
 
@@ -885,6 +890,7 @@ namespace Melretro.PointCheck
             }
             Form_EmailError f = new Form_EmailError(_alertEmailErrorMessage);
             DialogResult answer = f.ShowDialog();
+            f.Dispose();
             // Yes in the error dialog turns e-mail alerting off and saves the options. The label
             // is hidden whatever the answer.
             if (answer == DialogResult.Yes)

@@ -34,6 +34,37 @@ public class DigitalPanelTests
 		}
 	}
 
+	[Fact]
+	public void TheThousandMarkerStandsAtTheTopUnlessSetToTheBottom()
+	{
+		DigitalPanel panel = new DigitalPanel();
+		int color = ((IColorable) panel.Appearance).AppliedColor.ToArgb();
+		panel.Value = "8,8";
+		try
+		{
+			foreach (bool atBottom in new[] { false, true })
+			{
+				GlobalSettings.Instance.ThousandMarkerAtBottom = atBottom;
+				using (Bitmap bitmap = Paint(panel))
+				{
+					Rectangle lit = LitBounds(bitmap, color);
+					int middle = lit.Left + lit.Width / 2, litRows = 0;
+					for (int y = lit.Top; y < lit.Bottom; y++)
+						if (bitmap.GetPixel(middle, y).ToArgb() == color)
+						{
+							litRows++;
+							Assert.Equal(atBottom, y > lit.Top + lit.Height / 2);
+						}
+					Assert.True(litRows > 0);
+				}
+			}
+		}
+		finally
+		{
+			GlobalSettings.Instance.ThousandMarkerAtBottom = false;
+		}
+	}
+
 	// The bounds of the pixels painted in the digits' colour.
 	private static Rectangle LitBounds(Bitmap bitmap, int color)
 	{

@@ -170,6 +170,18 @@ public class MonitorClassesTests
 	}
 
 	[Fact]
+	public void SiteGraphsGrowBackAfterASiteChangeWithAFullHistory()
+	{
+		GraphData graphs = new GraphData(2);
+		for (int i = 0; i < 3; i++)
+			graphs.AddItem(new DetailsData("http://portal", "localhost"), null);
+		graphs.ResetSiteOnly();
+		graphs.AddItem(new DetailsData("http://portal", "localhost"), null);
+		graphs.AddItem(new DetailsData("http://portal", "localhost"), null);
+		Assert.Equal(2, graphs.site_connections.Count);
+	}
+
+	[Fact]
 	public void GathererReadsTheServerIisAspNetAndSharePointOfTheSampleHost()
 	{
 		ComputerData computer = Gatherer.GetComputerData("localhost", false);

@@ -41,6 +41,14 @@ public class ResourceTests
 	}
 
 	[Fact]
+	public void ADefaultStyleIsTheFirstBuiltInOne()
+	{
+		Assert.Equal(NeedleStyle.Needle01, default(NeedleStyle));
+		Assert.Equal(RadialBorderStyle.CircularBorder01, default(RadialBorderStyle));
+		Assert.True(default(DigitalCharacterStyle) == DigitalCharacterStyle.SevenSegments01);
+	}
+
+	[Fact]
 	public void GaugeSetUpLikeTheProgramPaintsItsBorderSectionsAndNeedleAtTheValue()
 	{
 		// As Form_Main.Designer.cs sets up gaugeCPU.

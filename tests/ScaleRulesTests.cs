@@ -143,4 +143,15 @@ public class ScaleRulesTests
 		ValueFormat format = new RadialScale().Tickmarks.Format;
 		Assert.Throws<InvalidEnumArgumentException>(() => format.FormatType = (ValueFormatType)9);
 	}
+
+	[Fact]
+	public void CustomLabelsComeBackWholeFromTheirSavedText()
+	{
+		RadialScale scale = new RadialScale();
+		scale.CustomLabels[1] = "it's";
+		scale.CustomLabels[2] = "b";
+		scale.CustomLabels.SerializedValue = scale.CustomLabels.SerializedValue;
+		Assert.Equal("it's", scale.CustomLabels[1]);
+		Assert.Equal("b", scale.CustomLabels[2]);
+	}
 }

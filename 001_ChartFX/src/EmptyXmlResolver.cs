@@ -12,10 +12,10 @@ internal class EmptyXmlResolver : XmlResolver {
         set {
         }
     }
-    public override object GetEntity(Uri A_0, string A_1, Type A_2) {
+    public override object GetEntity(Uri absoluteUri, string role, Type ofObjectToReturn) {
         return emptyStream;
     }
-    public override Uri ResolveUri(Uri A_0, string A_1) {
-        return base.ResolveUri(A_0, A_1);
+    public override Uri ResolveUri(Uri baseUri, string relativeUri) {
+        return base.ResolveUri(baseUri, relativeUri);
     }
 }

@@ -3,14 +3,14 @@ using SysaVo.ChartFX.Base;
 internal struct Opacity : IPersistable {
 	private float amount;
 	public static Opacity Default = new Opacity(1f);
-	public static Opacity FromByte(byte A_0) {
-		return new Opacity(A_0 / 255F);
+	public static Opacity FromByte(byte alpha) {
+		return new Opacity(alpha / 255F);
 	}
-	public Opacity(float A_0) {
-		amount = A_0;
+	public Opacity(float value) {
+		amount = value;
 	}
-	void IPersistable.Serialize(bool A_0, IPersistBase A_1) {
-		A_1.Serialize("Opacity", ref amount, 0f);
+	void IPersistable.Serialize(bool read, IPersistBase persist) {
+		persist.Serialize("Opacity", ref amount, 0f);
 	}
 	public float Value() {
 		return amount;
@@ -18,10 +18,10 @@ internal struct Opacity : IPersistable {
 	public byte Alpha() {
 		return (byte)(amount * 255);
 	}
-	public void Multiply(Opacity A_0) {
-		amount *= A_0.Value();
+	public void Multiply(Opacity other) {
+		amount *= other.Value();
 	}
-	public static float ToFloat(Opacity A_0) {
-		return A_0.Value();
+	public static float ToFloat(Opacity opacity) {
+		return opacity.Value();
 	}
 }

@@ -9,11 +9,11 @@ internal sealed class GroupStyle {
 	private string groupId;
 	private Color strokeColor;
 	private AdobeBlendingMode blendingMode;
-	public GroupStyle(GroupStyle A_0, XmlReader A_1) {
-		opacity = A_0.Opacity();
-		strokeColor = A_0.StrokeColor();
-		blendingMode = A_0.BlendingMode();
-		this.ReadAttributes(A_1);
+	public GroupStyle(GroupStyle parent, XmlReader reader) {
+		opacity = parent.Opacity();
+		strokeColor = parent.StrokeColor();
+		blendingMode = parent.BlendingMode();
+		this.ReadAttributes(reader);
 	}
 	public GroupStyle() {
 		strokeColor = Color.Empty;
@@ -24,25 +24,25 @@ internal sealed class GroupStyle {
 	public AdobeBlendingMode BlendingMode() {
 		return blendingMode;
 	}
-	private void ReadAttributes(XmlReader A_0) {
-		if (!A_0.MoveToFirstAttribute()) return;
+	private void ReadAttributes(XmlReader reader) {
+		if (!reader.MoveToFirstAttribute()) return;
 		while (true) {
 			string hlValue;
-			switch (A_0.Name) {
+			switch (reader.Name) {
 				case "style":
-					hlValue = SvgUtils.GetAttributeValue(A_0.Value, "opacity:");
+					hlValue = SvgUtils.GetAttributeValue(reader.Value, "opacity:");
 					if (hlValue != null)
 						opacity.Multiply(new Opacity(float.Parse(hlValue, CultureInfo.InvariantCulture)));
-					hlValue = SvgUtils.GetAttributeValue(A_0.Value, "stroke:");
+					hlValue = SvgUtils.GetAttributeValue(reader.Value, "stroke:");
 					if (hlValue != null)
 						strokeColor = SvgUtils.ParseColor(hlValue);
-					blendingMode = SvgUtils.ParseBlendingMode(A_0.Value);
+					blendingMode = SvgUtils.ParseBlendingMode(reader.Value);
 					break;
 				case "id":
-					groupId = A_0.Value;
+					groupId = reader.Value;
 					break;
 			}
-			if (!A_0.MoveToNextAttribute()) break;
+			if (!reader.MoveToNextAttribute()) break;
 		}
 	}
 	public Opacity Opacity() {

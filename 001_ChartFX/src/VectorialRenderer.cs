@@ -15,10 +15,10 @@ internal class VectorialRenderer : IDisposable {
 	private RectangleF bounds;
 
 	private object tag;
-	public VectorialRenderer(ShapePathCollection A_0, GradientFillCollection A_1, RectangleF A_2) {
-		shapes = A_0;
-		brushes = A_1;
-		bounds = A_2;
+	public VectorialRenderer(ShapePathCollection shapePaths, GradientFillCollection gradientFills, RectangleF imageBounds) {
+		shapes = shapePaths;
+		brushes = gradientFills;
+		bounds = imageBounds;
 	}
 	public void Dispose() {
 		shapes.Dispose();
@@ -26,18 +26,18 @@ internal class VectorialRenderer : IDisposable {
 	public object Tag() {
 		return tag;
 	}
-	public void Tag(object A_0) {
-		tag = A_0;
+	public void Tag(object value) {
+		tag = value;
 	}
-	public void Render(IGraphicsEx A_0, MaskCollection A_1) {
+	public void Render(IGraphicsEx graphics, MaskCollection masks) {
 		using (BrushCache ato = new BrushCache())
 		using (StyleCache atp = new StyleCache()) {
-			this.RenderShapes(A_0, ato, atp, A_1);
+			this.RenderShapes(graphics, ato, atp, masks);
 		}
 	}
-	public void RenderShapes(IGraphicsEx A_0, BrushCache A_1, StyleCache A_2, MaskCollection A_3) {
+	public void RenderShapes(IGraphicsEx graphics, BrushCache brushCache, StyleCache styleCache, MaskCollection masks) {
 		foreach (ShapePath shape in shapes) 
-            if (shape.IsEnabled()) shape.Draw(A_0, A_1, A_2, A_3, this);
+            if (shape.IsEnabled()) shape.Draw(graphics, brushCache, styleCache, masks, this);
 	}
     /// <summary>
     /// Must call the Dispose methode when the brush is not used anymore to free memory.
@@ -62,10 +62,10 @@ internal class VectorialRenderer : IDisposable {
 	public PointF Location {
 		get { return bounds.Location; }
 	}
-	public GradientFill FindBrush(string A_0) {
-		GradientFill atn = brushes.FindById(A_0);
+	public GradientFill FindBrush(string brushId) {
+		GradientFill atn = brushes.FindById(brushId);
 		if (atn == null)
-			throw new ArgumentException("The brush was not found. BrushName: " + A_0);
+			throw new ArgumentException("The brush was not found. BrushName: " + brushId);
 		return atn;
 	}
 }

@@ -17,20 +17,20 @@ internal sealed class HitTestSet
 	private ArrayList m_OverlapParts;
 	private HitTestFlags m_OverlapTypeComputed;
 	
-	public HitTestSet(HitTestCollection A_0)
+	public HitTestSet(HitTestCollection hits)
 	{
-		m_Hits = A_0;
+		m_Hits = hits;
 		InitializeContainers();
 	}
 
-	public static HitTestKind GetZoneKind(HitRecord A_0)
+	public static HitTestKind GetZoneKind(HitRecord record)
 	{
 		// Every record must target a LabelHitZoneTarget labelling a Tickmark; any other target
 		// fails the cast.
-		LabelHitZoneTarget local0 = (LabelHitZoneTarget) A_0.Target();
-		Tickmark local3 = (Tickmark) local0.LabeledObject;
+		LabelHitZoneTarget target = (LabelHitZoneTarget) record.Target();
+		Tickmark tickmark = (Tickmark) target.LabeledObject;
 
-		return local3.Type;
+		return tickmark.Type;
 	}
 
 	private void InitializeContainers()
@@ -121,10 +121,10 @@ internal sealed class HitTestSet
 
 	private sealed class ZoneValueComparer : IComparer
 	{
-		public int Compare(object obj2, object obj3)
+		public int Compare(object x, object y)
 		{
-			LabelHitZoneTarget a = ((HitRecord) obj2).Target() as LabelHitZoneTarget;
-			LabelHitZoneTarget b = ((HitRecord) obj3).Target() as LabelHitZoneTarget;
+			LabelHitZoneTarget a = ((HitRecord) x).Target() as LabelHitZoneTarget;
+			LabelHitZoneTarget b = ((HitRecord) y).Target() as LabelHitZoneTarget;
 
 			return a.Value.CompareTo(b.Value);
 		}

@@ -56,15 +56,15 @@ internal class IndicatorAnimator : IDisposable
     private double ComputeValue(TimeSpan elapsed)
     {
         double totalSeconds = elapsed.TotalSeconds;
-        int num = Math.Sign(this.targetValue - this.startValue);
-        double num2 = this.indicator.AnimationSpan.TotalSeconds / (num * (this.targetValue - this.startValue));
-        double num3 = (num * totalSeconds) / num2;
-        double num4 = num3 + this.startValue;
-        if (((num == 1) && (num4 > this.targetValue)) || ((num == -1) && (num4 < this.targetValue)))
+        int direction = Math.Sign(this.targetValue - this.startValue);
+        double secondsPerUnit = this.indicator.AnimationSpan.TotalSeconds / (direction * (this.targetValue - this.startValue));
+        double distance = (direction * totalSeconds) / secondsPerUnit;
+        double value = distance + this.startValue;
+        if (((direction == 1) && (value > this.targetValue)) || ((direction == -1) && (value < this.targetValue)))
         {
-            num4 = this.targetValue;
+            value = this.targetValue;
         }
-        return num4;
+        return value;
     }
 
     private TimeSpan Elapsed()

@@ -15,17 +15,17 @@ internal sealed class AutoScaleCalculator
 
 	private Interval m_DefaultStepValue;
 	
-	public AutoScaleCalculator(Scale A_0) : this(A_0, null)
+	public AutoScaleCalculator(Scale scale) : this(scale, null)
 	{
 	}
 
-	public AutoScaleCalculator(Scale A_0, Interval A_1)
+	public AutoScaleCalculator(Scale scale, Interval interval)
 	{
-		m_Scale = A_0;
-		m_DefaultStepValue = A_1;
+		m_Scale = scale;
+		m_DefaultStepValue = interval;
 	}
 
-	private double CalculateMin(double A_0)
+	private double CalculateMin(double value)
 	{
 		if (!m_Scale.IsAutoMin())
 			return m_Scale.Min;
@@ -33,27 +33,27 @@ internal sealed class AutoScaleCalculator
 		// With no stored interval the lower limit starts at 0; only a negative value below the
 		// current limit moves it, to the value minus its magnitude times the expansion, rounded
 		// outward.
-		double local3 = (m_DefaultStepValue==null) ? 0 : m_DefaultStepValue.MinValue;
+		double currentMin = (m_DefaultStepValue==null) ? 0 : m_DefaultStepValue.MinValue;
 
-		if (A_0 < 0)
+		if (value < 0)
 		{
-			double local8;
+			double min;
 
-			if (m_DefaultStepValue==null || A_0 < local3)
+			if (m_DefaultStepValue==null || value < currentMin)
 			{
-				local8 = A_0 - Math.Abs(A_0) * GlobalSettings.Instance.AutoScaleExpansion;
-				local8 = RoundToNice(local8, A_0);
+				min = value - Math.Abs(value) * GlobalSettings.Instance.AutoScaleExpansion;
+				min = RoundToNice(min, value);
 				
-				return local8;
+				return min;
 			}
 		}
 
-		return local3;
+		return currentMin;
 	}
 
-	private static double RoundToNice(double A_0, double A_1)
+	private static double RoundToNice(double value, double bound)
 	{
-		return NiceNumbers.RoundToNiceBounded(A_0, A_1, RoundingMode.MaxValue);
+		return NiceNumbers.RoundToNiceBounded(value, bound, RoundingMode.MaxValue);
 	}
 
 	private double ExpansionFactor
@@ -64,60 +64,60 @@ internal sealed class AutoScaleCalculator
 		}
 	}
 
-	private double CalculateMax(double A_0)
+	private double CalculateMax(double value)
 	{
 		if (!m_Scale.IsAutoMax())
 			return m_Scale.Max;
 
-		double local3 = (m_DefaultStepValue==null) ? 100 : m_DefaultStepValue.MaxValue;
+		double currentMax = (m_DefaultStepValue==null) ? 100 : m_DefaultStepValue.MaxValue;
 
-		double local6;
+		double max;
 
-		if (A_0 > 0)
+		if (value > 0)
 		{
-			if (m_DefaultStepValue==null || A_0 > local3)
+			if (m_DefaultStepValue==null || value > currentMax)
 			{
-				local6 = A_0 + Math.Abs(A_0) * GlobalSettings.Instance.AutoScaleExpansion;
-				local6 = RoundToNice(local6, A_0);
+				max = value + Math.Abs(value) * GlobalSettings.Instance.AutoScaleExpansion;
+				max = RoundToNice(max, value);
 				
-				return local6;
+				return max;
 			}
 
-			return local3;
+			return currentMax;
 		}
 
 		// With no stored interval, zero or negative values give an upper limit of 0: a first value
 		// of −5 yields a lower limit below −5 and an upper limit of 0.
-		if (A_0 <= 0 && m_DefaultStepValue == null)
+		if (value <= 0 && m_DefaultStepValue == null)
 		{
 			return 0;
 		}
 
-		return local3;
+		return currentMax;
 	}
 
-	private Interval CalculateInterval(double A_0)
+	private Interval CalculateInterval(double value)
 	{
-		double local2 = CalculateMin(A_0);
-		double local6 = CalculateMax(A_0);
+		double min = CalculateMin(value);
+		double max = CalculateMax(value);
 
-		if (local2 == local6)
+		if (min == max)
 			return new Interval(0, 100);
 		else
-			return new Interval(local2, local6);
+			return new Interval(min, max);
 	}
 
-	public AutoScaleResult UpdateInterval(double A_0)
+	public AutoScaleResult UpdateInterval(double value)
 	{			
-		Interval local1 = CalculateInterval(A_0);
+		Interval interval = CalculateInterval(value);
 					
-		if (m_DefaultStepValue == null && GetDefaultInterval() == local1)
+		if (m_DefaultStepValue == null && GetDefaultInterval() == interval)
 			return AutoScaleResult.Unchanged;
 
-		if (m_DefaultStepValue != null && m_DefaultStepValue == local1)
+		if (m_DefaultStepValue != null && m_DefaultStepValue == interval)
 			return AutoScaleResult.Unchanged;
 
-		m_DefaultStepValue = local1;
+		m_DefaultStepValue = interval;
 		return AutoScaleResult.Changed;
 	}
 
@@ -153,8 +153,8 @@ internal sealed class AutoScaleCalculator
 		}
 	}
 
-	public void SerializeInterval(string A_0, bool A_1, IPersistBase A_2)
+	public void SerializeInterval(string name, bool saving, IPersistBase pers)
 	{
-		IntervalUtil.SerializeInterval(A_0, A_1, ref m_DefaultStepValue, A_2);
+		IntervalUtil.SerializeInterval(name, saving, ref m_DefaultStepValue, pers);
 	}
 }

@@ -387,9 +387,9 @@ internal class IndicatorTypeConverter : ConstructorDescriptorConverter
 				if (type.Name == (string)value)
 				{
 					ConstructorInfo constructorInfo = type.GetConstructor(new Type[0]);
-					object obj2 = constructorInfo.Invoke(new object[0]);
-					gaugeCoreService.CopyIndicatorProperties(instance, obj2);
-					return obj2;
+					object newIndicator = constructorInfo.Invoke(new object[0]);
+					gaugeCoreService.CopyIndicatorProperties(instance, newIndicator);
+					return newIndicator;
 				}
 			}        
 		}
@@ -494,8 +494,8 @@ internal class TimeSpanDurationConverter : System.ComponentModel.TimeSpanConvert
 					double num = double.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture);
 					return GetTimeSpanFromSeconds(num);
 				}
-				double num2 = double.Parse((string)value, CultureInfo.InvariantCulture);
-				return GetTimeSpanFromSeconds(num2);
+				double seconds = double.Parse((string)value, CultureInfo.InvariantCulture);
+				return GetTimeSpanFromSeconds(seconds);
 			}
 			catch 
 			{

@@ -196,41 +196,41 @@ namespace ChartFX.WinForms.Gauge
       {
         builder.Append(", style=");
 
-        bool flag1 = false;
+        bool needsSeparator = false;
 
         if (this.style == FontStyle.Regular)
         {
           builder.Append("Regular");
-          flag1 = true;
+          needsSeparator = true;
         }
 
         if ((this.style & FontStyle.Bold) == FontStyle.Bold)
         {
-          if (flag1)
+          if (needsSeparator)
             builder.Append(", ");
 
           builder.Append("Bold");
-          flag1 = true;
+          needsSeparator = true;
         }
         if ((this.style & FontStyle.Italic) == FontStyle.Italic)
         {
-          if (flag1)
+          if (needsSeparator)
             builder.Append(", ");
           
           builder.Append("Italic");
-          flag1 = true;
+          needsSeparator = true;
         }
         if ((this.style & FontStyle.Strikeout) == FontStyle.Strikeout)
         {
-          if (flag1)
+          if (needsSeparator)
             builder.Append(", ");
           
           builder.Append("Strikeout");
-          flag1 = true;
+          needsSeparator = true;
         }
         if ((this.style & FontStyle.Underline) == FontStyle.Underline)
         {
-          if (flag1)
+          if (needsSeparator)
             builder.Append(", ");
           
           builder.Append("Underline");

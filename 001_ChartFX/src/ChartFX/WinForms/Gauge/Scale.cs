@@ -400,16 +400,16 @@ namespace ChartFX.WinForms.Gauge {
         HitRecord otherRecord = entry.Second;
         RectangleF rectangleF = record.Clip(otherRecord.Bounds());
         float thickness = record.GetHorizontalShrinkRatio(rectangleF);
-        float num2 = record.GetVerticalShrinkRatio(rectangleF);
+        float verticalRatio = record.GetVerticalShrinkRatio(rectangleF);
         float x;
         if (thickness == 0.0F) {
-          x = num2;
+          x = verticalRatio;
         }
-        else if (num2 == 0.0F) {
+        else if (verticalRatio == 0.0F) {
           x = thickness;
         }
         else {
-          x = Math.Max(thickness, num2);
+          x = Math.Max(thickness, verticalRatio);
         }
         if (x > 0.0F) {
           value = Math.Min(value, x);

@@ -13,20 +13,20 @@ class IndicatorTemplate
 	private SegmentList segments;
 	
 	#region Constructors
-	public IndicatorTemplate( Marker A_0 )
-		: this( A_0.Text, A_0 )
+	public IndicatorTemplate( Marker marker )
+		: this( marker.Text, marker )
 	{
 	}
 	
-	public IndicatorTemplate( Title A_0 )
-		: this( A_0.Text, A_0 )
+	public IndicatorTemplate( Title title )
+		: this( title.Text, title )
 	{
 	}
 	
-	public IndicatorTemplate( string A_0, IHitTestTarget A_1 )
+	public IndicatorTemplate( string templateText, IHitTestTarget owner )
 	{
-		this.text = ((object)A_0) == null ? string.Empty : A_0;
-		this.target = A_1;
+		this.text = ((object)templateText) == null ? string.Empty : templateText;
+		this.target = owner;
 		this.segments = new SegmentList();
 		
 		this.Parse();
@@ -44,16 +44,16 @@ class IndicatorTemplate
 			return ( IIndicator )this.target.RelatedGauge;
 	}
 	
-	private IIndicator ResolveIndicator( ref int A_0 )
+	private IIndicator ResolveIndicator( ref int index )
 	{
-		int num;
-		int num2;
+		int scaleIndex;
+		int indicatorIndex;
 		Regex regex;
 		Match match;
 		
-		if( ( ( this.text.Length <= ( A_0 + 2 ) ) || ( this.text[ A_0 + 2 ] != '[' ) ) )
+		if( ( ( this.text.Length <= ( index + 2 ) ) || ( this.text[ index + 2 ] != '[' ) ) )
 		{
-			A_0++;
+			index++;
 			return this.ResolveDefaultIndicator();
 		}
 		else
@@ -62,16 +62,16 @@ class IndicatorTemplate
 			{
 				Gauge gauge = ( Gauge )this.target.RelatedGauge;
 				regex = new Regex( @"%v\[(\d+),(\d+)\]", RegexOptions.IgnoreCase );
-				match = regex.Match( this.text, A_0 );
+				match = regex.Match( this.text, index );
 				
-				if( match.Success && match.Index == A_0 )
+				if( match.Success && match.Index == index )
 				{
-					A_0 += ( match.Length - 1 );
+					index += ( match.Length - 1 );
 					
-					num = Math.Max( 0, Math.Min( gauge.EnsureScaleCollection().Count - 1, int.Parse( match.Groups[ 1 ].Value ) ) );
-					num2 = Math.Max( 0, Math.Min( gauge.GetScaleAt( num ).Indicators.Count - 1, int.Parse( match.Groups[ 2 ].Value ) ) );
+					scaleIndex = Math.Max( 0, Math.Min( gauge.EnsureScaleCollection().Count - 1, int.Parse( match.Groups[ 1 ].Value ) ) );
+					indicatorIndex = Math.Max( 0, Math.Min( gauge.GetScaleAt( scaleIndex ).Indicators.Count - 1, int.Parse( match.Groups[ 2 ].Value ) ) );
 					
-					return gauge.GetScaleAt( num ).Indicators[ num2 ];
+					return gauge.GetScaleAt( scaleIndex ).Indicators[ indicatorIndex ];
 				}
 			}
 			
@@ -155,11 +155,11 @@ class IndicatorTemplate
 		return stringBuilder.ToString();
 	}
 	
-	public bool ContainsIndicator( Indicator A_0 )
+	public bool ContainsIndicator( Indicator indicator )
 	{
 		foreach( object obj in this.segments )
 		{
-			if( obj is IndicatorSegment && ( ( IndicatorSegment )obj ).Indicator() == A_0 )
+			if( obj is IndicatorSegment && ( ( IndicatorSegment )obj ).Indicator() == indicator )
 			{
 				return true;
 			}
@@ -176,10 +176,10 @@ class IndicatorTemplate
 		private ValueMode mode;
 		
 		#region Constructors
-		public  IndicatorSegment( IIndicator A_0, ValueMode A_1 )
+		public  IndicatorSegment( IIndicator valueIndicator, ValueMode valueMode )
 		{
-			this.mode = A_1;
-			this.indicator = A_0;
+			this.mode = valueMode;
+			this.indicator = valueIndicator;
 		}
 		#endregion
 		
@@ -214,15 +214,15 @@ class IndicatorTemplate
 			return this.items.GetEnumerator();
 		}
 		
-		public void AddSegment( IndicatorSegment A_0 )
+		public void AddSegment( IndicatorSegment segment )
 		{
-			this.items.Add( A_0 );
+			this.items.Add( segment );
 		}
 		
-		public void AddText( string A_0 )
+		public void AddText( string text )
 		{
-			if( A_0 != string.Empty )
-				this.items.Add( A_0 );
+			if( text != string.Empty )
+				this.items.Add( text );
 		}
 		
 		public void Clear()

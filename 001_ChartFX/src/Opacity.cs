@@ -9,8 +9,8 @@ internal struct Opacity : IPersistable {
 	public Opacity(float value) {
 		amount = value;
 	}
-	void IPersistable.Serialize(bool read, IPersistBase persist) {
-		persist.Serialize("Opacity", ref amount, 0f);
+	void IPersistable.Serialize(bool saving, IPersistBase pers) {
+		pers.Serialize("Opacity", ref amount, 0f);
 	}
 	public float Value() {
 		return amount;

@@ -54,39 +54,39 @@ internal class VectorialImage : IDisposable, IPersistable {
 	/// <summary>
 	/// Creation of a ready to use Image object.
 	/// </summary>
-	public VectorialRenderer CreateRenderer(bool A_0) {
+	public VectorialRenderer CreateRenderer(bool includePen) {
 		ShapePathCollection shapes = new ShapePathCollection();
 		foreach (IPersistentAnnotation hlShape in layers)
 			shapes.Add(new ShapePath(hlShape, hlShape.GetOutlinePath()));
-		return new VectorialRenderer(shapes, gradients, A_0 ? penBoundingBox : boundingBox);
+		return new VectorialRenderer(shapes, gradients, includePen ? penBoundingBox : boundingBox);
 	}
-	void IPersistable.Serialize(bool A_0, IPersistBase A_1) {
-		SvgUtils.SerializeImageVersion(A_0, A_1);
+	void IPersistable.Serialize(bool saving, IPersistBase pers) {
+		SvgUtils.SerializeImageVersion(saving, pers);
 		string imageType = this.GetType().FullName;
 
-		A_1.Serialize("ImageType", ref imageType);
-		if (!A_0 && imageType != this.GetType().FullName)
+		pers.Serialize("ImageType", ref imageType);
+		if (!saving && imageType != this.GetType().FullName)
 			throw new IOException(string.Format("The deserialization is done against a non-obfuscated version of the library when the serialization was done on a obfsucated version of the library (or vice-versa). CurrentType: {0} - SerializedType: {1}", this.GetType().FullName, imageType));
 
 		FileVersion2 fileVersion = FileVersion2.Current;
-		fileVersion = (FileVersion2)A_1.Serialize("FileVersion", fileVersion, FileVersion2.Initial);
-		if (!A_0 && fileVersion != FileVersion2.Current)
+		fileVersion = (FileVersion2)pers.Serialize("FileVersion", fileVersion, FileVersion2.Initial);
+		if (!saving && fileVersion != FileVersion2.Current)
 			throw new IOException("Mismatch version in the serialization of the vectorial image.");
 
-		A_1.Serialize("Shapes", layers, null, ObjFlags.UseCreateObject | ObjFlags.Ref);
-		A_1.Serialize("Brushes", gradients, null, ObjFlags.UseCreateObject | ObjFlags.Ref);
+		pers.Serialize("Shapes", layers, null, ObjFlags.UseCreateObject | ObjFlags.Ref);
+		pers.Serialize("Brushes", gradients, null, ObjFlags.UseCreateObject | ObjFlags.Ref);
 
-		SizeData.SerializeSize(A_0, A_1, ref declaredSize, "Size");
-		RectData.SerializeRect(A_0, A_1, ref boundingBox, "BoudingBox");
-		RectData.SerializeRect(A_0, A_1, ref penBoundingBox, "PenBoudingBox");
+		SizeData.SerializeSize(saving, pers, ref declaredSize, "Size");
+		RectData.SerializeRect(saving, pers, ref boundingBox, "BoudingBox");
+		RectData.SerializeRect(saving, pers, ref penBoundingBox, "PenBoudingBox");
 	}
 	/// <summary>
 	/// Computes the image from a stream reader.
 	/// </summary>
-	public void LoadFromStream(System.IO.StreamReader A_0) {
+	public void LoadFromStream(System.IO.StreamReader reader) {
 		XmlTextReader xtr = null;
 		try {
-			xtr = new XmlTextReader(A_0);
+			xtr = new XmlTextReader(reader);
 			xtr.XmlResolver = new EmptyXmlResolver();
 			this.Load(xtr);
 		}
@@ -98,10 +98,10 @@ internal class VectorialImage : IDisposable, IPersistable {
 	/// <summary>
 	/// Computes the image from an XML document.
 	/// </summary>
-	public void LoadFromXml(XmlDocument A_0) {
+	public void LoadFromXml(XmlDocument document) {
 		XmlNodeReader xnr = null;
 		try {
-			XmlNode node = A_0.GetElementsByTagName("svg")[0];
+			XmlNode node = document.GetElementsByTagName("svg")[0];
 			xnr = new XmlNodeReader(node);
 			this.Load(xnr);
 		} finally {
@@ -109,20 +109,20 @@ internal class VectorialImage : IDisposable, IPersistable {
 				xnr.Close();
 		}
 	}
-	private void Load(XmlReader A_0) {
+	private void Load(XmlReader reader) {
 		this.Reset();
 		try {
 			Stack graphicStates = new Stack();
 			GroupStyle hlGroupInfo = new GroupStyle();
 			while (true) {
-				if (A_0.MoveToContent() == XmlNodeType.Element) break;
-				A_0.Read();
+				if (reader.MoveToContent() == XmlNodeType.Element) break;
+				reader.Read();
 			}
-			if (A_0.Name == "svg") {
-				this.ReadSvgSize(A_0);
-				A_0.Read();
-				A_0.MoveToContent();
-				this.ReadElements(A_0, hlGroupInfo, graphicStates);
+			if (reader.Name == "svg") {
+				this.ReadSvgSize(reader);
+				reader.Read();
+				reader.MoveToContent();
+				this.ReadElements(reader, hlGroupInfo, graphicStates);
 			}
 			if (layers.Count == 0) throw new InvalidOperationException("The image does not contain any svg layer.");
 			boundingBox = ComputeBounds(false, layers);
@@ -137,30 +137,30 @@ internal class VectorialImage : IDisposable, IPersistable {
 			throw new System.ApplicationException("Error when loading the image.", ex);
 		}
 	}
-	private void ReadSvgSize(XmlReader A_0) {
-		if (!A_0.MoveToFirstAttribute()) return;
+	private void ReadSvgSize(XmlReader reader) {
+		if (!reader.MoveToFirstAttribute()) return;
 		declaredSize = SizeF.Empty;
 		while (true) {
-			switch (A_0.Name) {
+			switch (reader.Name) {
 				case "width":
-					declaredSize.Width = float.Parse(A_0.Value, CultureInfo.InvariantCulture);
+					declaredSize.Width = float.Parse(reader.Value, CultureInfo.InvariantCulture);
 					break;
 				case "height":
-					declaredSize.Height = float.Parse(A_0.Value, CultureInfo.InvariantCulture);
+					declaredSize.Height = float.Parse(reader.Value, CultureInfo.InvariantCulture);
 					break;
 			}
-			if (!A_0.MoveToNextAttribute()) break;
+			if (!reader.MoveToNextAttribute()) break;
 		}
 	}
 	/// <summary>
 	/// Returns the bounding of the image.
 	/// </summary>
-	private static RectangleF ComputeBounds(bool A_0, LayerCollection A_1) {
+	private static RectangleF ComputeBounds(bool includePen, LayerCollection shapes) {
 		GraphicsPath path = new GraphicsPath();
-		foreach (IPersistentAnnotation shape in A_1) {
+		foreach (IPersistentAnnotation shape in shapes) {
 			GraphicsPath shapePath = shape.GetOutlinePath();
 			RectangleF bounds;
-			if (A_0 && ((((IBlendable)shape).Flags & ElementFlags.Stroke) != 0)) {
+			if (includePen && ((((IBlendable)shape).Flags & ElementFlags.Stroke) != 0)) {
 				Pen pen = new Pen(((IBlendable)shape).Outline.Color, ((IBlendable)shape).Outline.Thickness);
 				Matrix matrix = new Matrix();
 				matrix.Reset();
@@ -181,14 +181,14 @@ internal class VectorialImage : IDisposable, IPersistable {
 	/// <summary>
 	/// Used to compute the image given an XML reader.
 	/// </summary>
-	private void ReadElements(XmlReader A_0, GroupStyle A_1, Stack A_2) {
-		int prevDepth = A_0.Depth;
+	private void ReadElements(XmlReader reader, GroupStyle groupInfo, Stack graphicStates) {
+		int prevDepth = reader.Depth;
 		do {
 			VectorElement shape = null;
 			GradientFill brush = null;
-			switch (A_0.Name) {
+			switch (reader.Name) {
 				case "switch": // We do not consider this tag, we read over it
-					A_0.Read();
+					reader.Read();
 					break;
 				case "path":
 					shape = new PathElement();
@@ -203,12 +203,12 @@ internal class VectorialImage : IDisposable, IPersistable {
 					shape = new PolylineElement();
 					break;
 				case "g":
-					if (A_0.NodeType == XmlNodeType.Element) {
-						A_2.Push(A_1);
-						A_1 = new GroupStyle(A_1, A_0);
+					if (reader.NodeType == XmlNodeType.Element) {
+						graphicStates.Push(groupInfo);
+						groupInfo = new GroupStyle(groupInfo, reader);
 					}
-					else A_1 = (GroupStyle)A_2.Pop();
-					A_0.Read();
+					else groupInfo = (GroupStyle)graphicStates.Pop();
+					reader.Read();
 					break;
 				case "linearGradient":
 					brush = new LineShape();
@@ -217,21 +217,21 @@ internal class VectorialImage : IDisposable, IPersistable {
 					brush = new RadialGradientShape();
 					break;
 				default:
-					A_0.Skip();
+					reader.Skip();
 					break;
 			}
 			// Read a shape
 			if (shape != null) {
-				shape.ReadElement(A_0, A_1);
+				shape.ReadElement(reader, groupInfo);
 				if (!shape.PublicStyle.IsHitTestable()) layers.Add(shape.PublicStyle);
-				A_0.Read();
+				reader.Read();
 			}
 			// Gradient brush
 			if (brush != null) {
-				brush.ReadElement(A_0, A_1);
+				brush.ReadElement(reader, groupInfo);
 				gradients.Add(brush);
 			}
-			A_0.MoveToContent();
-		} while (A_0.Depth >= prevDepth);
+			reader.MoveToContent();
+		} while (reader.Depth >= prevDepth);
 	}
 }

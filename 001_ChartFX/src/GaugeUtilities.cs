@@ -22,26 +22,26 @@ class GaugeUtilities
 	#endregion
 	
 	#region Public Methods
-	public static void RequireSpecificCulture( CultureInfo A_0 )
+	public static void RequireSpecificCulture( CultureInfo culture )
 	{
-		if( A_0 != null && A_0.IsNeutralCulture )
+		if( culture != null && culture.IsNeutralCulture )
 		{
 			throw new ArgumentException( "The culture is neutral. Therefore, it cannot be used in formatting and parsing." );
 		}
 	}
 	
-	public static bool IsNullOrEmpty( string A_0 )
+	public static bool IsNullOrEmpty( string value )
 	{
-		return A_0 == null || A_0 == string.Empty;
+		return value == null || value == string.Empty;
 	}
 	
-	public static void PersistGauge( IPersistBase A_0, FileFormat A_1, BaseGauge A_2 )
+	public static void PersistGauge( IPersistBase pers, FileFormat format, BaseGauge gauge )
 	{
 		ContentFlags flags;
 		
-		if( A_1 == FileFormat.BinaryTemplate || A_1 == FileFormat.XmlTemplate )
+		if( format == FileFormat.BinaryTemplate || format == FileFormat.XmlTemplate )
 		{
-			A_0.Flags |= PersFlags.Template;
+			pers.Flags |= PersFlags.Template;
 			flags = ContentFlags.Template;
 		}
 		else
@@ -49,29 +49,29 @@ class GaugeUtilities
 			flags = ContentFlags.All;
 		}
 		
-		if( ( A_0.Flags & PersFlags.ReadOnly ) != 0 )
+		if( ( pers.Flags & PersFlags.ReadOnly ) != 0 )
 		{
 			flags &= ~ContentFlags.Data;
 		}
 		
-		A_0.FileContents = ( int )flags;
-		A_0.FileVersion = 5;
+		pers.FileContents = ( int )flags;
+		pers.FileVersion = 5;
 		
-		GaugeUtilities.StartPersist( A_0, A_2 );
+		GaugeUtilities.StartPersist( pers, gauge );
 	}
 	
-	public static void StartPersist( IPersistBase A_0, object A_1 )
+	public static void StartPersist( IPersistBase pers, object mainObject )
 	{
-		A_0.Start( A_1, A_1.GetType().Name, PersFlags.Copy, null );
+		pers.Start( mainObject, mainObject.GetType().Name, PersFlags.Copy, null );
 	}
 	
-	public static void SerializeValue( string A_0, bool A_1, ref object A_2, IPersistBase A_3 )
+	public static void SerializeValue( string name, bool saving, ref object val, IPersistBase pers )
 	{
 		double value;
-		string text2;
-		int num;
-		bool flag2;
-		short num2;
+		string stringValue;
+		int intValue;
+		bool boolValue;
+		short shortValue;
 		MemoryStream stream;
 		MemoryStream stream2;
 		BinaryReader reader;
@@ -82,17 +82,17 @@ class GaugeUtilities
 		string type = null;
 		Type objectType = null;
 		
-		if( A_1 )
+		if( saving )
 		{
-			objectType = A_2.GetType();
-			if( A_2.GetType() != GaugeUtilities.defaultValueType )
+			objectType = val.GetType();
+			if( val.GetType() != GaugeUtilities.defaultValueType )
 			{
-				type = A_2.GetType().FullName;
+				type = val.GetType().FullName;
 			}
 		}
 		
-		A_3.Serialize( A_0 + "Type", ref type );
-		if( !A_1 )
+		pers.Serialize( name + "Type", ref type );
+		if( !saving )
 		{
 			if( type == null || type.Trim() == string.Empty )
 			{
@@ -117,89 +117,89 @@ class GaugeUtilities
 			if( objectType == typeof( double ) )
 			{
 				value = 0;
-				if( A_1 )
+				if( saving )
 				{
-					value = ( double )A_2;
+					value = ( double )val;
 				}
 				
-				A_3.Serialize( A_0, ref value, 0 );
+				pers.Serialize( name, ref value, 0 );
 				
-				if( !A_1 )
+				if( !saving )
 				{
-					A_2 = value;
+					val = value;
 				}
 				
 				s = true;
 			}
 			else if( objectType == typeof( string ) )
 			{
-				text2 = null;
-				if( A_1 )
+				stringValue = null;
+				if( saving )
 				{
-					text2 = ( string )A_2;
+					stringValue = ( string )val;
 				}
 				
-				A_3.Serialize( A_0, ref text2 );
+				pers.Serialize( name, ref stringValue );
 				
-				if( !A_1 )
+				if( !saving )
 				{
-					A_2 = text2;
+					val = stringValue;
 				}
 				
 				s = true;
 			}
 			else if( objectType == typeof( int ) )
 			{
-				num = 0;
-				if( A_1 )
+				intValue = 0;
+				if( saving )
 				{
-					num = ( int )A_2;
+					intValue = ( int )val;
 				}
 				
-				A_3.Serialize( A_0, ref num, 0 );
+				pers.Serialize( name, ref intValue, 0 );
 				
-				if( !A_1 )
+				if( !saving )
 				{
-					A_2 = num;
+					val = intValue;
 				}
 				
 				s = true;
 			}
 			else if( objectType.IsEnum )
 			{
-				A_2 = A_3.Serialize( A_0, ( Enum )A_2, null );
+				val = pers.Serialize( name, ( Enum )val, null );
 				s = true;
 			}
 			else if( objectType == typeof( bool ) )
 			{
-				flag2 = false;
-				if( A_1 )
+				boolValue = false;
+				if( saving )
 				{
-					flag2 = ( bool )A_2;
+					boolValue = ( bool )val;
 				}
 				
-				A_3.Serialize( A_0, ref flag2, false );
+				pers.Serialize( name, ref boolValue, false );
 				
-				if( !A_1 )
+				if( !saving )
 				{
-					A_2 = flag2;
+					val = boolValue;
 				}
 				
 				s = true;
 			}
 			else if( objectType == typeof( short ) )
 			{
-				num2 = 0;
-				if( A_1 )
+				shortValue = 0;
+				if( saving )
 				{
-					num2 = ( short )A_2;
+					shortValue = ( short )val;
 				}
 				
-				A_3.Serialize( A_0, ref num2, ( short )0 );
+				pers.Serialize( name, ref shortValue, ( short )0 );
 				
-				if( !A_1 )
+				if( !saving )
 				{
-					A_2 = num2;
+					val = shortValue;
 				}
 				
 				s = true;
@@ -208,7 +208,7 @@ class GaugeUtilities
 		
 		if( !s )
 		{
-			foreach( MethodInfo info2 in A_3.GetType().GetMethods() )
+			foreach( MethodInfo info2 in pers.GetType().GetMethods() )
 			{
 				if( info2.Name != "Serialize" )
 				{
@@ -224,13 +224,13 @@ class GaugeUtilities
 					continue;
 				}
 				
-				if( A_1 )
+				if( saving )
 				{
-					info2.Invoke( A_3, new object[] { A_0, A_2 } );
+					info2.Invoke( pers, new object[] { name, val } );
 				}
 				else
 				{
-					info2.Invoke( A_3, new object[] { A_0, null } );
+					info2.Invoke( pers, new object[] { name, null } );
 				}
 				s = true;
 			}
@@ -239,18 +239,18 @@ class GaugeUtilities
 		if( !s )
 		{
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
-			if( A_1 )
+			if( saving )
 			{
 				try
 				{
 					using( stream = new MemoryStream() )
 					{
-						binaryFormatter.Serialize( stream, A_2 );
+						binaryFormatter.Serialize( stream, val );
 						stream.Position = 0;
 						using( reader = new BinaryReader( stream ) )
 						{
 							text = Convert.ToBase64String( reader.ReadBytes( ( int )stream.Length ) );
-							A_3.Serialize( A_0, ref text );
+							pers.Serialize( name, ref text );
 						}
 					}
 				}
@@ -264,7 +264,7 @@ class GaugeUtilities
 			else
 			{
 				str = null;
-				A_3.Serialize( A_0, ref str );
+				pers.Serialize( name, ref str );
 				try
 				{
 					using( stream2 = new MemoryStream() )
@@ -275,7 +275,7 @@ class GaugeUtilities
 							writer.Flush();
 							stream2.Position = 0;
 							
-							A_2 = binaryFormatter.Deserialize( stream2 );
+							val = binaryFormatter.Deserialize( stream2 );
 						}
 					}
 				}
@@ -289,98 +289,98 @@ class GaugeUtilities
 		}
 	}
 
-	public static IStyle SerializeStyle( bool A_0, IPersistBase A_1, IStyle A_2, IStyle A_3 )
+	public static IStyle SerializeStyle( bool saving, IPersistBase pers, IStyle style, IStyle defaultStyle )
 	{
-		return GaugeUtilities.SerializeStyle( A_0, A_1, A_2, A_3, PaletteStyles.Auto );
+		return GaugeUtilities.SerializeStyle( saving, pers, style, defaultStyle, PaletteStyles.Auto );
 	}
 	
-	public static IStyle SerializeStyle( bool A_0, IPersistBase A_1, IStyle A_2, IStyle A_3, PaletteStyles A_4 )
+	public static IStyle SerializeStyle( bool saving, IPersistBase pers, IStyle style, IStyle defaultStyle, PaletteStyles paletteStyles )
 	{
-		return GaugeUtilities.SerializeStyle( A_0, A_1, A_2, A_3, A_4, "Style" );
+		return GaugeUtilities.SerializeStyle( saving, pers, style, defaultStyle, paletteStyles, "Style" );
 	}
 
-	public static IStyle SerializeStyle( bool A_0, IPersistBase A_1, IStyle A_2, IStyle A_3, PaletteStyles A_4, string A_5 )
+	public static IStyle SerializeStyle( bool saving, IPersistBase pers, IStyle style, IStyle defaultStyle, PaletteStyles paletteStyles, string name )
 	{
-		bool flag2;
-		return GaugeUtilities.SerializeStyle( A_0, A_1, A_2, A_3, A_4, A_5, out flag2 );
+		bool styleSerialized;
+		return GaugeUtilities.SerializeStyle( saving, pers, style, defaultStyle, paletteStyles, name, out styleSerialized );
 	}
 	
-	public static IStyle SerializeStyle( bool A_0, IPersistBase A_1, IStyle A_2, IStyle A_3, PaletteStyles A_4, string A_5, out bool A_6 )
+	public static IStyle SerializeStyle( bool saving, IPersistBase pers, IStyle style, IStyle defaultStyle, PaletteStyles paletteStyles, string name, out bool styleSerialized )
 	{
 		string s = null;
-		if( A_0 )
+		if( saving )
 		{
-			if( A_4 == PaletteStyles.Always || ( A_4 == PaletteStyles.Auto && A_2.Name != A_3.Name ) )
+			if( paletteStyles == PaletteStyles.Always || ( paletteStyles == PaletteStyles.Auto && style.Name != defaultStyle.Name ) )
 			{
-				s = A_2.Name;
+				s = style.Name;
 			}
 		}
 		
-		A_1.Serialize( A_5, ref s );
-		if( A_0 )
+		pers.Serialize( name, ref s );
+		if( saving )
 		{
-			A_6 = true;
-			return A_2;
+			styleSerialized = true;
+			return style;
 		}
 		else if( !GaugeUtilities.IsNullOrEmpty( s ) )
 		{
-			A_6 = true;
-			var constructorInfo = A_2.GetType().GetConstructor( new Type[] { typeof( string ) } );
+			styleSerialized = true;
+			var constructorInfo = style.GetType().GetConstructor( new Type[] { typeof( string ) } );
 			return ( IStyle )constructorInfo.Invoke( new object[] { s } );
 		}
 		else
 		{
-			A_6 = false;
-			if( ( A_1.Flags & PersFlags.Template ) != 0 )
+			styleSerialized = false;
+			if( ( pers.Flags & PersFlags.Template ) != 0 )
 			{
-				return A_2;
+				return style;
 			}
 			else
 			{
-				return A_3;
+				return defaultStyle;
 			}
 		}
 	}
 
-	public static void SerializeBytes( string A_0, bool A_1, IPersistBase A_2, ref byte[] A_3 )
+	public static void SerializeBytes( string name, bool saving, IPersistBase pers, ref byte[] bytes )
 	{
 		string s = null;
 		
-		if( A_1 && ( ( A_3 != null ) && ( A_3.Length != 0 ) ) )
+		if( saving && ( ( bytes != null ) && ( bytes.Length != 0 ) ) )
 		{
-			s = Convert.ToBase64String( A_3 );
+			s = Convert.ToBase64String( bytes );
 		}
 		
-		A_2.Serialize( A_0, ref s );
+		pers.Serialize( name, ref s );
 		
-		if( !A_1 )
+		if( !saving )
 		{
 			if( ( s != null ) && ( s != string.Empty ) )
 			{
-				A_3 = Convert.FromBase64String( s );
+				bytes = Convert.FromBase64String( s );
 			}
 			else
 			{
-				A_3 = null;
+				bytes = null;
 			}
 		}
 	}
 
-	public static StyleTargetTypes GetStyleTargetType( Type A_0 )
+	public static StyleTargetTypes GetStyleTargetType( Type type )
 	{
-		if( A_0 == typeof( RadialGauge ) )
+		if( type == typeof( RadialGauge ) )
 		{
 			return StyleTargetTypes.RadialGauge;
 		}
-		else if( A_0 == typeof( HorizontalGauge ) )
+		else if( type == typeof( HorizontalGauge ) )
 		{
 			return StyleTargetTypes.HorizontalGauge;
 		}
-		else if( A_0 == typeof( VerticalGauge ) )
+		else if( type == typeof( VerticalGauge ) )
 		{
 			return StyleTargetTypes.VerticalGauge;
 		}
-		else if( A_0 == typeof( DigitalPanel ) )
+		else if( type == typeof( DigitalPanel ) )
 		{
 			return StyleTargetTypes.DigitalPanel;
 		}
@@ -390,49 +390,49 @@ class GaugeUtilities
 		}
 	}
 
-	public static void DrawDebugBounds( IGraphicsEx A_0, RectangleF A_1, float A_2 )
+	public static void DrawDebugBounds( IGraphicsEx graphics, RectangleF rect, float penWidth )
 	{
-		GraphicsState status = A_0.Save();
+		GraphicsState status = graphics.Save();
 
-		A_0.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
+		graphics.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 		
 		using( Brush brush = new SolidBrush( Color.White ) )
 		{
-			A_0.FillRectangle( brush, A_1.X, A_1.Y, A_1.Width, A_1.Height );
+			graphics.FillRectangle( brush, rect.X, rect.Y, rect.Width, rect.Height );
 		}
 		
-		using( Pen pen = new Pen( Color.Red, A_2 ) )
+		using( Pen pen = new Pen( Color.Red, penWidth ) )
 		{
-			A_0.DrawLine( pen, A_1.X, A_1.Y, A_1.Width + A_1.X, A_1.Height + A_1.Y );
+			graphics.DrawLine( pen, rect.X, rect.Y, rect.Width + rect.X, rect.Height + rect.Y );
 		}
 		
-		using( Pen pen2 = new Pen( Color.Black, A_2 ) )
+		using( Pen pen2 = new Pen( Color.Black, penWidth ) )
 		{
 			pen2.LineJoin = LineJoin.Round;
-			A_0.DrawRectangle( pen2, A_1.X, A_1.Y, A_1.Width, A_1.Height );
+			graphics.DrawRectangle( pen2, rect.X, rect.Y, rect.Width, rect.Height );
 		}
 		
-		A_0.Restore( status );
+		graphics.Restore( status );
 	}
 
-	public static void AssignTargetValue( IIndicator A_0, CalculatedValue A_1 )
+	public static void AssignTargetValue( IIndicator indicator, CalculatedValue calculatedValue )
 	{
-		if( ( Value )A_1 == null )
+		if( ( Value )calculatedValue == null )
 		{
 			return;
 		}
 		
-		if( A_1.SourceValue == A_0 )
+		if( calculatedValue.SourceValue == indicator )
 		{
 			throw new ArgumentException( "Recursion detected." );
 		}
 		
-		if( A_1.TargetValue != null )
+		if( calculatedValue.TargetValue != null )
 		{
 			throw new ArgumentException( "A calculated value cannot have more than one target value." );
 		}
 		
-		A_1.TargetValue = A_0;
+		calculatedValue.TargetValue = indicator;
 	}
 
 	public static FileInfo FindFileInSearchPaths( string fileName )
@@ -467,16 +467,16 @@ class GaugeUtilities
 		return info;
 	}
 	
-	public static string DescribeRange( IRange A_0 )
+	public static string DescribeRange( IRange range )
 	{
-		return string.Format( "{0} ({1}, {2})", A_0.GetType().Name, A_0.Min, A_0.Max );
+		return string.Format( "{0} ({1}, {2})", range.GetType().Name, range.Min, range.Max );
 	}
 
-	public static bool MatricesEqual( Matrix A_0, Matrix A_1 )
+	public static bool MatricesEqual( Matrix first, Matrix second )
 	{
-		for( int i = 0; i < A_0.Elements.Length; i++ )
+		for( int i = 0; i < first.Elements.Length; i++ )
 		{
-			if( A_0.Elements[ i ] != A_1.Elements[ i ] )
+			if( first.Elements[ i ] != second.Elements[ i ] )
 			{
 				return false;
 			}
@@ -484,34 +484,34 @@ class GaugeUtilities
 		return true;
 	}
 
-	public static bool IsIdentityMatrix( Matrix A_0 )
+	public static bool IsIdentityMatrix( Matrix transform )
 	{
 		using( Matrix matrix = new Matrix() )
 		{
 			matrix.Reset();
-			return GaugeUtilities.MatricesEqual( A_0, matrix );
+			return GaugeUtilities.MatricesEqual( transform, matrix );
 		}
 	}
 
-	public static string MatrixToString( Matrix A_0 )
+	public static string MatrixToString( Matrix matrix )
 	{
 		StringBuilder builder = new StringBuilder();
-		foreach( float num in A_0.Elements )
+		foreach( float element in matrix.Elements )
 		{
-			float num2 = num;
-			builder.Append( num2 );
+			float value = element;
+			builder.Append( value );
 			builder.Append( "," );
 		}
 		builder.Length -= 1;
 		return builder.ToString();
 	}
 
-	public static FileInfo CreateLogFile( string A_0 )
+	public static FileInfo CreateLogFile( string name )
 	{
-		return GaugeUtilities.CreateLogFile( A_0, true );
+		return GaugeUtilities.CreateLogFile( name, true );
 	}
 
-	public static FileInfo CreateLogFile( string A_0, bool A_1 )
+	public static FileInfo CreateLogFile( string name, bool deleteExisting )
 	{
 		FileInfo info;
 		try
@@ -522,16 +522,16 @@ class GaugeUtilities
 				Directory.CreateDirectory( path );
 			}
 			
-			string str2 = Path.Combine( path, string.Format( "{0}.{1}.log", 
-				A_0, AssemblyMetadata.Instance.AssemblyVersion ) );
+			string logFilePath = Path.Combine( path, string.Format( "{0}.{1}.log", 
+				name, AssemblyMetadata.Instance.AssemblyVersion ) );
 			
-			if( A_1 )
+			if( deleteExisting )
 			{
 				try
 				{
-					if( File.Exists( str2 ) )
+					if( File.Exists( logFilePath ) )
 					{
-						File.Delete( str2 );
+						File.Delete( logFilePath );
 					}
 				}
 				catch( Exception )
@@ -539,7 +539,7 @@ class GaugeUtilities
 				}
 			}
 			
-			info = new FileInfo( str2 );
+			info = new FileInfo( logFilePath );
 		}
 		catch
 		{
@@ -548,9 +548,9 @@ class GaugeUtilities
 		return info;
 	}
 
-	public static Type[] GetAllowedChildTypes( Type A_0 )
+	public static Type[] GetAllowedChildTypes( Type scaleType )
 	{
-		if( A_0 == typeof( RadialScale ) )
+		if( scaleType == typeof( RadialScale ) )
 		{
 			return new Type[] { typeof( Needle ), typeof( Marker ) };
 		}
@@ -560,31 +560,31 @@ class GaugeUtilities
 		}
 	}
 
-	public static float PickNearerValue( float A_0, float A_1, float A_2 )
+	public static float PickNearerValue( float first, float second, float target )
 	{
-		PolarPoint c = new PolarPoint( 1f, A_0 );
-		PolarPoint c2 = new PolarPoint( 1f, A_1 );
-		PolarPoint c3 = new PolarPoint( 1f, A_2 );
-		float num = GaugeUtilities.Distance( c.Point, c3.Point );
-		float num2 = GaugeUtilities.Distance( c2.Point, c3.Point );
-		if( num < num2 )
+		PolarPoint c = new PolarPoint( 1f, first );
+		PolarPoint c2 = new PolarPoint( 1f, second );
+		PolarPoint c3 = new PolarPoint( 1f, target );
+		float firstDistance = GaugeUtilities.Distance( c.Point, c3.Point );
+		float secondDistance = GaugeUtilities.Distance( c2.Point, c3.Point );
+		if( firstDistance < secondDistance )
 		{
-			return A_0;
+			return first;
 		}
-		return A_1;
+		return second;
 	}
 
-	public static float Distance( PointF A_0, PointF A_1 )
+	public static float Distance( PointF first, PointF second )
 	{
-		return ( float )Math.Sqrt( ( double )( ( ( ( A_0.X - A_1.X ) * ( A_0.X - A_1.X ) ) + ( ( A_0.Y - A_1.Y ) * ( A_0.Y - A_1.Y ) ) ) ) );
+		return ( float )Math.Sqrt( ( double )( ( ( ( first.X - second.X ) * ( first.X - second.X ) ) + ( ( first.Y - second.Y ) * ( first.Y - second.Y ) ) ) ) );
 	}
 
-	public static PointF Midpoint( PointF A_0, PointF A_1 )
+	public static PointF Midpoint( PointF first, PointF second )
 	{
-		float start = A_0.X;
-		float top = A_0.Y;
-		float end = A_1.X;
-		float bottom = A_1.Y;
+		float start = first.X;
+		float top = first.Y;
+		float end = second.X;
+		float bottom = second.Y;
 		
 		if( start > end )
 		{
@@ -601,61 +601,61 @@ class GaugeUtilities
 			( ( bottom - top ) / 2 ) + top );
 	}
 
-	public static Matrix CreateCenteredMatrix( RectangleF A_0 )
+	public static Matrix CreateCenteredMatrix( RectangleF rect )
 	{
-		float num = Math.Min( A_0.Width, A_0.Height );
-		return GaugeUtilities.CreateScaledMatrix( A_0, num, num );
+		float num = Math.Min( rect.Width, rect.Height );
+		return GaugeUtilities.CreateScaledMatrix( rect, num, num );
 	}
 
-	public static RectangleF TransformRectangle( Matrix A_0, RectangleF A_1 )
+	public static RectangleF TransformRectangle( Matrix matrix, RectangleF rect )
 	{
-		PointF tf = new PointF( A_1.X, A_1.Y );
+		PointF tf = new PointF( rect.X, rect.Y );
 		PointF[] points = new PointF[] { tf, PointF.Empty, new PointF( 1f, 0f ) };
-		A_0.TransformPoints( points );
+		matrix.TransformPoints( points );
 		PointF tf2 = points[ 0 ];
 		float num = GaugeUtilities.Distance( points[ 1 ], points[ 2 ] );
-		return new RectangleF( tf2, new SizeF( A_1.Width * num, A_1.Height * num ) );
+		return new RectangleF( tf2, new SizeF( rect.Width * num, rect.Height * num ) );
 	}
 
-	private static Matrix CreateScaledMatrix( RectangleF A_0, float A_1, float A_2 )
+	private static Matrix CreateScaledMatrix( RectangleF rect, float scaleX, float scaleY )
 	{
-		PointF tf = new PointF( A_0.Width / 2, A_0.Height / 2 );
+		PointF tf = new PointF( rect.Width / 2, rect.Height / 2 );
 		Matrix matrix = AngleMath.CreateFlipYMatrix();
 		matrix.Translate( tf.X, -tf.Y );
-		matrix.Scale( A_1 / 2, A_2 / 2 );
+		matrix.Scale( scaleX / 2, scaleY / 2 );
 		return matrix;
 	}
 
-	public static void SerializeCulture( bool A_0, IPersistBase A_1, ref CultureInfo A_2 )
+	public static void SerializeCulture( bool saving, IPersistBase pers, ref CultureInfo culture )
 	{
 		string str = null;
-		if( A_2 != null )
+		if( culture != null )
 		{
-			str = A_2.Name;
+			str = culture.Name;
 		}
 		
-		A_1.Serialize( "Culture", ref str );
-		if( !A_0 )
+		pers.Serialize( "Culture", ref str );
+		if( !saving )
 		{
 			if( str != null )
 			{
-				A_2 = new CultureInfo( str );
+				culture = new CultureInfo( str );
 			}
 			else
 			{
-				A_2 = null;
+				culture = null;
 			}
 		}
 	}
 
-	public static double ToRadians( float A_0 )
+	public static double ToRadians( float degrees )
 	{
-		return ( ( ( double )A_0 ) * 3.1415926535897931 ) / 180.0;
+		return ( ( ( double )degrees ) * 3.1415926535897931 ) / 180.0;
 	}
 
-	public static float ToDegrees( double A_0 )
+	public static float ToDegrees( double radians )
 	{
-		return ( float )( ( ( A_0 * 180.0 ) / 3.1415926535897931 ) );
+		return ( float )( ( ( radians * 180.0 ) / 3.1415926535897931 ) );
 	}
 
 	public static string GetDisplayText( IHitTestTarget hitTestTarget )

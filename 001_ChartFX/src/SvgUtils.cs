@@ -15,28 +15,28 @@ internal class SvgUtils
 {
     private const int RoundingDigits = 2;
 
-    public static float RoundToTwoDecimals(float A_0)
+    public static float RoundToTwoDecimals(float value)
     {
-        return (float)Math.Round((double)A_0, SvgUtils.RoundingDigits);
+        return (float)Math.Round((double)value, SvgUtils.RoundingDigits);
     }
 
-    public static PointF RoundPoint(PointF A_0)
+    public static PointF RoundPoint(PointF point)
     {
-        return new PointF(RoundToTwoDecimals(A_0.X), RoundToTwoDecimals(A_0.Y));
+        return new PointF(RoundToTwoDecimals(point.X), RoundToTwoDecimals(point.Y));
     }
 
-    public static Matrix ParseMatrix(string A_0)
+    public static Matrix ParseMatrix(string transform)
     {
         Matrix matrix;
-        if (A_0.StartsWith("matrix("))
+        if (transform.StartsWith("matrix("))
         {
             int startIndex = 7;
-            float m11 = ParseNumber(A_0, ref startIndex);
-            float m12 = ParseNumber(A_0, ref startIndex);
-            float m21 = ParseNumber(A_0, ref startIndex);
-            float m22 = ParseNumber(A_0, ref startIndex);
-            float dx = ParseNumber(A_0, ref startIndex);
-            float dy = ParseNumber(A_0, ref startIndex);
+            float m11 = ParseNumber(transform, ref startIndex);
+            float m12 = ParseNumber(transform, ref startIndex);
+            float m21 = ParseNumber(transform, ref startIndex);
+            float m22 = ParseNumber(transform, ref startIndex);
+            float dx = ParseNumber(transform, ref startIndex);
+            float dy = ParseNumber(transform, ref startIndex);
 
             matrix = new Matrix(m11, m12, m21, m22, dx, dy);
         }
@@ -48,13 +48,13 @@ internal class SvgUtils
         return matrix;
     }
 
-    public static float ParseNumber(string A_0, ref int A_1)
+    public static float ParseNumber(string text, ref int index)
     {
-        int startIndex = A_1;
+        int startIndex = index;
         int i;
-        for (i = startIndex; i < A_0.Length; i++)
+        for (i = startIndex; i < text.Length; i++)
         {
-            char c = A_0[i];
+            char c = text[i];
             if (c >= '0' && c <= '9')
                 continue;
 
@@ -64,102 +64,102 @@ internal class SvgUtils
                 case 'e':
                     continue;
                 case '-':
-                    if ((i == startIndex) || (A_0[i - 1] == 'e')) continue;
+                    if ((i == startIndex) || (text[i - 1] == 'e')) continue;
                     break;
             }
             break;
         }
 
-        string nb = A_0.Substring(A_1, i - A_1);
+        string nb = text.Substring(index, i - index);
         float ret = float.Parse(nb, CultureInfo.InvariantCulture);
-        A_1 = i;
+        index = i;
 
-        if (A_1 < A_0.Length)
-            if ((A_0[A_1] == ',') || (A_0[A_1] == ' '))
-                A_1++;
+        if (index < text.Length)
+            if ((text[index] == ',') || (text[index] == ' '))
+                index++;
 
         return SvgUtils.RoundToTwoDecimals(ret);
     }
 
-    public static PointF ParseCoordinatePair(string A_0, ref int A_1, char A_2, PointF A_3)
+    public static PointF ParseCoordinatePair(string text, ref int index, char command, PointF currentPoint)
     {
-        float x = SvgUtils.ParseNumber(A_0, ref A_1);
+        float x = SvgUtils.ParseNumber(text, ref index);
 
-        int i = A_1;
-        for (; i < A_0.Length; i++)
+        int i = index;
+        for (; i < text.Length; i++)
         {
-            char v = A_0[i];
+            char v = text[i];
             if ((v >= '0' && v <= '9') || (v == '.')) break;
             if (v == '-') break;
         }
 
-        float y = SvgUtils.ParseNumber(A_0, ref i);
-        A_1 = i;
+        float y = SvgUtils.ParseNumber(text, ref i);
+        index = i;
 
-        if ((A_2 >= 'A') && (A_2 <= 'Z'))
+        if ((command >= 'A') && (command <= 'Z'))
             return new PointF(x, y);
         else
-            return new PointF(x + A_3.X, y + A_3.Y);
+            return new PointF(x + currentPoint.X, y + currentPoint.Y);
     }
 
 
     /// <summary>
     /// Returns the distance between two points.
     /// </summary>
-    public static float Distance(PointF A_0, PointF A_1)
+    public static float Distance(PointF first, PointF second)
     {
-        return (float)Math.Sqrt((A_0.X - A_1.X) * (A_0.X - A_1.X) + (A_0.Y - A_1.Y) * (A_0.Y - A_1.Y));
+        return (float)Math.Sqrt((first.X - second.X) * (first.X - second.X) + (first.Y - second.Y) * (first.Y - second.Y));
     }
 
 
     /// <summary>
     /// Serialize the image version of the library is the library will rewrite this value.
     /// </summary>
-    /// <param name="A_0">True when writting.</param>
-    public static void SerializeImageVersion(bool A_0, IPersistBase A_1)
+    /// <param name="saving">True when writting.</param>
+    public static void SerializeImageVersion(bool saving, IPersistBase pers)
     {
         string imageVersion = null;
         Assembly assembly = typeof(SvgUtils).Assembly;
-        if (A_0)
+        if (saving)
             imageVersion = assembly.ImageRuntimeVersion;
-        A_1.Serialize("ImageVersion", ref imageVersion);
+        pers.Serialize("ImageVersion", ref imageVersion);
     }
 
-    public static void DrawCross(IGraphicsEx A_0, PointF A_1, float A_2, Color A_3, float A_4)
+    public static void DrawCross(IGraphicsEx graphics, PointF center, float size, Color color, float penWidth)
     {
-        Pen pen = new Pen(A_3, A_4);
-        A_0.DrawLine(pen, A_1.X, A_1.Y - A_2, A_1.X, A_1.Y + A_2);
+        Pen pen = new Pen(color, penWidth);
+        graphics.DrawLine(pen, center.X, center.Y - size, center.X, center.Y + size);
         pen.Dispose();
 
-        Pen pen2 = new Pen(A_3, A_4);
-        A_0.DrawLine(pen2, A_1.X - A_2, A_1.Y, A_1.X + A_2, A_1.Y);
+        Pen pen2 = new Pen(color, penWidth);
+        graphics.DrawLine(pen2, center.X - size, center.Y, center.X + size, center.Y);
         pen2.Dispose();
     }
 
-    public static void DrawCross(IGraphicsEx A_0, PointF A_1, float A_2, Color A_3)
+    public static void DrawCross(IGraphicsEx graphics, PointF center, float size, Color color)
     {
-        SvgUtils.DrawCross(A_0, A_1, A_2, A_3, 0.01F);
+        SvgUtils.DrawCross(graphics, center, size, color, 0.01F);
     }
 
-    public static void DrawCross(IGraphicsEx A_0, PointF A_1, float A_2)
+    public static void DrawCross(IGraphicsEx graphics, PointF center, float size)
     {
-        SvgUtils.DrawMarker(A_0, A_1, A_2, Color.Black);
+        SvgUtils.DrawMarker(graphics, center, size, Color.Black);
     }
 
-    public static void DrawMarker(IGraphicsEx A_0, PointF A_1, float A_2, Color A_3)
+    public static void DrawMarker(IGraphicsEx graphics, PointF center, float size, Color color)
     {
-        SvgUtils.DrawCross(A_0, A_1, A_2, A_3);
-        SvgUtils.DrawCross(A_0, A_1, A_2 * 0.1F, Color.Red);
+        SvgUtils.DrawCross(graphics, center, size, color);
+        SvgUtils.DrawCross(graphics, center, size * 0.1F, Color.Red);
     }
 
-    public static void DrawMarker(IGraphicsEx A_0, PointF A_1)
+    public static void DrawMarker(IGraphicsEx graphics, PointF center)
     {
-        SvgUtils.DrawCross(A_0, A_1, 1);
+        SvgUtils.DrawCross(graphics, center, 1);
     }
 
-    public static AdobeBlendingMode ParseBlendingMode(string A_0)
+    public static AdobeBlendingMode ParseBlendingMode(string style)
     {
-        string hlString = SvgUtils.GetAttributeValue(A_0, "adobe-blending-mode:");
+        string hlString = SvgUtils.GetAttributeValue(style, "adobe-blending-mode:");
         if (hlString != null)
         {
             TypeConverter hlConverter = TypeDescriptor.GetConverter(typeof(AdobeBlendingMode));
@@ -168,16 +168,16 @@ internal class SvgUtils
         return AdobeBlendingMode.Normal;
     }
 
-    public static Color ParseColor(string A_0)
+    public static Color ParseColor(string text)
     {
-        if (A_0.StartsWith("#"))
-            return ColorTranslator.FromHtml(A_0);
+        if (text.StartsWith("#"))
+            return ColorTranslator.FromHtml(text);
 
-        if (string.Compare(A_0, "none", true) == 0)
+        if (string.Compare(text, "none", true) == 0)
             return Color.Empty;
 
         ColorConverter ogc = new ColorConverter();
-        return (Color)ogc.ConvertFrom(A_0);
+        return (Color)ogc.ConvertFrom(text);
     }
 
     public static void Placeholder(float x, float y, float z)
@@ -186,65 +186,65 @@ internal class SvgUtils
     }
 
 
-    public static Color ParseColorWithOpacity(string A_0, byte A_1)
+    public static Color ParseColorWithOpacity(string text, byte alpha)
     {
-        return Color.FromArgb(A_1, SvgUtils.ParseColor(A_0));
+        return Color.FromArgb(alpha, SvgUtils.ParseColor(text));
     }
 
-    public static Color ParseColorWithStyle(string A_0, GroupStyle A_1)
+    public static Color ParseColorWithStyle(string text, GroupStyle groupStyle)
     {
-        return SvgUtils.ParseColorWithOpacity(A_0, A_1.Opacity().Alpha());
+        return SvgUtils.ParseColorWithOpacity(text, groupStyle.Opacity().Alpha());
     }
 
-    public static void SwapPoints(ref PointF A_0, ref PointF A_1)
+    public static void SwapPoints(ref PointF first, ref PointF second)
     {
-        PointF swap = A_0;
-        A_0 = A_1;
-        A_1 = swap;
+        PointF swap = first;
+        first = second;
+        second = swap;
     }
 
-    public static void SwapColors(ref Color A_0, ref Color A_1)
+    public static void SwapColors(ref Color first, ref Color second)
     {
-        Color swap = A_0;
-        A_0 = A_1;
-        A_1 = swap;
+        Color swap = first;
+        first = second;
+        second = swap;
     }
 
-    public static void SwapFloats(ref float A_0, ref float A_1)
+    public static void SwapFloats(ref float first, ref float second)
     {
-        float swap = A_0;
-        A_0 = A_1;
-        A_1 = swap;
+        float swap = first;
+        first = second;
+        second = swap;
     }
 
-    public static string GetAttributeValue(string A_0, string A_1)
+    public static string GetAttributeValue(string style, string attributeName)
     {
-        int index = A_0.IndexOf(A_1);
+        int index = style.IndexOf(attributeName);
         if (index == -1) return null;
 
-        index += A_1.Length;
+        index += attributeName.Length;
 
-        int end = A_0.IndexOf(';', index);
+        int end = style.IndexOf(';', index);
         if (end == -1)
-            end = A_0.Length;
-        string ret = A_0.Substring(index, end - index).Trim();
+            end = style.Length;
+        string ret = style.Substring(index, end - index).Trim();
         return (ret == string.Empty) ? null : ret;
     }
 
-    public static void SaveXml(string A_0, object A_1, string A_2)
+    public static void SaveXml(string fileName, object obj, string rootName)
     {
         Stream file = null;
         try
         {
             XmlSerializer serializer;
-            if (A_2 == null)
-                serializer = new XmlSerializer(A_1.GetType());
+            if (rootName == null)
+                serializer = new XmlSerializer(obj.GetType());
             else
             {
-                serializer = SvgUtils.GetRootSerializer(A_1.GetType(), A_2);
+                serializer = SvgUtils.GetRootSerializer(obj.GetType(), rootName);
             }
-            file = new FileStream(A_0, FileMode.Create);
-            serializer.Serialize(file, A_1);
+            file = new FileStream(fileName, FileMode.Create);
+            serializer.Serialize(file, obj);
         }
         finally
         {
@@ -252,17 +252,17 @@ internal class SvgUtils
         }
     }
 
-    public static object LoadXml(string A_0, XmlSerializer A_1)
+    public static object LoadXml(string fileName, XmlSerializer serializer)
     {
         object ret = null;
 
-        if (File.Exists(A_0))
+        if (File.Exists(fileName))
         {
             Stream file = null;
             try
             {
-                file = new FileStream(A_0, FileMode.Open, FileAccess.Read);
-                ret = A_1.Deserialize(file);
+                file = new FileStream(fileName, FileMode.Open, FileAccess.Read);
+                ret = serializer.Deserialize(file);
             }
             finally
             {
@@ -272,42 +272,42 @@ internal class SvgUtils
         return ret;
     }
 
-    public static object LoadXml(string A_0, Type A_1)
+    public static object LoadXml(string fileName, Type type)
     {
-        XmlSerializer xs = new XmlSerializer(A_1);
-        return SvgUtils.LoadXml(A_0, xs);
+        XmlSerializer xs = new XmlSerializer(type);
+        return SvgUtils.LoadXml(fileName, xs);
     }
 
-    public static object LoadXmlWithRoot(string A_0, Type A_1, string A_2)
+    public static object LoadXmlWithRoot(string fileName, Type type, string rootName)
     {
-        XmlSerializer xs = SvgUtils.GetRootSerializer(A_1, A_2);
-        return SvgUtils.LoadXml(A_0, xs);
+        XmlSerializer xs = SvgUtils.GetRootSerializer(type, rootName);
+        return SvgUtils.LoadXml(fileName, xs);
     }
 
     private static readonly Dictionary<string, XmlSerializer> rootSerializers = new Dictionary<string, XmlSerializer>();
 
-    private static XmlSerializer GetRootSerializer(Type A_0, string A_1)
+    private static XmlSerializer GetRootSerializer(Type type, string rootName)
     {
-        string key = A_0.AssemblyQualifiedName + "|" + A_1;
+        string key = type.AssemblyQualifiedName + "|" + rootName;
         lock (rootSerializers)
         {
             XmlSerializer xs;
             if (!rootSerializers.TryGetValue(key, out xs))
             {
-                xs = new XmlSerializer(A_0, new XmlRootAttribute(A_1));
+                xs = new XmlSerializer(type, new XmlRootAttribute(rootName));
                 rootSerializers[key] = xs;
             }
             return xs;
         }
     }
 
-    public static float MaxDistanceToRect(PointF A_0, RectangleF A_1)
+    public static float MaxDistanceToRect(PointF point, RectangleF rect)
     {
         float val = 0;
-        val = Math.Max(val, SvgUtils.Distance(A_0, new PointF(A_1.Left, A_1.Top)));
-        val = Math.Max(val, SvgUtils.Distance(A_0, new PointF(A_1.Left, A_1.Bottom)));
-        val = Math.Max(val, SvgUtils.Distance(A_0, new PointF(A_1.Right, A_1.Top)));
-        val = Math.Max(val, SvgUtils.Distance(A_0, new PointF(A_1.Right, A_1.Bottom)));
+        val = Math.Max(val, SvgUtils.Distance(point, new PointF(rect.Left, rect.Top)));
+        val = Math.Max(val, SvgUtils.Distance(point, new PointF(rect.Left, rect.Bottom)));
+        val = Math.Max(val, SvgUtils.Distance(point, new PointF(rect.Right, rect.Top)));
+        val = Math.Max(val, SvgUtils.Distance(point, new PointF(rect.Right, rect.Bottom)));
         return val;
     }
 
@@ -315,35 +315,35 @@ internal class SvgUtils
     /// <summary>
     /// Computes the angle between the point A and B. 0 if the points are on the same height and B is after A.
     /// </summary>
-    /// <param name="A_0">The origin point.</param>
-    /// <param name="A_1">The final point.</param>
+    /// <param name="origin">The origin point.</param>
+    /// <param name="target">The final point.</param>
     /// <returns>The angle of the vector between the two points.</returns>
-    public static double AngleBetween(PointF A_0, PointF A_1)
+    public static double AngleBetween(PointF origin, PointF target)
     {
         // If same height
-        if (A_1.Y == A_0.Y)
+        if (target.Y == origin.Y)
         {
-            if (A_1.X < A_0.X) return -Math.PI;
-            if (A_1.X > A_0.X) return 0;
+            if (target.X < origin.X) return -Math.PI;
+            if (target.X > origin.X) return 0;
             throw new ArgumentException();
         }
 
         //if same x value, infinitive value of slope, not possible
-        if (A_1.X == A_0.X)
-            if (A_1.Y < A_0.Y) return -Math.PI / 2;
+        if (target.X == origin.X)
+            if (target.Y < origin.Y) return -Math.PI / 2;
             else return Math.PI / 2;
         else
-            return Math.Atan2(A_1.Y - A_0.Y, A_1.X - A_0.X);
+            return Math.Atan2(target.Y - origin.Y, target.X - origin.X);
     }
 
-    public static PointF ComputeEdgeOffset(RectangleF A_0, PointF A_1, float A_2, double A_3)
+    public static PointF ComputeEdgeOffset(RectangleF rect, PointF point, float radius, double angle)
     {
-        float distance = SvgUtils.MaxDistanceToRect(A_1, A_0);
+        float distance = SvgUtils.MaxDistanceToRect(point, rect);
         PointF ret = new PointF();
-        if (distance > A_2)
+        if (distance > radius)
         {
-            ret.X = (float)-(Math.Cos(A_3) * (distance - A_2));
-            ret.Y = (float)-(Math.Sin(A_3) * (distance - A_2));
+            ret.X = (float)-(Math.Cos(angle) * (distance - radius));
+            ret.Y = (float)-(Math.Sin(angle) * (distance - radius));
         }
         return ret;
     }

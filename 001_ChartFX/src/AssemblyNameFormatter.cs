@@ -55,34 +55,34 @@ internal class AssemblyNameFormatter
 	/// 1,000,000 × 3,000 / 1,000 gives 3,000,000 although the product exceeds int range. The
 	/// quotient truncates toward zero.
 	/// </summary>
-	internal static int MulDiv(int A_0, int A_1, int A_2)
+	internal static int MulDiv(int number, int numerator, int denominator)
 	{
-		long result = (long) A_0*A_1;
+		long result = (long) number*numerator;
 
-		int ret_val = (int) (result/A_2);
+		int ret_val = (int) (result/denominator);
 
 		return ret_val;
 	}
 
-	internal static void SwapInts(ref int A_0, ref int A_1)
+	internal static void SwapInts(ref int first, ref int second)
 	{
-		int tmp = A_0;
-		A_0 = A_1;
-		A_1 = tmp;
+		int tmp = first;
+		first = second;
+		second = tmp;
 	}
 
-	internal static void SwapPoints(ref Point A_0, ref Point A_1)
+	internal static void SwapPoints(ref Point first, ref Point second)
 	{
-		Point tmp = A_0;
-		A_0 = A_1;
-		A_1 = tmp;
+		Point tmp = first;
+		first = second;
+		second = tmp;
 	}
 
-	internal static void SwapDoubles(ref double A_0, ref double A_1)
+	internal static void SwapDoubles(ref double first, ref double second)
 	{
-		double tmp = A_0;
-		A_0 = A_1;
-		A_1 = tmp;
+		double tmp = first;
+		first = second;
+		second = tmp;
 	}
 
 	internal static Font CreateDefaultFont()
@@ -91,30 +91,30 @@ internal class AssemblyNameFormatter
 	}
 
 	/// <summary>
-	/// Reads at most A_2 digits of A_0 from index A_1, in base 16 when A_3 is true and base 10
-	/// otherwise, and stops at the first character outside that base. A_1 is left on the next
-	/// unread character, so consecutive calls walk along the string. Example: on "#1A2B3C" with A_1
-	/// = 1 and A_2 = 2, '1' gives 1, then 'A' gives 1×16+10 = 26, and A_1 ends at 3.
+	/// Reads at most maxDigits digits of text from index position, in base 16 when isHex is true and base 10
+	/// otherwise, and stops at the first character outside that base. position is left on the next
+	/// unread character, so consecutive calls walk along the string. Example: on "#1A2B3C" with position
+	/// = 1 and maxDigits = 2, '1' gives 1, then 'A' gives 1×16+10 = 26, and position ends at 3.
 	/// </summary>
-	internal static int ParseHexDigits(string A_0, ref int A_1, int A_2, bool A_3)
+	internal static int ParseHexDigits(string text, ref int position, int maxDigits, bool isHex)
 	{
-		int n2 = 0;
-		int n4 = A_3 ? 16 : 10;
+		int result = 0;
+		int radix = isHex ? 16 : 10;
 
 		int i = 0;
 
-		while(i < A_2)
+		while(i < maxDigits)
 		{
-			char ch = A_0[A_1];
+			char ch = text[position];
 
 			if (ch >= '0' && ch <= '9')
-				n2 = n2 * n4 + (ch - '0');
-			else if (A_3)
+				result = result * radix + (ch - '0');
+			else if (isHex)
 			{
 				if (ch >= 'A' && ch <= 'F')
-					n2 = n2 * n4 + (ch - 'A' + 10);
+					result = result * radix + (ch - 'A' + 10);
 				else if (ch >= 'a' && ch <= 'f')
-					n2 = n2 * n4 + (ch - 'a' + 10);
+					result = result * radix + (ch - 'a' + 10);
 				else
 					break;
 			}
@@ -122,20 +122,20 @@ internal class AssemblyNameFormatter
 				break;
 
 			++i;
-			++A_1;
+			++position;
 		}
 
-		return n2;
+		return result;
 	}
 
-	internal static Color ParseColor(string A_0)
+	internal static Color ParseColor(string text)
 	{
-		string trimmedHex = A_0.Trim();
+		string trimmedHex = text.Trim();
 
 		// Only a leading '#' selects hex parsing; anything else is looked up as a colour name
 		// using the untrimmed string.
 		if (trimmedHex[0]!='#')
-			return ColorFromName(A_0);
+			return ColorFromName(text);
 
 		// len counts the digits after '#'. Eight means AARRGGBB with explicit alpha, six means
 		// RRGGBB with alpha 255, and any other count yields black. Example: "#80FF0000" gives
@@ -160,17 +160,17 @@ internal class AssemblyNameFormatter
 		return AssemblyNameFormatter.ColorFromArgb(a, r, g, b);
 	}
         
-	internal static Point GetEmptyPoint(string A_0)
+	internal static Point GetEmptyPoint(string value)
 	{
 		return Point.Empty;
 	}
 
-	internal static string GetAssemblyName(System.Reflection.Assembly A_0, bool A_1)
+	internal static string GetAssemblyName(System.Reflection.Assembly assembly, bool fullName)
 	{
-		string a = A_0.FullName;
+		string a = assembly.FullName;
 
-		// With A_1 false the full name is cut at the first comma, keeping only the simple name.
-		if (A_1 == false)
+		// With fullName false the full name is cut at the first comma, keeping only the simple name.
+		if (fullName == false)
 		{
 			int where = a.IndexOf(',');
 
@@ -182,84 +182,84 @@ internal class AssemblyNameFormatter
 	}
 
 	/// <summary>
-	/// Round-trips the bit of A_2 selected by mask A_3 through A_0.Serialize as a bool, leaving the
-	/// other bits untouched. When A_5 is false the stored bool is the inverse of the bit. After
-	/// Serialize, which may overwrite useV, the bit is set exactly when useV equals A_5. Example:
-	/// A_2 = 0b0101, A_3 = 0b0100, A_5 true gives useV true; if Serialize keeps it the result is
+	/// Round-trips the bit of flags selected by mask mask through pers.Serialize as a bool, leaving the
+	/// other bits untouched. When positive is false the stored bool is the inverse of the bit. After
+	/// Serialize, which may overwrite useV, the bit is set exactly when useV equals positive. Example:
+	/// flags = 0b0101, mask = 0b0100, positive true gives useV true; if Serialize keeps it the result is
 	/// 0b0101, and if it writes false the result is 0b0001.
 	/// </summary>
-	internal static uint SerializeFlag(IPersistBase A_0, string A_1, uint A_2, uint A_3, bool A_4, bool A_5)
+	internal static uint SerializeFlag(IPersistBase pers, string name, uint flags, uint mask, bool defaultValue, bool positive)
 	{
 		bool useV;
 
-		useV = (A_2 & A_3) != 0;
+		useV = (flags & mask) != 0;
 
-		if (A_5 == false)
+		if (positive == false)
 			useV = !useV;
 
-		A_0.Serialize(A_1, ref useV, A_4);
+		pers.Serialize(name, ref useV, defaultValue);
 
 		if (useV==false)
-			A_5 = !A_5;
+			positive = !positive;
 
-		if (A_5)
-			return A_2 | A_3;
+		if (positive)
+			return flags | mask;
 		else
-			return A_2 & (~A_3);
+			return flags & (~mask);
 	}
 
 	/// <summary>
-	/// Grows A_1 in place to the larger width and, separately, the larger height.
+	/// Grows maxSize in place to the larger width and, separately, the larger height.
 	/// </summary>
-	internal static void MaxSize(Size A_0, ref Size A_1)
+	internal static void MaxSize(Size size, ref Size maxSize)
 	{
-		if (A_0.Width > A_1.Width)
-			A_1.Width = A_0.Width;
-		if (A_0.Height > A_1.Height)
-			A_1.Height = A_0.Height;
+		if (size.Width > maxSize.Width)
+			maxSize.Width = size.Width;
+		if (size.Height > maxSize.Height)
+			maxSize.Height = size.Height;
 	}
 
-	internal static void DrawImageInRect(IGraphicsEx g, ref Rectangle A_1, Image image, ImageDrawMode A_3, Color backgroundColor, float backgroundColorWeight)
+	internal static void DrawImageInRect(IGraphicsEx g, ref Rectangle rect, Image image, ImageDrawMode mode, Color backgroundColor, float backgroundColorWeight)
 	{
 		int width, height;
 		Size drawSize;
 
-		switch(A_3)
+		switch(mode)
 		{
 			case ImageDrawMode.Stretch:
-				g.DrawImage(image, A_1);
+				g.DrawImage(image, rect);
 				break;
 			case ImageDrawMode.TopLeft:
-				g.DrawImage(image, A_1.Left, A_1.Top);
+				g.DrawImage(image, rect.Left, rect.Top);
 				break;
 			// Tiling starts at the top-left and steps by the image size until the right and bottom
-			// edges are passed, so the last row and column can extend beyond A_1.
+			// edges are passed, so the last row and column can extend beyond rect.
 			case ImageDrawMode.Tile:
 				drawSize = image.Size;
 
-				for(height = A_1.Top; height < A_1.Bottom; height += drawSize.Height)
+				for(height = rect.Top; height < rect.Bottom; height += drawSize.Height)
 				{
-					for(width = A_1.Left; width < A_1.Right; width += drawSize.Width)
+					for(width = rect.Left; width < rect.Right; width += drawSize.Width)
 						g.DrawImage(image, width, height);
 				}
 				break;
 			case ImageDrawMode.Center:
 				drawSize = image.Size;
 
-				g.DrawImage(image, A_1.Left + (A_1.Width - drawSize.Width)/2, A_1.Top + (A_1.Height - drawSize.Height)/2);
+				g.DrawImage(image, rect.Left + (rect.Width - drawSize.Width)/2, rect.Top + (rect.Height - drawSize.Height)/2);
 				break;
 			// Only this mode uses backgroundColor and backgroundColorWeight.
 			case ImageDrawMode.Tinted:
-				DrawTintedImage(g, image, A_1, backgroundColor, backgroundColorWeight);
+				DrawTintedImage(g, image, rect, backgroundColor, backgroundColorWeight);
 				break;
 			default:
 				break;
 		}
 	}
 
-	internal static object GetResourceObject(ResourceSet A_0, string A_1, bool A_2)
+	internal static object GetResourceObject(ResourceSet resources, string name, bool ignoreCase)
 	{
-		object result = A_0.GetObject(A_1, true);
+		object result = resources.GetObject(name, true);
             
 		if (result == null)
 			return null;
@@ -271,14 +271,14 @@ internal class AssemblyNameFormatter
 	/// Gives two darker shades at 7/8 and 6/8 of each channel, keeping alpha. Adding 1 first makes
 	/// a full channel land on round values: 255 becomes 256, giving 224 and 192, while 0 stays 0.
 	/// </summary>
-	internal static void GetDarkShades(Color A_0, out Color A_1, out Color A_2)
+	internal static void GetDarkShades(Color color, out Color darker, out Color darkest)
 	{
-		int r = A_0.R + 1;
-		int g = A_0.G + 1;
-		int b = A_0.B + 1;
+		int r = color.R + 1;
+		int g = color.G + 1;
+		int b = color.B + 1;
 
-		A_1 = ColorFromArgb(A_0.A, r*7/8, g*7/8, b*7/8);
-		A_2 = ColorFromArgb(A_0.A, r*6/8, g*6/8, b*6/8);
+		darker = ColorFromArgb(color.A, r*7/8, g*7/8, b*7/8);
+		darkest = ColorFromArgb(color.A, r*6/8, g*6/8, b*6/8);
 	}
 
 	/// <summary>
@@ -286,66 +286,66 @@ internal class AssemblyNameFormatter
 	/// channel of 200 gives 225 and 250, while 240 caps at 255 in both. Zero channels never grow,
 	/// so black stays black.
 	/// </summary>
-	internal static void GetLightShades(Color A_0, out Color A_1, out Color A_2)
+	internal static void GetLightShades(Color color, out Color lighter, out Color lightest)
 	{
-		int r = A_0.R;
-		int g = A_0.G;
-		int b = A_0.B;
+		int r = color.R;
+		int g = color.G;
+		int b = color.B;
 
-		A_1 = ColorFromArgb(A_0.A, Math.Min(255, 9*r/8), Math.Min(255, 9*g/8), Math.Min(255, 9*b/8));
-		A_2 = ColorFromArgb(A_0.A, Math.Min(255, 10*r/8), Math.Min(255, 10*g/8), Math.Min(255, 10*b/8));
+		lighter = ColorFromArgb(color.A, Math.Min(255, 9*r/8), Math.Min(255, 9*g/8), Math.Min(255, 9*b/8));
+		lightest = ColorFromArgb(color.A, Math.Min(255, 10*r/8), Math.Min(255, 10*g/8), Math.Min(255, 10*b/8));
 	}
 
 	/// <summary>
 	/// Outputs in order: the 7/8 and 6/8 dark shades, then the 9/8 and 10/8 light shades.
 	/// </summary>
-	internal static void GetShadeColors(Color A_0, out Color A_1, out Color A_2, out Color A_3, out Color A_4)
+	internal static void GetShadeColors(Color color, out Color darker, out Color darkest, out Color lighter, out Color lightest)
 	{
-		GetDarkShades(A_0, out A_1, out A_2);
-		GetLightShades(A_0, out A_3, out A_4);
+		GetDarkShades(color, out darker, out darkest);
+		GetLightShades(color, out lighter, out lightest);
 	}
         
 	/// <summary>
-	/// Steps A_0 away from its original brightness, up to five times, until the difference exceeds
-	/// A_1. Because GetShadeColors fills dark shades first, light2 receives the 6/8 shade and dark2
+	/// Steps color away from its original brightness, up to five times, until the difference exceeds
+	/// threshold. Because GetShadeColors fills dark shades first, light2 receives the 6/8 shade and dark2
 	/// the 10/8 shade. Colours with brightness of at least 0.5 are therefore darkened and others
-	/// lightened. Example: white with A_1 = 0.2 steps once to (192,192,192), brightness about 0.75,
+	/// lightened. Example: white with threshold = 0.2 steps once to (192,192,192), brightness about 0.75,
 	/// and returns it. Black never lightens and comes back unchanged after five steps.
 	/// </summary>
-	internal static Color StepBrightness(Color A_0, float A_1)
+	internal static Color StepBrightness(Color color, float threshold)
 	{
 		Color light1;
 		Color light2;
 		Color dark1;
 		Color dark2;
 
-		float brightness = GetColorBrightness(A_0);
+		float brightness = GetColorBrightness(color);
 
 		for(int i = 0; i < 5; ++i)
 		{
-			GetShadeColors(A_0, out light1, out light2, out dark1, out dark2);
+			GetShadeColors(color, out light1, out light2, out dark1, out dark2);
 
-			A_0 = (brightness>=0.5) ? light2 : dark2;
+			color = (brightness>=0.5) ? light2 : dark2;
 
-			float bri = GetColorBrightness(A_0);
+			float bri = GetColorBrightness(color);
 
-			if (Math.Abs(bri-brightness) > A_1)
-				return A_0;
+			if (Math.Abs(bri-brightness) > threshold)
+				return color;
 		}
 
-		return A_0;
+		return color;
 	}
 
 	/// <summary>
-	/// For each of the first four slots, A_0[i] takes A_1[i] when A_1[i] is narrower or shorter, so
+	/// For each of the first four slots, rects[i] takes others[i] when others[i] is narrower or shorter, so
 	/// both arrays need at least four elements.
 	/// </summary>
-	internal static void KeepLargerRects(Rectangle[] A_0, Rectangle[] A_1)
+	internal static void KeepLargerRects(Rectangle[] rects, Rectangle[] others)
 	{
 		for(int i = 0; i < 4; ++i)
 		{
-			if (A_1[i].Width < A_0[i].Width || A_1[i].Height < A_0[i].Height)
-				A_0[i] = A_1[i];
+			if (others[i].Width < rects[i].Width || others[i].Height < rects[i].Height)
+				rects[i] = others[i];
 		}
 	}
 
@@ -355,12 +355,12 @@ internal class AssemblyNameFormatter
 	/// gives null when the type is missing. Only a public parameterless constructor is used. Load
 	/// failures from missing files, bad images or security checks also give null.
 	/// </summary>
-	internal static object CreateInstanceFromTypeName(string A_0)
+	internal static object CreateInstanceFromTypeName(string typeName)
 	{
-		if (A_0 == null)
+		if (typeName == null)
 			return null;
 
-		string[] tmp = A_0.Split(new char[]{','});
+		string[] tmp = typeName.Split(new char[]{','});
 
 		try
 		{
@@ -396,134 +396,134 @@ internal class AssemblyNameFormatter
 	}
         
 	/// <summary>
-	/// With A_5 true, first squares A_0 by shrinking the longer side to the shorter, centred along
+	/// With square true, first squares rect by shrinking the longer side to the shorter, centred along
 	/// it. Both sides are then trimmed to a multiple of 4 from the right and bottom. The centre is
-	/// returned in A_1 and A_2, and the half-sizes in A_3 and A_4. Example: (0,0,110,70) becomes
+	/// returned in centerX and centerY, and the half-sizes in halfWidth and halfHeight. Example: (0,0,110,70) becomes
 	/// (20,0,70,70), is trimmed to 68×68, and gives centre (54,34) with half-sizes 34.
 	/// </summary>
-	internal static void GetCenterAndHalfSize(ref Rectangle A_0, out int A_1, out int A_2, out int A_3, out int A_4, bool A_5)
+	internal static void GetCenterAndHalfSize(ref Rectangle rect, out int centerX, out int centerY, out int halfWidth, out int halfHeight, bool square)
 	{
-		if (A_5)
+		if (square)
 		{
 			int diff;
 
-			if (A_0.Width < A_0.Height)
+			if (rect.Width < rect.Height)
 			{
-				diff = (A_0.Height - A_0.Width)/2;
-				A_0.Height = A_0.Width;
-				A_0.Y += diff;
+				diff = (rect.Height - rect.Width)/2;
+				rect.Height = rect.Width;
+				rect.Y += diff;
 			}
 			else
 			{
-				diff = (A_0.Width - A_0.Height)/2;
-				A_0.Width = A_0.Height;
-				A_0.X += diff;
+				diff = (rect.Width - rect.Height)/2;
+				rect.Width = rect.Height;
+				rect.X += diff;
 			}
 		}
 
-		A_0.Width  -= A_0.Width % 4;
-		A_0.Height -= A_0.Height % 4;
+		rect.Width  -= rect.Width % 4;
+		rect.Height -= rect.Height % 4;
 
-		A_3 = A_0.Width/2;
-		A_4 = A_0.Height/2;
+		halfWidth = rect.Width/2;
+		halfHeight = rect.Height/2;
 
-		A_1 = (A_0.Right + A_0.Left)/2;
-		A_2 = (A_0.Top + A_0.Bottom)/2;
+		centerX = (rect.Right + rect.Left)/2;
+		centerY = (rect.Top + rect.Bottom)/2;
 	}
 
 	/// <summary>
-	/// The upper bound is applied first, so when A_1 exceeds A_2 the lower bound wins: Clamp(5, 10,
+	/// The upper bound is applied first, so when min exceeds max the lower bound wins: Clamp(5, 10,
 	/// 0) gives 10.
 	/// </summary>
-	internal static double Clamp(double A_0, double A_1, double A_2)
+	internal static double Clamp(double value, double min, double max)
 	{
-		A_0 = Math.Min(A_0, A_2);
-		A_0 = Math.Max(A_0, A_1);
+		value = Math.Min(value, max);
+		value = Math.Max(value, min);
 
-		return A_0;
+		return value;
 	}
 
-	internal static void SwapSize(ref Size A_0)
+	internal static void SwapSize(ref Size size)
 	{
-		int width = A_0.Width;
-		A_0.Width = A_0.Height;
-		A_0.Height = width;
+		int width = size.Width;
+		size.Width = size.Height;
+		size.Height = width;
 	}
 
 	/// <summary>
 	/// Swaps width and height about the centre: (0,0,100,40) becomes (30,-30,40,100), still centred
 	/// on (50,20).
 	/// </summary>
-	internal static void SwapRectangleDimensions(ref Rectangle A_0)
+	internal static void SwapRectangleDimensions(ref Rectangle rect)
 	{
-		A_0.X += (A_0.Width - A_0.Height)/2;
-		A_0.Y += (A_0.Height - A_0.Width)/2;
+		rect.X += (rect.Width - rect.Height)/2;
+		rect.Y += (rect.Height - rect.Width)/2;
 
-		int width = A_0.Width;
-		A_0.Width = A_0.Height;
-		A_0.Height = width;
+		int width = rect.Width;
+		rect.Width = rect.Height;
+		rect.Height = width;
 	}
 
 	/// <summary>
-	/// Places a rectangle of size A_1 inside A_0, with A_2 setting the horizontal and A_3 the
-	/// vertical alignment. A_5 swaps Near and Far horizontally and A_4 swaps them vertically, while
-	/// Center ignores both. Example: A_0 at X 10 and width 100 with a width of 20 gives X 10 for
+	/// Places a rectangle of size size inside rect, with horizontalAlignment setting the horizontal and verticalAlignment the
+	/// vertical alignment. reverseHorizontal swaps Near and Far horizontally and reverseVertical swaps them vertically, while
+	/// Center ignores both. Example: rect at X 10 and width 100 with a width of 20 gives X 10 for
 	/// Near, 110−20+1 = 91 for Far and 50 for Center. An unlisted alignment leaves that coordinate
 	/// at 0.
 	/// </summary>
-	internal static Rectangle AlignRectangle(ref Rectangle A_0, ref Size A_1, StringAlignment A_2, StringAlignment A_3, bool A_4, bool A_5)
+	internal static Rectangle AlignRectangle(ref Rectangle rect, ref Size size, StringAlignment horizontalAlignment, StringAlignment verticalAlignment, bool reverseVertical, bool reverseHorizontal)
 	{
 		Rectangle res = new Rectangle();
 		
-		res.Width = A_1.Width;
-		res.Height = A_1.Height;
+		res.Width = size.Width;
+		res.Height = size.Height;
 
-		switch(A_2)
+		switch(horizontalAlignment)
 		{
 			case StringAlignment.Near:
 
-				if (A_5)
-					res.X = A_0.Right-A_1.Width+1;
+				if (reverseHorizontal)
+					res.X = rect.Right-size.Width+1;
 				else
-					res.X = A_0.X;
+					res.X = rect.X;
 
 				break;
 
 			case StringAlignment.Far:
 
-				if (A_5)
-					res.X = A_0.X;
+				if (reverseHorizontal)
+					res.X = rect.X;
 				else
-					res.X = A_0.Right-A_1.Width+1;
+					res.X = rect.Right-size.Width+1;
 
 				break;
 
 			case StringAlignment.Center:
-				res.X = (A_0.Left + A_0.Right)/2 - A_1.Width/2;
+				res.X = (rect.Left + rect.Right)/2 - size.Width/2;
 				break;
 
 			default:
 				break;
 		}
 
-		switch(A_3)
+		switch(verticalAlignment)
 		{
 			case StringAlignment.Near:
-				if (A_4)
-					res.Y = A_0.Bottom-A_1.Height+1;
+				if (reverseVertical)
+					res.Y = rect.Bottom-size.Height+1;
 				else
-					res.Y = A_0.Y;
+					res.Y = rect.Y;
 				break;
 
 			case StringAlignment.Far:
-				if (A_4)
-					res.Y = A_0.Y;
+				if (reverseVertical)
+					res.Y = rect.Y;
 				else
-					res.Y = A_0.Bottom-A_1.Height+1;
+					res.Y = rect.Bottom-size.Height+1;
 				break;
 
 			case StringAlignment.Center:
-				res.Y = (A_0.Top + A_0.Bottom)/2 - A_1.Height/2;
+				res.Y = (rect.Top + rect.Bottom)/2 - size.Height/2;
 				break;
 
 			default:
@@ -534,12 +534,12 @@ internal class AssemblyNameFormatter
 	}
 
 	/// <summary>
-	/// Fills with A_1 and frames with the darker 6/8 shade, disposing brush and pen before
+	/// Fills with color and frames with the darker 6/8 shade, disposing brush and pen before
 	/// returning; Transparent draws nothing.
 	/// </summary>
-	internal static void FillAndFrameRectangle(Graphics g, Color A_1, Rectangle A_2)
+	internal static void FillAndFrameRectangle(Graphics g, Color color, Rectangle rect)
 	{
-		if (A_1 == Color.Transparent)
+		if (color == Color.Transparent)
 			return;
 
 		Brush fillBrush;
@@ -548,13 +548,13 @@ internal class AssemblyNameFormatter
 		Color lightColor;
 		Color darkColor;
 
-		AssemblyNameFormatter.GetDarkShades(A_1, out lightColor, out darkColor);
+		AssemblyNameFormatter.GetDarkShades(color, out lightColor, out darkColor);
 
-		fillBrush = new SolidBrush(A_1);
+		fillBrush = new SolidBrush(color);
 		leftTopPen = new Pen(darkColor, 1);
 
-		g.FillRectangle(fillBrush, A_2);
-		g.DrawRectangle(leftTopPen, A_2);
+		g.FillRectangle(fillBrush, rect);
+		g.DrawRectangle(leftTopPen, rect);
 
 		fillBrush.Dispose();
 		leftTopPen.Dispose();
@@ -564,20 +564,20 @@ internal class AssemblyNameFormatter
 	/// EmptyClipboard also makes the opening window the owner before data is placed. If the
 	/// clipboard cannot be opened, nothing happens and no error is reported.
 	/// </summary>
-	public static void SetClipboardContent(Control A_0, int A_1, IntPtr A_2)
+	public static void SetClipboardContent(Control control, int format, IntPtr data)
 	{
-		if (ClipboardNative.OpenClipboard(A_0.Handle))
+		if (ClipboardNative.OpenClipboard(control.Handle))
 		{
 			ClipboardNative.EmptyClipboard();
-			ClipboardNative.SetClipboardData(A_1, A_2);
+			ClipboardNative.SetClipboardData(format, data);
 			ClipboardNative.CloseClipboard();
 		}
 	}
 
-	internal static IGraphicsEx CreateGraphicsEx(object A_0)
+	internal static IGraphicsEx CreateGraphicsEx(object owner)
 	{
 		Graphics g;
-		Control control = A_0 as Control;
+		Control control = owner as Control;
 
 		// A non-Control argument yields a Graphics for the whole screen through a zero window
 		// handle.
@@ -589,24 +589,24 @@ internal class AssemblyNameFormatter
 		return new SysaVo.ChartFX.Base.GraphicsEx(g);
 	}
 
-	internal static Font ShowFontDialog(Font A_0)
+	internal static Font ShowFontDialog(Font font)
 	{
 		FontDialog dlg = new FontDialog();
 
 		try
 		{
-			dlg.Font = A_0;
+			dlg.Font = font;
 
-			// Any result other than OK returns the original A_0.
+			// Any result other than OK returns the original font.
 			if (dlg.ShowDialog() == DialogResult.OK)
-				A_0 = dlg.Font;
+				font = dlg.Font;
 		}
 		finally
 		{
 			dlg.Dispose();
 		}
 
-		return A_0;
+		return font;
 	}
 
 	internal static int GetClickCount(MouseEventArgs args)
@@ -621,7 +621,7 @@ internal class AssemblyNameFormatter
 		return GetClickCount(args)==2 && (Control.ModifierKeys&(Keys.Shift|Keys.Control|Keys.Alt))==(Keys.Shift|Keys.Control|Keys.Alt);
 	}
 
-	internal static void GetScreenDpi(out int A_0, out int A_1)
+	internal static void GetScreenDpi(out int dpiX, out int dpiY)
 	{
 		// CreateGraphics forces the temporary label to create its window, which the DPI reading
 		// needs.
@@ -631,11 +631,11 @@ internal class AssemblyNameFormatter
 
 		if (graphics != null)
 		{
-			A_0 = (int) graphics.DpiX;
-			A_1 = (int) graphics.DpiY;
+			dpiX = (int) graphics.DpiX;
+			dpiY = (int) graphics.DpiY;
 		}
 		else
-			A_0 = A_1 = 0;
+			dpiX = dpiY = 0;
 
 		graphics.Dispose();
 		label.Dispose();
@@ -645,101 +645,101 @@ internal class AssemblyNameFormatter
 	/// Appends boxed enum values, so the combo shows their names and SelectedItem is the enum
 	/// value. The drop-down shows at most 12 rows.
 	/// </summary>
-	internal static void FillComboWithEnumValues(ComboBox A_0, Type A_1)
+	internal static void FillComboWithEnumValues(ComboBox combo, Type enumType)
 	{
-		Array values = Enum.GetValues(A_1);
+		Array values = Enum.GetValues(enumType);
 		int count = 0;
 
 		foreach(object obj in values)
 		{
-			A_0.Items.Add(obj);
+			combo.Items.Add(obj);
 			++count;
 		}
 
-		A_0.MaxDropDownItems = Math.Min(count, 12);
+		combo.MaxDropDownItems = Math.Min(count, 12);
 	}
 
 	/// <summary>
-	/// Adds A_1 through A_2 inclusive and sizes the drop-down to show all of them: 1 to 31 gives 31
+	/// Adds first through last inclusive and sizes the drop-down to show all of them: 1 to 31 gives 31
 	/// items and 31 rows.
 	/// </summary>
-	internal static void FillComboWithRange(ComboBox A_0, int A_1, int A_2)
+	internal static void FillComboWithRange(ComboBox combo, int first, int last)
 	{
-		for(int i = A_1; i <= A_2; ++i)
-			A_0.Items.Add(i);
+		for(int i = first; i <= last; ++i)
+			combo.Items.Add(i);
 
-		A_0.MaxDropDownItems = A_2 - A_1 + 1;
+		combo.MaxDropDownItems = last - first + 1;
 	}
 
 	/// <summary>
 	/// Nulls the caller's reference after disposing, so a second call does nothing.
 	/// </summary>
-	internal static void DisposeFont(ref Font A_0, bool A_1)
+	internal static void DisposeFont(ref Font font, bool dispose)
 	{
-		if (A_1 && A_0 != null)
+		if (dispose && font != null)
 		{
-			A_0.Dispose();
-			A_0 = null;
+			font.Dispose();
+			font = null;
 		}
 	}
 
-	internal static void Noop(object A_0)
+	internal static void Noop(object obj)
 	{
 	}
 
-	internal static bool IsNullOrEmptyString(string A_0)
+	internal static bool IsNullOrEmptyString(string value)
 	{
-		return A_0 == null || A_0.Length == 0;
+		return value == null || value.Length == 0;
 	}
 
 	/// <summary>
-	/// Requires an exact match of format A_1 in culture A_2. Any exception, including one from null
-	/// input, returns false with A_3 set to DateTime.MinValue.
+	/// Requires an exact match of format format in culture culture. Any exception, including one from null
+	/// input, returns false with result set to DateTime.MinValue.
 	/// </summary>
-	internal static bool TryParseDate(string A_0, string A_1, CultureInfo A_2, out DateTime A_3)
+	internal static bool TryParseDate(string text, string format, CultureInfo culture, out DateTime result)
 	{
 		try
 		{
-			A_3 = DateTime.ParseExact(A_0, A_1, A_2, DateTimeStyles.None);
+			result = DateTime.ParseExact(text, format, culture, DateTimeStyles.None);
 			return true;
 		}
 		catch
 		{
-			A_3 = DateTime.MinValue;
+			result = DateTime.MinValue;
 			return false;
 		}
 	}
 
-	internal static bool TryParseBool(string A_0, out bool A_1)
+	internal static bool TryParseBool(string text, out bool result)
 	{
 		try
 		{
 			// Boolean.Parse ignores case and surrounding whitespace; anything else, null included,
 			// gives false.
-			A_1 = Boolean.Parse(A_0);
+			result = Boolean.Parse(text);
 			return true;
 		}
 		catch
 		{
-			A_1 = false;
+			result = false;
 			return false;
 		}
 	}
 
-	internal static bool IsRightToLeftCulture(CultureInfo A_0)
+	internal static bool IsRightToLeftCulture(CultureInfo culture)
 	{
 		// TwoLetterISOLanguageName returns a three-letter code such as "syr" when no two-letter
 		// code exists. Regional cultures such as ar-SA match through their language.
-		return "ar"==A_0.TwoLetterISOLanguageName
-			|| "he"==A_0.TwoLetterISOLanguageName
-			|| "fa"==A_0.TwoLetterISOLanguageName
-			|| "ur"==A_0.TwoLetterISOLanguageName
-			|| "syr"==A_0.TwoLetterISOLanguageName;
+		return "ar"==culture.TwoLetterISOLanguageName
+			|| "he"==culture.TwoLetterISOLanguageName
+			|| "fa"==culture.TwoLetterISOLanguageName
+			|| "ur"==culture.TwoLetterISOLanguageName
+			|| "syr"==culture.TwoLetterISOLanguageName;
 	}
 
-	internal static Byte[] ReadAllBytes(string A_0)
+	internal static Byte[] ReadAllBytes(string path)
 	{
-		FileStream stream = File.OpenRead(A_0);
+		FileStream stream = File.OpenRead(path);
 		Byte[] bytes = null;
 
 		try
@@ -757,32 +757,32 @@ internal class AssemblyNameFormatter
 	}
 
 	[DllImport("user32", EntryPoint="ScrollWindowEx")]
-	private static extern int ScrollWindowEx(IntPtr A_0,
-											int A_1,
-											int A_2,
-											ref ScrollRect A_3,
-											ref ScrollRect A_4,
-											IntPtr A_5,
-											out ScrollRect A_6,
-											int A_7);
+	private static extern int ScrollWindowEx(IntPtr hWnd,
+											int dx,
+											int dy,
+											ref ScrollRect scrollRect,
+											ref ScrollRect clipRect,
+											IntPtr updateRegion,
+											out ScrollRect updateRect,
+											int flags);
 
 	/// <summary>
-	/// Scrolls the client area by A_1 horizontally and A_2 vertically, with A_3 used as both scroll
+	/// Scrolls the client area by dx horizontally and dy vertically, with rect used as both scroll
 	/// and clip rectangle. No update region is requested and the invalidated rectangle is
 	/// discarded.
 	/// </summary>
-	internal static void ScrollControl(Control A_0, int A_1, int A_2, Rectangle A_3, ScrollFlags A_4)
+	internal static void ScrollControl(Control control, int dx, int dy, Rectangle rect, ScrollFlags flags)
 	{
 		ScrollRect scrlRect;
 		ScrollRect invRect;
 
 		scrlRect = new ScrollRect();
-		scrlRect.Left = A_3.X;
-		scrlRect.Top = A_3.Y;
-		scrlRect.Right = A_3.Right;
-		scrlRect.Bottom = A_3.Bottom;
+		scrlRect.Left = rect.X;
+		scrlRect.Top = rect.Y;
+		scrlRect.Right = rect.Right;
+		scrlRect.Bottom = rect.Bottom;
 
-		ScrollWindowEx(A_0.Handle, A_1, A_2, ref scrlRect, ref scrlRect, IntPtr.Zero, out invRect, (int) A_4);
+		ScrollWindowEx(control.Handle, dx, dy, ref scrlRect, ref scrlRect, IntPtr.Zero, out invRect, (int) flags);
 	}
 
 	/// <summary>
@@ -790,16 +790,16 @@ internal class AssemblyNameFormatter
 	/// space left of it. Example: region (0,0,100,20) puts the button at x 82 and returns
 	/// (2,2,80,16).
 	/// </summary>
-	internal static Rectangle DrawComboBoxButton(Graphics A_0, Rectangle region, bool isEnabled)
+	internal static Rectangle DrawComboBoxButton(Graphics g, Rectangle region, bool isEnabled)
 	{
 		const int cellWidth = 16;
 
-		ControlPaint.DrawBorder3D(A_0, region, Border3DStyle.Sunken);
+		ControlPaint.DrawBorder3D(g, region, Border3DStyle.Sunken);
 		region.Inflate(-2, -2);
 
 		Rectangle inner = region;
 		inner.Width -= cellWidth;
-		ControlPaint.DrawComboButton(A_0,
+		ControlPaint.DrawComboButton(g,
 			region.Right - cellWidth,
 			region.Top,
 			16,
@@ -809,49 +809,49 @@ internal class AssemblyNameFormatter
 		return inner;
 	}
         
-	internal static double ToOleAutomationDate(DateTime A_0)
+	internal static double ToOleAutomationDate(DateTime date)
 	{
-		return A_0.ToOADate();
+		return date.ToOADate();
 	}
 
-	internal static DateTime FromOleAutomationDate(double A_0)
+	internal static DateTime FromOleAutomationDate(double oaDate)
 	{
-		return DateTime.FromOADate(A_0);
+		return DateTime.FromOADate(oaDate);
 	}
 
-	internal static Color ColorFromName(string A_0)
+	internal static Color ColorFromName(string name)
 	{
-		return Color.FromName(A_0);
+		return Color.FromName(name);
 	}
 
-	internal static Color ColorFromArgb(int A_0, int A_1, int A_2, int A_3)
+	internal static Color ColorFromArgb(int alpha, int red, int green, int blue)
 	{
-		return Color.FromArgb(A_0, A_1, A_2, A_3);
+		return Color.FromArgb(alpha, red, green, blue);
 	}
 
-	internal static Color ColorWithAlpha(int A_0, Color A_1)
+	internal static Color ColorWithAlpha(int alpha, Color color)
 	{
-		return Color.FromArgb(A_0, A_1);
+		return Color.FromArgb(alpha, color);
 	}
 
-	internal static Pen CreatePen(Color A_0, float A_1)
+	internal static Pen CreatePen(Color color, float width)
 	{
-		return new Pen(A_0, A_1);
+		return new Pen(color, width);
 	}
 
-	internal static Pen CreatePenFromBrush(Brush A_0)
+	internal static Pen CreatePenFromBrush(Brush brush)
 	{
-		return new Pen(A_0);
+		return new Pen(brush);
 	}
 
-	internal static Pen ClonePen(Pen A_0)
+	internal static Pen ClonePen(Pen pen)
 	{
-		return (Pen) A_0.Clone();
+		return (Pen) pen.Clone();
 	}
 
-	internal static bool IsSolidPen(Pen A_0)
+	internal static bool IsSolidPen(Pen pen)
 	{
-		return A_0.DashStyle == DashStyle.Solid;
+		return pen.DashStyle == DashStyle.Solid;
 	}
 
 	internal static bool IsHighContrastMode
@@ -866,11 +866,11 @@ internal class AssemblyNameFormatter
 	/// Reads the file's Win32 version resource; an assembly with no file location, such as one
 	/// loaded from bytes, gives null.
 	/// </summary>
-	private static Version GetFileVersion(System.Reflection.Assembly A_0)
+	private static Version GetFileVersion(System.Reflection.Assembly assembly)
 	{
-		if (A_0.Location != null && A_0.Location.Length > 0)
+		if (assembly.Location != null && assembly.Location.Length > 0)
 		{
-			FileVersionInfo version = FileVersionInfo.GetVersionInfo(A_0.Location);
+			FileVersionInfo version = FileVersionInfo.GetVersionInfo(assembly.Location);
 			return new Version(version.FileMajorPart, version.FileMinorPart, version.FileBuildPart, version.FilePrivatePart);
 		}
 
@@ -902,9 +902,9 @@ internal class AssemblyNameFormatter
 		return ver;
 	}
         
-	internal static float GetColorBrightness(Color A_0)
+	internal static float GetColorBrightness(Color color)
 	{
-		return A_0.GetBrightness();
+		return color.GetBrightness();
 	}
 
 	internal static void DrawTintedImage(IGraphicsEx g, Image image, Rectangle imgRect, Color backgroundColor, float backgroundColorWeight)
@@ -957,23 +957,23 @@ internal class AssemblyNameFormatter
 		}
 	}
 
-	internal static double LogBase(double A_0, double A_1)
+	internal static double LogBase(double value, double newBase)
 	{
-		return Math.Log(A_0, A_1);
+		return Math.Log(value, newBase);
 	}
 
-	internal static int Identity(int A_0)
+	internal static int Identity(int value)
 	{
-		return A_0;
+		return value;
 	}
 
 	internal sealed class ClipboardNative
 	{
 		[DllImport("user32", EntryPoint="SetClipboardData")]
-		public static extern IntPtr SetClipboardData(int A_0, IntPtr A_1);
+		public static extern IntPtr SetClipboardData(int format, IntPtr data);
 
 		[DllImport("user32", EntryPoint="OpenClipboard")]
-		public static extern bool OpenClipboard(IntPtr A_0);
+		public static extern bool OpenClipboard(IntPtr hWnd);
 
 		[DllImport("user32", EntryPoint="CloseClipboard")]
 		public static extern bool CloseClipboard();

@@ -10,7 +10,7 @@ using ChartFX.WinForms.Gauge;
 using ChartFX.WinForms.Gauge.CalculatedValues;
 using Xunit;
 
-// The jobs the gauge library offers a program beside the monitor's radial gauges (issue 8).
+// The jobs the gauge library offers a program beside the monitor's radial gauges.
 public class GaugeJobsTests
 {
 	private static Bitmap Paint(Control gauge)

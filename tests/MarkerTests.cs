@@ -2,7 +2,7 @@ using System.Drawing;
 using ChartFX.WinForms.Gauge;
 using Xunit;
 
-// A marker is drawn at its value, at its size (issue 8).
+// A marker is drawn at its value, at its size.
 public class MarkerTests
 {
 	// The bounds of the marker's colour in a picture of the gauge.

@@ -182,7 +182,7 @@ internal class AssemblyNameFormatter
 	}
 
 	/// <summary>
-	/// Round-trips the bit of flags selected by mask mask through pers.Serialize as a bool, leaving the
+	/// Round-trips the bit of flags selected by mask through pers.Serialize as a bool, leaving the
 	/// other bits untouched. When positive is false the stored bool is the inverse of the bit. After
 	/// Serialize, which may overwrite useV, the bit is set exactly when useV equals positive. Example:
 	/// flags = 0b0101, mask = 0b0100, positive true gives useV true; if Serialize keeps it the result is
@@ -465,7 +465,7 @@ internal class AssemblyNameFormatter
 	}
 
 	/// <summary>
-	/// Places a rectangle of size size inside rect, with horizontalAlignment setting the horizontal and verticalAlignment the
+	/// Places a rectangle of the given size inside rect, with horizontalAlignment setting the horizontal and verticalAlignment the
 	/// vertical alignment. reverseHorizontal swaps Near and Far horizontally and reverseVertical swaps them vertically, while
 	/// Center ignores both. Example: rect at X 10 and width 100 with a width of 20 gives X 10 for
 	/// Near, 110−20+1 = 91 for Far and 50 for Center. An unlisted alignment leaves that coordinate
@@ -693,7 +693,7 @@ internal class AssemblyNameFormatter
 	}
 
 	/// <summary>
-	/// Requires an exact match of format format in culture culture. Any exception, including one from null
+	/// Requires an exact match of format in culture. Any exception, including one from null
 	/// input, returns false with result set to DateTime.MinValue.
 	/// </summary>
 	internal static bool TryParseDate(string text, string format, CultureInfo culture, out DateTime result)

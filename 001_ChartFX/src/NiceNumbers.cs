@@ -1,6 +1,6 @@
 /*
  * Rounds a number outward from zero to a limit built from its first nonzero digit, then restores
- * its sign. The limit grows in half-steps of that digit's place value until it reaches the bound
+ * its sign. The limit grows in half-steps of that digit's place value until it reaches the
  * bound.
  */
 using System;

@@ -340,7 +340,7 @@ internal class AssemblyNameFormatter
 	/// For each of the first four slots, rects[i] takes others[i] when others[i] is narrower or shorter, so
 	/// both arrays need at least four elements.
 	/// </summary>
-	internal static void KeepLargerRects(Rectangle[] rects, Rectangle[] others)
+	internal static void KeepSmallerRects(Rectangle[] rects, Rectangle[] others)
 	{
 		for(int i = 0; i < 4; ++i)
 		{

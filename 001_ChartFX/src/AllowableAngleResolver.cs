@@ -62,7 +62,7 @@ internal class AllowableAngleResolver
 
     public void Resolve()
     {
-        MetaDataRadialBorder curInst = (MetaDataRadialBorder)((BaseViewable)this.metrics.GetScale()).RelatedGauge.GetBorder().GetLibraryItem();
+        MetaDataRadialBorder curInst = (MetaDataRadialBorder)this.metrics.GetScale().RelatedGauge.GetBorder().GetLibraryItem();
         if (this.IsConstrained(curInst))
         {
             this.ChooseRegion(curInst);
@@ -79,7 +79,7 @@ internal class AllowableAngleResolver
 
     private bool IsConstrained(MetaDataRadialBorder border)
     {
-        if ((GlobalSettings.Instance.Performance & RenderFlags.ScalesAndBorder) != 0 && !border.IgnoreAllowableStartAndSweepAngle && (this.metrics.GetScale().Pivot == PointF.Empty) && ((BaseViewable)((BaseViewable)this.metrics.GetScale()).RelatedGauge.GetBorder()).Visible)
+        if ((GlobalSettings.Instance.Performance & RenderFlags.ScalesAndBorder) != 0 && !border.IgnoreAllowableStartAndSweepAngle && (this.metrics.GetScale().Pivot == PointF.Empty) && this.metrics.GetScale().RelatedGauge.GetBorder().Visible)
             return true;
         return false;
     }

@@ -25,10 +25,10 @@ internal class AssemblyMetadata
         string format = "{0}.{1}.{2}.{3}";
         object[] args = new object[4]
         {
-          (object) versionInfo.FileMajorPart,
-          (object) versionInfo.FileMinorPart,
-          (object) versionInfo.FileBuildPart,
-          (object) versionInfo.FilePrivatePart
+          versionInfo.FileMajorPart,
+          versionInfo.FileMinorPart,
+          versionInfo.FileBuildPart,
+          versionInfo.FilePrivatePart
         };
         return string.Format(format, args);
       }
@@ -53,7 +53,7 @@ internal class AssemblyMetadata
   public Attribute FindAttribute(Type attributeType)
   {
     object[] customAttributes = this.Assembly.GetCustomAttributes(attributeType, false);
-    return customAttributes.Length == 0 ? (Attribute) null : (Attribute) customAttributes[0];
+    return customAttributes.Length == 0 ? null : (Attribute) customAttributes[0];
   }
 
   public string Title

@@ -137,7 +137,7 @@ internal sealed class BinaryPersistReader : PersistenceBase, IPersistBase
 			rgFontNames[i] = str;
 		}
 		((IPersistBase)this).Serialize(name, ref fFontSize, 8f);
-		fsFontStyle = (FontStyle)ReadEnum(name, (Enum)fsFontStyle, (Enum)FontStyle.Regular);
+		fsFontStyle = (FontStyle)ReadEnum(name, fsFontStyle, FontStyle.Regular);
 
 		Font	font = new Font(rgFontNames[0], fFontSize, fsFontStyle, GraphicsUnit.Point);
 		manager.RegisterObject(font, nId);

@@ -49,7 +49,7 @@ internal sealed class ColorBlendData : IPersistable
     public static void SerializeBlend(bool read, IPersistBase impl, ref ColorBlend array, string tag)
     {
         ColorBlendData data = read ? new ColorBlendData(array) : new ColorBlendData();
-        impl.Serialize(tag, data, (string) null, ObjFlags.None);
+        impl.Serialize(tag, data, null, ObjFlags.None);
         if (!read)
         {
             array = new ColorBlend(data.colors.Length);

@@ -50,7 +50,7 @@ internal partial class DotMatrixDigitSet : ICharacterFilter
         {
             this.font = font;
             MetaDataDigitalCharacter character = ResourceLibrary.Current.GetDigitalCharacterMetaData(font.Appearance.Style);
-            GdiCacheEntry entry = ((BaseViewable) this.font.Appearance).RelatedGauge.Cache.GetEntry(character.Image);
+            GdiCacheEntry entry = this.font.Appearance.RelatedGauge.Cache.GetEntry(character.Image);
             this.onDot = new DotElement(entry, font.Appearance, 0xff);
             this.offDot = new DotElement(entry, font.Appearance, font.Appearance.OffDigitTransparency);
         }
@@ -208,7 +208,7 @@ internal partial class DotMatrixDigitSet : ICharacterFilter
             public BorderMaskTreeItem CreateDot()
             {
                 MetaDataLedCharacter character = (MetaDataLedCharacter) this.appearance.GetCharacterMetaData();
-                BorderMaskTreeItem item = new BorderMaskTreeItem((IHitTestTarget) this.appearance, (IColorable) this.appearance, this.entry, FillDirection.None, ExtremityProjection.None);
+                BorderMaskTreeItem item = new BorderMaskTreeItem(this.appearance, this.appearance, this.entry, FillDirection.None, ExtremityProjection.None);
                 item.SetStyleCache(this.styles);
                 item.Size = character.Volume;
                 foreach (MaskInfo mask in item.Masks().GetMasksOfType(MaskTypes.Color))

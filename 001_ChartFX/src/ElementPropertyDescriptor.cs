@@ -21,7 +21,7 @@ internal class ElementPropertyDescriptor : PropertyDescriptor
   private int GetScaleIndex(ChartFX.WinForms.Gauge.Scale scale)
   {
     ChartFX.WinForms.Gauge.Gauge gauge = (ChartFX.WinForms.Gauge.Gauge) m_Element.RelatedGauge;
-    return ((ChartFX.WinForms.Gauge.Primitives.ElementItemCollection) gauge.EnsureScaleCollection()).IndexOfItem(scale);
+    return gauge.EnsureScaleCollection().IndexOfItem(scale);
   }
 
   private string GetPrefix()

@@ -138,103 +138,103 @@ internal class EnumStrings
   public static void Validate(SymmetricProjectionUsage value)
   {
     if ((int) value < 0 || (int) value > 2)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for SymmetricProjectionUsage is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for SymmetricProjectionUsage is not valid.");
   }
 
   public static void Validate(ChartFX.WinForms.Gauge.Customization.Orientation value)
   {
     if ((int) value < 1 || (int) value > 2)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for Orientation is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for Orientation is not valid.");
   }
 
   public static void Validate(ChartFX.WinForms.Gauge.GaugeFontSize value)
   {
     if ((int) value < 1 || (int) value > 6)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for GaugeFontSize is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for GaugeFontSize is not valid.");
   }
 
   public static void Validate(ChartFX.WinForms.Gauge.ImageSizeMode value)
   {
     if ((int) value < 0 || (int) value > 2)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for ImageSizeMode is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for ImageSizeMode is not valid.");
   }
 
   public static void Validate(ChartFX.WinForms.Gauge.StripFillType value)
   {
     if ((int) value < 0 || (int) value > 2)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for StripFillType is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for StripFillType is not valid.");
   }
 
   public static void Validate(ChartFX.WinForms.Gauge.ValueFormatType value)
   {
     if ((int) value < 0 || (int) value > 4)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for ValueFormatType is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for ValueFormatType is not valid.");
   }
 
   public static void Validate(ChartFX.WinForms.Gauge.FileFormat value)
   {
     if ((int) value < 0 || (int) value > 3)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for FileFormat is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for FileFormat is not valid.");
   }
 
   public static void Validate(ChartFX.WinForms.Gauge.Position value)
   {
     if ((int) value < 0 || (int) value > 3)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for Position is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for Position is not valid.");
   }
 
   public static void Validate(ChartFX.WinForms.Gauge.RadialCapVerticalPosition value)
   {
     if ((int) value < 0 || (int) value > 1)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for RadialCapVerticalPosition is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for RadialCapVerticalPosition is not valid.");
   }
 
   public static void Validate(ChartFX.WinForms.Gauge.AnnotationVerticalPosition value)
   {
     if ((int) value < 0 || (int) value > 2)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for AnnotationVerticalPosition is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for AnnotationVerticalPosition is not valid.");
   }
 
   public static void Validate(ChartFX.WinForms.Gauge.IndicatorVerticalPosition value)
   {
     if ((int) value < 0 || (int) value > 1)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for IndicatorVerticalPosition is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for IndicatorVerticalPosition is not valid.");
   }
 
   public static void Validate(ChartFX.WinForms.Gauge.ShadowEffect value)
   {
     if ((int) value < 0 || (int) value > 2)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for ShadowEffect is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for ShadowEffect is not valid.");
   }
 
   public static void Validate(ChartFX.WinForms.Gauge.RangeType value)
   {
     if ((int) value < 0 || (int) value > 2)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for RangeType is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for RangeType is not valid.");
   }
 
   public static void Validate(ChartFX.WinForms.Gauge.LabelOrientation value)
   {
     if ((int) value < 0 || (int) value > 2)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for LabelOrientation is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for LabelOrientation is not valid.");
   }
 
   public static void Validate(ChartFX.WinForms.Gauge.FillerOrigin value)
   {
     if ((int) value < 0 || (int) value > 1)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for FillerOrigin is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for FillerOrigin is not valid.");
   }
 
   public static void Validate(ChartFX.WinForms.Gauge.LayoutTarget value)
   {
     if ((int) value < 1 || (int) value > 2)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for LayoutTarget is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for LayoutTarget is not valid.");
   }
 
   public static void Validate(StringAlignment value)
   {
     if (value < StringAlignment.Near || value > StringAlignment.Far)
-      throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for StringAlignment is not valid.");
+      throw new InvalidEnumArgumentException("The value (" + (int)value + ") for StringAlignment is not valid.");
   }
 
   public static void Validate(ContentAlignment value)
@@ -258,7 +258,7 @@ internal class EnumStrings
         case ContentAlignment.BottomRight:
           break;
         default:
-          throw new InvalidEnumArgumentException("The value (" + (object) (int) value + ") for ContentAlignment is not valid.");
+          throw new InvalidEnumArgumentException("The value (" + (int)value + ") for ContentAlignment is not valid.");
       }
     }
   }
@@ -310,7 +310,7 @@ internal class EnumStrings
       case "notdefined":
         return PaletteKind.NotDefined;
     }
-    throw new FormatException(string.Format("Impossible to convert \"{0}\" to \"PaletteMappingTarget\".", (object) value));
+    throw new FormatException(string.Format("Impossible to convert \"{0}\" to \"PaletteMappingTarget\".", value));
   }
 
   public static RenderFlags ParsePerformanceSettings(string value)
@@ -332,7 +332,7 @@ internal class EnumStrings
       case "all":
         return RenderFlags.All;
     }
-    throw new FormatException(string.Format("Impossible to convert \"{0}\" to \"PerformanceSettings\".", (object) value));
+    throw new FormatException(string.Format("Impossible to convert \"{0}\" to \"PerformanceSettings\".", value));
   }
 
   public static StringAlignment ParseStringAlignment(string value)
@@ -346,7 +346,7 @@ internal class EnumStrings
       case "far":
         return StringAlignment.Far;
     }
-    throw new FormatException(string.Format("Impossible to convert \"{0}\" to \"StringAlignment\".", (object) value));
+    throw new FormatException(string.Format("Impossible to convert \"{0}\" to \"StringAlignment\".", value));
   }
 
   public static ContentAlignment ParseContentAlignment(string value)
@@ -372,6 +372,6 @@ internal class EnumStrings
       case "bottomright":
         return ContentAlignment.BottomRight;
     }
-    throw new FormatException(string.Format("Impossible to convert \"{0}\" to \"ContentAlignment\".", (object) value));
+    throw new FormatException(string.Format("Impossible to convert \"{0}\" to \"ContentAlignment\".", value));
   }
 }

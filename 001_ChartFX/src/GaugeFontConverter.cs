@@ -94,7 +94,7 @@ internal class GaugeFontConverter : ExpandableObjectConverter
           if (m.Groups.Count >=3)
           {                            
             TypeConverter con=new EnumConverter(service.DefaultFontSize.GetType());
-            size= (object)con.ConvertFrom(m.Groups[2].Value);
+            size= con.ConvertFrom(m.Groups[2].Value);
           }
           if (m.Groups.Count >=4)
           {                            

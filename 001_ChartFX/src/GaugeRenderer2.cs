@@ -77,7 +77,7 @@ class GaugeRenderer2: IRenderContext, IRenderFactory
   /// </summary>
   public Size GetClientSize()
   {
-    return ((BitmapRenderTarget)m_widgetModel).ContentSize();
+    return m_widgetModel.ContentSize();
   }
 
   public ChartFX.WinForms.Gauge.Customization.Orientation Orientation

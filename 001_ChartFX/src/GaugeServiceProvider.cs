@@ -122,7 +122,7 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
         {
             if (parameters == null || parameters.Length != 1 || ((string)parameters[0] != "Border"))
                 throw new ArgumentException("The parameters are not correct.");
-            return new RenderingOptionService((BaseGauge)_gauge);
+            return new RenderingOptionService(_gauge);
         }
         else if (serviceType.Name == typeof(IStyleCategoryService).Name)
         {
@@ -322,7 +322,7 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
 
         int IGaugeCoreService.GetScaleIndex(object scale)
         {
-            return ((ElementItemCollection)_gauge.EnsureScaleCollection()).IndexOfItem((IElementItem)scale);
+            return _gauge.EnsureScaleCollection().IndexOfItem((IElementItem)scale);
         }
 
         void IGaugeCoreService.AllowMainObjectRemoval(bool allow, object scaleCollection)
@@ -818,7 +818,7 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
         {
             get
             {
-                IMetaDataBorder metaData = (IMetaDataBorder)_gauge.GetBorder().GetLibraryItem();
+                IMetaDataBorder metaData = _gauge.GetBorder().GetLibraryItem();
                 return metaData.DefaultDesignTimeAnnotationLocation;
             }
         }
@@ -845,7 +845,7 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
         {
             get
             {
-                return ((BitmapRenderTarget)_gauge.RenderingSystem.GetRenderTarget()).SurfaceSize();
+                return _gauge.RenderingSystem.GetRenderTarget().SurfaceSize();
             }
         }
 
@@ -1059,7 +1059,7 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
                 newStrip = new LinearStrip();
 
             _gauge.GetScaleAt(scaleIndex).AdjustNewRange(newStrip, _gauge.GetScaleAt(scaleIndex).GetStripes());
-            return ((ElementItemCollection)_gauge.GetScaleAt(scaleIndex).GetStripes()).AddItem((IElementItem)newStrip);
+            return _gauge.GetScaleAt(scaleIndex).GetStripes().AddItem(newStrip);
         }
 
         object IGaugeStripService.GetStrip(int scaleIndex, int stripIndex)
@@ -1077,7 +1077,7 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
                 {
                     if (s == strip)
                     {
-                        scaleIndex = ((ElementItemCollection)_gauge.EnsureScaleCollection()).IndexOfItem((IElementItem)scale);
+                        scaleIndex = _gauge.EnsureScaleCollection().IndexOfItem(scale);
                         stripIndex = scale.GetStripes().IndexOfItem(s);
                         return;
                     }
@@ -1165,7 +1165,7 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
                 {
                     if (section == s)
                     {
-                        scaleIndex = ((ElementItemCollection)_gauge.EnsureScaleCollection()).IndexOfItem((IElementItem)scale);
+                        scaleIndex = _gauge.EnsureScaleCollection().IndexOfItem(scale);
                         sectionIndex = scale.Sections.IndexOf(s);
                         return;
                     }
@@ -1198,7 +1198,7 @@ internal class GaugeServiceProvider : IGaugeServiceProvider
 
         PointF IGaugeTitleService.GetDefaultTitleLocation()
         {
-            IMetaDataBorder metaData = (IMetaDataBorder)_gauge.GetBorder().GetLibraryItem();
+            IMetaDataBorder metaData = _gauge.GetBorder().GetLibraryItem();
             return metaData.DefaultDesignTimeAnnotationLocation;
         }
 

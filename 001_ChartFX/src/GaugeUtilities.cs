@@ -195,7 +195,7 @@ class GaugeUtilities
 					shortValue = ( short )val;
 				}
 				
-				pers.Serialize( name, ref shortValue, ( short )0 );
+				pers.Serialize( name, ref shortValue, 0 );
 				
 				if( !saving )
 				{
@@ -417,7 +417,7 @@ class GaugeUtilities
 
 	public static void AssignTargetValue( IIndicator indicator, CalculatedValue calculatedValue )
 	{
-		if( ( Value )calculatedValue == null )
+		if( calculatedValue == null )
 		{
 			return;
 		}

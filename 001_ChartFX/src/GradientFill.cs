@@ -34,7 +34,7 @@ internal abstract class GradientFill : IPersistable, IDisposable
     {
         MatrixData.SerializeMatrix(doLoad, ipr, ref this.matrix, "Transform");
         ipr.Serialize("ID", ref this.id);
-        ipr.Serialize("StopInfos", this.stops, (string) null, (ObjFlags) 260);
+        ipr.Serialize("StopInfos", this.stops, null, (ObjFlags) 260);
     }
 
     public virtual void Dispose()

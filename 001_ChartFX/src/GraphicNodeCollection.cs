@@ -33,7 +33,7 @@ internal sealed class GraphicNodeCollection : CollectionBase
 	protected override void OnRemoveComplete(int index, object value)
 	{
 		GraphicNode node = (GraphicNode)value;
-		node.SetOwner((ElementNode)null);
+		node.SetOwner(null);
 		node.Dispose();
 		base.OnRemoveComplete(index, value);
 	}

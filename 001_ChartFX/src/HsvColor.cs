@@ -202,9 +202,9 @@ internal struct HsvColor
 		HsvColor hsv = new HsvColor(0f,0f,0f);			
 		hsv.alpha = color.A;
 		float max, med, min;
-		float R  = (float)color.R;
-		float G = (float)color.G;
-		float B = (float)color.B;
+		float R  = color.R;
+		float G = color.G;
+		float B = color.B;
       
 		max = Math.Max(R, Math.Max(G,B));
 		if (max <= 0 )

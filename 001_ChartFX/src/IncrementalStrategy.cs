@@ -142,7 +142,7 @@ internal class IncrementalStrategy : IPaintable
 	{
 		foreach (NodePaths item in entries)
 		{
-			if ((object)item.Node() == node)
+			if (item.Node() == node)
 			{
 				return item;
 			}

@@ -12,7 +12,7 @@ internal sealed class LayerCollection : CollectionBase, IDisposable
     {
         foreach (IPersistentAnnotation layer in base.List)
         {
-            ((IDisposable) layer).Dispose();
+            layer.Dispose();
         }
     }
 

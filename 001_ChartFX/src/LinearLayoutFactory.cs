@@ -77,9 +77,9 @@ class LinearLayoutFactory: IRenderFactory
         {
           float referringWidthReal;
           if (Orientation == ChartFX.WinForms.Gauge.Customization.Orientation.Vertical)
-            referringWidthReal = (float)ContentSize.Height / (float)ContentSize.Width;
+            referringWidthReal = ContentSize.Height / (float)ContentSize.Width;
           else
-            referringWidthReal = (float)ContentSize.Width / (float)ContentSize.Height;
+            referringWidthReal = ContentSize.Width / (float)ContentSize.Height;
           referringWidthAvailable = 1;
           referringHeightAvailable = 1 / referringWidthReal;
         }

@@ -40,7 +40,7 @@ internal sealed class MatrixData : IPersistable
     public static void SerializeMatrix(bool read, IPersistBase impl, ref Matrix array, string tag)
     {
         MatrixData data = read ? new MatrixData(array) : new MatrixData();
-        impl.Serialize(tag, data, (string) null, ObjFlags.None);
+        impl.Serialize(tag, data, null, ObjFlags.None);
         if (!read && (data.elements != null))
         {
             array = new Matrix(data.elements[0], data.elements[1], data.elements[2], data.elements[3], data.elements[4], data.elements[5]);

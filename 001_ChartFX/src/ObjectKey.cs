@@ -7,12 +7,12 @@ internal sealed class ObjectKey
     private readonly string name;
     private readonly string path;
     public ObjectKey(object owner, string name)
-        : this(owner, name, (string)null)
+        : this(owner, name, null)
     {
     }
 
     public ObjectKey(string path)
-        : this((object)null, (string)null, path)
+        : this(null, null, path)
     {
     }
 

@@ -77,7 +77,7 @@ internal abstract class PairValueConverter: ExpandableObjectConverter {
 				typeInfo = this.ValueType;
 
 			string valueStr = ((string)value).Trim();
-			string[] tokens = ((string)valueStr).Split(',');
+			string[] tokens = valueStr.Split(',');
 			object first = 0;
 			object second = 0;
 			TypeConverter converter = TypeDescriptor.GetConverter(this.ComponentValueType);

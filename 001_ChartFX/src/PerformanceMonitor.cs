@@ -344,7 +344,7 @@ internal partial class PerformanceMonitor
 			[System.Runtime.CompilerServices.SpecialName]
 			public float Average()
 			{
-				return (float) this.total / (float) this.Count();
+				return this.total / (float) this.Count();
 			}
 
 			float INamedItem.CurrentAverage()
@@ -421,7 +421,7 @@ internal partial class PerformanceMonitor
 			[System.Runtime.CompilerServices.SpecialName]
 			public float Average()
 			{
-				return (float) this.totalMilliseconds / (float) this.Count();
+				return this.totalMilliseconds / (float) this.Count();
 			}
 
 			float INamedItem.CurrentAverage()

@@ -108,7 +108,7 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 			m_bw.Write(ba);
 		}
 		else
-			m_bw.Write((int)0);
+			m_bw.Write(0);
 		return true;
 	}
 	#endregion
@@ -122,12 +122,12 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 
 	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string A_name, ref string A_value)
 	{
-		return ((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(A_name, ref A_value, (string)null);
+		return ((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(A_name, ref A_value, null);
 	}
 
 	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string A_name, ref Image A_value)
 	{
-		return ((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(A_name, ref A_value, (SysaVo.ChartFX.Base.ObjFlags)0);
+		return ((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(A_name, ref A_value, 0);
 	}
 
 
@@ -256,7 +256,7 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 	private bool a_isNotIdentical(Type A_type)
 	{
 		long lid;
-		return a_isNotIdentical(A_type, out lid, (SysaVo.ChartFX.Base.ObjFlags)0);
+		return a_isNotIdentical(A_type, out lid, 0);
 	}
 
 	private void a_serializeObjectGrid(Type A_type, object A_o, SysaVo.ChartFX.Base.ObjFlags A_f)
@@ -430,7 +430,7 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 				else
 				{
 					m_bw.Write((byte)1);
-					a_serializeObject(A_d, A_o, (SysaVo.ChartFX.Base.ObjFlags)0);
+					a_serializeObject(A_d, A_o, 0);
 				}
 			}
 			else if (A_s.IsArray)
@@ -441,7 +441,7 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 			else
 			{
 				m_bw.Write((byte)2);
-				Serialize(A_d, A_o, null, (SysaVo.ChartFX.Base.ObjFlags)0);
+				Serialize(A_d, A_o, null, 0);
 			}
 		}
 		else

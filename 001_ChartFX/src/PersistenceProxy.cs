@@ -239,7 +239,7 @@ internal sealed class PersistenceProxy : SysaVo.ChartFX.Base.IPersistBase
             public override object Serialize(string keyName, SysaVo.ChartFX.Base.IPersistBase persistableBase, object oldValue, object newValue)
             {
                 System.Enum enumValue = (System.Enum)oldValue;
-                enumValue = persistableBase.Serialize(keyName, (System.Enum)enumValue, (System.Enum)((System.Enum)newValue));
+                enumValue = persistableBase.Serialize(keyName, enumValue, (System.Enum)newValue);
                 return enumValue;
             }
         }

@@ -56,7 +56,7 @@ internal class PointHitTester : IGraphicsVisitor
 			if (this.PointInPath(path, state))
 			{
 				hasPointInside = true;
-				hitTestedNodeStack.AddTarget((IHitTestTargetBoundable)node, walker.VisitCount);
+				hitTestedNodeStack.AddTarget(node, walker.VisitCount);
 				break;
 			}
 		
@@ -69,7 +69,7 @@ internal class PointHitTester : IGraphicsVisitor
 				if (this.PointInPath(atomicNode.Path(), state))
 				{
 					walker.IncrementVisitCount();
-					hitTestedNodeStack.AddTarget((IHitTestTargetBoundable)atomicNode, walker.VisitCount);
+					hitTestedNodeStack.AddTarget(atomicNode, walker.VisitCount);
 				}
 			}
 		}

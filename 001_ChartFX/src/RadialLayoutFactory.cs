@@ -53,7 +53,7 @@ class RadialLayoutFactory: IRenderFactory
       {
         float factor = renderSize.Height / 2.0f;
         coordinatesAdaptationTransform.Scale(factor, factor);
-        coordinatesAdaptationTransform.Translate((float)renderSize.Width / (float)renderSize.Height, -1);
+        coordinatesAdaptationTransform.Translate(renderSize.Width / (float)renderSize.Height, -1);
       }
       else
       {

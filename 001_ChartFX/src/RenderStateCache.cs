@@ -28,7 +28,7 @@ internal class RenderStateCache : IDisposable
 	/// </summary>
 	public RectangleF Area
 	{
-		get { return new RectangleF(PointF.Empty, ((BitmapRenderTarget)renderer.Host.GetOrientation()).SurfaceSize()); }
+		get { return new RectangleF(PointF.Empty, renderer.Host.GetOrientation().SurfaceSize()); }
 	}
 
 	public IClipScope GetRootState()

@@ -32,7 +32,7 @@ internal partial class SegmentCharacterSource : ICharacterFilter
 
     public bool IsAllowed(char character)
     {
-        Type type = ((DigitalPanel) ((BaseViewable) this.appearance).RelatedGauge).Value.GetType();
+        Type type = ((DigitalPanel)this.appearance.RelatedGauge).Value.GetType();
         foreach (char ch in allowedCharacters)
         {
             if (ch == character)
@@ -94,7 +94,7 @@ internal partial class SegmentCharacterSource : ICharacterFilter
 
         private GdiCacheEntry LoadEntry(MetaDataNonComposite item)
         {
-            return ((BaseViewable) this.font.Appearance).RelatedGauge.Cache.GetEntry(item.Image);
+            return this.font.Appearance.RelatedGauge.Cache.GetEntry(item.Image);
         }
 
         private void PlaceDot(BorderMaskTreeItem shape, ElementNode node, DotPosition anchor)
@@ -127,8 +127,8 @@ internal partial class SegmentCharacterSource : ICharacterFilter
             ElementNode node = new ElementNode();
             if (character == ':')
             {
-                BorderMaskTreeItem upperDot = new BorderMaskTreeItem((IHitTestTarget) appearance, (IColorable) appearance, this.dotEntry);
-                BorderMaskTreeItem lowerDot = new BorderMaskTreeItem((IHitTestTarget) appearance, (IColorable) appearance, this.dotEntry);
+                BorderMaskTreeItem upperDot = new BorderMaskTreeItem(appearance, appearance, this.dotEntry);
+                BorderMaskTreeItem lowerDot = new BorderMaskTreeItem(appearance, appearance, this.dotEntry);
                 upperDot.Location = new PointF(0f, this.character.ColonDotVerticalOffset);
                 lowerDot.Location = new PointF(0f, this.character.ColonDotVerticalOffset + this.character.ColonDotVerticalSpace);
                 float dotSize = this.character.DotSize;
@@ -140,11 +140,11 @@ internal partial class SegmentCharacterSource : ICharacterFilter
             }
             if (character == '.')
             {
-                BorderMaskTreeItem decimalDot = new BorderMaskTreeItem((IHitTestTarget) appearance, (IColorable) appearance, this.dotEntry);
+                BorderMaskTreeItem decimalDot = new BorderMaskTreeItem(appearance, appearance, this.dotEntry);
                 this.PlaceDot(decimalDot, node, DotPosition.Bottom);
                 return node;
             }
-            BorderMaskTreeItem marker = new BorderMaskTreeItem((IHitTestTarget) appearance, (IColorable) appearance, this.markerEntry);
+            BorderMaskTreeItem marker = new BorderMaskTreeItem(appearance, appearance, this.markerEntry);
             this.PlaceDot(marker, node, GlobalSettings.Instance.ThousandMarkerAtBottom ? DotPosition.Bottom : DotPosition.Top);
             return node;
         }
@@ -163,7 +163,7 @@ internal partial class SegmentCharacterSource : ICharacterFilter
         {
             ChartFX.WinForms.Gauge.DigitalAppearance appearance = this.font.Appearance;
             ElementNode node = new ElementNode();
-            BorderMaskTreeItem segments = new BorderMaskTreeItem((IHitTestTarget) appearance, (IColorable) appearance, this.segmentEntry);
+            BorderMaskTreeItem segments = new BorderMaskTreeItem(appearance, appearance, this.segmentEntry);
             bool[] flagArray = this.font.Appearance.Mapping[character];
             int index = 0;
             MaskInfo mask;

@@ -254,7 +254,7 @@ internal partial class StyleEditorPanel : IStyleEditorService {
 			}
 			p.Children.Add(pe);
 
-			if ((y - currentRow) * subSize.Height > ((float)renderer.Host.GetLayoutSize().Height/(float)renderer.Host.GetLayoutSize().Width)) {
+			if ((y - currentRow) * subSize.Height > (renderer.Host.GetLayoutSize().Height / (float)renderer.Host.GetLayoutSize().Width)) {
 				break;
 			}
 		}

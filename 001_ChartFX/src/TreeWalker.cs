@@ -53,7 +53,7 @@ internal class TreeWalker
 
 	private void TraverseLayer(ElementNode container, LayerOrder layer)
 	{
-		if(container.IsLayered && containers.Peek() != (object)container && layer == container.Pass)
+		if(container.IsLayered && containers.Peek() != container && layer == container.Pass)
 		{
 			Visit(container);
 			return;

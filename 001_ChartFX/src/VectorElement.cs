@@ -110,7 +110,7 @@ internal abstract class VectorElement
             else
                 this.Style.Color = SvgUtils.ParseColor(fill);
             this.Style.AddFlags(ElementFlags.Fill);
-            this.Style.Color = Color.FromArgb((int) this.Style.Opacity.Alpha(), this.Style.GetTint());
+            this.Style.Color = Color.FromArgb(this.Style.Opacity.Alpha(), this.Style.GetTint());
         }
 
         Color strokeColor = Color.Empty;
@@ -126,7 +126,7 @@ internal abstract class VectorElement
 
         if (strokeColor != Color.Empty)
         {
-            this.Style.Pen = new OutlineStyle(Color.FromArgb((int) this.Style.Opacity.Alpha(), strokeColor),
+            this.Style.Pen = new OutlineStyle(Color.FromArgb(this.Style.Opacity.Alpha(), strokeColor),
                 strokeWidth);
             this.Style.AddFlags(ElementFlags.Stroke);
         }
@@ -178,17 +178,17 @@ internal abstract class VectorElement
 
         protected virtual void SerializeFields(bool doLoad, IPersistBase ipr)
         {
-            this.flags = (ElementFlags) ipr.Serialize("Flags", (Enum) this.flags, ElementFlags.None);
+            this.flags = (ElementFlags) ipr.Serialize("Flags", this.flags, ElementFlags.None);
 
-            this._pen = (OutlineStyle) ipr.Serialize("Pen", this._pen, (string) null, default(ObjFlags));
+            this._pen = (OutlineStyle) ipr.Serialize("Pen", this._pen, null, default(ObjFlags));
 
-            this.opacityBrush = (Opacity) ipr.Serialize("Opacity", this.opacityBrush, (string) null,
+            this.opacityBrush = (Opacity) ipr.Serialize("Opacity", this.opacityBrush, null,
                 default(ObjFlags));
             ipr.Serialize("Color", ref this._color);
             ipr.Serialize("BrushName", ref this._brushName);
-            this.mask = (MaskTypes) ipr.Serialize("MaskType", (Enum) this.mask, MaskTypes.None);
+            this.mask = (MaskTypes) ipr.Serialize("MaskType", this.mask, MaskTypes.None);
             ipr.Serialize("ID", ref this.id);
-            this.blendingMode = (AdobeBlendingMode) ipr.Serialize("BlendingMode", (Enum) this.blendingMode,
+            this.blendingMode = (AdobeBlendingMode) ipr.Serialize("BlendingMode", this.blendingMode,
                 AdobeBlendingMode.Normal);
         }
 

@@ -160,8 +160,8 @@ internal class VectorialImage : IDisposable, IPersistable {
 		foreach (IPersistentAnnotation shape in shapes) {
 			GraphicsPath shapePath = shape.GetOutlinePath();
 			RectangleF bounds;
-			if (includePen && ((((IBlendable)shape).Flags & ElementFlags.Stroke) != 0)) {
-				Pen pen = new Pen(((IBlendable)shape).Outline.Color, ((IBlendable)shape).Outline.Thickness);
+			if (includePen && ((shape.Flags & ElementFlags.Stroke) != 0)) {
+				Pen pen = new Pen(shape.Outline.Color, shape.Outline.Thickness);
 				Matrix matrix = new Matrix();
 				matrix.Reset();
 				bounds = shapePath.GetBounds(matrix, pen);

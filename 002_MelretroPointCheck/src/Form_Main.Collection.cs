@@ -145,13 +145,13 @@ namespace Melretro.PointCheck
         {
             if (isError)
             {
-                label.Font = new Font("Arial", 8.25F, FontStyle.Bold, GraphicsUnit.Point, (byte)(0));
+                label.Font = new Font("Arial", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
                 label.ForeColor = Color.Red;
                 label.TextAlign = ContentAlignment.TopCenter;
             }
             else
             {
-                label.Font = new Font("Arial", 8.25F, FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
+                label.Font = new Font("Arial", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
                 label.ForeColor = Color.Black;
                 label.TextAlign = ContentAlignment.TopLeft;
             }

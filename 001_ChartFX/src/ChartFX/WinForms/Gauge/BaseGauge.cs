@@ -279,7 +279,7 @@ namespace ChartFX.WinForms.Gauge
 		{
 			this.PreDrawnInitialize();
 			GraphicsState state = graphics.Save();
-			graphics.TranslateTransform(0, ((BitmapRenderTarget) this.RenderingSystem.GetOrientation()).HeaderHeight(), MatrixOrder.Prepend);
+			graphics.TranslateTransform(0, this.RenderingSystem.GetOrientation().HeaderHeight(), MatrixOrder.Prepend);
 			this.Renderer.Prepare(graphics);
 			this.Renderer.Paint(graphics);
 			graphics.Restore(state);

@@ -161,7 +161,7 @@ namespace ChartFX.WinForms.Gauge{
 
 		private DigitalCharacterStyle(string styleName,DigitalCharacterId style){
 			name=styleName;
-			nativeStyle=(Enum)style;
+			nativeStyle=style;
 		}
 
 		/// <summary>

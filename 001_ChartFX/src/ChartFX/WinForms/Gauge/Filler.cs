@@ -315,7 +315,7 @@ namespace ChartFX.WinForms.Gauge
           updater = new SingleShapePaintStrategy(this);
 
 
-        GraphicNode root = (GraphicNode)this.filler.RootNode;
+        GraphicNode root = this.filler.RootNode;
 
         root.Pass = LayerOrder.AlwaysProcessed;
 
@@ -328,9 +328,9 @@ namespace ChartFX.WinForms.Gauge
           {
             this.AppendContainer(bar);
 
-            ((GraphicNode)bar).Pass = LayerOrder.Below;
+            bar.Pass = LayerOrder.Below;
 
-            this.filler.RootNode.Children.Add((ILeafElement)bar);
+            this.filler.RootNode.Children.Add(bar);
           }
         }
         
@@ -341,9 +341,9 @@ namespace ChartFX.WinForms.Gauge
         {
           this.AppendContainer(gauge);
 
-          this.filler.RootNode.Children.Add((ILeafElement)gauge);
+          this.filler.RootNode.Children.Add(gauge);
 
-          ((GraphicNode)gauge).Pass = this.filler.IndicatorRootNodeProcessingPass;
+          gauge.Pass = this.filler.IndicatorRootNodeProcessingPass;
         }
       }
 
@@ -367,7 +367,7 @@ namespace ChartFX.WinForms.Gauge
             left -= this.GetFillerThickness();
           }
 
-        ((GraphicNode)child).Location = new System.Drawing.PointF(0, left);
+        child.Location = new System.Drawing.PointF(0, left);
       }
 
 
@@ -427,7 +427,7 @@ namespace ChartFX.WinForms.Gauge
           // initializes the bar
           ElementNode qstruct = new ElementNode();
 
-          qstruct.Children.Add((ILeafElement)this.CreateIntervalRectangle(figureSupport, hitTestTarget, this.GetFullInterval()));
+          qstruct.Children.Add(this.CreateIntervalRectangle(figureSupport, hitTestTarget, this.GetFullInterval()));
 
           return qstruct;
         }
@@ -536,18 +536,18 @@ namespace ChartFX.WinForms.Gauge
             {
               IColorable support;
 
-              if ((object)interval.Range == this.GetRenderer().GetLinearScale())
+              if (interval.Range == this.GetRenderer().GetLinearScale())
                 support = figureSupport; // same scale as filler := no change of color
 
               else
                 // another scale := change of color
                 support = interval.Range.Support;
 
-              qstruct.Children.Add((ILeafElement)this.CreateIntervalRectangle(support, hitTestTarget, (Interval)interval));
+              qstruct.Children.Add(this.CreateIntervalRectangle(support, hitTestTarget, interval));
             }
           }
           else
-            qstruct.Children.Add((ILeafElement)this.CreateRectangle(figureSupport, hitTestTarget, this.GetRenderer().GetStartCoordinate(), this.GetRenderer().GetEndCoordinate()));
+            qstruct.Children.Add(this.CreateRectangle(figureSupport, hitTestTarget, this.GetRenderer().GetStartCoordinate(), this.GetRenderer().GetEndCoordinate()));
 
           return qstruct;
         }
@@ -612,7 +612,7 @@ namespace ChartFX.WinForms.Gauge
             {
               foreach (RangeInterval interval in ranges)
               {
-                if ((object)interval.Range == relatedLinearScale)
+                if (interval.Range == relatedLinearScale)
                   continue;
 
                 float intervalMinCoordinate = relatedLinearScale.GetCoordinate(interval.MinValue);
@@ -646,10 +646,10 @@ namespace ChartFX.WinForms.Gauge
             }
 
             BorderMaskTreeItem renderer2 = new BorderMaskTreeItem(hitTestTarget, figureDefaultSupport, image);
-            ((GraphicNode)renderer2).Location = new System.Drawing.PointF(valueFigureStart + this.figureScale * this.figureMetrics.Width / 2f * direction, 0);
-            ((GraphicNode)renderer2).Size = this.figureScale;
+            renderer2.Location = new System.Drawing.PointF(valueFigureStart + this.figureScale * this.figureMetrics.Width / 2f * direction, 0);
+            renderer2.Size = this.figureScale;
 
-            container.Children.Add((ILeafElement)renderer2);
+            container.Children.Add(renderer2);
 
             valueFigureStart += (this.repeaterFigureThickness + this.repeaterFigureGap) * direction;
           }
@@ -683,11 +683,11 @@ namespace ChartFX.WinForms.Gauge
 
             ElementNode structure = new ElementNode();
 
-            structure.Children.Add((ILeafElement)this.CreateImageShapes(figureSupport, hitTestTarget, null,
+            structure.Children.Add(this.CreateImageShapes(figureSupport, hitTestTarget, null,
               Math.Min(tmpValue, tmpEnd),
               Math.Max(tmpValue, tmpEnd)));
 
-            structure.Children.Add((ILeafElement)this.CreateImageShapes(figureSupport, hitTestTarget, null,
+            structure.Children.Add(this.CreateImageShapes(figureSupport, hitTestTarget, null,
               Math.Min(tmpValue, tmpStart),
               Math.Max(tmpValue, tmpStart)));
 

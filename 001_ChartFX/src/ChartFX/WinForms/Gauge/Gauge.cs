@@ -433,7 +433,7 @@ public abstract partial class Gauge : BaseGauge, IIndicator
 	{
 		return (from HitTestEntry2 t in this.HitTestAt(point)
 				where t.Target.Target is Indicator
-				select t).Aggregate((HitTestEntry2)null, (HitTestEntry2 current, HitTestEntry2 candidate) => (!(current == null)) ? ((current.Index < candidate.Index) ? candidate : current) : candidate)?.Target;
+				select t).Aggregate(null, (HitTestEntry2 current, HitTestEntry2 candidate) => (!(current == null)) ? ((current.Index < candidate.Index) ? candidate : current) : candidate)?.Target;
 	}
 
 	internal CachedPainter ShadowProvider

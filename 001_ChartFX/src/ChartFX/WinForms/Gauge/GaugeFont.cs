@@ -158,7 +158,7 @@ namespace ChartFX.WinForms.Gauge
       }
 
       this.size = (GaugeFontSize)pers.Serialize("Size", this.size, sizeDefault);
-      this.style = (FontStyle)pers.Serialize("FontStyle", (Enum)this.style, (Enum)styleDefault);
+      this.style = (FontStyle)pers.Serialize("FontStyle", this.style, styleDefault);
       pers.Serialize("FixedSize", ref this.fixedSize, fixedSizeDefault);
     }
 

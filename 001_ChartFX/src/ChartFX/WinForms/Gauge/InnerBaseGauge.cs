@@ -69,7 +69,7 @@ namespace ChartFX.WinForms.Gauge
 			if (!Visible) return;
 			var innerNode = GetInnerGauge().RootNode;
 			if (RootNode.Children.Count == 0)
-				RootNode.Children.Add((ILeafElement)innerNode);
+				RootNode.Children.Add(innerNode);
 			base.rootNode_Update(sender, context);
 			// The aligner may have built the inner gauge's own renderer, which takes the root as its
 			// child; the frame takes it back.

@@ -45,7 +45,7 @@ namespace ChartFX.WinForms.Gauge
 			// Runs after the base update so it acts on the frame just built; if the host measures
 			// a size of 0.5 as 200 units, SetBALR receives 100.
 			base.rootNode_Update(sender, context);
-			((GraphicNode)RootNode).Size = RelatedGauge.RenderingSystem.MeasureWidth(Size)*0.5F;
+			RootNode.Size = RelatedGauge.RenderingSystem.MeasureWidth(Size)*0.5F;
 		}
 		#region Changable Properties
 		/// <summary>

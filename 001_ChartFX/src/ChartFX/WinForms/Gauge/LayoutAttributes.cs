@@ -31,9 +31,9 @@ namespace ChartFX.WinForms.Gauge
 
        void IPersistable.Serialize(bool bSaving, IPersistBase pers)
         {
-            _alignment = (ContentAlignment)pers.Serialize("Alignment", (System.Enum)_alignment, ContentAlignment.MiddleCenter);
+            _alignment = (ContentAlignment)pers.Serialize("Alignment", _alignment, ContentAlignment.MiddleCenter);
             PointData.SerializePoint(bSaving, pers, ref _anchorPoint, "AnchorPoint");
-            _layoutTarget = (LayoutTarget)pers.Serialize("Target", (System.Enum)_layoutTarget, LayoutTarget.Border);
+            _layoutTarget = (LayoutTarget)pers.Serialize("Target", _layoutTarget, LayoutTarget.Border);
         }
 
         #endregion

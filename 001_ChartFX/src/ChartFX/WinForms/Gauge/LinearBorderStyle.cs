@@ -213,7 +213,7 @@ namespace ChartFX.WinForms.Gauge
                 nativeValue = LinearBorderKey.LinearBorder012;
                 foreach (DictionaryEntry entry in styleTable)
                 {
-                    if ((int)(LinearBorderKey)entry.Value == 0)
+                    if ((LinearBorderKey)entry.Value == 0)
                     {
                         name = LinearBorder01.Name;
                         break;

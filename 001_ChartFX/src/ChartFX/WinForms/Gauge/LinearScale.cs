@@ -68,10 +68,10 @@ namespace ChartFX.WinForms.Gauge
             // The strip collection is given this scale and put on the strip layer, then inserted
             // at index 0 of the root layout so it comes before the scale's other nodes.
             stripCollection = new LinearStripCollection(this);
-            ((GraphicNode) stripCollection.CollectionNode).Pass = LayerOrder.Strips;
+            stripCollection.CollectionNode.Pass = LayerOrder.Strips;
 
             // insert layoutNode into baseNode
-            RootNode.Children.Insert(0, (GraphicNode) stripCollection.CollectionNode);
+            RootNode.Children.Insert(0, stripCollection.CollectionNode);
 
             layout = new LayoutAttributes(this, false);
         }
@@ -89,7 +89,7 @@ namespace ChartFX.WinForms.Gauge
             {
                 var outline = GetOutline();
                 var lay = new LabelPlacement(this, outline.Size, PointF.Empty);
-                ((GraphicNode) RootNode).Location = lay.ComputeOffset();
+                RootNode.Location = lay.ComputeOffset();
             }
         }
 
@@ -348,7 +348,7 @@ namespace ChartFX.WinForms.Gauge
                 lay = new LabelPlacement(this, bounds.Size, new PointF(left, top));
             }
 
-            ((GraphicNode) RootNode).Location = lay.ComputeOffset();
+            RootNode.Location = lay.ComputeOffset();
         }
 
         /// <summary>

@@ -167,7 +167,7 @@ namespace ChartFX.WinForms.Gauge{
 
 		private Palette(string styleName,PaletteId style){
 			name=styleName;
-			nativeStyle=(Enum)style;
+			nativeStyle=style;
 		}
 
 		/// <summary>

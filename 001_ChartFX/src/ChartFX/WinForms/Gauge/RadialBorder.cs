@@ -56,10 +56,10 @@ namespace ChartFX.WinForms.Gauge
             if (Visible)
             {
                 MetaDataRadialBorder mdbcc = ResourceLibrary.Current.GetRadialBorderMetaData(Style);
-                ((GraphicNode)this.InsideItemsNode).Size = mdbcc.MaxScaleRadius;
+                this.InsideItemsNode.Size = mdbcc.MaxScaleRadius;
             }
             else
-                ((GraphicNode)this.InsideItemsNode).Size = 1;
+                this.InsideItemsNode.Size = 1;
         }
 
         private static readonly RadialBorderStyle DEFAULT_STYLE = RadialBorderStyle.CircularBorder01;

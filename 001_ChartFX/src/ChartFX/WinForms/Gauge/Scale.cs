@@ -297,7 +297,7 @@ namespace ChartFX.WinForms.Gauge {
       base.SerializeImpl(bSaving, pers);
 
       IPersistBase persMinMax = GetPersistBaseForMinAndMax(bSaving, pers);
-      _propertyTypes = (PropertyTypes)persMinMax.Serialize("ModifiedProperties", (System.Enum)_propertyTypes, (System.Enum)PropertyTypes.None);
+      _propertyTypes = (PropertyTypes)persMinMax.Serialize("ModifiedProperties", _propertyTypes, PropertyTypes.None);
 
       AutoScaleIntervalCalculator.SerializeInterval("AutoScaleInterval", bSaving, pers);
       pers.Serialize("Bar", _bar, null, ObjFlags.Persistable);
@@ -1062,11 +1062,11 @@ namespace ChartFX.WinForms.Gauge {
           {
             if (_allTargets == null)
             {
-              _allTargets = section.BuildTickmarkNodes((RenderEventArgs) _renderArgs);
+              _allTargets = section.BuildTickmarkNodes(_renderArgs);
             }
             else
             {
-              HitTestCollection localList = section.BuildTickmarkNodes((RenderEventArgs) _renderArgs);
+              HitTestCollection localList = section.BuildTickmarkNodes(_renderArgs);
               _allTargets.AddRange(localList);
             }
           }

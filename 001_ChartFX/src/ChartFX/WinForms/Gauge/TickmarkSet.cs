@@ -352,9 +352,9 @@ namespace ChartFX.WinForms.Gauge
                 {
                     ElementNode tickmarkType = new ElementNode();
                     propertyList[pixel.Tickmark] = tickmarkType;
-                    RootNode.Children.Add((ILeafElement)tickmarkType);
+                    RootNode.Children.Add(tickmarkType);
                 }
-                ((ElementNode)propertyList[pixel.Tickmark]).Children.Add((ILeafElement)node);
+                ((ElementNode)propertyList[pixel.Tickmark]).Children.Add(node);
 
                 LabelItemBuilder item = new LabelItemBuilder(new PropertyItem(node, label, pixel.Distance, pixel.Value));
                 item.Build(pixel, args);

@@ -379,7 +379,7 @@ namespace ChartFX.WinForms.Gauge
                 nativeValue = TickmarkKey.Tickmark01_12;
                 foreach (DictionaryEntry entry in styleTable)
                 {
-                    if ((int)(TickmarkKey)entry.Value == 0)
+                    if ((TickmarkKey)entry.Value == 0)
                     {
                         name = Tickmark01_1.Name;
                         break;

@@ -95,7 +95,7 @@ namespace ChartFX.WinForms.Gauge.Customization
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public sealed class MetaDataCompositeExtremity : IDisposable
 	{
-      static public MetaDataCompositeExtremity EmptyExtremity = new MetaDataCompositeExtremity((ResourceKey)null, ExtremityProjection.Regular);
+      static public MetaDataCompositeExtremity EmptyExtremity = new MetaDataCompositeExtremity(null, ExtremityProjection.Regular);
 
       private readonly ResourceKey          m_image;
       private readonly ExtremityProjection    m_projection;

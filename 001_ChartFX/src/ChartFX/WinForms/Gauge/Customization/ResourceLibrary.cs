@@ -198,7 +198,7 @@ namespace ChartFX.WinForms.Gauge.Customization
 			if (libraryStyle is Palette)
 				this.GetPalette((Palette)libraryStyle);
 			else
-				this.ResolveMetaData(libraryStyle, (CustomMetaDataResolveHandler)null);
+				this.ResolveMetaData(libraryStyle, null);
 		}
 
 		#endregion
@@ -301,7 +301,7 @@ namespace ChartFX.WinForms.Gauge.Customization
 				// If the meta data has been provided by an event...
 				// We need to make a copy of the meta data to ensure that the actual value of the libray won't be changed after the call.
 				if (isCloneNeeded)
-					metaData = (IMetaData)((ICloneable)metaData).Clone();
+					metaData = (IMetaData)metaData.Clone();
 
 				// Since the meta data returned must be available to the entire application, we store it 
 				// in the local helper class.
@@ -1797,7 +1797,7 @@ namespace ChartFX.WinForms.Gauge.Customization
 				foreach (DictionaryEntry entry in m_MetaDataPerStyle)
 				{
 					iMetaData = (IMetaData) entry.Value;
-					((IDisposable)iMetaData).Dispose();
+					iMetaData.Dispose();
 				}
 			}
 

@@ -229,7 +229,7 @@ namespace ChartFX.WinForms.Gauge.Customization
       {
          get
          {
-            return (IMetaData) ((ICloneable)m_resolvedMetaData).Clone();
+            return (IMetaData)m_resolvedMetaData.Clone();
          }
       }
 
@@ -343,7 +343,7 @@ namespace ChartFX.WinForms.Gauge.Customization
                throw new ArgumentNullException ();
             if ( MetaDataType != null && ! MetaDataType.IsAssignableFrom ( value.GetType() ) )
                throw new ArgumentException ( string.Format ( "The type of the meta data does not match \"{0}\".", MetaDataType ) );
-            m_metaData = (IMetaData) ((ICloneable)value).Clone();
+            m_metaData = (IMetaData)value.Clone();
          }
       }
 

@@ -230,7 +230,7 @@ namespace ChartFX.WinForms.Gauge.Internal {
             base.SerializeImpl(bSaving, pers);
             // Runs after the base gauge index; the kind, defaulting to Gauge, and the property
             // name are then read or written under their own keys.
-            type = (DelayedReferenceType)pers.Serialize("Type", (Enum)type, (Enum)DelayedReferenceType.Gauge);
+            type = (DelayedReferenceType)pers.Serialize("Type", type, DelayedReferenceType.Gauge);
             pers.Serialize("PropertyName", ref propertyName);
         }
 
@@ -458,7 +458,7 @@ namespace ChartFX.WinForms.Gauge.Internal {
                 scale = scaleElement.ParentScale;
             }else if(item is Scale) scale = ((Scale)item);
             if(scale != null)
-                return ((ElementItemCollection)((Gauge)scale.RelatedGauge).EnsureScaleCollection()).IndexOfItem(scale);
+                return ((Gauge)scale.RelatedGauge).EnsureScaleCollection().IndexOfItem(scale);
             else return -1;
         }
 

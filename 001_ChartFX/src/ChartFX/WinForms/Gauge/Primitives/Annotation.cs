@@ -52,8 +52,8 @@ namespace ChartFX.WinForms.Gauge.Primitives {
         internal virtual void rootNode_Update(object sender, RenderEventArgs e) {
             LabelPlacement aligner = CreateAligner(e);
 
-            ((GraphicNode)RootNode).Location = aligner.ComputeOffset();
-            ((GraphicNode)RootNode).Polar = new PolarPoint(DefaultAngle, AppliedAngle);
+            RootNode.Location = aligner.ComputeOffset();
+            RootNode.Polar = new PolarPoint(DefaultAngle, AppliedAngle);
 
             // IgnoresParentClip is set false on every update before the switch, so only the OutsideBorder case
             // leaves it true, whatever a previous update did.
@@ -65,15 +65,15 @@ namespace ChartFX.WinForms.Gauge.Primitives {
             // ScalesNotificationPass2.
             switch(VerticalPosition) {
                 case AnnotationVerticalPosition.AboveIndicators:
-                    ((GraphicNode)RootNode).Pass = LayerOrder.FullPass;
+                    RootNode.Pass = LayerOrder.FullPass;
                     break;
                 case AnnotationVerticalPosition.OutsideBorder:
-                    ((GraphicNode)RootNode).Pass = LayerOrder.ScalesNotificationPass2;
+                    RootNode.Pass = LayerOrder.ScalesNotificationPass2;
                     RootNode.IgnoresParentClip = true;
                     break;
                 case AnnotationVerticalPosition.BehindIndicators:
                 default:
-                    ((GraphicNode)RootNode).Pass = GetBehindIndicatorProcessingPass();
+                    RootNode.Pass = GetBehindIndicatorProcessingPass();
                     break;
             }
         }
@@ -86,7 +86,7 @@ namespace ChartFX.WinForms.Gauge.Primitives {
             // NormalizeAngle as values given to the Angle setter do.
             pers.Serialize("Angle", ref angle, DefaultAngle);
             pers.Serialize("Layout", layout, null, ObjFlags.Style);
-            verticalPosition = (AnnotationVerticalPosition)pers.Serialize("VerticalPosition", (Enum)verticalPosition, DefaultVerticalPosition);
+            verticalPosition = (AnnotationVerticalPosition)pers.Serialize("VerticalPosition", verticalPosition, DefaultVerticalPosition);
         }
         #endregion
 

@@ -272,7 +272,7 @@ namespace ChartFX.WinForms.Gauge.Primitives
                 default:
                 case ImageSizeMode.Normal:
                 case ImageSizeMode.Custom:
-                    return (float)this.PhysicalHeight / (float)this.PhysicalWidth;
+                    return this.PhysicalHeight / (float)this.PhysicalWidth;
             }
         }
         #endregion

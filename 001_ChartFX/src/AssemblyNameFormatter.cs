@@ -59,9 +59,7 @@ internal class AssemblyNameFormatter
 	{
 		long result = (long) number*numerator;
 
-		int ret_val = (int) (result/denominator);
-
-		return ret_val;
+		return (int) (result/denominator);
 	}
 
 	internal static void SwapInts(ref int first, ref int second)
@@ -376,10 +374,8 @@ internal class AssemblyNameFormatter
 			if (constructor == null)
 				return null;
 
-			object objOut = constructor.Invoke(
+			return constructor.Invoke(
 				System.Reflection.BindingFlags.Default, null, null, CultureInfo.CurrentCulture);
-
-			return objOut;
 		}
 		catch(IOException)
 		{

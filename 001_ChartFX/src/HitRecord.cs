@@ -262,7 +262,6 @@ internal sealed class HitRecord
 			RectangleF left = new RectangleF(new PointF(rectangleF.X, rectangleF.Y), new SizeF(covered.X - rectangleF.X, rectangleF.Height));
 			remainders.Add(left);
 		}
-		RectangleF result = remainders.GetLargest(axes);
-		return result;
+		return remainders.GetLargest(axes);
 	}
 }

@@ -160,8 +160,7 @@ namespace ChartFX.WinForms.Gauge
 		{
 			get
 			{
-				var orgAngle = base.AppliedAngle;
-				return orgAngle;
+				return base.AppliedAngle;
 			}
 		}
 		#endregion

@@ -89,8 +89,7 @@ namespace ChartFX.WinForms.Gauge
         {
             MetaDataLinearBorder mdbcc = (MetaDataLinearBorder)GetLibraryItem();
             LinearBorderTreeItem lbti = (LinearBorderTreeItem)borderTreeItem;
-            GraphicsPath clippingPath = lbti.GetBorderClippingPath(mdbcc.ClippingEdge, e);
-            return clippingPath;
+            return lbti.GetBorderClippingPath(mdbcc.ClippingEdge, e);
         }
 
         /// <summary>

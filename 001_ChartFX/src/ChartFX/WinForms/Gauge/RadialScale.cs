@@ -505,8 +505,7 @@ namespace ChartFX.WinForms.Gauge
 					// by turning the angle 180 degrees.
 					if (hitZone == IndicatorSubHitTests.IndicatorDraggableBottom)
 							angle += 180;
-                    double result = GetValue(angle);
-                    return result;
+                    return GetValue(angle);
         }
 
         #endregion

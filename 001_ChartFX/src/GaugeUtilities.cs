@@ -650,12 +650,12 @@ class GaugeUtilities
 
 	public static double ToRadians( float degrees )
 	{
-		return ( ( ( double )degrees ) * 3.1415926535897931 ) / 180.0;
+		return ( ( ( double )degrees ) * Math.PI ) / 180.0;
 	}
 
 	public static float ToDegrees( double radians )
 	{
-		return ( float )( ( ( radians * 180.0 ) / 3.1415926535897931 ) );
+		return ( float )( ( ( radians * 180.0 ) / Math.PI ) );
 	}
 
 	public static string GetDisplayText( IHitTestTarget hitTestTarget )

@@ -60,9 +60,9 @@ internal class GaugeCollectionConverter : TypeConverter {
 		private readonly Attribute[] _atts;
 		object _subscribedObject;
 	
-		public CollectionItemDescriptor(IList a_list, int index, Attribute[] atts) : base(a_list[index].ToString(), atts) {
+		public CollectionItemDescriptor(IList list, int index, Attribute[] atts) : base(list[index].ToString(), atts) {
 			_index = index;
-			_list = a_list;
+			_list = list;
 			_atts = atts;
 		}
 

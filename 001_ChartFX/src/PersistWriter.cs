@@ -21,87 +21,87 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 	private ObjectIDGenerator m_oidgen;
 	private Assembly m_assemblyDef;
 
-	public PersistWriter(Stream A_str)
+	public PersistWriter(Stream stream)
 	{
-		m_bw = new BinaryWriter(A_str);
+		m_bw = new BinaryWriter(stream);
 		m_oidgen = new ObjectIDGenerator();
 		m_flags |= PersFlags.IsWriting;
 	}
 
 	#region Overloads of Serialize() for native types
 
-	public bool Serialize(string A_name, ref bool A_value, bool A_default)
+	public bool Serialize(string name, ref bool value, bool defaultValue)
 	{
-		m_bw.Write(A_value);
+		m_bw.Write(value);
 		return true;
 	}
-	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string A_name, ref int A_value, int A_default)
+	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string name, ref int value, int defaultValue)
 	{
-		m_bw.Write(A_value);
+		m_bw.Write(value);
 		return true;
 	}
-	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string A_name, ref short A_value, short A_default)
+	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string name, ref short value, short defaultValue)
 	{
-		m_bw.Write(A_value);
+		m_bw.Write(value);
 		return true;
 	}
-	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string A_name, ref double A_value, double A_default)
+	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string name, ref double value, double defaultValue)
 	{
-		m_bw.Write(A_value);
+		m_bw.Write(value);
 		return true;
 	}
-	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string A_name, ref float A_value, float A_default)
+	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string name, ref float value, float defaultValue)
 	{
-		m_bw.Write(A_value);
+		m_bw.Write(value);
 		return true;
 	}
-	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string A_name, ref string A_value, string A_default)
+	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string name, ref string value, string defaultValue)
 	{
 		byte valid = 0;
-		if (A_value != null)
+		if (value != null)
 			valid = 1;
 
 		m_bw.Write(valid);
 
-		if (A_value != null)
-			m_bw.Write(A_value); // write length, chars
+		if (value != null)
+			m_bw.Write(value); // write length, chars
 
 		return true;
 	}
-	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string A_name, ref Color A_value, Color A_default)
+	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string name, ref Color value, Color defaultValue)
 	{
 		m_bw.Write((byte)1);
 		m_bw.Write((byte)1);
-		if (A_value.IsEmpty)
+		if (value.IsEmpty)
 			m_bw.Write((short)(-2)); // invalid color
-		else if (A_value.IsSystemColor)
-			m_bw.Write((short)(int)A_value.ToKnownColor()); // known color
+		else if (value.IsSystemColor)
+			m_bw.Write((short)(int)value.ToKnownColor()); // known color
 		else
 		{
 			m_bw.Write((short)(-1)); // ARGB color
-			m_bw.Write(A_value.A);
-			m_bw.Write(A_value.R);
-			m_bw.Write(A_value.G);
-			m_bw.Write(A_value.B);
+			m_bw.Write(value.A);
+			m_bw.Write(value.R);
+			m_bw.Write(value.G);
+			m_bw.Write(value.B);
 		}
 		return true;
 	}
-	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string A_name, ref Image A_value, SysaVo.ChartFX.Base.ObjFlags A_f)
+	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string name, ref Image value, SysaVo.ChartFX.Base.ObjFlags flags)
 	{
-		if (A_value != null)
+		if (value != null)
 		{
 			MemoryStream ms = new MemoryStream();
 			try
 			{
-				A_value.Save(ms, A_value.RawFormat);
+				value.Save(ms, value.RawFormat);
 			}
 			catch (System.ArgumentException)
 			{
-				A_value.Save(ms, ImageFormat.Png);	// It's a nonstandard image type (for instance, Metafile), so convert to PNG.
+				value.Save(ms, ImageFormat.Png);	// It's a nonstandard image type (for instance, Metafile), so convert to PNG.
 			}
 			catch (System.Runtime.InteropServices.COMException)
 			{
-				A_value.Save(ms, ImageFormat.Png);	// It's a nonstandard image type (for instance, Metafile), so convert to PNG.
+				value.Save(ms, ImageFormat.Png);	// It's a nonstandard image type (for instance, Metafile), so convert to PNG.
 			}
 			byte[] ba = ms.ToArray();
 			m_bw.Write(ba.Length);
@@ -115,76 +115,76 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 
 	#region Overloads of Serialize() for special types
 
-	public bool Serialize(string A_name, ref Color A_value)
+	public bool Serialize(string name, ref Color value)
 	{
-		return ((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(A_name, ref A_value, Color.Empty);
+		return ((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(name, ref value, Color.Empty);
 	}
 
-	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string A_name, ref string A_value)
+	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string name, ref string value)
 	{
-		return ((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(A_name, ref A_value, null);
+		return ((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(name, ref value, null);
 	}
 
-	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string A_name, ref Image A_value)
+	bool SysaVo.ChartFX.Base.IPersistBase.Serialize(string name, ref Image value)
 	{
-		return ((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(A_name, ref A_value, 0);
+		return ((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(name, ref value, 0);
 	}
 
 
 	// Serializes the font in a special way.
-	public object SerializeAsFont(string A_name, object A_o, SysaVo.ChartFX.Base.ObjFlags A_f)
+	public object SerializeAsFont(string name, object obj, SysaVo.ChartFX.Base.ObjFlags flags)
 	{
-		if (a_isNotIdentical(A_o))
+		if (IsNotIdentical(obj))
 		{
-			Font f = (Font)A_o;
+			Font f = (Font)obj;
 			FontStyle fs = f.Style;
 			string s = f.Name;
 			int i = 1;
 			float fPoints = f.SizeInPoints;
-			((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(A_name, ref i, 1);
-			((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(A_name, ref s, null);
-			((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(A_name, ref fPoints, 8.0f);
-			WriteEnum(A_name, fs, FontStyle.Regular);
+			((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(name, ref i, 1);
+			((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(name, ref s, null);
+			((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(name, ref fPoints, 8.0f);
+			WriteEnum(name, fs, FontStyle.Regular);
 		}
-		return A_o;
+		return obj;
 	}
 
 	// Serializes an enum value to the Binary Stream.
-	public Enum WriteEnum(string A_name, Enum A_enum, Enum A_default)
+	public Enum WriteEnum(string name, Enum enumValue, Enum defaultValue)
 	{
-		m_bw.Write(Convert.ToInt32(A_enum, m_culture));
-		return A_enum;
+		m_bw.Write(Convert.ToInt32(enumValue, m_culture));
+		return enumValue;
 	}
-	Enum SysaVo.ChartFX.Base.IPersistBase.Serialize(string A_name, Enum A_enum, Enum A_default)
+	Enum SysaVo.ChartFX.Base.IPersistBase.Serialize(string name, Enum enumValue, Enum defaultValue)
 	{
-		return WriteEnum(A_name, A_enum, A_default);
+		return WriteEnum(name, enumValue, defaultValue);
 	}
 
-	public object Serialize(string A_name, object A_o, string A_d, SysaVo.ChartFX.Base.ObjFlags A_f)
+	public object Serialize(string name, object obj, string typeName, SysaVo.ChartFX.Base.ObjFlags flags)
 	{
-		if (a_isNotIdentical(A_o))
+		if (IsNotIdentical(obj))
 		{
-			if (A_d != null || (A_f & ObjFlags.New) != 0)
-				A_f |= ObjFlags.Content;
-			a_serializeObject(A_name, A_o, A_f);
+			if (typeName != null || (flags & ObjFlags.New) != 0)
+				flags |= ObjFlags.Content;
+			SerializeObject(name, obj, flags);
 		}
-		return A_o;
+		return obj;
 	}
 	#endregion
 
 	#region IPersistBase interface
 
 	// Starts an archive
-	public bool Start(object A_to, string A_archive_type, PersFlags A_pers_flags, EventHandler A_crcb)
+	public bool Start(object target, string archiveType, PersFlags persFlags, EventHandler callback)
 	{
 		ushort m_archiveVersion = 0;
 		int m_badDataErrorLimit = 0;
-		m_bw.Write(A_archive_type.ToCharArray());
+		m_bw.Write(archiveType.ToCharArray());
 		m_bw.Write(m_archiveVersion);
 		m_bw.Write(m_badDataErrorLimit);
-		m_assemblyDef = A_to.GetType().Assembly;
+		m_assemblyDef = target.GetType().Assembly;
 		m_bw.Write(GetAssemblyName(m_assemblyDef));
-		m_bw.Write(A_to.GetType().Namespace == null ? string.Empty : A_to.GetType().Namespace);
+		m_bw.Write(target.GetType().Namespace == null ? string.Empty : target.GetType().Namespace);
 		return true;
 	}
 
@@ -196,7 +196,7 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 
 	#region IPersistBase properties and methods
 
-	public bool CanSerialize(string A_name)
+	public bool CanSerialize(string name)
 	{
 		return true;
 	}
@@ -205,9 +205,9 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 
 	#region Utility functions
 
-	private bool a_isNotIdentical(object A_o)
+	private bool IsNotIdentical(object obj)
 	{
-		if (A_o == null)
+		if (obj == null)
 		{
 			m_bw.Write((long)0);
 			return false;
@@ -216,26 +216,26 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 		{
 			long id;
 			bool first_time;
-			id = m_oidgen.GetId(A_o, out first_time);
+			id = m_oidgen.GetId(obj, out first_time);
 			m_bw.Write(id);
 			return first_time;
 		}
 	}
 
-	private bool a_isNotIdentical(Type A_type, out long A_id, SysaVo.ChartFX.Base.ObjFlags A_f)
+	private bool IsNotIdentical(Type type, out long id, SysaVo.ChartFX.Base.ObjFlags flags)
 	{
 		long lid;
 		bool first_time;
-		A_id = m_oidgen.GetId(A_type, out first_time);
-		m_bw.Write(A_id);
-		if (A_id == 0)
+		id = m_oidgen.GetId(type, out first_time);
+		m_bw.Write(id);
+		if (id == 0)
 			return true;
 
-		bool bnew = (A_f & ObjFlags.Content) == 0;
+		bool bnew = (flags & ObjFlags.Content) == 0;
 		m_bw.Write(bnew);
 		if (first_time && bnew)
 		{
-			Assembly as_str = A_type.Assembly;
+			Assembly as_str = type.Assembly;
 			lid = m_oidgen.GetId(as_str, out bool first);
 			m_bw.Write(lid);
 			if (first)
@@ -245,28 +245,28 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 				else
 					m_bw.Write(GetAssemblyName(as_str));
 			}
-			string ns = A_type.Namespace == null ? string.Empty : A_type.Namespace;
-			string fn = A_type.FullName.Substring(ns.Length);
+			string ns = type.Namespace == null ? string.Empty : type.Namespace;
+			string fn = type.FullName.Substring(ns.Length);
 			m_bw.Write(ns);
 			m_bw.Write(fn);
 		}
 		return first_time;
 	}
 
-	private bool a_isNotIdentical(Type A_type)
+	private bool IsNotIdentical(Type type)
 	{
 		long lid;
-		return a_isNotIdentical(A_type, out lid, 0);
+		return IsNotIdentical(type, out lid, 0);
 	}
 
-	private void a_serializeObjectGrid(Type A_type, object A_o, SysaVo.ChartFX.Base.ObjFlags A_f)
+	private void SerializeObjectGrid(Type type, object obj, SysaVo.ChartFX.Base.ObjFlags flags)
 	{
 		// If it is a collection, save each item.
-		IEnumerable ienu = A_o as IEnumerable;
-		IListPersist ilp = A_o as IListPersist;
+		IEnumerable ienu = obj as IEnumerable;
+		IListPersist ilp = obj as IListPersist;
 		if (ienu != null)
 		{
-			PropertyInfo pi = A_type.GetProperty("Item", new Type[] { typeof(int) });
+			PropertyInfo pi = type.GetProperty("Item", new Type[] { typeof(int) });
 			TypeCode tc;
 			Type sType;
 			if (pi != null)
@@ -281,7 +281,7 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 			}
 			m_bw.Write((short)tc);
 			int i = 0;
-			ObjFlags st = ObjFlagMapper.NormalizeFlags(A_f);
+			ObjFlags st = ObjFlagMapper.NormalizeFlags(flags);
 			foreach (object index in ienu)
 			{
 				m_bw.Write((byte)1); // indicate non-null item.
@@ -297,7 +297,7 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 				if (tc == TypeCode.Object)
 					Serialize(i.ToString(m_culture), item, null, st);
 				else
-					a_serializeObjectValue(item, sType, null, false);
+					SerializeObjectValue(item, sType, null, false);
 
 				i++;
 			}
@@ -305,21 +305,21 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 		}
 	}
 
-	private void a_serializeArrayGrid(Type A_type, object A_o)
+	private void SerializeArrayGrid(Type type, object obj)
 	{
 		// If it is a collection, save each item.
-		Array a = (Array)A_o;
-		bool b = A_type.HasElementType;
+		Array a = (Array)obj;
+		bool b = type.HasElementType;
 		m_bw.Write(b);
 		TypeCode tc;
 		Type et;
 		if (b)
 		{
-			et = A_type.GetElementType();
+			et = type.GetElementType();
 			tc = Type.GetTypeCode(et);
 			m_bw.Write((short)tc);
 			if (tc == TypeCode.Object)
-				a_isNotIdentical(et);
+				IsNotIdentical(et);
 		}
 		else
 		{
@@ -334,53 +334,53 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 		switch (tc)
 		{
 			case TypeCode.Int32:
-				int[] ia = (int[])A_o;
+				int[] ia = (int[])obj;
 				for (i = 0; i < r; i++)
 					m_bw.Write(ia[i]);
 				break;
 			case TypeCode.Double:
-				double[] da = (double[])A_o;
+				double[] da = (double[])obj;
 				for (i = 0; i < r; i++)
 					m_bw.Write(da[i]);
 				break;
 			default:
 				foreach (object item in a)
-					a_serializeObjectValue(item, et, null, b);
+					SerializeObjectValue(item, et, null, b);
 				break;
 		}
 	}
 
-	// A_f is the persistence service flags.
+	// flags is the persistence service flags.
 	// Uses IPersistBase and IPersistable methods to serialize various types of objects.
-	private void a_serializeObject(string A_name, object A_o, SysaVo.ChartFX.Base.ObjFlags A_f)
+	private void SerializeObject(string name, object obj, SysaVo.ChartFX.Base.ObjFlags flags)
 	{
 		long lid = 0;
 		bool f = false;
-		var ot = A_o.GetType();
-		if ((A_f & ObjFlags.Contents) != 0)
+		var ot = obj.GetType();
+		if ((flags & ObjFlags.Contents) != 0)
 		{
 			m_bw.Write((byte)2);
-			a_isNotIdentical(ot, out lid, A_f);
+			IsNotIdentical(ot, out lid, flags);
 			f = true;
-			a_serializeObjectGrid(ot, A_o, A_f);
+			SerializeObjectGrid(ot, obj, flags);
 		}
 
-		if ((A_f & ObjFlags.Array) != 0)
+		if ((flags & ObjFlags.Array) != 0)
 		{
 			m_bw.Write((byte)4);
-			a_serializeArrayGrid(ot, A_o);
+			SerializeArrayGrid(ot, obj);
 		}
 		else
 		{
-			IPersistable p = A_o as IPersistable;
+			IPersistable p = obj as IPersistable;
 			if (p != null)
 			{
 				m_bw.Write((byte)0);
 				if (!f)
-					a_isNotIdentical(ot, out lid, A_f);
+					IsNotIdentical(ot, out lid, flags);
 				p.Serialize(true, this);
 			}
-			else if ((A_f & ObjFlags.Contents) != 0)
+			else if ((flags & ObjFlags.Contents) != 0)
 				m_bw.Write((byte)3);
 			else
 				m_bw.Write((byte)5);
@@ -388,41 +388,41 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 	}
 
 	// Serializes an object that may be a known native or special type that may use an optimized serialization process.
-	private void a_serializeObjectValue(object A_o, Type A_s, string A_d, bool A_save_type)
+	private void SerializeObjectValue(object obj, Type type, string typeName, bool saveType)
 	{
 		TypeCode tC;
-		if (A_o == null)
+		if (obj == null)
 			tC = TypeCode.Empty;
 		else
 		{
-			if (A_s == null)
-				A_s = A_o.GetType();
-			tC = Type.GetTypeCode(A_s);
+			if (type == null)
+				type = obj.GetType();
+			tC = Type.GetTypeCode(type);
 		}
 
-		if (A_save_type)
+		if (saveType)
 			m_bw.Write((short)tC);
 
 		if (tC == TypeCode.Object)
 		{
-			if (A_s.IsEnum)
+			if (type.IsEnum)
 			{
 				// The type is an enumerated value, write the enum type and then save the underlying system type.
 				m_bw.Write((byte)0);
-				a_isNotIdentical(A_s);
-				a_serializeObjectValue(A_o, Enum.GetUnderlyingType(A_s), A_d, A_save_type);
+				IsNotIdentical(type);
+				SerializeObjectValue(obj, Enum.GetUnderlyingType(type), typeName, saveType);
 			}
-			else if (A_s.IsValueType)
+			else if (type.IsValueType)
 			{
-				if (A_o is System.Drawing.Color)
+				if (obj is System.Drawing.Color)
 				{
-					Color c = (Color)A_o;
+					Color c = (Color)obj;
 					m_bw.Write((byte)1);
-					((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(A_d, ref c, Color.Empty);
+					((SysaVo.ChartFX.Base.IPersistBase)this).Serialize(typeName, ref c, Color.Empty);
 				}
-				else if (A_o is System.Drawing.Point)
+				else if (obj is System.Drawing.Point)
 				{
-					Point pnt = (Point)A_o;
+					Point pnt = (Point)obj;
 					m_bw.Write((byte)4);
 					m_bw.Write(pnt.X);
 					m_bw.Write(pnt.Y);
@@ -430,18 +430,18 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 				else
 				{
 					m_bw.Write((byte)1);
-					a_serializeObject(A_d, A_o, 0);
+					SerializeObject(typeName, obj, 0);
 				}
 			}
-			else if (A_s.IsArray)
+			else if (type.IsArray)
 			{
 				m_bw.Write((byte)3);
-				a_serializeArrayGrid(A_s, A_o);
+				SerializeArrayGrid(type, obj);
 			}
 			else
 			{
 				m_bw.Write((byte)2);
-				Serialize(A_d, A_o, null, 0);
+				Serialize(typeName, obj, null, 0);
 			}
 		}
 		else
@@ -457,59 +457,59 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 					break;
 
 				case TypeCode.Boolean:
-					m_bw.Write((bool)A_o);
+					m_bw.Write((bool)obj);
 					break;
 
 				case TypeCode.Char:
-					m_bw.Write((char)A_o);
+					m_bw.Write((char)obj);
 					break;
 
 				case TypeCode.SByte:
-					m_bw.Write((sbyte)A_o);
+					m_bw.Write((sbyte)obj);
 					break;
 
 				case TypeCode.Byte:
-					m_bw.Write((byte)A_o);
+					m_bw.Write((byte)obj);
 					break;
 
 				case TypeCode.Int16:
-					m_bw.Write((short)A_o);
+					m_bw.Write((short)obj);
 					break;
 
 				case TypeCode.UInt16:
-					m_bw.Write((ushort)A_o);
+					m_bw.Write((ushort)obj);
 					break;
 
 				case TypeCode.Int32:
-					m_bw.Write((int)A_o);
+					m_bw.Write((int)obj);
 					break;
 
 				case TypeCode.UInt32:
-					m_bw.Write((uint)A_o);
+					m_bw.Write((uint)obj);
 					break;
 
 				case TypeCode.Int64:
-					m_bw.Write((long)A_o);
+					m_bw.Write((long)obj);
 					break;
 
 				case TypeCode.UInt64:
-					m_bw.Write((ulong)A_o);
+					m_bw.Write((ulong)obj);
 					break;
 
 				case TypeCode.Single:
-					m_bw.Write((float)A_o);
+					m_bw.Write((float)obj);
 					break;
 
 				case TypeCode.Double:
-					m_bw.Write((double)A_o);
+					m_bw.Write((double)obj);
 					break;
 
 				case TypeCode.Decimal:
-					m_bw.Write((decimal)A_o);
+					m_bw.Write((decimal)obj);
 					break;
 
 				case TypeCode.DateTime:
-					var dt = (DateTime)A_o;
+					var dt = (DateTime)obj;
 					m_bw.Write(AssemblyNameFormatter.ToOleAutomationDate(dt));
 					break;
 
@@ -517,15 +517,15 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 					break;
 
 				case TypeCode.String:
-					m_bw.Write((string)A_o);
+					m_bw.Write((string)obj);
 					break;
 			}
 		}
 	}
 
-	bool SysaVo.ChartFX.Base.IPersistBase.OpenElement(string A_name)
+	bool SysaVo.ChartFX.Base.IPersistBase.OpenElement(string name)
 	{
-		return OpenElement(A_name);
+		return OpenElement(name);
 	}
 
 	void SysaVo.ChartFX.Base.IPersistBase.CloseElement()
@@ -614,7 +614,7 @@ internal sealed class PersistWriter : PersistenceBase, SysaVo.ChartFX.Base.IPers
 internal sealed class CompactBinaryReader : BinaryReader
 {
 	private bool m_allowStringConversion = false;
-	public CompactBinaryReader(Stream A_str) : base(A_str) { }
+	public CompactBinaryReader(Stream stream) : base(stream) { }
 
 	public byte ReadCompactByte()
 	{
@@ -623,14 +623,14 @@ internal sealed class CompactBinaryReader : BinaryReader
 		else
 			return (byte)ReadInt16();
 	}
-	public byte[] ReadCompactBytes(int A_ia)
+	public byte[] ReadCompactBytes(int count)
 	{
 		if (m_allowStringConversion)
-			return ReadBytes(A_ia);
+			return ReadBytes(count);
 		else
 		{
-			byte[] ba = new byte[A_ia];
-			for (int i = 0; i < A_ia; i++)
+			byte[] ba = new byte[count];
+			for (int i = 0; i < count; i++)
 				ba[i] = (byte)ReadInt16();
 			return ba;
 		}

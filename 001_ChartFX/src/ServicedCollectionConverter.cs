@@ -18,7 +18,7 @@ internal class ServicedCollectionConverter : GaugeCollectionConverter {
 
 	private class ServicedItemDescriptor : GaugeCollectionConverter.CollectionItemDescriptor {
 
-		public ServicedItemDescriptor(IList a_list, int index, Attribute[] atts) : base(a_list, index, atts) {
+		public ServicedItemDescriptor(IList list, int index, Attribute[] atts) : base(list, index, atts) {
 		}
 
 		public override void SetValue(object component, object value) {

@@ -242,12 +242,12 @@ namespace ChartFX.WinForms.Gauge.CalculatedValues
 
 		private class FixedIndicatorResolver : IIndicatorResolver
 		{
-			private readonly IIndicator a_indicator;
+			private readonly IIndicator m_indicator;
 
 			public FixedIndicatorResolver(IIndicator indicator)
 			{
 				if (indicator == null) throw new ArgumentNullException("indicator");
-				a_indicator = indicator;
+				m_indicator = indicator;
 			}
 
 			#region IIndicatorResolver Members
@@ -257,7 +257,7 @@ namespace ChartFX.WinForms.Gauge.CalculatedValues
 			/// </summary>
 			public IIndicator Resolve(IIndicator source)
 			{
-				return a_indicator;
+				return m_indicator;
 			}
 
 			#endregion

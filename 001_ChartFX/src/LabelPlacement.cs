@@ -120,27 +120,27 @@ internal class LabelPlacement
     {
         get
         {
-            float num = 0f;
+            float offset = 0f;
             switch (this.VerticalAlignment)
             {
                 case System.Drawing.StringAlignment.Far:
                 {
-                    num = this._Size.Height;
+                    offset = this._Size.Height;
                     break;
                 }
                 case System.Drawing.StringAlignment.Center:
                 {
-                    num = this._Size.Height / 2f;
+                    offset = this._Size.Height / 2f;
                     break;
                 }
                 case System.Drawing.StringAlignment.Near:
                 default:
                 {
-                    num = 0f;
+                    offset = 0f;
                     break;
                 }
             }
-            return this._Position.Y + num;
+            return this._Position.Y + offset;
         }
     }
 

@@ -603,8 +603,8 @@ class GaugeUtilities
 
 	public static Matrix CreateCenteredMatrix( RectangleF rect )
 	{
-		float num = Math.Min( rect.Width, rect.Height );
-		return GaugeUtilities.CreateScaledMatrix( rect, num, num );
+		float side = Math.Min( rect.Width, rect.Height );
+		return GaugeUtilities.CreateScaledMatrix( rect, side, side );
 	}
 
 	public static RectangleF TransformRectangle( Matrix matrix, RectangleF rect )
@@ -613,8 +613,8 @@ class GaugeUtilities
 		PointF[] points = new PointF[] { tf, PointF.Empty, new PointF( 1f, 0f ) };
 		matrix.TransformPoints( points );
 		PointF tf2 = points[ 0 ];
-		float num = GaugeUtilities.Distance( points[ 1 ], points[ 2 ] );
-		return new RectangleF( tf2, new SizeF( rect.Width * num, rect.Height * num ) );
+		float scale = GaugeUtilities.Distance( points[ 1 ], points[ 2 ] );
+		return new RectangleF( tf2, new SizeF( rect.Width * scale, rect.Height * scale ) );
 	}
 
 	private static Matrix CreateScaledMatrix( RectangleF rect, float scaleX, float scaleY )

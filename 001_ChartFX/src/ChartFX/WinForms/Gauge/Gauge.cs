@@ -495,12 +495,12 @@ public abstract partial class Gauge : BaseGauge, IIndicator
 	{
 		get
 		{
-			int num = 0;
+			int count = 0;
 			foreach (Scale item in this.EnsureScaleCollection())
 			{
-				num += item.Indicators.Count;
+				count += item.Indicators.Count;
 			}
-			return num;
+			return count;
 		}
 	}
 

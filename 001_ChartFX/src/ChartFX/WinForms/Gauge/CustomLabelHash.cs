@@ -109,14 +109,14 @@ namespace ChartFX.WinForms.Gauge
             {
                 StringBuilder sb = new StringBuilder();
                 double[] numericalIndexes = this.SortedKeys;
-                double num;
+                double key;
                 string customLabel;
                 foreach (double value in numericalIndexes) {
-                    num = (double)value;
-                    customLabel = this[num];
+                    key = (double)value;
+                    customLabel = this[key];
                     if (customLabel == null)
                         continue;
-                    sb.AppendFormat("key='{0}', value='{1}'", num, customLabel);
+                    sb.AppendFormat("key='{0}', value='{1}'", key, customLabel);
                     sb.Append(", ");
                 }
                 if (numericalIndexes.Length != 0)
@@ -135,18 +135,18 @@ namespace ChartFX.WinForms.Gauge
                     MatchCollection mc = r.Matches(content);
                     if (mc.Count == 0)
                         Error(value, null);
-                    double num;
+                    double key;
                     string customLabel;
                     foreach (Match match in mc) {
-                        num = 0;
+                        key = 0;
                         try {
-                            num = double.Parse(match.Groups[1].Value);
+                            key = double.Parse(match.Groups[1].Value);
                         }
                         catch (Exception e) {
                             Error(value, e);
                         }
                         customLabel = match.Groups[2].Value;
-                        this[num] = customLabel;
+                        this[key] = customLabel;
                     }
                 }
             }

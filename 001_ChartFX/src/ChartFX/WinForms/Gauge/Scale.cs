@@ -673,9 +673,9 @@ namespace ChartFX.WinForms.Gauge {
     }
 
     internal void UpdateAutoScaleForIndicator(Indicator indicator) {
-      double num = ((IIndicator)indicator).NumericalValue;
+      double indicatorValue = ((IIndicator)indicator).NumericalValue;
       if (IsAutoMin()  || IsAutoMax()) {
-        AutoScaleResult result = AutoScaleIntervalCalculator.UpdateInterval(num);
+        AutoScaleResult result = AutoScaleIntervalCalculator.UpdateInterval(indicatorValue);
         if (result == AutoScaleResult.Changed) {
           InvalidateRelatedGauge();
         }
@@ -1030,17 +1030,17 @@ namespace ChartFX.WinForms.Gauge {
 
       internal bool HasAutoStepChanged()
       {
-        bool flag = false;
+        bool changed = false;
         BaseSection[] sections = _scale.GetSectionsWithSelf();
         foreach (BaseSection sec in sections)
         {
           if (sec.Tickmarks.HasMajorAutoStepComputationModeChanged)
           {
-            flag = true;
+            changed = true;
             break;
           }
         }
-        return flag;
+        return changed;
       }
 
       internal bool IsDone() {
@@ -1094,8 +1094,8 @@ namespace ChartFX.WinForms.Gauge {
             continue;
           }
           foreach (Type type in types) {
-            bool flag = type.IsAssignableFrom(localTarget.GetType());
-            if (flag && mode == TypeMatchMode.Assignable || !flag && mode == TypeMatchMode.NotAssignable) {
+            bool isAssignable = type.IsAssignableFrom(localTarget.GetType());
+            if (isAssignable && mode == TypeMatchMode.Assignable || !isAssignable && mode == TypeMatchMode.NotAssignable) {
               list.Add(hitZone);
               break;
             }

@@ -467,8 +467,8 @@ internal class TimeSpanDurationConverter : System.ComponentModel.TimeSpanConvert
 {
 	private static TimeSpan GetTimeSpanFromSeconds(double seconds)
 	{
-		int num = (int)(seconds * 1000.0);
-		return new TimeSpan(0, 0, 0, 0, num);
+		int milliseconds = (int)(seconds * 1000.0);
+		return new TimeSpan(0, 0, 0, 0, milliseconds);
 	}
       
 	public override bool CanConvertFrom(ITypeDescriptorContext context, System.Type sourceType)
@@ -491,8 +491,8 @@ internal class TimeSpanDurationConverter : System.ComponentModel.TimeSpanConvert
 			{
 				if (match.Success)
 				{
-					double num = double.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture);
-					return GetTimeSpanFromSeconds(num);
+					double matchedSeconds = double.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture);
+					return GetTimeSpanFromSeconds(matchedSeconds);
 				}
 				double seconds = double.Parse((string)value, CultureInfo.InvariantCulture);
 				return GetTimeSpanFromSeconds(seconds);

@@ -20,9 +20,9 @@ internal sealed class MatrixData : IPersistable
 
     void IPersistable.Serialize(bool read, IPersistBase impl)
     {
-        bool flag = this.elements != null;
-        impl.Serialize("MatrixExists", ref flag, false);
-        if (flag)
+        bool matrixExists = this.elements != null;
+        impl.Serialize("MatrixExists", ref matrixExists, false);
+        if (matrixExists)
         {
             if (!read)
             {

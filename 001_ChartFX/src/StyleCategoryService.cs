@@ -41,7 +41,7 @@ internal class StyleCategoryService : IStyleCategoryService
 
     public bool IsStyleBrowsable(string name)
     {
-        bool flag = false;
+        bool isBrowsable = false;
         foreach (PropertyInfo info in StyleUtils.GetStyleProperties(this.styleType))
         {
             if (info.Name == name)
@@ -50,12 +50,12 @@ internal class StyleCategoryService : IStyleCategoryService
                 if (customAttributes.Length > 0)
                 {
                     BoolValueAttribute attribute = (BoolValueAttribute) customAttributes[0];
-                    flag = attribute.GetValue();
+                    isBrowsable = attribute.GetValue();
                     break;
                 }
             }
         }
-        return flag;
+        return isBrowsable;
     }
 
     string[] IStyleCategoryService.Categories

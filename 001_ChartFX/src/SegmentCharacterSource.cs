@@ -167,10 +167,10 @@ internal partial class SegmentCharacterSource : ICharacterFilter
             bool[] flagArray = this.font.Appearance.Mapping[character];
             int index = 0;
             MaskInfo mask;
-            foreach (bool flag in flagArray)
+            foreach (bool segmentOn in flagArray)
             {
                 mask = segments.Masks()[index];
-                if (!flag)
+                if (!segmentOn)
                 {
                     if (appearance.OffDigitTransparency != 0)
                     {

@@ -232,8 +232,8 @@ internal class AllowableAngleResolver
 
         public bool Contains(float angle)
         {
-            float num = 360f - this.EndAngle;
-            return (AngleMath.NormalizeAngle(angle + num) <= AngleMath.NormalizeAngle((this.Extent + this.EndAngle) + num));
+            float rotation = 360f - this.EndAngle;
+            return (AngleMath.NormalizeAngle(angle + rotation) <= AngleMath.NormalizeAngle((this.Extent + this.EndAngle) + rotation));
         }
 
         public bool Covers(AngleRange other)

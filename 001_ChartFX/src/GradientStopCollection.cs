@@ -83,13 +83,13 @@ internal class GradientStopCollection : CollectionBase
         else
         {
             Hashtable hashtable = new Hashtable();
-            int num = 0;
+            int colorIndex = 0;
             foreach (GradientStop stop in base.List)
             {
                 if (!hashtable.Contains(stop.Color))
                 {
-                    hashtable[stop.Color] = num;
-                    num++;
+                    hashtable[stop.Color] = colorIndex;
+                    colorIndex++;
                 }
             }
             stops = new GradientStopCollection();

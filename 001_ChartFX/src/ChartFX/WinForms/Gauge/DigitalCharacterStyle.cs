@@ -277,14 +277,8 @@ namespace ChartFX.WinForms.Gauge{
 
 		private void EnsureInitialized(){
 			if(name==null){
-				DigitalCharacterStyle ds=new DigitalCharacterStyle("SevenSegments01");
 				nativeStyle=DigitalCharacterId.SevenSegments012;
-
-				foreach(DictionaryEntry de in styleMap)
-					if((int)de.Value==(int)DigitalCharacterId.SevenSegments012){
-						name=SevenSegments01.name;
-						break;
-					}
+				name=SevenSegments01.name;
 			}
 		}
 

@@ -236,18 +236,8 @@ namespace ChartFX.WinForms.Gauge
 			// with a valid value then initialize to the default value.
 			if (_styleName == null)
 			{
-				FillerStyle dummyStyle = new FillerStyle("Filler01");
-
 				_styleValue = FillerKind.Filler012;
-
-				foreach (System.Collections.DictionaryEntry entry in _namedStyles)
-				{
-					if ((FillerKind)entry.Value == FillerKind.Filler012)
-					{
-						_styleName = Filler01.Name;
-						break;
-					}
-				}
+				_styleName = Filler01.Name;
 			}
 		}
 

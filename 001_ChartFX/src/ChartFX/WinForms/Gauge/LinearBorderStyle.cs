@@ -209,16 +209,8 @@ namespace ChartFX.WinForms.Gauge
         {
             if (name == null)
             {
-                LinearBorderStyle dummy = new LinearBorderStyle("LinearBorder01");
                 nativeValue = LinearBorderKey.LinearBorder012;
-                foreach (DictionaryEntry entry in styleTable)
-                {
-                    if ((LinearBorderKey)entry.Value == 0)
-                    {
-                        name = LinearBorder01.Name;
-                        break;
-                    }
-                }
+                name = LinearBorder01.Name;
             }
         }
 

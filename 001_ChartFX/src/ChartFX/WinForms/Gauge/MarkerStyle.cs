@@ -141,18 +141,8 @@ namespace ChartFX.WinForms.Gauge
 			// with a valid value then initialize to the default value.
 			if (_styleName == null)
 			{
-				MarkerStyle dummyStyle = new MarkerStyle("Marker01");
-
 				_styleValue = MarkerKind.Marker012;
-
-				foreach (System.Collections.DictionaryEntry entry in _namedStyles)
-				{
-					if ((MarkerKind)entry.Value == MarkerKind.Marker012)
-					{
-						_styleName = Marker01.Name;
-						break;
-					}
-				}
+				_styleName = Marker01.Name;
 			}
 		}
 

@@ -336,18 +336,8 @@ namespace ChartFX.WinForms.Gauge
 			// with a valid value then initialize to the default value.
 			if (_styleName == null)
 			{
-				NeedleStyle dummyStyle = new NeedleStyle("Needle01");
-
 				_styleValue = NeedleKind.Needle012;
-
-				foreach (System.Collections.DictionaryEntry entry in _namedStyles)
-				{
-					if ((NeedleKind)entry.Value == NeedleKind.Needle012)
-					{
-						_styleName = Needle01.Name;
-						break;
-					}
-				}
+				_styleName = Needle01.Name;
 			}
 		}
 

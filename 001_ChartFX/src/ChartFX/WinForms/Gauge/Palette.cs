@@ -281,14 +281,8 @@ namespace ChartFX.WinForms.Gauge{
 
 		private void EnsureInitialized(){
 			if(name==null){
-				Palette palette=new Palette("Default");
 				nativeStyle=PaletteId.Default2;
-
-				foreach(DictionaryEntry de in styleMap)
-					if((int)de.Value==(int)PaletteId.Default2){
-						name=Default.name;
-						break;
-					}
+				name=Default.name;
 			}
 		}
 

@@ -446,28 +446,15 @@ namespace ChartFX.WinForms.Gauge
 
         /// <summary>
         /// A default-initialized struct has neither a name nor a native value. This sets the native
-        /// value to the first enumeration member and takes the name from the table entry whose
-        /// value is 0, which is the lowercase key "circularborder01". Hashtable order does not
-        /// matter, because only one entry has that value. The table is built under the lock first,
-        /// if needed, before it is scanned.
+        /// value to the first enumeration member and the name to that of the built-in style
+        /// CircularBorder01.
         /// </summary>
         private void EnsureName()
         {
             if (m_name == null)
             {
-                lock (s_syncRoot)
-                {
-                    if (s_styleTable == null) InitializeStyleTable();
-                }
                 m_nativeValue = BorderStyleKind.CircularBorder012;
-                foreach (DictionaryEntry entry in s_styleTable)
-                {
-                    if ((BorderStyleKind) entry.Value == 0)
-                    {
-                        m_name = CircularBorder01.Name;
-                        break;
-                    }
-                }
+                m_name = CircularBorder01.Name;
             }
         }
 

@@ -235,18 +235,8 @@ namespace ChartFX.WinForms.Gauge
 			// with a valid value then initialize to the default value.
 			if (_styleName == null)
 			{
-				RadialCapStyle dummyStyle = new RadialCapStyle("Cap01");
-
 				_styleValue = RadialCapKind.Cap012;
-
-				foreach (System.Collections.DictionaryEntry entry in _namedStyles)
-				{
-					if ((RadialCapKind)entry.Value == RadialCapKind.Cap012)
-					{
-						_styleName = Cap01.Name;
-						break;
-					}
-				}
+				_styleName = Cap01.Name;
 			}
 		}
 

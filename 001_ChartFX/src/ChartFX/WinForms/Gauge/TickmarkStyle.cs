@@ -375,16 +375,8 @@ namespace ChartFX.WinForms.Gauge
         {
             if (name == null)
             {
-                TickmarkStyle dummy = new TickmarkStyle("None");
                 nativeValue = TickmarkKey.Tickmark01_12;
-                foreach (DictionaryEntry entry in styleTable)
-                {
-                    if ((TickmarkKey)entry.Value == 0)
-                    {
-                        name = Tickmark01_1.Name;
-                        break;
-                    }
-                }
+                name = Tickmark01_1.Name;
             }
         }
 

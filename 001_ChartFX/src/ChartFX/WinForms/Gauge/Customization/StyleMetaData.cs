@@ -115,16 +115,8 @@ namespace ChartFX.WinForms.Gauge.Customization
       {
          if ( m_styleName == null )
          {
-            ThousandMarkerStyle style = new ThousandMarkerStyle( "Normal" );
             m_value =  ThousandMarkerStyleKind.Normal2; 
-            foreach ( DictionaryEntry de in s_nativeValues )
-            {
-               if ( (ThousandMarkerStyleKind)de.Value == ThousandMarkerStyleKind.Normal2 )
-               {
-                  m_styleName = Normal.Name;
-                  break;
-               }
-            }
+            m_styleName = Normal.Name;
          }
       }
 
@@ -382,16 +374,8 @@ namespace ChartFX.WinForms.Gauge.Customization
       {
          if ( m_styleName == null )
          {
-            DecimalDotStyle style = new DecimalDotStyle( "Circle" );
             m_value =  DecimalDotStyleKind.Circle2; 
-            foreach ( DictionaryEntry de in s_nativeValues )
-            {
-               if ( (DecimalDotStyleKind)de.Value == DecimalDotStyleKind.Circle2 )
-               {
-                  m_styleName = Circle.Name;
-                  break;
-               }
-            }
+            m_styleName = Circle.Name;
          }
       }
 

@@ -392,7 +392,7 @@ public class GaugeJobsTests
 			gauge.MainScale.Max = 200;
 			gauge.MainValue = 42;
 			gauge.MainScale.Indicators.Add(new Marker());
-			gauge.MainScale.Indicators[1].Value = 70;
+			gauge.MainScale.Indicators[1].Value = 70L;
 			gauge.Scales.Add(new RadialScale());
 			gauge.Titles.Add(new Title("Speed"));
 			gauge.Export(format, stream);

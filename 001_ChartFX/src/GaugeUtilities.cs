@@ -6,6 +6,7 @@ using System.IO;
 using System.Text;
 using System.Reflection;
 using System.Collections;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Collections.Generic;
 using ChartFX.WinForms.Gauge;
@@ -20,6 +21,23 @@ class GaugeUtilities
 	#region Private Fields
 	private static readonly Type defaultValueType = typeof( double );
 	#endregion
+	
+	/// <summary>
+	/// Lets a stored value be read back only as a primitive or a decimal, the values that an
+	/// indicator takes as a number; any other type in the data is refused.
+	/// </summary>
+	private sealed class ValueTypeBinder : SerializationBinder
+	{
+		public override Type BindToType( string assemblyName, string typeName )
+		{
+			Type type = Type.GetType( typeName + ", " + assemblyName );
+			if( type == null || !( type.IsPrimitive || type == typeof( decimal ) ) )
+			{
+				throw new SerializationException( typeName );
+			}
+			return type;
+		}
+	}
 	
 	#region Public Methods
 	public static void RequireSpecificCulture( CultureInfo culture )
@@ -265,6 +283,7 @@ class GaugeUtilities
 			{
 				str = null;
 				pers.Serialize( name, ref str );
+				binaryFormatter.Binder = new ValueTypeBinder();
 				try
 				{
 					using( stream2 = new MemoryStream() )

@@ -393,6 +393,7 @@ public class GaugeJobsTests
 			gauge.MainValue = 42;
 			gauge.MainScale.Indicators.Add(new Marker());
 			gauge.MainScale.Indicators[1].Value = 70L;
+			gauge.MainScale.Tickmarks.Format.FormatCustom = "0.0";
 			gauge.Scales.Add(new RadialScale());
 			gauge.Titles.Add(new Title("Speed"));
 			gauge.Export(format, stream);
@@ -409,6 +410,7 @@ public class GaugeJobsTests
 			Assert.IsType<Marker>(scale.Indicators[1]);
 			Assert.Equal(42, Convert.ToDouble(back.MainValue));
 			Assert.Equal(70, Convert.ToDouble(scale.Indicators[1].Value));
+			Assert.Equal("0.0", scale.Tickmarks.Format.FormatCustom);
 			Assert.Equal("Speed", back.Titles[0].Text);
 		}
 	}

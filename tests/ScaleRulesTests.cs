@@ -138,6 +138,17 @@ public class ScaleRulesTests
 	}
 
 	[Fact]
+	public void AutomaticDecimalsTrimTheDigitsBeforeAnExponentOrAPercentSign()
+	{
+		ValueFormat format = new RadialScale().Tickmarks.Format;
+		format.Culture = CultureInfo.InvariantCulture;
+		format.FormatType = ValueFormatType.Scientific;
+		Assert.Equal("2.5E+003", format.FormatValue(2500));
+		format.FormatType = ValueFormatType.Percentage;
+		Assert.Equal("12.5%", format.FormatValue(0.125));
+	}
+
+	[Fact]
 	public void AnUnknownFormatTypeIsRefused()
 	{
 		ValueFormat format = new RadialScale().Tickmarks.Format;

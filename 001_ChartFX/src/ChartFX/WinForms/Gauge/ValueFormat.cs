@@ -94,6 +94,7 @@ namespace ChartFX.WinForms.Gauge
 			m_modifiedHierarchyProperties = (ValueFormat.PropertyTypes) persistBase.Serialize("ModifiedProperties", m_modifiedHierarchyProperties, ValueFormat.PropertyTypes.None);
 			GaugeUtilities.SerializeCulture(bSaving, persistBase, ref m_cultureInfo);
 			persistBase.Serialize("Decimals", ref m_decimals, C_DefaultDecimals);
+			persistBase.Serialize("FormatCustom", ref m_formatCustom, C_DefaultFormatCustom);
 			m_formatType = (ValueFormatType) persistBase.Serialize("FormatType", m_formatType, C_DefaultFormatType);
 		}
 		#endregion
@@ -306,12 +307,16 @@ namespace ChartFX.WinForms.Gauge
 				//find separator position
 				int pos = result.IndexOf(separator);
 				if(-1 != pos) {
+					// The fraction ends at the first non-digit after the separator, before an
+					// exponent or a percent sign.
+					int end = pos + separator.Length;
+					while(end < result.Length && char.IsDigit(result[end])) end++;
 					//count zeros
 					int shorten = 0;
-					// Counts zeros from the end back to just after the separator. E.g. with the
-					// invariant culture, 2.5 under f50 yields "2.5" followed by 49 zeros; shorten
-					// becomes 49 and the result is cut to "2.5".
-					for(int i = result.Length - 1; i >= pos + separator.Length; i--) {
+					// Counts zeros from the end of the fraction back to just after the separator.
+					// E.g. with the invariant culture, 2.5 under f50 yields "2.5" followed by 49
+					// zeros; shorten becomes 49 and the result is cut to "2.5".
+					for(int i = end - 1; i >= pos + separator.Length; i--) {
 						if('0' == result[i]) {
 							shorten++;
 						}
@@ -320,13 +325,13 @@ namespace ChartFX.WinForms.Gauge
 						}
 					}
 					//cut zeros and separator if necessary
-					int length = result.Length - shorten;
+					int length = end - shorten;
 					// When every fractional digit was zero, the separator goes too, e.g. 3 formats
 					// as "3.000…" and becomes "3" rather than "3.".
 					if(length == pos + separator.Length) {
 						length -= separator.Length;
 					}
-					return result.Substring(0, length);
+					return result.Substring(0, length) + result.Substring(end);
 				}
 			}
 			return result;

@@ -41,6 +41,13 @@ public class ResourceTests
 	}
 
 	[Fact]
+	public void EachThousandMarkerStyleTakesTheImageOfItsName()
+	{
+		Assert.Equal("ThousandMarkerItalic", ResourceLibrary.Current.GetThousandMarkerMetaData(ThousandMarkerStyle.Italic).Image.Name);
+		Assert.Equal("ThousandMarkerNormal", ResourceLibrary.Current.GetThousandMarkerMetaData(ThousandMarkerStyle.Normal).Image.Name);
+	}
+
+	[Fact]
 	public void ADefaultStyleIsTheFirstBuiltInOne()
 	{
 		Assert.Equal(NeedleStyle.Needle01, default(NeedleStyle));

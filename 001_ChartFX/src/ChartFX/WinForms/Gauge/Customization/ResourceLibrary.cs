@@ -15,8 +15,8 @@ namespace ChartFX.WinForms.Gauge.Customization
 	{
 		#region Fields
 
-		private static ResourceLibrary Instance = new ResourceLibrary();
 		private static object s_SyncRoot = new object();
+		private static ResourceLibrary Instance = new ResourceLibrary();
 
 		internal static readonly object PaletteResolveKey;
 		internal static readonly object PaletteLoadKey;
@@ -1264,12 +1264,12 @@ namespace ChartFX.WinForms.Gauge.Customization
 			{
 				case ThousandMarkerStyle.ThousandMarkerStyleKind.Italic2:
 				{
-					metaData = new MetaDataThousandMarker("ThousandMarkerNormal");
+					metaData = new MetaDataThousandMarker("ThousandMarkerItalic");
 					break;
 				}
 				case ThousandMarkerStyle.ThousandMarkerStyleKind.Normal2:
 				{
-					metaData = new MetaDataThousandMarker("ThousandMarkerItalic");
+					metaData = new MetaDataThousandMarker("ThousandMarkerNormal");
 					break;
 				}
 				default:

@@ -56,6 +56,14 @@ public class ResourceTests
 	}
 
 	[Fact]
+	public void AStyleBuiltFromLowerCaseOrPaddedTextEqualsTheStyleItNames()
+	{
+		Assert.True(MarkerStyle.Marker02.Equals(new MarkerStyle(" marker02 ")));
+		Assert.Equal(MarkerStyle.Marker02.GetHashCode(), new MarkerStyle("marker02").GetHashCode());
+		Assert.True(new TickmarkStyle("none") == TickmarkStyle.None);
+	}
+
+	[Fact]
 	public void GaugeSetUpLikeTheProgramPaintsItsBorderSectionsAndNeedleAtTheValue()
 	{
 		// As Form_Main.Designer.cs sets up gaugeCPU.

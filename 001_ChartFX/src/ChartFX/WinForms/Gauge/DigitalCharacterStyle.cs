@@ -297,7 +297,7 @@ namespace ChartFX.WinForms.Gauge{
 		/// <param name="lhs">Left structure.</param>
 		/// <param name="rhs">Right structure.</param>
 		/// <returns>Returns if styles are equal.</returns>
-		public static bool operator==(DigitalCharacterStyle lhs,DigitalCharacterStyle rhs){return lhs.Name==rhs.Name;}
+		public static bool operator==(DigitalCharacterStyle lhs,DigitalCharacterStyle rhs){return string.Compare(lhs.Name.Trim(),rhs.Name.Trim(),StringComparison.OrdinalIgnoreCase)==0;}
 		/// <summary>
 		/// Determines if styles are unequal.
 		/// </summary>
@@ -309,7 +309,7 @@ namespace ChartFX.WinForms.Gauge{
 		/// Returns a unique hashcode for the style.
 		/// </summary>
 		/// <returns>Returns the style hashcode.</returns>
-		public override int GetHashCode(){return Name.GetHashCode();}
+		public override int GetHashCode(){return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());}
 		/// <summary>
 		/// Converts the style structure to its string name.
 		/// </summary>
@@ -331,7 +331,7 @@ namespace ChartFX.WinForms.Gauge{
 			if(obj is string)
 				return Name==(string)obj;
 			else if(obj is DigitalCharacterStyle)
-				return Name==((DigitalCharacterStyle)obj).Name;
+				return this==(DigitalCharacterStyle)obj;
 			return false;
 		}
 		/// <summary>

@@ -274,7 +274,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public static bool operator ==(FillerStyle lhs, FillerStyle rhs)
 		{
-			return lhs.Name == rhs.Name;
+			return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
 		}
 
 
@@ -286,7 +286,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public override int GetHashCode()
 		{
-			return Name.GetHashCode();
+			return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
 		}
 
 		#region String/Style converter operations
@@ -306,7 +306,7 @@ namespace ChartFX.WinForms.Gauge
 				return Name == (string)obj;
 
 			else if (obj is FillerStyle)
-				return Name == ((FillerStyle)obj).Name;
+				return this == (FillerStyle)obj;
 
 			return false;
 		}

@@ -245,7 +245,7 @@ namespace ChartFX.WinForms.Gauge
 
         public static bool operator ==(LinearBorderStyle lhs, LinearBorderStyle rhs)
         {
-            return lhs.Name == rhs.Name;
+            return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
         }
 
         public static bool operator !=(LinearBorderStyle lhs, LinearBorderStyle rhs)
@@ -255,7 +255,7 @@ namespace ChartFX.WinForms.Gauge
 
         public override int GetHashCode()
         {
-            return Name.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
         }
 
         public static explicit operator string(LinearBorderStyle style)
@@ -273,7 +273,7 @@ namespace ChartFX.WinForms.Gauge
             if (obj is string)
                 return Name == (string)obj;
             else if (obj is LinearBorderStyle)
-                return Name == ((LinearBorderStyle)obj).Name;
+                return this == (LinearBorderStyle)obj;
             else
                 return false;
         }

@@ -179,7 +179,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public static bool operator ==(MarkerStyle lhs, MarkerStyle rhs)
 		{
-			return lhs.Name == rhs.Name;
+			return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
 		}
 
 
@@ -191,7 +191,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public override int GetHashCode()
 		{
-			return Name.GetHashCode();
+			return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
 		}
 
 		#region String/Style converter operations
@@ -211,7 +211,7 @@ namespace ChartFX.WinForms.Gauge
 				return Name == (string)obj;
 
 			else if (obj is MarkerStyle)
-				return Name == ((MarkerStyle)obj).Name;
+				return this == (MarkerStyle)obj;
 
 			return false;
 		}

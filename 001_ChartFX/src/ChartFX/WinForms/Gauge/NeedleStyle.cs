@@ -374,7 +374,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public static bool operator ==( NeedleStyle lhs, NeedleStyle rhs )
 		{
-			return lhs.Name == rhs.Name;
+			return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
 		}
 
 
@@ -386,7 +386,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public override int GetHashCode()
 		{
-			return Name.GetHashCode();
+			return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
 		}
 
 		#region String/Style converter operations
@@ -406,7 +406,7 @@ namespace ChartFX.WinForms.Gauge
 				return Name == (string)obj;
 
 			else if (obj is NeedleStyle)
-				return Name == ((NeedleStyle)obj).Name;
+				return this == (NeedleStyle)obj;
 
 			return false;
 		}

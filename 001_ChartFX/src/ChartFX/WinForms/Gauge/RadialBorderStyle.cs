@@ -501,14 +501,13 @@ namespace ChartFX.WinForms.Gauge
         #region == != operators, GetHashCode()
 
         /// <summary>
-        /// Compares stored names with ordinal, case-sensitive string equality. Values built from
-        /// "circularborder01" and "CircularBorder01" are therefore unequal, although both map to
-        /// the same built-in style.
+        /// Compares stored names as the style table looks them up, ignoring case and surrounding
+        /// spaces: values built from "circularborder01" and "CircularBorder01" are equal.
         /// </summary>
         public static bool operator
             ==(RadialBorderStyle lhs, RadialBorderStyle rhs)
         {
-            return lhs.Name == rhs.Name;
+            return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
         }
 
         public static bool operator
@@ -522,7 +521,7 @@ namespace ChartFX.WinForms.Gauge
         /// </summary>
         public override int GetHashCode()
         {
-            return Name.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
         }
 
         #endregion
@@ -556,7 +555,7 @@ namespace ChartFX.WinForms.Gauge
             if (obj is string)
                 return Name == (string) obj;
             else if (obj is RadialBorderStyle)
-                return Name == ((RadialBorderStyle) obj).Name;
+                return this == (RadialBorderStyle) obj;
             return false;
         }
 

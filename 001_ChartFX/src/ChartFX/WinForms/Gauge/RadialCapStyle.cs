@@ -273,7 +273,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public static bool operator ==(RadialCapStyle lhs, RadialCapStyle rhs)
 		{
-			return lhs.Name == rhs.Name;
+			return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
 		}
 
 
@@ -285,7 +285,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public override int GetHashCode()
 		{
-			return Name.GetHashCode();
+			return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
 		}
 
 		#region String/Style converter operations
@@ -305,7 +305,7 @@ namespace ChartFX.WinForms.Gauge
 				return Name == (string)obj;
 
 			else if (obj is RadialCapStyle)
-				return Name == ((RadialCapStyle)obj).Name;
+				return this == (RadialCapStyle)obj;
 
 			return false;
 		}

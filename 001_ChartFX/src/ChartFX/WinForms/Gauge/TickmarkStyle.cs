@@ -411,7 +411,7 @@ namespace ChartFX.WinForms.Gauge
 
         public static bool operator ==(TickmarkStyle lhs, TickmarkStyle rhs)
         {
-            return lhs.Name == rhs.Name;
+            return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
         }
 
         public static bool operator !=(TickmarkStyle lhs, TickmarkStyle rhs)
@@ -421,7 +421,7 @@ namespace ChartFX.WinForms.Gauge
 
         public override int GetHashCode()
         {
-            return Name.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
         }
 
         public static explicit operator string(TickmarkStyle style)
@@ -439,7 +439,7 @@ namespace ChartFX.WinForms.Gauge
             if (obj is string)
                 return Name == (string)obj;
             else if (obj is TickmarkStyle)
-                return Name == ((TickmarkStyle)obj).Name;
+                return this == (TickmarkStyle)obj;
             else
                 return false;
         }

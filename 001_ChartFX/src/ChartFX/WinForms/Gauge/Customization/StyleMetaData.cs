@@ -160,7 +160,7 @@ namespace ChartFX.WinForms.Gauge.Customization
 		/// <returns>Returns true if <b>lhs</b> is the equal to <b>rhs</b>.</returns>
 		public static bool operator == ( ThousandMarkerStyle lhs, ThousandMarkerStyle rhs )
 		{
-			return lhs.Name == rhs.Name;
+			return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
 		}
 
 		/// <summary>
@@ -180,7 +180,7 @@ namespace ChartFX.WinForms.Gauge.Customization
 		/// <returns>The hashcode of the current object.</returns>
 		public override int GetHashCode()
 		{
-         return Name.GetHashCode();
+         return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
 		}
 
 		/// <summary>
@@ -213,7 +213,7 @@ namespace ChartFX.WinForms.Gauge.Customization
          if ( obj is string )
             return this.Name == (string)obj;
          else if ( obj is ThousandMarkerStyle )
-            return this.Name == ( (ThousandMarkerStyle) obj ).Name;
+            return this == (ThousandMarkerStyle) obj;
 
          return false;
 		}
@@ -419,7 +419,7 @@ namespace ChartFX.WinForms.Gauge.Customization
 		/// <returns>Returns true if <b>lhs</b> is the equal to <b>rhs</b>.</returns>
 		public static bool operator == ( DecimalDotStyle lhs, DecimalDotStyle rhs )
 		{
-			return lhs.Name == rhs.Name;
+			return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
 		}
 
 		/// <summary>
@@ -439,7 +439,7 @@ namespace ChartFX.WinForms.Gauge.Customization
 		/// <returns>The hashcode of the current object.</returns>
 		public override int GetHashCode()
 		{
-         return Name.GetHashCode();
+         return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
 		}
 
 		/// <summary>
@@ -472,7 +472,7 @@ namespace ChartFX.WinForms.Gauge.Customization
          if ( obj is string )
             return this.Name == (string)obj;
          else if ( obj is DecimalDotStyle )
-            return this.Name == ( (DecimalDotStyle) obj ).Name;
+            return this == (DecimalDotStyle) obj;
 
          return false;
 		}

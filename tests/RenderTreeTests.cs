@@ -1,4 +1,7 @@
 using System.Drawing;
+using System.IO;
+using System.Text;
+using ChartFX.WinForms.Gauge.VectorialEngine;
 using SysaVo.ChartFX.Base;
 using Xunit;
 
@@ -28,6 +31,27 @@ public class RenderTreeTests
 			Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(37, 37).ToArgb());
 			Assert.NotEqual(Color.Red.ToArgb(), bitmap.GetPixel(70, 37).ToArgb());
 			Assert.NotEqual(Color.Red.ToArgb(), bitmap.GetPixel(37, 70).ToArgb());
+		}
+	}
+
+	[Fact]
+	public void AMaskTypeChangeReachesEveryMaskHoldingTheTypeAndLeavesTheCollectionItWasClonedFrom()
+	{
+		VectorialImage image = new VectorialImage();
+		image.LoadFromStream(new StreamReader(new MemoryStream(Encoding.UTF8.GetBytes(@"<svg xmlns=""http://www.w3.org/2000/svg"" width=""10"" height=""10"">
+  <rect id=""a mask:Color|OutsideBorder"" style=""fill:#FF0000"" x=""0"" y=""0"" width=""5"" height=""5""/>
+  <rect id=""b mask:OutsideBorder"" style=""fill:#FF0000"" x=""5"" y=""5"" width=""5"" height=""5""/>
+</svg>"))));
+		using (VectorialRenderer renderer = image.CreateRenderer(false))
+		{
+			MaskCollection masks = renderer.CreateRenderRequest();
+			MaskCollection clone = (MaskCollection)masks.Clone();
+			((BorderTreeItem)clone).SetMaskTypeEnabled(MaskTypes.OutsideBorder, false);
+			Assert.Equal(2, clone.Count);
+			foreach (MaskInfo mask in clone)
+				Assert.False(mask.IsEnabled);
+			foreach (MaskInfo mask in masks)
+				Assert.True(mask.IsEnabled);
 		}
 	}
 }

@@ -97,7 +97,7 @@ internal class BorderMaskTreeItem : DrawingContext, BorderTreeItem
 
 	public void SetTypeEnabled(MaskTypes type, bool enabled)
 	{
-		masks.SetExactTypeEnabled(type, enabled);
+		((BorderTreeItem)masks).SetMaskTypeEnabled(type, enabled);
 	}
 
 	void BorderTreeItem.SetMaskTypeEnabled(MaskTypes type, bool enabled)

@@ -30,7 +30,7 @@ internal sealed class MaskCollection : ICloneable, IEnumerable, BorderTreeItem
 
 		public object Clone()
 		{
-			return new MaskEntry(this.Index, this.Mask);
+			return new MaskEntry(this.Index, (MaskInfo)this.Mask.Clone());
 		}
 	}
 
@@ -56,7 +56,9 @@ internal sealed class MaskCollection : ICloneable, IEnumerable, BorderTreeItem
 
 	private MaskCollection(MaskCollection mc)
 	{
-		m_hsPathMask = (Hashtable)mc.m_hsPathMask.Clone();
+		m_hsPathMask = new Hashtable();
+		foreach (DictionaryEntry entry in mc.m_hsPathMask)
+			m_hsPathMask[entry.Key] = ((MaskEntry)entry.Value).Clone();
 	}
 
 	public object Clone()
@@ -119,7 +121,8 @@ internal sealed class MaskCollection : ICloneable, IEnumerable, BorderTreeItem
 
 	void BorderTreeItem.SetMaskTypeEnabled(MaskTypes type, bool bValue)
 	{
-		this.SetExactTypeEnabled(type, bValue);
+		foreach (MaskInfo mask in this.GetMasksOfType(type))
+			mask.SetEnabled(bValue);
 	}
 
 	void BorderTreeItem.SetExactMaskTypeEnabled(MaskTypes type, bool bValue)

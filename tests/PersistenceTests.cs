@@ -6,7 +6,8 @@ using Xunit;
 
 public class PersistenceTests
 {
-	// A linear and a radial gradient (with a half-transparent stop), a filled rectangle and a stroked circle.
+	// A linear and a radial gradient (with a half-transparent stop), a filled rectangle, a stroked circle and a
+	// filled triangle.
 	const string Svg = @"<svg xmlns=""http://www.w3.org/2000/svg"" width=""100"" height=""100"">
   <radialGradient id=""rg"" cx=""50"" cy=""50"" r=""30"">
     <stop offset=""0"" style=""stop-color:#FF0000""/>
@@ -18,6 +19,7 @@ public class PersistenceTests
   </linearGradient>
   <rect id=""bar"" style=""fill:url(#lg)"" x=""0"" y=""0"" width=""100"" height=""20""/>
   <circle id=""cap"" style=""fill:url(#rg);stroke:#000000;stroke-width:2"" cx=""50"" cy=""60"" r=""35""/>
+  <polygon id=""tri"" style=""fill:#FF00FF"" points=""80,98 98,98 98,80""/>
 </svg>";
 
 	[Fact]

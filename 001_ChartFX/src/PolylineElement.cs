@@ -31,6 +31,7 @@ internal class PolylineElement : VectorElement
 
 		protected override void SerializeFields(bool bGet, IPersistBase ipsb)
 		{
+			base.SerializeFields(bGet, ipsb);
 			int nCount = 0;
 			if (bGet)
 				nCount = m_apts.Length;

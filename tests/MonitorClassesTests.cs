@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
 using Melretro.PointCheck;
@@ -197,5 +198,13 @@ public class MonitorClassesTests
 		Assert.Equal("4.0.30319.0", site.ASP_version);
 		Assert.Equal("MOSS 2007", site.site_product);
 		Assert.Equal("12.0.0.6421", site.site_build);
+	}
+
+	[Fact]
+	public void ABuildPastEveryListedOneInItsBuildNumberIsReportedAsTheLastReleaseAndMore()
+	{
+		object[] arguments = { "14.0.4762.1000", false, null, null, null };
+		typeof(Gatherer).GetMethod("TranslateSharePointVersion", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, arguments);
+		Assert.Equal("SP1+", arguments[3]);
 	}
 }

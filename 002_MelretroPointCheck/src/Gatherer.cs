@@ -494,6 +494,10 @@ namespace Melretro.PointCheck
             {
                 result = Helpers.CompareInt(one.Minor, two.Minor);
             }
+            else if (one.Build != two.Build)
+            {
+                result = Helpers.CompareInt(one.Build, two.Build);
+            }
             else if (one.Revision != two.Revision)
             {
                 result = Helpers.CompareInt(one.Revision, two.Revision);

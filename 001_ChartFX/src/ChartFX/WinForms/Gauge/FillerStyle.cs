@@ -274,7 +274,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public static bool operator ==(FillerStyle lhs, FillerStyle rhs)
 		{
-			return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
+			return StyleUtils.SameName(lhs.Name, rhs.Name);
 		}
 
 
@@ -286,7 +286,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public override int GetHashCode()
 		{
-			return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
+			return StyleUtils.GetNameHashCode(Name);
 		}
 
 		#region String/Style converter operations

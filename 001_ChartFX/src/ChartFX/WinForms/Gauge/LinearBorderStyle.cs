@@ -245,7 +245,7 @@ namespace ChartFX.WinForms.Gauge
 
         public static bool operator ==(LinearBorderStyle lhs, LinearBorderStyle rhs)
         {
-            return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
+            return StyleUtils.SameName(lhs.Name, rhs.Name);
         }
 
         public static bool operator !=(LinearBorderStyle lhs, LinearBorderStyle rhs)
@@ -255,7 +255,7 @@ namespace ChartFX.WinForms.Gauge
 
         public override int GetHashCode()
         {
-            return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
+            return StyleUtils.GetNameHashCode(Name);
         }
 
         public static explicit operator string(LinearBorderStyle style)

@@ -179,7 +179,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public static bool operator ==(MarkerStyle lhs, MarkerStyle rhs)
 		{
-			return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
+			return StyleUtils.SameName(lhs.Name, rhs.Name);
 		}
 
 
@@ -191,7 +191,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public override int GetHashCode()
 		{
-			return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
+			return StyleUtils.GetNameHashCode(Name);
 		}
 
 		#region String/Style converter operations

@@ -374,7 +374,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public static bool operator ==( NeedleStyle lhs, NeedleStyle rhs )
 		{
-			return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
+			return StyleUtils.SameName(lhs.Name, rhs.Name);
 		}
 
 
@@ -386,7 +386,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public override int GetHashCode()
 		{
-			return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
+			return StyleUtils.GetNameHashCode(Name);
 		}
 
 		#region String/Style converter operations

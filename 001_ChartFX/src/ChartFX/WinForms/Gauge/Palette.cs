@@ -301,7 +301,7 @@ namespace ChartFX.WinForms.Gauge{
 		/// <param name="lhs">Left structure.</param>
 		/// <param name="rhs">Right structure.</param>
 		/// <returns>Returns if styles are equal.</returns>
-		public static bool operator==(Palette lhs,Palette rhs){return string.Compare(lhs.Name.Trim(),rhs.Name.Trim(),StringComparison.OrdinalIgnoreCase)==0;}
+		public static bool operator==(Palette lhs,Palette rhs){return StyleUtils.SameName(lhs.Name,rhs.Name);}
 		/// <summary>
 		/// Determines if styles are unequal.
 		/// </summary>
@@ -313,7 +313,7 @@ namespace ChartFX.WinForms.Gauge{
 		/// Returns a unique hashcode for the style.
 		/// </summary>
 		/// <returns>Returns the style hashcode.</returns>
-		public override int GetHashCode(){return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());}
+		public override int GetHashCode(){return StyleUtils.GetNameHashCode(Name);}
 		/// <summary>
 		/// Converts the style structure to its string name.
 		/// </summary>

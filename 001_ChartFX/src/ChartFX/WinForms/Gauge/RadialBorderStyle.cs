@@ -507,7 +507,7 @@ namespace ChartFX.WinForms.Gauge
         public static bool operator
             ==(RadialBorderStyle lhs, RadialBorderStyle rhs)
         {
-            return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
+            return StyleUtils.SameName(lhs.Name, rhs.Name);
         }
 
         public static bool operator
@@ -521,7 +521,7 @@ namespace ChartFX.WinForms.Gauge
         /// </summary>
         public override int GetHashCode()
         {
-            return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
+            return StyleUtils.GetNameHashCode(Name);
         }
 
         #endregion

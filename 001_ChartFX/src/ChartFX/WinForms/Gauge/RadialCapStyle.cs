@@ -273,7 +273,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public static bool operator ==(RadialCapStyle lhs, RadialCapStyle rhs)
 		{
-			return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
+			return StyleUtils.SameName(lhs.Name, rhs.Name);
 		}
 
 
@@ -285,7 +285,7 @@ namespace ChartFX.WinForms.Gauge
 
 		public override int GetHashCode()
 		{
-			return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
+			return StyleUtils.GetNameHashCode(Name);
 		}
 
 		#region String/Style converter operations

@@ -411,7 +411,7 @@ namespace ChartFX.WinForms.Gauge
 
         public static bool operator ==(TickmarkStyle lhs, TickmarkStyle rhs)
         {
-            return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
+            return StyleUtils.SameName(lhs.Name, rhs.Name);
         }
 
         public static bool operator !=(TickmarkStyle lhs, TickmarkStyle rhs)
@@ -421,7 +421,7 @@ namespace ChartFX.WinForms.Gauge
 
         public override int GetHashCode()
         {
-            return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
+            return StyleUtils.GetNameHashCode(Name);
         }
 
         public static explicit operator string(TickmarkStyle style)

@@ -160,7 +160,7 @@ namespace ChartFX.WinForms.Gauge.Customization
 		/// <returns>Returns true if <b>lhs</b> is the equal to <b>rhs</b>.</returns>
 		public static bool operator == ( ThousandMarkerStyle lhs, ThousandMarkerStyle rhs )
 		{
-			return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
+			return StyleUtils.SameName(lhs.Name, rhs.Name);
 		}
 
 		/// <summary>
@@ -180,7 +180,7 @@ namespace ChartFX.WinForms.Gauge.Customization
 		/// <returns>The hashcode of the current object.</returns>
 		public override int GetHashCode()
 		{
-         return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
+         return StyleUtils.GetNameHashCode(Name);
 		}
 
 		/// <summary>
@@ -419,7 +419,7 @@ namespace ChartFX.WinForms.Gauge.Customization
 		/// <returns>Returns true if <b>lhs</b> is the equal to <b>rhs</b>.</returns>
 		public static bool operator == ( DecimalDotStyle lhs, DecimalDotStyle rhs )
 		{
-			return string.Compare(lhs.Name.Trim(), rhs.Name.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
+			return StyleUtils.SameName(lhs.Name, rhs.Name);
 		}
 
 		/// <summary>
@@ -439,7 +439,7 @@ namespace ChartFX.WinForms.Gauge.Customization
 		/// <returns>The hashcode of the current object.</returns>
 		public override int GetHashCode()
 		{
-         return StringComparer.OrdinalIgnoreCase.GetHashCode(Name.Trim());
+         return StyleUtils.GetNameHashCode(Name);
 		}
 
 		/// <summary>

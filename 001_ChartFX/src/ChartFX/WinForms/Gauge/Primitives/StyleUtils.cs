@@ -11,6 +11,21 @@ namespace ChartFX.WinForms.Gauge.Primitives {
 				throw new ArgumentException(string.Format("\"{0}\" is not a type of style.", styleType), "styleType");
 		}
 
+		/// <summary>
+		/// Whether two style names name the same style as the style tables look names up, ignoring
+		/// case and surrounding spaces; the equality of every style type.
+		/// </summary>
+		internal static bool SameName(string name1, string name2) {
+			return string.Compare(name1.Trim(), name2.Trim(), StringComparison.OrdinalIgnoreCase) == 0;
+		}
+
+		/// <summary>
+		/// The hash code of a style name that agrees with SameName.
+		/// </summary>
+		internal static int GetNameHashCode(string name) {
+			return StringComparer.OrdinalIgnoreCase.GetHashCode(name.Trim());
+		}
+
 		internal static PropertyInfo [] GetStyleProperties(Type t) {
 			return t.GetProperties(BindingFlags.Static | BindingFlags.Public);
 		}
